@@ -1,0 +1,6 @@
+namespace RenvaRex.Core.Lists.Collections.Extensions;
+
+public static partial class ListChangerCore
+{
+    
+}

@@ -1,0 +1,5 @@
+namespace RenvaRex.Core.Lists.Collections.Extensions;
+
+public static partial class ListChangerCore
+{
+}

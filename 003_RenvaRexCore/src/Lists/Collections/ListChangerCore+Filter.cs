@@ -1,0 +1,5 @@
+namespace RenvaRex.Core.Lists.Collections;
+
+public static partial class ListChangerCore
+{
+}

@@ -1,0 +1,7 @@
+namespace RenvaRex.Core.Lists.Collections;
+
+public static partial class ListChangerCore
+{
+
+    
+}

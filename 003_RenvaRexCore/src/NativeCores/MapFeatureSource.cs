@@ -1,0 +1,9 @@
+namespace RenvaRex.Core.NativeCores
+{
+    public record struct MapFeatureSource
+    {
+        public string FeatureId;
+        public string SourceId;
+        public string LayerId;
+    }
+}

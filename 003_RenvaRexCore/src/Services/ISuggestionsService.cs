@@ -1,0 +1,23 @@
+using RenvaRex.Core.Enums;
+using RenvaRex.Core.Models;
+using RenvaRex.Core.Models.Suggestions;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace RenvaRex.Core.Services;
+
+public interface ISuggestionsService
+{
+    /// <summary>
+    /// Pass the returned paginationToken back in as token for the next page; types limits the
+    /// entity kinds.
+    /// </summary>
+    Task<(IReadOnlyList<SuggestionModel> suggestions, string paginationToken)> SearchAsync(
+        string searchTerm,
+        EntityType[] types,
+        Coordinate currentCoordinates,
+        string token,
+        int numberOfItems,
+        CancellationToken cancellationToken);
+}

@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace RenvaRex.Core.Utilities.Auth;
+
+/// <summary>
+/// Logs the current user out.
+/// </summary>
+public interface ILogoutHelper
+{
+	Task Logout();
+}

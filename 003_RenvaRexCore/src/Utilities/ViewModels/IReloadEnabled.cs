@@ -1,0 +1,11 @@
+using MvvmCross.Commands;
+
+namespace RenvaRex.Core.Utilities.ViewModels;
+
+/// <summary>
+/// Exposes an async reload command.
+/// </summary>
+public interface IReloadEnabled
+{
+    IMvxAsyncCommand ReloadCommand { get; }
+}

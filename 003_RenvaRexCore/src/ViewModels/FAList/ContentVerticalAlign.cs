@@ -1,0 +1,7 @@
+namespace RenvaRex.Core.ViewModels.FAList;
+
+public enum ContentVerticalAlign
+{
+    Top,
+    Middle,
+}

@@ -1,0 +1,15 @@
+namespace RenvaRex.Core.ViewModels.FAList;
+
+public enum FAListItemComponent
+{
+    Title,
+    Subtitle,
+    PrimaryImage,
+    Action,
+    SecondaryImage,
+    InformationIcon,
+    MultiselectCheckbox,
+    Menu,
+    NoCheck,
+    ReviewsSummary
+}

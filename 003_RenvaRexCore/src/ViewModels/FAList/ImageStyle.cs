@@ -1,0 +1,10 @@
+namespace RenvaRex.Core.ViewModels.FAList;
+
+public enum ImageStyle
+{
+    Wide_3_2,
+    Square,
+    Circle,
+    FixedSquare,
+    Wide_16_9
+}

@@ -1,0 +1,8 @@
+namespace RenvaRex.Core.ViewModels.FAPages.Utils;
+
+public enum FAPageMessageAction
+{
+    Created,
+    Updated,
+    Deleted
+}

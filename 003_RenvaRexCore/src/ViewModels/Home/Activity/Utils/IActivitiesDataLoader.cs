@@ -1,0 +1,14 @@
+using RenvaRex.Core.Models.Activity;
+
+namespace RenvaRex.Core.ViewModels.Home.Activity.Utils;
+
+/// <summary>
+/// Paged activity feed.
+/// </summary>
+public interface IActivitiesDataLoader
+{
+    /// <summary>
+    /// searchParams comes back with each page.
+    /// </summary>
+    Task<(IList<ActivitySummaryModel> activities, string nextPaginationToken, string searchParams)> GetActivitites(string paginationToken, CancellationToken cancellationToken);
+}

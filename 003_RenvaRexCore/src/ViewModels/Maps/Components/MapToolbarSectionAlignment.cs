@@ -1,0 +1,8 @@
+namespace RenvaRex.Core.ViewModels.Maps.Components;
+
+public enum MapToolbarSectionAlignment
+{
+    Top,
+    Center,
+    Bottom
+}

@@ -1,0 +1,8 @@
+namespace RenvaRex.Core.ViewModels.Maps.Utils;
+
+public interface IDiscoveryUsageTracker
+{
+    void TrackShow();
+    void TrackExpanded();
+    void TrackActiveTab(int selectedTabIndex);
+}

@@ -1,0 +1,17 @@
+using RenvaRex.Core.Models.Monetization;
+using RenvaRex.Core.Services.Navigation.Args;
+using MvvmCross.Plugin.Messenger;
+
+namespace RenvaRex.Core.ViewModels.MyProfile.Utils;
+
+/// <summary>
+/// Announces a claimed offer; PurchaseToken identifies the purchase that claimed it.
+/// </summary>
+public class MembershipOfferClaimedResultMessage : MvxMessage
+{
+    public string PurchaseToken { get; private set; }
+    public MembershipOfferClaimedResultMessage(string purchaseToken, object sender) : base(sender)
+    {
+        PurchaseToken = purchaseToken;
+    }
+}
