@@ -200,6 +200,19 @@ namespace Com.Solrolin.Android.Litr.Render {
 			}
 		}
 
+		[Register ("onMediaFormatChanged", "(Landroid/media/MediaFormat;Landroid/media/MediaFormat;)V", "")]
+		public virtual unsafe void OnMediaFormatChanged (global::Android.Media.MediaFormat sourceMediaFormat, global::Android.Media.MediaFormat targetMediaFormat)
+		{
+			const string __id = "onMediaFormatChanged.(Landroid/media/MediaFormat;Landroid/media/MediaFormat;)V";
+			try {
+				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
+				__args [0] = new JniArgumentValue ((sourceMediaFormat == null) ? IntPtr.Zero : ((global::Java.Lang.Object) sourceMediaFormat).Handle);
+				__args [1] = new JniArgumentValue ((targetMediaFormat == null) ? IntPtr.Zero : ((global::Java.Lang.Object) targetMediaFormat).Handle);
+				_members.InstanceMethods.InvokeVirtualVoidMethod (__id, this, __args);
+			} finally {
+			}
+		}
+
 		static Delegate cb_release;
 #pragma warning disable 0169
 		static Delegate GetReleaseHandler ()

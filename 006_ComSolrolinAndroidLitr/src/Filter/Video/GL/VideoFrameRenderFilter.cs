@@ -6,7 +6,7 @@ namespace Com.Solrolin.Android.Litr.Filter.Video.GL {
 
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.solrolin.android.litr.filter.video.gl']/class[@name='VideoFrameRenderFilter']"
 	[global::Android.Runtime.Register ("com/solrolin/android/litr/filter/video/gl/VideoFrameRenderFilter", DoNotGenerateAcw=true)]
-	public class VideoFrameRenderFilter : global::Java.Lang.Object, global::Com.Solrolin.Android.Litr.Filter.Video.GL.IGlFrameRenderFilter, global::Com.Solrolin.Android.Litr.Filter.Video.GL.IGlFilter {
+	public class VideoFrameRenderFilter : global::Java.Lang.Object, global::Com.Solrolin.Android.Litr.Filter.IGlFrameRenderFilter, global::Com.Solrolin.Android.Litr.Filter.IGlFilter {
 
 		/// <summary>
 		/// Transforms positions by uMVPMatrix and texture coordinates by uSTMatrix, and hands the

@@ -1,0 +1,16 @@
+// Binding glue that the Android binding build generates for each assembly (no Android build tasks here):
+// the JNI marshal delegate shapes that this assembly's bindings cast their native callbacks to.
+
+internal delegate nint _JniMarshal_PPI_L (nint jnienv, nint klass, int p0);
+
+internal delegate void _JniMarshal_PPI_V (nint jnienv, nint klass, int p0);
+
+internal delegate bool _JniMarshal_PPI_Z (nint jnienv, nint klass, int p0);
+
+internal delegate int _JniMarshal_PPL_I (nint jnienv, nint klass, nint p0);
+
+internal delegate nint _JniMarshal_PPL_L (nint jnienv, nint klass, nint p0);
+
+internal delegate int _JniMarshal_PP_I (nint jnienv, nint klass);
+
+internal delegate nint _JniMarshal_PP_L (nint jnienv, nint klass);
