@@ -12,6 +12,10 @@ namespace RenvaRex.Core.Enums
         LoadFailedGeneric,
         Refreshing,
         RefreshFailedNoInternet,
-        RefreshFailedGeneric
+        RefreshFailedGeneric,
+        /// <summary>
+        /// Just loaded from the service, not restored or passed on from another screen.
+        /// </summary>
+        FreshData
     }
 }

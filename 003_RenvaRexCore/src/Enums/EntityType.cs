@@ -18,6 +18,11 @@ namespace RenvaRex.Core.Enums
     public enum EntityType
     {
         /// <summary>
+        /// No type set: the default value of a type field that was never filled.
+        /// </summary>
+        Unknown = 0,
+
+        /// <summary>
         /// Entity type for body of water objects.
         /// </summary>
         BodyOfWater = 1,
@@ -41,6 +46,11 @@ namespace RenvaRex.Core.Enums
         /// Entity type for location objects.
         /// </summary>
         Location = 5,
+
+        /// <summary>
+        /// The user's current position picked as a location (a Location subtype: 5 × 100 + 1).
+        /// </summary>
+        LocationMyLocation = 501,
 
         /// <summary>
         /// Entity type for report objects.
@@ -459,6 +469,16 @@ namespace RenvaRex.Core.Enums
         /// <summary>
         /// Takes the next number after Waypoint (33). No four-digit values are built on 34.
         /// </summary>
-        PadusArea = 34
+        PadusArea = 34,
+
+        /// <summary>
+        /// A user's profile image, as an upload kind of the media outbox.
+        /// </summary>
+        ProfileImage = 35,
+
+        /// <summary>
+        /// A user's or community's cover image, as an upload kind of the media outbox.
+        /// </summary>
+        CoverImage = 36
     }
 }

@@ -66,12 +66,12 @@ public interface IPushNotificationManager : ICloudMessagingServerListener
     /// Returns a settings model rather than void.
     /// </summary>
     Task<INotificationSettingsModel> PostSettings(INotificationSettingsModel notificationSettingsModel,
-        CancellationToken cancellationToken);
+        CancellationToken cancellationToken = default);
 
-    Task<INotificationSettingsModel> GetSettings(CancellationToken cancellationToken);
+    Task<INotificationSettingsModel> GetSettings(CancellationToken cancellationToken = default);
 
     Task<NotificationSettingsCommunityModel> GetCommunityNotificationSettings(string communityId,
-        CancellationToken cancellationToken);
+        CancellationToken cancellationToken = default);
 
     /// <summary>
     /// The general model is optional; null is the default when only community settings are posted.

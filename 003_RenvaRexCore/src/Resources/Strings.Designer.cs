@@ -57,7 +57,7 @@ namespace RenvaRex.Core.Resources {
         /// <summary>
         ///   Looks up a localized string similar to 12 hour format.
         /// </summary>
-        public static string 12_hour_format {
+        public static string _12_hour_format {
             get {
                 return ResourceManager.GetString("12_hour_format", resourceCulture);
             }
@@ -66,7 +66,7 @@ namespace RenvaRex.Core.Resources {
         /// <summary>
         ///   Looks up a localized string similar to 24 hour format.
         /// </summary>
-        public static string 24_hour_format {
+        public static string _24_hour_format {
             get {
                 return ResourceManager.GetString("24_hour_format", resourceCulture);
             }
@@ -78,6 +78,24 @@ namespace RenvaRex.Core.Resources {
         public static string AbortUpload {
             get {
                 return ResourceManager.GetString("AbortUpload", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Accept invitation.
+        /// </summary>
+        public static string AcceptInvitation {
+            get {
+                return ResourceManager.GetString("AcceptInvitation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Accept the invitation to see the members of this group.
+        /// </summary>
+        public static string AcceptTheInvitationToSeeTheMembersOfThisGroup {
+            get {
+                return ResourceManager.GetString("AcceptTheInvitationToSeeTheMembersOfThisGroup", resourceCulture);
             }
         }
         
@@ -334,6 +352,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Albums.
+        /// </summary>
+        public static string Albums {
+            get {
+                return ResourceManager.GetString("Albums", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Alert.
         /// </summary>
         public static string Alert {
@@ -370,6 +397,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Angler blocked.
+        /// </summary>
+        public static string AnglerBlocked {
+            get {
+                return ResourceManager.GetString("AnglerBlocked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Anglers.
         /// </summary>
         public static string Anglers {
@@ -402,6 +438,15 @@ namespace RenvaRex.Core.Resources {
         public static string AnglerTerminationError {
             get {
                 return ResourceManager.GetString("AnglerTerminationError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Angler unblocked.
+        /// </summary>
+        public static string AnglerUnblocked {
+            get {
+                return ResourceManager.GetString("AnglerUnblocked", resourceCulture);
             }
         }
         
@@ -478,6 +523,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Are you sure you want to block this angler.
+        /// </summary>
+        public static string AreYouSureYouWantToBlockThisAngler {
+            get {
+                return ResourceManager.GetString("AreYouSureYouWantToBlockThisAngler", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Are you sure you want to change {0} to admin.
         /// </summary>
         public static string AreYouSureYouWantToChangeXToAdmin {
@@ -501,6 +555,24 @@ namespace RenvaRex.Core.Resources {
         public static string AreYouSureYouWantToDeleteMedia {
             get {
                 return ResourceManager.GetString("AreYouSureYouWantToDeleteMedia", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Are you sure you want to delete this post?.
+        /// </summary>
+        public static string AreYouSureYouWantToDeleteThisPostQuestionMark {
+            get {
+                return ResourceManager.GetString("AreYouSureYouWantToDeleteThisPostQuestionMark", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Are you sure you want to leave {0}.
+        /// </summary>
+        public static string AreYouSureYouWantToLeaveX {
+            get {
+                return ResourceManager.GetString("AreYouSureYouWantToLeaveX", resourceCulture);
             }
         }
         
@@ -573,6 +645,15 @@ namespace RenvaRex.Core.Resources {
         public static string AtLeastXCharacters {
             get {
                 return ResourceManager.GetString("AtLeastXCharacters", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to At least {0} words.
+        /// </summary>
+        public static string AtLeastXWords {
+            get {
+                return ResourceManager.GetString("AtLeastXWords", resourceCulture);
             }
         }
         
@@ -699,6 +780,15 @@ namespace RenvaRex.Core.Resources {
         public static string BaitVelocity {
             get {
                 return ResourceManager.GetString("BaitVelocity", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enjoying the app?.
+        /// </summary>
+        public static string BannerFeedback_EnjoyingTheAppQuestionMark {
+            get {
+                return ResourceManager.GetString("BannerFeedback_EnjoyingTheAppQuestionMark", resourceCulture);
             }
         }
         
@@ -1603,6 +1693,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Catch intel.
+        /// </summary>
+        public static string CatchIntel {
+            get {
+                return ResourceManager.GetString("CatchIntel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Catch position.
         /// </summary>
         public static string CatchPosition {
@@ -1662,6 +1761,15 @@ namespace RenvaRex.Core.Resources {
         public static string ChangeToMember {
             get {
                 return ResourceManager.GetString("ChangeToMember", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Choose a reason.
+        /// </summary>
+        public static string ChooseAReason {
+            get {
+                return ResourceManager.GetString("ChooseAReason", resourceCulture);
             }
         }
         
@@ -1990,6 +2098,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Copy link.
+        /// </summary>
+        public static string CopyLink {
+            get {
+                return ResourceManager.GetString("CopyLink", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Copyright or trademark violation.
         /// </summary>
         public static string CopyrightOrTrademarkViolation {
@@ -2125,6 +2242,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Delete {0} waypoints question.
+        /// </summary>
+        public static string DeleteXWaypointsQuestion {
+            get {
+                return ResourceManager.GetString("DeleteXWaypointsQuestion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Fathom.
         /// </summary>
         public static string DepthUnit_Fathom {
@@ -2193,6 +2319,15 @@ namespace RenvaRex.Core.Resources {
         public static string DiscoverTitle {
             get {
                 return ResourceManager.GetString("DiscoverTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Dismiss.
+        /// </summary>
+        public static string Dismiss {
+            get {
+                return ResourceManager.GetString("Dismiss", resourceCulture);
             }
         }
         
@@ -2953,6 +3088,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Followed.
+        /// </summary>
+        public static string Followed {
+            get {
+                return ResourceManager.GetString("Followed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Follower.
         /// </summary>
         public static string Follower {
@@ -3003,6 +3147,15 @@ namespace RenvaRex.Core.Resources {
         public static string FollowersListIsEmpty {
             get {
                 return ResourceManager.GetString("FollowersListIsEmpty", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Following.
+        /// </summary>
+        public static string Following {
+            get {
+                return ResourceManager.GetString("Following", resourceCulture);
             }
         }
         
@@ -3916,6 +4069,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Invite your fishing buddies to join you on RenvaRex.
+        /// </summary>
+        public static string InviteYourFishingBuddiesToJoinYouOnRenvaRex {
+            get {
+                return ResourceManager.GetString("InviteYourFishingBuddiesToJoinYouOnRenvaRex", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Issue collecting tidal data.
         /// </summary>
         public static string IssueCollectingTidalData {
@@ -3979,6 +4141,24 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Join.
+        /// </summary>
+        public static string Join {
+            get {
+                return ResourceManager.GetString("Join", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Joined.
+        /// </summary>
+        public static string Joined {
+            get {
+                return ResourceManager.GetString("Joined", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Jul.
         /// </summary>
         public static string Jul {
@@ -3993,6 +4173,15 @@ namespace RenvaRex.Core.Resources {
         public static string Jun {
             get {
                 return ResourceManager.GetString("Jun", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Just now.
+        /// </summary>
+        public static string JustNow {
+            get {
+                return ResourceManager.GetString("JustNow", resourceCulture);
             }
         }
         
@@ -4020,6 +4209,15 @@ namespace RenvaRex.Core.Resources {
         public static string LastNameIsRequired {
             get {
                 return ResourceManager.GetString("LastNameIsRequired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Leave.
+        /// </summary>
+        public static string Leave {
+            get {
+                return ResourceManager.GetString("Leave", resourceCulture);
             }
         }
         
@@ -4780,6 +4978,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to No records found.
+        /// </summary>
+        public static string NoRecordsFound {
+            get {
+                return ResourceManager.GetString("NoRecordsFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to No results.
         /// </summary>
         public static string NoResults {
@@ -4816,6 +5023,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Not now.
+        /// </summary>
+        public static string NotNow {
+            get {
+                return ResourceManager.GetString("NotNow", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Nov.
         /// </summary>
         public static string Nov {
@@ -4830,6 +5046,15 @@ namespace RenvaRex.Core.Resources {
         public static string NoWaters {
             get {
                 return ResourceManager.GetString("NoWaters", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No waypoints to import.
+        /// </summary>
+        public static string NoWaypointsToImport {
+            get {
+                return ResourceManager.GetString("NoWaypointsToImport", resourceCulture);
             }
         }
         
@@ -4879,6 +5104,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Ok.
+        /// </summary>
+        public static string Ok {
+            get {
+                return ResourceManager.GetString("Ok", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Old password is required.
         /// </summary>
         public static string OldPasswordIsRequired {
@@ -4897,11 +5131,47 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to One day.
+        /// </summary>
+        public static string OneDay {
+            get {
+                return ResourceManager.GetString("OneDay", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to One item.
         /// </summary>
         public static string OneItem {
             get {
                 return ResourceManager.GetString("OneItem", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to One month.
+        /// </summary>
+        public static string OneMonth {
+            get {
+                return ResourceManager.GetString("OneMonth", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to One week.
+        /// </summary>
+        public static string OneWeek {
+            get {
+                return ResourceManager.GetString("OneWeek", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Only members can see the members of this group.
+        /// </summary>
+        public static string OnlyMembersCanSeeTheMembersOfThisGroup {
+            get {
+                return ResourceManager.GetString("OnlyMembersCanSeeTheMembersOfThisGroup", resourceCulture);
             }
         }
         
@@ -5527,6 +5797,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Reason is required.
+        /// </summary>
+        public static string ReasonIsRequired {
+            get {
+                return ResourceManager.GetString("ReasonIsRequired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Recent.
         /// </summary>
         public static string Recent {
@@ -5586,6 +5865,15 @@ namespace RenvaRex.Core.Resources {
         public static string RemoveFromAdmin {
             get {
                 return ResourceManager.GetString("RemoveFromAdmin", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Remove from favorites.
+        /// </summary>
+        public static string RemoveFromFavorites {
+            get {
+                return ResourceManager.GetString("RemoveFromFavorites", resourceCulture);
             }
         }
         
@@ -5743,6 +6031,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Report angler.
+        /// </summary>
+        public static string ReportAngler {
+            get {
+                return ResourceManager.GetString("ReportAngler", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Report as tidal.
         /// </summary>
         public static string ReportAsTidal {
@@ -5766,6 +6063,15 @@ namespace RenvaRex.Core.Resources {
         public static string ReportDate {
             get {
                 return ResourceManager.GetString("ReportDate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Report group.
+        /// </summary>
+        public static string ReportGroup {
+            get {
+                return ResourceManager.GetString("ReportGroup", resourceCulture);
             }
         }
         
@@ -5833,6 +6139,24 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Report media.
+        /// </summary>
+        public static string ReportMedia {
+            get {
+                return ResourceManager.GetString("ReportMedia", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Report missing body of water.
+        /// </summary>
+        public static string ReportMissingBodyOfWater {
+            get {
+                return ResourceManager.GetString("ReportMissingBodyOfWater", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Record found format {0}.
         /// </summary>
         public static string ReportMissingBoW_RecordFoundFormat {
@@ -5860,11 +6184,29 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Report post.
+        /// </summary>
+        public static string ReportPost {
+            get {
+                return ResourceManager.GetString("ReportPost", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Thanks reporting.
         /// </summary>
         public static string ReportPostIssue_ThanksReporting {
             get {
                 return ResourceManager.GetString("ReportPostIssue_ThanksReporting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Report review.
+        /// </summary>
+        public static string ReportReview {
+            get {
+                return ResourceManager.GetString("ReportReview", resourceCulture);
             }
         }
         
@@ -5919,6 +6261,24 @@ namespace RenvaRex.Core.Resources {
         public static string ReportUnlabeledWater {
             get {
                 return ResourceManager.GetString("ReportUnlabeledWater", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Requested.
+        /// </summary>
+        public static string Requested {
+            get {
+                return ResourceManager.GetString("Requested", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Request to join.
+        /// </summary>
+        public static string RequestToJoin {
+            get {
+                return ResourceManager.GetString("RequestToJoin", resourceCulture);
             }
         }
         
@@ -6202,6 +6562,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Select waypoints to export.
+        /// </summary>
+        public static string SelectWaypointsToExport {
+            get {
+                return ResourceManager.GetString("SelectWaypointsToExport", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Select {0}.
         /// </summary>
         public static string SelectX {
@@ -6270,6 +6639,69 @@ namespace RenvaRex.Core.Resources {
         public static string SharedPhoto {
             get {
                 return ResourceManager.GetString("SharedPhoto", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Check out my post on RenvaRex.
+        /// </summary>
+        public static string ShareMessage_CheckOutMyPostOnRenvaRex {
+            get {
+                return ResourceManager.GetString("ShareMessage_CheckOutMyPostOnRenvaRex", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Check out the catch stats of this {0} on RenvaRex.
+        /// </summary>
+        public static string ShareMessage_CheckOutTheCatchStatsOfThisXOnRenvaRex {
+            get {
+                return ResourceManager.GetString("ShareMessage_CheckOutTheCatchStatsOfThisXOnRenvaRex", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Check out this gear on RenvaRex.
+        /// </summary>
+        public static string ShareMessage_CheckOutThisGearOnRenvaRex {
+            get {
+                return ResourceManager.GetString("ShareMessage_CheckOutThisGearOnRenvaRex", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Check out this post on RenvaRex.
+        /// </summary>
+        public static string ShareMessage_CheckOutThisPostOnRenvaRex {
+            get {
+                return ResourceManager.GetString("ShareMessage_CheckOutThisPostOnRenvaRex", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Check out {0} on RenvaRex.
+        /// </summary>
+        public static string ShareMessage_CheckOutXOnRenvaRex {
+            get {
+                return ResourceManager.GetString("ShareMessage_CheckOutXOnRenvaRex", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Join me on RenvaRex.
+        /// </summary>
+        public static string ShareMessage_JoinMeOnRenvaRex {
+            get {
+                return ResourceManager.GetString("ShareMessage_JoinMeOnRenvaRex", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Learn about {0} on RenvaRex.
+        /// </summary>
+        public static string ShareMessage_LearnAboutXOnRenvaRex {
+            get {
+                return ResourceManager.GetString("ShareMessage_LearnAboutXOnRenvaRex", resourceCulture);
             }
         }
         
@@ -6351,6 +6783,42 @@ namespace RenvaRex.Core.Resources {
         public static string SolroLinUserNameIsNotValid {
             get {
                 return ResourceManager.GetString("SolroLinUserNameIsNotValid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sort by date.
+        /// </summary>
+        public static string SortByDate {
+            get {
+                return ResourceManager.GetString("SortByDate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sort by distance.
+        /// </summary>
+        public static string SortByDistance {
+            get {
+                return ResourceManager.GetString("SortByDistance", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sort by name.
+        /// </summary>
+        public static string SortByName {
+            get {
+                return ResourceManager.GetString("SortByName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sort by type.
+        /// </summary>
+        public static string SortByType {
+            get {
+                return ResourceManager.GetString("SortByType", resourceCulture);
             }
         }
         
@@ -6670,6 +7138,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The owner cannot leave the group.
+        /// </summary>
+        public static string TheOwnerCannotLeaveTheGroup {
+            get {
+                return ResourceManager.GetString("TheOwnerCannotLeaveTheGroup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The post you just added is still being processed please try again in a few secon.
         /// </summary>
         public static string ThePostYouJustAddedIsStillBeingProcessedPleaseTryAgainInAFewSeconds {
@@ -6796,6 +7273,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to This group can only be joined by invitation.
+        /// </summary>
+        public static string ThisGroupCanOnlyBeJoinedByInvitation {
+            get {
+                return ResourceManager.GetString("ThisGroupCanOnlyBeJoinedByInvitation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to This group doesnt have any catches.
         /// </summary>
         public static string ThisGroupDoesntHaveAnyCatches {
@@ -6823,11 +7309,29 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to This species has no records yet.
+        /// </summary>
+        public static string ThisSpeciesHasNoRecordsYet {
+            get {
+                return ResourceManager.GetString("ThisSpeciesHasNoRecordsYet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to This video is too small please select a better one at least {0} pixels wide.
         /// </summary>
         public static string ThisVideoIsTooSmallPleaseSelectABetterOneAtLeastXPixelsWide {
             get {
                 return ResourceManager.GetString("ThisVideoIsTooSmallPleaseSelectABetterOneAtLeastXPixelsWide", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to This water has no records yet.
+        /// </summary>
+        public static string ThisWaterHasNoRecordsYet {
+            get {
+                return ResourceManager.GetString("ThisWaterHasNoRecordsYet", resourceCulture);
             }
         }
         
@@ -6846,6 +7350,15 @@ namespace RenvaRex.Core.Resources {
         public static string ThreateningViolentOrSuicidal {
             get {
                 return ResourceManager.GetString("ThreateningViolentOrSuicidal", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Three days.
+        /// </summary>
+        public static string ThreeDays {
+            get {
+                return ResourceManager.GetString("ThreeDays", resourceCulture);
             }
         }
         
@@ -7084,6 +7597,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Unfollowed.
+        /// </summary>
+        public static string Unfollowed {
+            get {
+                return ResourceManager.GetString("Unfollowed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Unknown.
         /// </summary>
         public static string Unknown {
@@ -7233,6 +7755,15 @@ namespace RenvaRex.Core.Resources {
         public static string VideoSettings {
             get {
                 return ResourceManager.GetString("VideoSettings", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View details.
+        /// </summary>
+        public static string ViewDetails {
+            get {
+                return ResourceManager.GetString("ViewDetails", resourceCulture);
             }
         }
         
@@ -8047,6 +8578,24 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to When other details is mandatory.
+        /// </summary>
+        public static string WhenOtherDetailsIsMandatory {
+            get {
+                return ResourceManager.GetString("WhenOtherDetailsIsMandatory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Why are you reporting this {0}.
+        /// </summary>
+        public static string WhyAreYouReportingThisX {
+            get {
+                return ResourceManager.GetString("WhyAreYouReportingThisX", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Wind chill.
         /// </summary>
         public static string WindChill {
@@ -8362,6 +8911,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to {0} days ago.
+        /// </summary>
+        public static string XDaysAgo {
+            get {
+                return ResourceManager.GetString("XDaysAgo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to {0} does not have any associated y just yet {1}.
         /// </summary>
         public static string XDoesNotHaveAnyAssociatedYJustYet {
@@ -8389,11 +8947,29 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to {0} hours ago.
+        /// </summary>
+        public static string XHoursAgo {
+            get {
+                return ResourceManager.GetString("XHoursAgo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to {0} items.
         /// </summary>
         public static string XItems {
             get {
                 return ResourceManager.GetString("XItems", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} minutes ago.
+        /// </summary>
+        public static string XMinutesAgo {
+            get {
+                return ResourceManager.GetString("XMinutesAgo", resourceCulture);
             }
         }
         
@@ -8421,6 +8997,33 @@ namespace RenvaRex.Core.Resources {
         public static string You {
             get {
                 return ResourceManager.GetString("You", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You are now following {0}.
+        /// </summary>
+        public static string YouAreNowFollowingX {
+            get {
+                return ResourceManager.GetString("YouAreNowFollowingX", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You cannot see the members of this group.
+        /// </summary>
+        public static string YouCannotSeeTheMembersOfThisGroup {
+            get {
+                return ResourceManager.GetString("YouCannotSeeTheMembersOfThisGroup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You can select up to {0} medias.
+        /// </summary>
+        public static string YouCanSelectUpToXMedias {
+            get {
+                return ResourceManager.GetString("YouCanSelectUpToXMedias", resourceCulture);
             }
         }
         
@@ -8461,6 +9064,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to You no longer follow {0}.
+        /// </summary>
+        public static string YouNoLongerFollowX {
+            get {
+                return ResourceManager.GetString("YouNoLongerFollowX", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Your catch has been updated.
         /// </summary>
         public static string YourCatchHasBeenUpdated {
@@ -8475,6 +9087,15 @@ namespace RenvaRex.Core.Resources {
         public static string YourItemHasBeenDeleted {
             get {
                 return ResourceManager.GetString("YourItemHasBeenDeleted", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Your request to join this group is waiting for approval.
+        /// </summary>
+        public static string YourRequestToJoinThisGroupIsWaitingForApproval {
+            get {
+                return ResourceManager.GetString("YourRequestToJoinThisGroupIsWaitingForApproval", resourceCulture);
             }
         }
         

@@ -13,6 +13,7 @@ using RenvaRex.Core.Models.Feed;
 using RenvaRex.Core.Models.FishSpecies;
 using RenvaRex.Core.Models.ReportIssue;
 using RenvaRex.Core.Services.Base;
+using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Extensions;
 
 namespace RenvaRex.Core.Services
@@ -54,6 +55,24 @@ namespace RenvaRex.Core.Services
 
             // Callers pass this token back as paginationToken to fetch the next page.
             return (data, headers.PaginationToken);
+        }
+
+        /// <summary>
+        /// The Facebook access token is posted as the body; the server answers with the app's
+        /// anglers among the user's Facebook friends. A failed call throws ApiServiceException, so
+        /// the response handed back is always a successful one.
+        /// </summary>
+        public async Task<JResponse<IList<AnglerSummaryModel>>> GetAnglersFromFacebook(string facebookAccessToken, bool excludeFollowings, string excludeMembersOf, CancellationToken cancellationToken)
+        {
+            var url = $"{BASE_ADDRESS_ANGLERAPI}api/anglers/list-from-facebook?excludeFollowings={excludeFollowings}&excludeMembersOf={excludeMembersOf}";
+            var (data, _) = await _restApiService.Post<IList<AnglerSummaryModel>, string>(url, facebookAccessToken, null, true, cancellationToken);
+
+            return new JResponse<IList<AnglerSummaryModel>>
+            {
+                Status = ResponseStatus.Success,
+                Result = data,
+                FromURL = url
+            };
         }
 
         public async Task<IList<ContactAnglerSummaryModel>> GetAnglersFromContacts(IEnumerable<string> phonesAndEmails, bool includeFollowed, string excludeMembersOf, CancellationToken cancellationToken)

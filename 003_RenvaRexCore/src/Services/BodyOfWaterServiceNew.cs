@@ -7,7 +7,6 @@ using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Angler;
 using RenvaRex.Core.Models.BodyOfWater;
 using RenvaRex.Core.Models.Catches;
-using RenvaRex.Core.Models.Fish;
 using RenvaRex.Core.Models.FishSpecies;
 
 namespace RenvaRex.Core.Services
@@ -29,12 +28,11 @@ namespace RenvaRex.Core.Services
             string searchTerm, double latitude, double longitude,
             int numberOfItems, string token, CancellationToken cancellationToken)
         {
-            // The added newline, spaces and tab before each parameter end up in the request URI.
             // Only the search term is URL-encoded; coordinates use the invariant culture so a dot
             // is always the decimal separator.
             var requestUri = $"bodyofwater/search?search={WebUtility.UrlEncode(searchTerm)}" +
-                             $"\n            \t&latitude={latitude.ToString(CultureInfo.InvariantCulture)}" +
-                             $"\n            \t&longitude={longitude.ToString(CultureInfo.InvariantCulture)}";
+                             $"&latitude={latitude.ToString(CultureInfo.InvariantCulture)}" +
+                             $"&longitude={longitude.ToString(CultureInfo.InvariantCulture)}";
 
             return GetPaginatedData<IList<BodyOfWaterSummaryModel>>(requestUri, numberOfItems, token, cancellationToken);
         }
@@ -108,10 +106,8 @@ namespace RenvaRex.Core.Services
         public Task<BodyOfWaterSummaryModel> GeocodeBodyOfWaterAsync(double latitude, double longitude,
             CancellationToken cancellationToken)
         {
-            // As in the search method, a newline and spaces come before the longitude parameter in
-            // the URI.
             var requestUri = $"bodyofwater/geocode?latitude={latitude.ToString(CultureInfo.InvariantCulture)}" +
-                             $"\n            &longitude={longitude.ToString(CultureInfo.InvariantCulture)}";
+                             $"&longitude={longitude.ToString(CultureInfo.InvariantCulture)}";
 
             return GetData<BodyOfWaterSummaryModel>(requestUri, cancellationToken);
         }

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.BodyOfWater;
 using RenvaRex.Core.Models.Catches;
-using RenvaRex.Core.Models.Fish;
 using RenvaRex.Core.Models.FishSpecies;
 
 namespace RenvaRex.Core.Services
@@ -96,18 +95,16 @@ namespace RenvaRex.Core.Services
             bool includeFollowStatus, string bodyOfWaterId, int numberOfItems, string paginationToken, string searchToken,
             CancellationToken cancellationToken)
         {
-            // The verbatim string keeps the line breaks and indentation between parameters inside
-            // the URI. Only searchTerm is URL-encoded; the other values are inserted as they are.
-            var requestUri = $@"{"https://searchapi.example/"}fishSpecies/search?
-                        searchText={WebUtility.UrlEncode(searchTerm)}
-                        &userId={userId}
-                        &saltWater={saltWater}
-                        &freshWater={freshWater}
-                        &onlyGameFish={onlyGameFish}&latitude={location?.Latitude.ToString(CultureInfo.InvariantCulture)}
-                        &longitude={location?.Longitude.ToString(CultureInfo.InvariantCulture)}
-                        &includeFollowStatus={includeFollowStatus}
-                        &bodyOfWaterId={bodyOfWaterId}
-                        &searchToken={searchToken}";
+            // Only searchTerm is URL-encoded; the other values are inserted as they are.
+            var requestUri = $"{"https://searchapi.example/"}fishSpecies/search?searchText={WebUtility.UrlEncode(searchTerm)}" +
+                        $"&userId={userId}" +
+                        $"&saltWater={saltWater}" +
+                        $"&freshWater={freshWater}" +
+                        $"&onlyGameFish={onlyGameFish}&latitude={location?.Latitude.ToString(CultureInfo.InvariantCulture)}" +
+                        $"&longitude={location?.Longitude.ToString(CultureInfo.InvariantCulture)}" +
+                        $"&includeFollowStatus={includeFollowStatus}" +
+                        $"&bodyOfWaterId={bodyOfWaterId}" +
+                        $"&searchToken={searchToken}";
 
             return GetPaginatedData<IList<FishSpeciesSummaryModel>>(requestUri, numberOfItems, paginationToken, cancellationToken);
         }

@@ -29,41 +29,41 @@ public class GroupsService : BaseRestApiService, IGroupsService
 
     #endregion
 
-    public async Task<(IList<IReadonlyGroup> Groups, string PaginationToken)> GetRecommendedGroups(int numberOfItems, 
+    public async Task<(IList<IReadonlyGroup> groups, string paginationToken)> GetRecommendedGroups(int numberOfItems, 
         string paginationToken, CancellationToken cancellationToken)
     {
         var url = $"{EndpointUrl.GENERAL_FA}api/groups/recommended";
-        var (groupList, responseHeaders) = await _restApiService.GetPaginated<IList<IReadonlyGroup>>(url, numberOfItems, (int)FeedDirection.Backward, paginationToken, null, true, cancellationToken);
+        var (groupList, responseHeaders) = await _restApiService.GetPaginated<IList<IReadonlyGroup>>(url, numberOfItems, (int)FeedDirection.Previous, paginationToken, null, true, cancellationToken);
         // The token is dropped when the headers say no older items exist, so a null token tells
         // the caller to stop paging. The other group lists pass the token through unchanged.
         return (groupList, responseHeaders.PaginationMoreOlder == false ? null : responseHeaders.PaginationToken);
     }
     
-    public async Task<(IList<IReadonlyGroup> Groups, string PaginationToken)> GetPageGroups(string pageId,
+    public async Task<(IList<IReadonlyGroup> groups, string paginationToken)> GetPageGroups(string pageId,
         int numberOfItems, string token, CancellationToken cancellationToken)
     {
         var url = $"{EndpointUrl.GENERAL_FA}api/pages/{pageId}/groups";
-        var (groupList, responseHeaders) = await _restApiService.GetPaginated<IList<IReadonlyGroup>>(url, numberOfItems, (int)FeedDirection.Backward, token, null, true, cancellationToken);
+        var (groupList, responseHeaders) = await _restApiService.GetPaginated<IList<IReadonlyGroup>>(url, numberOfItems, (int)FeedDirection.Previous, token, null, true, cancellationToken);
         return (groupList, responseHeaders.PaginationToken);
     }
 
-    public async Task<(IList<IReadonlyGroup> Groups, string PaginationToken)> GetUserGroups(string userId,
+    public async Task<(IList<IReadonlyGroup> groups, string paginationToken)> GetUserGroups(string userId,
         int numberOfItems, string token, CancellationToken cancellationToken)
     {
         var url = $"{EndpointUrl.GENERAL_FA}api/users/{userId}/groups";
-        var (groupList, responseHeaders) = await _restApiService.GetPaginated<IList<IReadonlyGroup>>(url, numberOfItems, (int)FeedDirection.Backward, token, null, true, cancellationToken);
+        var (groupList, responseHeaders) = await _restApiService.GetPaginated<IList<IReadonlyGroup>>(url, numberOfItems, (int)FeedDirection.Previous, token, null, true, cancellationToken);
         return (groupList, responseHeaders.PaginationToken);
     }
 
-    public async Task<(IList<IReadonlyGroup> Groups, string PaginationToken)> GetMyGroups(bool includePending,
+    public async Task<(IList<IReadonlyGroup> groups, string paginationToken)> GetMyGroups(bool includePending,
         int numberOfItems, string token, CancellationToken cancellationToken)
     {
         var url = $"{EndpointUrl.GENERAL_FA}api/groups/mine?includePending={includePending}";
-        var (groupList, responseHeaders) = await _restApiService.GetPaginated<IList<IReadonlyGroup>>(url, numberOfItems, (int)FeedDirection.Backward, token, null, true, cancellationToken);
+        var (groupList, responseHeaders) = await _restApiService.GetPaginated<IList<IReadonlyGroup>>(url, numberOfItems, (int)FeedDirection.Previous, token, null, true, cancellationToken);
         return (groupList, responseHeaders.PaginationToken);
     }
 
-    public async Task<(JResponse<GroupSearchResult> GroupSearchResult, string PaginationToken)> SearchGroups(string searchTerm,
+    public async Task<(JResponse<GroupSearchResult>, string)> SearchGroups(string searchTerm,
         string tag, string userId, int numberOfItems, string paginationToken, string searchToken, CancellationToken cancellationToken)
     {
         // searchText and searchToken are URL-encoded, while userId and tag are inserted as given.
@@ -151,21 +151,21 @@ public class GroupsService : BaseRestApiService, IGroupsService
         return groupResponse.Result;
     }
 
-    public async Task<(IList<GroupMember> Members, string PaginationToken)> GetMembers(MemberListStatus status,string groupId, int numberOfItems,
+    public async Task<(IList<GroupMember> users, string paginationToken)> GetMembers(MemberListStatus status,string groupId, int numberOfItems,
         string paginationToken, CancellationToken cancellationToken)
     {
         // The route segment is the lowercased enum name, for example Pending gives "pending".
         // Renaming a MemberListStatus member changes the URL.
         var path = status.ToString().ToLower();
         var url = $"{EndpointUrl.GENERAL_FA}api/groups/{groupId}/members/{path}";
-        var (members, responseHeaders) = await _restApiService.GetPaginated<IList<GroupMember>>(url, numberOfItems, (int)FeedDirection.Backward, paginationToken, null, true, cancellationToken);
+        var (members, responseHeaders) = await _restApiService.GetPaginated<IList<GroupMember>>(url, numberOfItems, (int)FeedDirection.Previous, paginationToken, null, true, cancellationToken);
         return (members, responseHeaders.PaginationToken);
     }
 
     /// <summary>
     /// Join requests are the member list with Pending status.
     /// </summary>
-    public async Task<(IList<GroupMember> Members, string PaginationToken)> GetJoinRequests(string groupId, int numberOfItems,
+    public async Task<(IList<GroupMember> users, string paginationToken)> GetJoinRequests(string groupId, int numberOfItems,
         string paginationToken, CancellationToken cancellationToken)
     {
         return await GetMembers(MemberListStatus.Pending, groupId, numberOfItems, paginationToken, cancellationToken);
@@ -174,17 +174,17 @@ public class GroupsService : BaseRestApiService, IGroupsService
     /// <summary>
     /// Active members only; blocked users are listed through GetBlockedMembers.
     /// </summary>
-    public async Task<(IList<GroupMember> Members, string PaginationToken)> GetMembers(string groupId, int numberOfItems,
+    public async Task<(IList<GroupMember> users, string paginationToken)> GetMembers(string groupId, int numberOfItems,
         string paginationToken, CancellationToken cancellationToken)
     {
         return await GetMembers(MemberListStatus.Active, groupId, numberOfItems, paginationToken, cancellationToken);
     }
 
-    public async Task<(IList<GroupMember> Members, string PaginationToken)> GetBlockedMembers(string groupId,
+    public async Task<(IList<GroupMember> users, string paginationToken)> GetBlockedMembers(string groupId,
         int numberOfItems, string paginationToken, CancellationToken cancellationToken)
     {
         var url = $"{EndpointUrl.GENERAL_FA}api/groups/{groupId}/blocked";
-        var (members, responseHeaders) = await _restApiService.GetPaginated<IList<GroupMember>>(url, numberOfItems, (int)FeedDirection.Backward, paginationToken, null, true, cancellationToken);
+        var (members, responseHeaders) = await _restApiService.GetPaginated<IList<GroupMember>>(url, numberOfItems, (int)FeedDirection.Previous, paginationToken, null, true, cancellationToken);
         return (members, responseHeaders.PaginationToken);
     }
 
@@ -211,10 +211,10 @@ public class GroupsService : BaseRestApiService, IGroupsService
 
     public async Task ApproveAllRequests(string groupId, CancellationToken cancellationToken)
     {
-        await _restApiService.Put<object>($"{EndpointUrl.GENERAL_FA}api/groups/{groupId}/members/peding/accept", cancellationToken: cancellationToken);
+        await _restApiService.Put<object>($"{EndpointUrl.GENERAL_FA}api/groups/{groupId}/members/pending/accept", cancellationToken: cancellationToken);
     }
 
-    public async Task<(IList<FeedItem> FeedItems, string PaginationToken)> GetGroupFeed(string groupId,
+    public async Task<(IList<FeedItem> feedItems, string paginationToken)> GetGroupFeed(string groupId,
         int numberOfItems, string paginationToken, FeedDirection direction, CancellationToken cancellationToken)
     {
         // An absolute address, not built from EndpointUrl, so it does not follow the endpoint base

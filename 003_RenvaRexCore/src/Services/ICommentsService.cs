@@ -23,17 +23,17 @@ public interface ICommentsService
     /// <summary>
     /// Returns the new comment's id, which later update, like and delete calls take.
     /// </summary>
-    Task<string> CreateComment(string postId, CommentContent content, CancellationToken cancellationToken);
-    Task<string> CreateReply(string postId, string parentId, CommentContent content, CancellationToken cancellationToken);
+    Task<string> CreateComment(string postId, CommentContent content, CancellationToken cancellationToken = default);
+    Task<string> CreateReply(string postId, string parentId, CommentContent content, CancellationToken cancellationToken = default);
     /// <summary>
     /// ParentId ties a reply back to its comment; edits need the same post and parent.
     /// </summary>
-    Task<bool> UpdateComment(string id, string postId, string parentId, CommentContent content, CancellationToken cancellationToken);
-    Task<bool> LikeComment(string id, string postId, CancellationToken cancellationToken);
-    Task<bool> UnlikeComment(string id, string postId, CancellationToken cancellationToken);
-    Task<bool> DeleteComment(string id, string postId, CancellationToken cancellationToken);
+    Task<bool> UpdateComment(string id, string postId, string parentId, CommentContent content, CancellationToken cancellationToken = default);
+    Task<bool> LikeComment(string id, string postId, CancellationToken cancellationToken = default);
+    Task<bool> UnlikeComment(string id, string postId, CancellationToken cancellationToken = default);
+    Task<bool> DeleteComment(string id, string postId, CancellationToken cancellationToken = default);
     /// <summary>
     /// Returns a string result for the submitted report.
     /// </summary>
-    Task<string> ReportCommentIssue(string id, string postId, int reportReasonType, string reason, CancellationToken cancellationToken);
+    Task<string> ReportCommentIssue(string id, string postId, int reportReasonType, string reason, CancellationToken cancellationToken = default);
 }

@@ -9,4 +9,9 @@ public interface IContextMenu
 {
     void Show(MenuArgs contextMenuArgs);
     void Hide();
+
+    /// <summary>
+    /// Shows the items as a menu and returns the one the user picked, or null when the menu closed without a choice.
+    /// </summary>
+    Task<AsyncMenuItem> ShowAsync(string title, IEnumerable<AsyncMenuItem> items);
 }

@@ -15,6 +15,12 @@ namespace RenvaRex.Core.Services
         Task PublishAsync<TMessage>(TMessage message) where TMessage : FAMvxMessageAsync;
 
         /// <summary>
+        /// With deliverAsync false the message is delivered at once, as Publish(message) does; with it
+        /// true the delivery runs on the thread pool and the call does not wait for it.
+        /// </summary>
+        void Publish<TMessage>(TMessage message, bool deliverAsync) where TMessage : MvxMessage;
+
+        /// <summary>
         /// Weak is the default, as in MvvmCross, so the returned token must be kept alive or the
         /// subscription can be collected.
         /// </summary>

@@ -5,7 +5,6 @@ using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.BodyOfWater;
 using RenvaRex.Core.Models.FishSpecies;
 using RenvaRex.Core.Models.Weather;
-using RenvaRex.Core.Models.Weather.Historical;
 using RenvaRex.Core.Services.WebApi;
 
 namespace RenvaRex.Core.Services

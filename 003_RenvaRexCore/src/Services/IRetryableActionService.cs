@@ -1,5 +1,3 @@
-using RenvaRex.Core.Constants.Analytics;
-using RenvaRex.Core.Extensions;
 using MvvmCross.Logging;
 using System;
 using System.Threading.Tasks;

@@ -1,5 +1,6 @@
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models;
+using RenvaRex.Core.Models.RichEditor;
 using RenvaRex.Core.Models.Suggestions;
 using System.Collections.Generic;
 using System.Threading;
@@ -20,4 +21,9 @@ public interface ISuggestionsService
         string token,
         int numberOfItems,
         CancellationToken cancellationToken);
+
+    /// <summary>
+    /// Mention suggestions for a typed term, at most numberOfItems of them.
+    /// </summary>
+    Task<IEnumerable<Suggestion>> SearchAsync(string searchTerm, string token, int numberOfItems, CancellationToken cancellationToken);
 }

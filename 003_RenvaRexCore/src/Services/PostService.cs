@@ -1,10 +1,6 @@
 using System.Web;
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Models.Angler;
-using RenvaRex.Core.Models.Catch;
-using RenvaRex.Core.Models.FishingSpot;
-using RenvaRex.Core.Models.FishingSpot.Responses;
 using RenvaRex.Core.Models.FishSpecies;
 using RenvaRex.Core.Models.Marketing;
 using RenvaRex.Core.Models.Post;
@@ -14,7 +10,6 @@ using RenvaRex.Core.Models.Post.PostReport;
 using RenvaRex.Core.Models.Post.Reports;
 using RenvaRex.Core.Models.ReportIssue;
 using RenvaRex.Core.Models.TackleGear;
-using RenvaRex.Core.Models.Trip;
 using RenvaRex.Core.Services.Base;
 using RenvaRex.Core.Utilities.Extensions;
 using ReportPostIssue = RenvaRex.Core.Models.Post.ReportPostIssue;

@@ -1,5 +1,3 @@
-using RenvaRex.Core.ViewModels.Accounts;
-
 namespace RenvaRex.Core.Utilities
 {
 	/// <summary>

@@ -1,6 +1,5 @@
 using RenvaRex.Core.Models.Profile;
 using System.Collections.Generic;
-using RenvaRex.Core.Models.Profile.Preferences;
 
 namespace RenvaRex.Core.Utilities
 {

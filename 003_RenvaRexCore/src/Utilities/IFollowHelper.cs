@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.ViewModels.FAList;
-using RenvaRex.Core.ViewModels.Feed;
 
 namespace RenvaRex.Core.Utilities
 {
@@ -14,6 +13,16 @@ namespace RenvaRex.Core.Utilities
 		Task<bool> ToggleFollowAsync(string id, EntityType entityType, bool isAlreadyFollowing);
 
 		Task<bool> ToggleFollowAsync(FAListDataItem item, EntityType entityType, bool wasFollowing, string entityId = null);
+
+		/// <summary>
+		/// Follows an entity that the caller knows is not followed yet.
+		/// </summary>
+		Task<bool> ToggleFollowAsync(string id, EntityType entityType);
+
+		/// <summary>
+		/// Flips the follow state of a row's entity; the current state is read from the row's action button.
+		/// </summary>
+		Task<bool> ToggleFollowAsync(FAListDataItem item, EntityType entityType);
 
 		/// <summary>
 		/// Shows a message for the new follow state, naming the entity.

@@ -57,6 +57,8 @@ namespace RenvaRex.Core.ViewModels
             set => SetProperty(ref _pages, value);
         }
 
+        IReadOnlyList<Page> IPageViewModel.Pages => Pages;
+
         public int PageIndex
         {
             get => _pageIndex;
@@ -132,11 +134,11 @@ namespace RenvaRex.Core.ViewModels
                 // action is offered.
                 MessageViewModelComponent.Show(
                     title: "Oops!",
-                    text: GetErrorMessageFromException(ex) ?? Strings.GeneralAppErrorMessage,
-                    mainActionTitle: canRetry ? "Retry" : null,
-                    mainAction: canRetry ? () => RefreshAsync() : (Func<Task>)null,
-                    mainDisplayImageSize: AMVImageSize.Normal,
-                    mainImageStyle: ImageStyle.Square);
+                    body: GetErrorMessageFromException(ex) ?? Strings.GeneralAppErrorMessage,
+                    actionText: canRetry ? "Retry" : null,
+                    action: canRetry ? () => RefreshAsync() : (Func<Task>)null,
+                    imageSize: AMVImageSize.Normal,
+                    imageStyle: ImageStyle.Square);
             }
 
             // The obsolete message properties only read through to the component and raise nothing

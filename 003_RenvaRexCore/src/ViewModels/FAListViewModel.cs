@@ -4,25 +4,18 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using RenvaRex.Core.CustomMvx.ViewModels;
-using RenvaRex.Core.CustomMvx.ViewModels.ViewPresenters;
 using RenvaRex.Core.Exceptions;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.ViewModels.Components;
-using RenvaRex.Core.ViewModels.FAList.ViewModes;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.Resources;
 using MvvmCross;
 using MvvmCross.Commands;
 using RenvaRex.Core.ViewModels.FAList.Utils;
 using RenvaRex.Core.Models;
-using RenvaRex.Core.Plugins.Location;
-using RenvaRex.Core.Plugins.Permission;
-using RenvaRex.Core.Api.Models;
-using RenvaRex.Core.Api;
 using Newtonsoft.Json;
-using RenvaRex.Core.Api.FAListEntities;
 
 namespace RenvaRex.Core.ViewModels
 {
@@ -41,8 +34,8 @@ namespace RenvaRex.Core.ViewModels
 		public FAObservableCollection<FAListDataItem> SelectedItems { get; } = new FAObservableCollection<FAListDataItem>();
 		public bool ReachedDataEnd { get => _reachedDataEnd; set => SetProperty(ref _reachedDataEnd, value); }
 		public bool HasAnySelectedItems { get => _hasAnySelectedItems; set => SetProperty(ref _hasAnySelectedItems, value); }
-		public ListMode ListMode { get; protected set; } = ListMode.None;
-		public bool IsPicker => ListMode != ListMode.None;
+		public ListMode ListMode { get; protected set; } = ListMode.NoPick;
+		public bool IsPicker => ListMode != ListMode.NoPick;
 		public ITMvxInteraction ToggleSelectedInteraction { get; set; }
 		public System.Threading.Tasks.TaskCompletionSource<object> CloseCompletionSource { get; set; }
 
@@ -129,7 +122,7 @@ namespace RenvaRex.Core.ViewModels
 					_cancellationTokenSource?.Cancel();
 					await ClosePicker(new List<FAListDataItem>() { faDataListItem });
 				}
-				else if (ListMode != ListMode.None)
+				else if (ListMode != ListMode.NoPick)
 				{
 					// Read before the single-pick reset, so tapping the already selected item
 					// leaves nothing selected.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using RenvaRex.Core.CustomMvx.ViewModels;
-using RenvaRex.Core.CustomMvx.ViewPresenters.AttributeConfigurations;
+using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.ViewModels.Components;

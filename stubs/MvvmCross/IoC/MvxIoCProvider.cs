@@ -21,6 +21,7 @@ public class MvxIoCProvider : MvxSingleton<IMvxIoCProvider>, IMvxIoCProvider
     }
 
     private readonly Dictionary<Type, Registration> _registrations = new Dictionary<Type, Registration>();
+    private readonly Dictionary<Type, Type> _openGenericTypes = new Dictionary<Type, Type>();
     private readonly object _lock = new object();
 
     [ThreadStatic]
@@ -44,7 +45,7 @@ public class MvxIoCProvider : MvxSingleton<IMvxIoCProvider>, IMvxIoCProvider
     {
         lock (_lock)
         {
-            return _registrations.ContainsKey(type);
+            return _registrations.ContainsKey(type) || OpenGenericImplementation(type) != null;
         }
     }
 
@@ -74,8 +75,9 @@ public class MvxIoCProvider : MvxSingleton<IMvxIoCProvider>, IMvxIoCProvider
         {
             if (!_registrations.TryGetValue(type, out registration))
             {
-                resolved = null;
-                return false;
+                var implementation = OpenGenericImplementation(type);
+                resolved = implementation == null ? null : IoCConstruct(implementation);
+                return implementation != null;
             }
 
             if (registration.IsSingleton)
@@ -160,8 +162,29 @@ public class MvxIoCProvider : MvxSingleton<IMvxIoCProvider>, IMvxIoCProvider
     public void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class
         => RegisterType(typeof(TInterface), () => constructor());
 
+    /// <summary>
+    /// An open generic (IFoo&lt;&gt; to Foo&lt;&gt;) gives a new Foo&lt;T&gt; for each resolve of IFoo&lt;T&gt;.
+    /// </summary>
     public void RegisterType(Type tFrom, Type tTo)
-        => RegisterType(tFrom, () => IoCConstruct(tTo));
+    {
+        if (tFrom.IsGenericTypeDefinition)
+        {
+            lock (_lock)
+            {
+                _openGenericTypes[tFrom] = tTo;
+            }
+            return;
+        }
+
+        RegisterType(tFrom, () => IoCConstruct(tTo));
+    }
+
+    private Type OpenGenericImplementation(Type type)
+    {
+        return type.IsConstructedGenericType && _openGenericTypes.TryGetValue(type.GetGenericTypeDefinition(), out var open)
+            ? open.MakeGenericType(type.GetGenericArguments())
+            : null;
+    }
 
     public void RegisterType(Type t, Func<object> constructor)
         => Register(t, new Registration { Factory = constructor });

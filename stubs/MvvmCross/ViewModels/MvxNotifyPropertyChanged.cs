@@ -2,6 +2,7 @@
 using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
+using MvvmCross.Base;
 
 namespace MvvmCross.ViewModels;
 
@@ -55,6 +56,23 @@ public abstract class MvxNotifyPropertyChanged : INotifyPropertyChanged
     protected bool SetProperty<T>(ref T storage, T value, Expression<Func<T>> property)
     {
         return SetProperty(ref storage, value, GetPropertyName(property));
+    }
+
+    /// <summary>
+    /// Runs the action through the registered main-thread dispatcher; inline when already on the
+    /// main thread or when no dispatcher is registered.
+    /// </summary>
+    protected void InvokeOnMainThread(Action action, bool maskExceptions = true)
+    {
+        if (Mvx.IoCProvider != null
+            && Mvx.IoCProvider.TryResolve<IMvxMainThreadDispatcher>(out var dispatcher)
+            && !dispatcher.IsOnMainThread)
+        {
+            dispatcher.RequestMainThreadAction(action, maskExceptions);
+            return;
+        }
+
+        action();
     }
 
     private static string GetPropertyName<T>(Expression<Func<T>> property)

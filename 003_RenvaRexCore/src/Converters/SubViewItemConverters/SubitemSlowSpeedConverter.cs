@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using RenvaRex.Core.Converters.UnitConversion;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Models.Profile;
 using RenvaRex.Core.Models.UI;
 using RenvaRex.Core.Utilities;

@@ -4,7 +4,7 @@ namespace RenvaRex.Core.Lists.Collections;
 /// [Offers]
 /// </summary>
 /// <typeparam name="T">Type of the list.</typeparam>
-public interface IChangesBuiderMixed<T>
+public interface IChangesBuiderMixed<T> : IChangesBuilderReplaces<T>, IChangesBuilderRemoves<T>, IChangesBuiderAdds<T>
 {
     /// <summary>
     /// Indicator that the item at <see cref="position"/> has been updated and should be refreshed. IE if some of the properties used to create the item have changed, however the item is still the same obejct.
@@ -85,6 +85,8 @@ public interface IChangesBuiderMixed<T>
 
     /// <summary>
     /// Remove all items in the list
+    /// Clear and RefreshAll return the adds-only builder, so only additions can follow them in a
+    /// chain.
     /// </summary>
     /// <returns>The <see cref="ListChangesBuilder{T}"/> object you called this from.</returns>
     IChangesBuiderAdds<T> Clear();
@@ -99,6 +101,7 @@ public interface IChangesBuiderMixed<T>
 
     /// <summary>
     /// Filters a range of items in the list, items that have been removed are indicated as <see cref="OperationType.Remove"/>, and normally updated/replaced indicated as <see cref="OperationType.Replace"/>, unless the property used to define the colour, font etc has change, in which case it is indicated as <see cref="OperationType.Refresh"/>. New items are indicated as <see cref="OperationType.Add"/>.
+    /// Filter and Switch return the replaces builder, which narrows what can be chained next.
     /// </summary>
     /// <param name="range">The range of items you want to be filtered.</param>
     /// <param name="filter">The method that filters the range.</param>

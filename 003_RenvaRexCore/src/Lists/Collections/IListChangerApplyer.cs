@@ -8,6 +8,6 @@ namespace RenvaRex.Core.Lists.Collections
         /// <summary>
         /// Queued changes are applied asynchronously and may be cancelled through the token.
         /// </summary>
-        public Task ApplyAsync(CancellationToken cancellationToken);
+        public Task ApplyAsync(CancellationToken cancellationToken = default);
     }
 }

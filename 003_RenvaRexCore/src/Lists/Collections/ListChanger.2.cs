@@ -8,13 +8,13 @@ namespace RenvaRex.Core.Lists.Collections;
 /// <summary>
 /// Collects section-targeted change builders; nothing is applied until Execute runs them.
 /// </summary>
-public abstract class ListChanger<T> : IListChanger<T>, IListChangerApplyer<T>
+public partial class ListChanger<T> : IListChanger<T>, IListChangerApplyer<T>
 {
 
     private List<SectionChanges> _builders = new List<SectionChanges>();
     private bool _removeEmptySections;
 
-    public ListChanger()
+    public ListChanger() : this(null)
     {
 
     }
@@ -137,8 +137,6 @@ public abstract class ListChanger<T> : IListChanger<T>, IListChangerApplyer<T>
         _removeEmptySections = true;
         return this;
     }
-
-    public abstract Task ApplyAsync(System.Threading.CancellationToken cancellationToken);
 
     private class SectionChanges
     {

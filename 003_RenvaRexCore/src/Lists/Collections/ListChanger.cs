@@ -7,7 +7,7 @@ namespace RenvaRex.Core.Lists.Collections;
 /// </summary>
 /// <param name="list">Source of the clreate to do opperations on.</param>
 /// <typeparam name="T">Type of the </typeparam>
-public class ListChanger<T>(IList<T> list) : ListChanges<T>
+public partial class ListChanger<T>(IList<T> list) : ListChanges<T>
 {
     /// <summary>
     /// Applies the changes to the list you provied in the constructor and returns the <see cref="OperationResult"/> via hte <see cref="IList{T}.CollectionChanged"/>.

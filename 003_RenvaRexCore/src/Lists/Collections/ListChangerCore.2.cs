@@ -9,7 +9,7 @@ namespace RenvaRex.Core.Lists.Collections;
 /// change their counts and start indices in place. A count of zero marks an operation that was
 /// folded into another.
 /// </summary>
-public static class ListChangerCore
+public static partial class ListChangerCore
 {
     /// <summary>
     /// Batched output has its indices remapped so everything can be applied at once, and is sorted
@@ -207,11 +207,6 @@ public static class ListChangerCore
         }
     }
 
-    public static OperationResult ResultFor(OperationType type, int startIndex, int count)
-    {
-        return new OperationResult(type, startIndex, count);
-    }
-
     /// <summary>
     /// Diffs list[listOffset, listOffset + listCount) against newItems, with result indices in
     /// full-list coordinates. newItems is modified: matched, unchanged entries are replaced by the
@@ -293,7 +288,7 @@ public static class ListChangerCore
         if (firstUnmatchedOldIndex > listOffset)
         {
             firstUnmatchedItem += firstUnmatchedOldIndex;
-            operations.Add(new OperationResult(OperationType.Replace, listOffset, firstUnmatchedOldIndex));
+            operations.Add(new OperationResult(OperationType.Replace, listOffset, firstUnmatchedOldIndex - listOffset));
         }
 
         // Last position already accounted for on each side.

@@ -5,6 +5,11 @@ namespace RenvaRex.Core.Models.Discounts
     /// </summary>
     public enum OfferType
     {
+        /// <summary>
+        /// No offer type was given.
+        /// </summary>
+        Unknown = 0,
+
         Regular = 1,
 
         VipExclusive = 2,

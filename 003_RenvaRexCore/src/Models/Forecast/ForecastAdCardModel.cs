@@ -3,7 +3,6 @@ using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.Marketing;
 using RenvaRex.Core.Utilities.Marketing;
-using RenvaRex.Core.Utilities.Navigation;
 
 namespace RenvaRex.Core.Models.Forecast
 {

@@ -16,6 +16,7 @@ namespace RenvaRex.Core.Models.Forecast
         public string ConditionValueText { get; set; }
         public string ConditionIndicator { get; set; }
         public string ConditionText { get; set; }
+        public Coordinate Coordinates { get; set; }
         public DateTimeOffset DateTime { get; set; }
         public ForecastDataStatus DataStatus { get; set; }
         public ForecastSource DataSource { get; set; }

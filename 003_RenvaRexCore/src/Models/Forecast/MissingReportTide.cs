@@ -1,5 +1,3 @@
-using RenvaRex.Core.Enumerations;
-using RenvaRex.Core.ExtensionMethods;
 
 namespace RenvaRex.Core.Models.Forecast;
 

@@ -5,7 +5,6 @@ namespace RenvaRex.Core.Models.Groups;
 /// </summary>
 public enum JoinPolicy
 {
-    Open = 1,
-    Closed = 2,
-    Auto = 3
+    AllowRequests = 1,
+    InviteOnly = 2
 }

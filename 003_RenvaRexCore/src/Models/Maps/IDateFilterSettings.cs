@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RenvaRex.Core.Models.FishingConditions;
 
 namespace RenvaRex.Core.Models.Maps;
 

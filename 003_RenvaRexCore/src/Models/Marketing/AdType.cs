@@ -9,5 +9,9 @@ public enum AdType
     Unified = 1,
     Banner = 2,
     Interstitial = 3,
-    Pending = 4
+    Pending = 4,
+    /// <summary>
+    /// A native ad shown as a feed row; its extra data comes from the feed ad metadata service.
+    /// </summary>
+    InFeed = 5
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using RenvaRex.Core.Models.Common;
 
-namespace RenvaRex.Core.Models.RichEditor
+namespace RenvaRex.Core.Models.Text
 {
     public class RichText
     {
@@ -10,5 +10,10 @@ namespace RenvaRex.Core.Models.RichEditor
         /// </summary>
         public string Text { get; set; }
         public IReadOnlyList<FAEntity> Mentions { get; set; }
+
+        /// <summary>
+        /// A plain text without mentions.
+        /// </summary>
+        public static implicit operator RichText(string text) => new RichText { Text = text };
     }
 }

@@ -26,6 +26,15 @@ public interface ICatchStatsService
         CancellationToken cancellationToken);
 
     /// <summary>
+    /// The entity's post count under the filters; like the region variant it takes no dimension.
+    /// </summary>
+    Task<CatchStatsCount> GetPostCount(
+        EntityType entityType,
+        string entityId,
+        CatchStatsFilter filters,
+        CancellationToken cancellationToken);
+
+    /// <summary>
     /// Unlike the other calls, the post count takes no dimension, only filters.
     /// </summary>
     Task<CatchStatsCount> GetRegionPostCount(

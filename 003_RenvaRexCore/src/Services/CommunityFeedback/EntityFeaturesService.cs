@@ -1,7 +1,6 @@
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models.CommunityFeedback;
 using RenvaRex.Core.Services.Base;
-using RenvaRex.Core.Services.Data;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.ViewModels.Components.CommunityFeedback;
 using System;

@@ -1,11 +1,7 @@
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models.Imaging;
-using RenvaRex.Core.Models.Media;
-using RenvaRex.Core.Reach.API.Http;
 using RenvaRex.Core.Services.Base;
-using RenvaRex.Core.Services.Media;
 using RenvaRex.Core.Utilities.Extensions;
-using RenvaRex.Core.Utilities.Logging;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -135,7 +135,7 @@ namespace RenvaRex.Core.Services.FAPages
             return (await _restApiService.Post<string, ReportIssuePayload>(endpoint, request, null, true, cancellationToken)).Item1;
         }
 
-        public async Task<(FAPageSearchResult? result, string? paginationToken)> Search(string searchTerm, string tag, string paginationToken, CancellationToken cancellationToken)
+        public async Task<(FAPageSearchResult? Result, string? Pagination)> Search(string searchTerm, string tag, string paginationToken, CancellationToken cancellationToken)
         {
             // Version 2 goes through the same int argument of GetPaginated that the feed call uses
             // for direction.

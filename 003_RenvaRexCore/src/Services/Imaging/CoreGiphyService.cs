@@ -200,11 +200,11 @@ namespace RenvaRex.Core.Services.Imaging
             yield return ("api_key", _authKey);
 
             // A parameter may implement several interfaces, and each adds its pairs in this fixed
-            // order. With rating NoValue, an empty format, limit 25, offset 0 and query "funny
+            // order. With rating None, an empty format, limit 25, offset 0 and query "funny
             // cats", the result is "?api_key=…&limit=25&offset=0&q=funny+cats".
             if (parameter is ISharedParameters shared)
             {
-                if (shared.Rating != Rating.NoValue)
+                if (shared.Rating != Rating.None)
                 {
                     yield return ("rating", shared.Rating.ToFriendlyString());
                 }

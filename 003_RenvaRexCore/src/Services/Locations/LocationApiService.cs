@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Services.Base;
-using RenvaRex.Core.Services.Locations.Exceptions;
 using System;
 
 namespace RenvaRex.Core.Services.Locations

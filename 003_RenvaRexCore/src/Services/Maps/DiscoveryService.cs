@@ -81,7 +81,7 @@ public class DiscoveryService(
 		return string.Join("&", localExcludedTypes);
 	}
 
-	public Task<(IEnumerable<PostDiscoveryItem> Result, string? PaginationToken)> GetPosts(
+	public Task<(IEnumerable<PostDiscoveryItem>, string? Pagination)> GetPosts(
 		MapRegion mapRegion,
 		MapDataSettings mapDataSettings,
 		Coordinate? targetLocation,
@@ -101,7 +101,7 @@ public class DiscoveryService(
 			cancellationToken);
 	}
 
-	public Task<(IEnumerable<BodyOfWaterDiscoveryItem> Result, string? PaginationToken)> GetWaters(
+	public Task<(IEnumerable<BodyOfWaterDiscoveryItem>, string? Pagination)> GetWaters(
 		MapRegion mapRegion,
 		MapDataSettings mapDataSettings,
 		Coordinate? targetLocation,
@@ -121,7 +121,7 @@ public class DiscoveryService(
 			cancellationToken);
 	}
 
-	public Task<(IEnumerable<SpeciesDiscoveryItem> Result, string? PaginationToken)> GetFishSpecies(
+	public Task<(IEnumerable<SpeciesDiscoveryItem>, string? Pagination)> GetFishSpecies(
 		MapRegion mapRegion,
 		MapDataSettings mapDataSettings,
 		Coordinate? targetLocation,
@@ -141,7 +141,7 @@ public class DiscoveryService(
 			cancellationToken);
 	}
 
-	public Task<(IEnumerable<AnglerDiscoveryItem> Result, string? PaginationToken)> GetAnglers(
+	public Task<(IEnumerable<AnglerDiscoveryItem>, string? Pagination)> GetAnglers(
 		MapRegion mapRegion,
 		MapDataSettings mapDataSettings,
 		Coordinate? targetLocation,
@@ -161,7 +161,7 @@ public class DiscoveryService(
 			cancellationToken);
 	}
 
-	public Task<(IEnumerable<BuoyDiscoveryItem> Result, string? PaginationToken)> GetBuoys(
+	public Task<(IEnumerable<BuoyDiscoveryItem>, string? Pagination)> GetBuoys(
 		MapRegion mapRegion,
 		MapDataSettings mapDataSettings,
 		Coordinate? targetLocation,
@@ -181,7 +181,7 @@ public class DiscoveryService(
 			cancellationToken);
 	}
 
-	public Task<(IEnumerable<GaugeDiscoveryItem> Result, string? PaginationToken)> GetGauges(
+	public Task<(IEnumerable<GaugeDiscoveryItem>, string? Pagination)> GetGauges(
 		MapRegion mapRegion,
 		MapDataSettings mapDataSettings,
 		Coordinate? targetLocation,
@@ -201,7 +201,7 @@ public class DiscoveryService(
 			cancellationToken);
 	}
 
-	public Task<(IEnumerable<AccessPointDiscoveryItem> Result, string? PaginationToken)> GetAccessPoints(
+	public Task<(IEnumerable<AccessPointDiscoveryItem>, string? Pagination)> GetAccessPoints(
 		MapRegion mapRegion,
 		MapDataSettings mapDataSettings,
 		Coordinate? targetLocation,
@@ -221,7 +221,7 @@ public class DiscoveryService(
 			cancellationToken);
 	}
 
-	public Task<(IEnumerable<UnderwaterStructureDiscoveryItem> Result, string? PaginationToken)> GetUnderwaterStructures(
+	public Task<(IEnumerable<UnderwaterStructureDiscoveryItem>, string? Pagination)> GetUnderwaterStructures(
 		MapRegion mapRegion,
 		MapDataSettings mapDataSettings,
 		Coordinate? targetLocation,

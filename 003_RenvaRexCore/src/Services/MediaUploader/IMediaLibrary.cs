@@ -32,12 +32,12 @@ public interface IMediaLibrary
     /// readAs sets the media type the file is read as; the progress callback receives a float as
     /// the save progresses.
     /// </summary>
-    Task<Stream> SaveMediaForUploadAsync(Media media, MediaTypes readAs, string savePath, CancellationToken cancellationToken, Action<float> progressCallback);
+    Task<Stream> SaveMediaForUploadAsync(Media media, MediaTypes readAs, string savePath, CancellationToken cancellationToken, Action<float> progressCallback = null);
 
     /// <summary>
     /// This overload also limits the saved output to maxWidth in width and maxBytesSize in size.
     /// </summary>
-    Task<Stream> SaveMediaForUploadAsync(Media media, MediaTypes readAs, string savePath, int maxWidth, long maxBytesSize, CancellationToken cancellationToken, Action<float> progressCallback);
+    Task<Stream> SaveMediaForUploadAsync(Media media, MediaTypes readAs, string savePath, int maxWidth, long maxBytesSize, CancellationToken cancellationToken, Action<float> progressCallback = null);
 
     /// <summary>
     /// Clears the cached files that were produced for upload.

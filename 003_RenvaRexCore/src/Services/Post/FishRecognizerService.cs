@@ -1,16 +1,11 @@
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.Fishial;
 using RenvaRex.Core.Models.Fishial.Api;
-using RenvaRex.Core.Models.Media;
 using RenvaRex.Core.Models.Posts;
 using RenvaRex.Core.Services.Base;
-using RenvaRex.Core.Services.Data;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Auth;
-using RenvaRex.Core.Utilities.Media;
 using RenvaRex.Core.Utilities.Posts;
-using RenvaRex.Core.Utilities.Provider;
-using RenvaRex.Core.ViewModels.Routing;
 using System;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;

@@ -1,14 +1,11 @@
 using System.Net;
-using RenvaRex.Core.DTOs.Resources.Paging;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models.Common;
-using RenvaRex.Core.Models.Errors;
 using RenvaRex.Core.Models.FishSpecies;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Models.Locations;
 using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.Services.Base;
-using RenvaRex.Core.Services.Data;
 using RenvaRex.Core.Services.Util;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Extensions;

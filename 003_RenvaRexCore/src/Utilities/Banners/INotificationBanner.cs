@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Models.Imaging;
 
 namespace RenvaRex.Core.Utilities.Banners;

@@ -400,10 +400,10 @@ namespace RenvaRex.Core.Utilities.DeepLinking
                     _postCreationFlowService.StartNewPost(AddPostTypes.Report);
                     break;
                 case EntityType.PhotoPost:
-                    _postCreationFlowService.StartNewPost(AddPostTypes.Photo);
+                    _postCreationFlowService.StartNewPost(AddPostTypes.Generic);
                     break;
                 case EntityType.Location:
-                    _postCreationFlowService.StartNewPost(AddPostTypes.Location);
+                    _postCreationFlowService.StartNewPost(AddPostTypes.FishingSpot);
                     break;
                 case EntityType.Group:
                     Navigate<GroupCreationBasicViewModel>();

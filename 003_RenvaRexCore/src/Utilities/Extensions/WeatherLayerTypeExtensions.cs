@@ -204,10 +204,10 @@ public static class WeatherLayerTypeExtensions
     }.Contains(weatherLayerType);
 
     /// <summary>
-    /// Time window around now for a layer's frames. Before is negative, so adding it to now gives
+    /// Time window around now for a layer's frames. MinTime is negative, so adding it to now gives
     /// the start.
     /// </summary>
-    public static (TimeSpan Before, TimeSpan After) AsRange(this WeatherLayerType type)
+    public static (TimeSpan MinTime, TimeSpan MaxTime) AsRange(this WeatherLayerType type)
     {
         // Lightning, SatelliteVisible and UVIndex use now − 1 day to now + 2 days, which is 3
         // days. All others use now − 2 days to now + 7 days, which is 9 days.

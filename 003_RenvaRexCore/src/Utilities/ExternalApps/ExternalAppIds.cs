@@ -13,6 +13,7 @@ namespace RenvaRex.Core.Utilities.ExternalApps
         Instagram,
         WhatsApp,
         Email,
-        SMS
+        SMS,
+        Facebook
     }
 }

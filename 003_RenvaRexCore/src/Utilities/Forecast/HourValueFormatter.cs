@@ -35,7 +35,7 @@ namespace RenvaRex.Core.Utilities.Forecast
                     return "";
 
                 var result = IsNow(selectedItem) ? "Now" : selectedItem.DateTime.ToTimeString(_preferences.UserPreferences.TimeFormat.Id) ?? "";
-                if (_preferences.UserPreferences.TimeFormat.Id == Core.TimeFormat.AMPM)
+                if (_preferences.UserPreferences.TimeFormat.Id == TimeFormat.AMPM)
                     result = result.Replace(":00", "");
 
                 return result;

@@ -106,7 +106,7 @@ public abstract class BaseUnifiedAdVideoPlayerController<TMedia> : IVideoRemoteC
 
     protected void VideoController_VideoPlayed(object sender, EventArgs e)
     {
-        PlayingStatusChanged?.Invoke(this, new VideoStatusChangedEventArgs(Enums.PlaybackStatus.Playing, true));
+        PlayingStatusChanged?.Invoke(this, new VideoStatusChangedEventArgs(PlaybackStatus.Playing, true));
         // Marks this controller as the current player in the shared service, then reapplies the
         // shared mute.
         _videoPlaybackService.SetCurrentPlaying(this);

@@ -1,5 +1,3 @@
-using RenvaRex.Core.Extensions;
-
 namespace RenvaRex.Core.Utilities.Imaging
 {
     /// <summary>

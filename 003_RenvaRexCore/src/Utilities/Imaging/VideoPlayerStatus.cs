@@ -11,6 +11,8 @@ namespace RenvaRex.Core.Utilities.Imaging
         AutoPaused,
         ForcedPaused,
         UserPlaying,
-        AutoPlaying
+        AutoPlaying,
+        PagePlaying,
+        ScrollPaused
     }
 }

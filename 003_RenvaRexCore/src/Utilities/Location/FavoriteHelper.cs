@@ -15,7 +15,7 @@ namespace RenvaRex.Core.Utilities.Location;
 /// <summary>
 /// Name is filled only when the entity also implements INamedEntity, otherwise it is null.
 /// </summary>
-public interface IFavoriteEntity : IIsFavoriteEntity
+public interface IFavoriteEntity : IIsFavoriteEntity, IIdentifiableEntityType
 {
     FavoriteModel ToFavoriteModel()
         => new FavoriteModel() 
@@ -181,7 +181,7 @@ public class FavoriteHelper : IFavoriteHelper
 
     public void PublishSuccessMessage(bool newState, IFavoriteEntity favoritable)
     {
-        var messageType = newState ? FavoriteMessageAction.Favorited : FavoriteMessageAction.UnFavorited;
+        var messageType = newState ? FavoriteMessageAction.Added : FavoriteMessageAction.Removed;
         _messenger.Publish(new FavoriteMessage(favoritable, favoritable.ToFavoriteModel(), messageType));
     }
 

@@ -9,6 +9,7 @@ using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Memberships;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.ViewModels.Components;
+using RenvaRex.Core.ViewModels.Components.Map;
 using RenvaRex.Core.ViewModels.Maps.Data;
 using MvvmCross;
 using MvvmCross.Base;
@@ -16,6 +17,7 @@ using MvvmCross.Binding.Attributes;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
+using MvvmCross.WeakSubscription;
 using Point = System.Drawing.Point;
 
 namespace RenvaRex.Core.Utilities.Maps;

@@ -100,7 +100,7 @@ namespace RenvaRex.Core.Utilities.Posts
             var savePath = Path.Combine(_fileSystem.CachePath, fileName);
             var oneMegabyte = 1024 * 1024;
             var imagePhoto = photo?.LocalImageItem == null ? await _mediaDownloader.DownloadAsTemporaryMedia(photo) : photo;
-            using (var stream = await _mediaLibrary.SaveMediaForUploadAsync(imagePhoto, MediaTypes.Photo, savePath, quality: 720, fileSize: oneMegabyte, cancellationToken))
+            using (var stream = await _mediaLibrary.SaveMediaForUploadAsync(imagePhoto, MediaTypes.Photo, savePath, maxWidth: 720, maxBytesSize: oneMegabyte, cancellationToken))
             {
                 byte[] hash;
 

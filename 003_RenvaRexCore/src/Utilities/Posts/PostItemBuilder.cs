@@ -12,6 +12,8 @@ using System.Linq;
 
 namespace RenvaRex.Core.Utilities.Posts
 {
+    using RenvaRex.Core.Models.Text;
+
     public class PostItemBuilder : IPostItemBuilder
     {
         protected readonly IPreferences _preferences;

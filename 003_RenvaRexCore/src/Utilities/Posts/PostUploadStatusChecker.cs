@@ -1,5 +1,4 @@
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Models.Core;
 using RenvaRex.Core.Services.MediaUploader;
 
 namespace RenvaRex.Core.Utilities.Posts

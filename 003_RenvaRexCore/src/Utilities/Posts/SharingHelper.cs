@@ -9,7 +9,7 @@ using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.Utilities.Sharing;
 using RenvaRex.Core.ViewModels.Medias;
 using RenvaRex.Core.ViewModels.Post.Utils;
-using RenvaRex.Core.ViewModels.Post.Utils.PostCreationState;
+using static RenvaRex.Core.ViewModels.Post.Utils.PostCreationState;
 using System;
 using System.Threading.Tasks;
 

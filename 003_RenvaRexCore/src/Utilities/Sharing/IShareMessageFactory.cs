@@ -12,8 +12,8 @@ public interface IShareMessageFactory
     /// Own posts and other users' posts have separate builders, though both take the same
     /// arguments.
     /// </summary>
-    IShareMessage GetMyPostMessage(string postId, EntityType postType, string imageUrl);
-    IShareMessage GetPostMessage(string postId, EntityType postType, string imageUrl);
+    IShareMessage GetMyPostMessage(string postId, EntityType postType, string imageUrl = null);
+    IShareMessage GetPostMessage(string postId, EntityType postType, string imageUrl = null);
     IShareMessage GetAddFriendsMessage();
     IShareMessage GetPageMessage(string name, string handle);
     IShareMessage GetFishSpeciesMessage(string name);

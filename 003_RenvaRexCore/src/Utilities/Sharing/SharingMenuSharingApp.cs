@@ -1,6 +1,5 @@
 using MvvmCross.Commands;
 using System.Net.Http;
-using RenvaRex.Core.Interfaces;
 using RenvaRex.Core.Utilities.Messages;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Angler;

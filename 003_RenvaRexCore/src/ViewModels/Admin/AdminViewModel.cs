@@ -3,7 +3,6 @@ using RenvaRex.Core.Models;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.ViewModels.Admin.Components;
 using RenvaRex.Core.ViewModels.Admin.Utils;
-using RenvaRex.Core.ViewModels.Base;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 

@@ -1,6 +1,5 @@
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Messages;
 using RenvaRex.Core.Models;
@@ -17,7 +16,6 @@ using RenvaRex.Core.ViewModels.Anglers.Utils;
 using RenvaRex.Core.ViewModels.BodyofWater;
 using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.FAList;
-using RenvaRex.Core.ViewModels.FAList.Base;
 using RenvaRex.Core.ViewModels.FAList.Utils;
 using RenvaRex.Core.ViewModels.FishSpecies;
 using RenvaRex.Core.ViewModels.Reviews.Utilities;

@@ -1,4 +1,3 @@
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Angler;

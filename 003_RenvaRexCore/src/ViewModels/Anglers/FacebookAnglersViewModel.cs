@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using RenvaRex.Core.Configurations;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Extensions;
+using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Angler;
 using RenvaRex.Core.Models.FAPages;

@@ -11,7 +11,6 @@ using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Locations;
 using RenvaRex.Core.Utilities.Extensions;
-using RenvaRex.Core.ViewModels.EventParameters;
 using RenvaRex.Core.ViewModels.GeoLocation;
 using MvvmCross.Commands;
 
@@ -283,16 +282,9 @@ namespace RenvaRex.Core.ViewModels.BodyofWater
                     using (var linked = CancellationTokenSource.CreateLinkedTokenSource(new[] { token }))
                     {
                         var result = await BodyOfWaterService
-                            .GeocodeBodyOfWater(location.Latitude.Value, location.Longitude.Value, linked.Token);
-                        if (result.Status == ApiStatusWithResult.Success)
-                        {
-                            name = result.Result?.WaterName;
-                            alternate = result.Result?.AltNames;
-                        }
-                        else
-                        {
-                            Log.Error(result.ErrorMessage);
-                        }
+                            .GeocodeBodyOfWaterAsync(location.Latitude.Value, location.Longitude.Value, linked.Token);
+                        name = result?.WaterName;
+                        alternate = result?.AltNames;
                     }
                 }
                 catch (Exception exc)

@@ -3,21 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using RenvaRex.Core.Configurations;
-using RenvaRex.Core.Client;
 using RenvaRex.Core.CustomMvx.ViewModels;
+using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.Models;
-using RenvaRex.Core.Models.Bow;
 using RenvaRex.Core.Models.FAPages;
 using RenvaRex.Core.Models.FishSpecies;
-using RenvaRex.Core.Models.LocationMentions;
-using RenvaRex.Core.Models.Photos;
-using RenvaRex.Core.Pagination;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
+using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.FAList.Utils;
 using RenvaRex.Core.ViewModels.FishSpecies;
@@ -27,10 +23,7 @@ using RenvaRex.Core.Messages;
 using MvvmCross.Plugin.Messenger;
 using System.Threading;
 using RenvaRex.Core.Exceptions;
-using RenvaRex.Core.Utilities.Parsers;
 using MvvmCross;
-using RenvaRex.Core.Models.FishSpecies.Detail;
-using RenvaRex.Core.Models.Location;
 
 namespace RenvaRex.Core.ViewModels.BodyofWater
 {
@@ -95,7 +88,8 @@ namespace RenvaRex.Core.ViewModels.BodyofWater
         }
 
         public BodyOfWaterSpeciesViewModel(ICoreServices coreServices, IBodyOfWaterServiceNew bodyOfWaterService,
-            IListItemBuilder listItemBuilder, IMvxHelper mvxHelper) : base(coreServices, mvxHelper)
+            IListItemBuilder listItemBuilder, IMvxHelper mvxHelper,
+            IImpressionTrackerViewModelComponent impressionTrackerViewModelComponent) : base(coreServices, mvxHelper, impressionTrackerViewModelComponent)
         {
             _bodyOfWaterService = bodyOfWaterService;
             _listItemBuilder = listItemBuilder;
@@ -148,10 +142,10 @@ namespace RenvaRex.Core.ViewModels.BodyofWater
         {
             var response = await _bodyOfWaterService.GetFishSpeciesForBodyOfWaterAsync(_bodyOfWaterId, 50,
                 _paginationToken, _cancellationTokenSource.Token);
-            var fishSpecies = response.fishSpecies;
+            var fishSpecies = response.items;
             // The token is stored before the cancellation check, so a cancelled fetch still moves
             // the page position forward.
-            _paginationToken = response.paginationToken;
+            _paginationToken = response.pagination;
 
             if (_cancellationTokenSource.IsCancellationRequested)
             {
@@ -177,8 +171,8 @@ namespace RenvaRex.Core.ViewModels.BodyofWater
                 var items = new List<IFAItem>(fishSpecies.Select(x => _listItemBuilder.BuildDataItem(
                     x,
                     ListMode.NoPick,
-                    inviteButtonEnabled: false,
-                    isMember:false,
+                    isSearchResult: false,
+                    isSelected:false,
                     FollowCommand,
                     ShowDetailCommand
                     )));

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using RenvaRex.Core.Enums;
+using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;

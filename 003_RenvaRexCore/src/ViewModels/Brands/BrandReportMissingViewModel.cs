@@ -57,7 +57,7 @@ namespace RenvaRex.Core.ViewModels.Brands
             {
                 var model = AddMissingBrandModel.Create(BrandName, Website, Preferences.UserId);
                 var result = await _retryableService.ExecuteApiAsync(() =>
-                    _brandsService.ReportMissingAsync(model));
+                    _brandsService.ReportMissingAsync(model, AliveToken));
                 // The success alert and close happen only when the service returns true. Otherwise
                 // the form stays open with its input kept.
                 if (result)

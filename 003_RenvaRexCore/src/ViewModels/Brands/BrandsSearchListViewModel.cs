@@ -212,7 +212,7 @@ namespace RenvaRex.Core.ViewModels.Brands
         {
             return DataManager.LastPage.Any()
                 ? DataManager.LastPage.Select(brand => 
-                    _listItemBuilder.BuildDataItem(brand, AddOrRemoveBrandCommand)).ToList()
+                    _listItemBuilder.BuildDataItem(brand, AddOrRemoveBrandCommand)).ToList<IFAItem>()
                 : new List<IFAItem>();
         }
 

@@ -1,6 +1,6 @@
 using RenvaRex.Core.CustomMvx;
+using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.CustomMvx.ViewModels;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.CatchStats;
@@ -10,7 +10,6 @@ using RenvaRex.Core.Services.Navigations;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.ViewModels.CatchStats.Data;
 using RenvaRex.Core.ViewModels.CatchStats.Helpers;
-using RenvaRex.Core.ViewModels.Extensions;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using System;

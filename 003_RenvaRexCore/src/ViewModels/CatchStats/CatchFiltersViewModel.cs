@@ -11,21 +11,13 @@ using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.CatchFilters;
-using RenvaRex.Core.Services.CatchStats.Responses;
-using RenvaRex.Core.Services.DataProvider.Filters;
 using RenvaRex.Core.Services.DataProvider.Requests;
-using RenvaRex.Core.Services.Events;
-using RenvaRex.Core.Services.Events.CatchFilters;
-using RenvaRex.Core.Services.Utilities.Results;
 using RenvaRex.Core.ViewModels.CatchStats.Data;
 using RenvaRex.Core.ViewModels.CatchStats.Helpers;
 using RenvaRex.Core.ViewModels.CatchStats.Strategies;
 using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.Maps.Components;
 using RenvaRex.Core.ViewModels.TackleGear;
-using RenvaRex.Core.ViewModels.Waypoints.Filters;
-using RenvaRex.Core.ViewModels.Waypoints.Helpers;
-using RenvaRex.Core.Models.Location;
 using Newtonsoft.Json;
 using MvvmCross.Base;
 using MvvmCross.Commands;
@@ -999,7 +991,7 @@ namespace RenvaRex.Core.ViewModels.CatchStats
             var listItems = modelList
                     .OrderByDescending(m => selectedOptions?.Any(s => s.Equals(m.Id, StringComparison.InvariantCultureIgnoreCase)) ?? null) // selected first
                     .ThenByDescending(m => m.Total) // order by most used
-                    .Select(m => _listBuilder.BuildListItem(m, isGrouped: true))
+                    .Select(m => _listBuilder.BuildListItem(m, isSelectionEnabled: true))
                     .ToList();
 
             // when selected items is null, then filters are reset by user

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using RenvaRex.Core.CustomMvx;
+using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Lists.Items.Common;
@@ -20,6 +21,7 @@ using RenvaRex.Core.Utilities;
 using RenvaRex.Core.ViewModels.Anglers;
 using RenvaRex.Core.ViewModels.CatchStats.Data;
 using RenvaRex.Core.ViewModels.CatchStats.Helpers;
+using RenvaRex.Core.ViewModels.CatchStats.Strategies;
 using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.Groups;
@@ -35,11 +37,13 @@ namespace RenvaRex.Core.ViewModels.CatchStats
         private readonly ICatchStatsService _catchStatsService;
         private readonly IDetailsNavigationService _detailsNavigationService;
         private readonly IPostCreationFlowService _postCreationFlowService;
+        private readonly ICatchStatsStrategyFactory _catchStatsStrategyFactory;
 
         private readonly ICatchStatsListViewModelComponent _listViewModelComponent;
         
         private CancellationTokenSource _dimensionCancellationTokenSource;
         private Parameters _parameters;
+        private CatchStatsEntityStrategyBundle _strategyBundle;
         
         private CatchStatsOverview _overviewData;
 
@@ -77,8 +81,10 @@ namespace RenvaRex.Core.ViewModels.CatchStats
                                     IDetailsNavigationService detailsNavigationService,
                                     IMessageViewModelComponent messageViewModelComponent,
                                     IPostCreationFlowService postCreationFlowService,
-                                    IMvxHelper mvxHelper) : base(coreServices)
+                                    IMvxHelper mvxHelper,
+                                    ICatchStatsStrategyFactory catchStatsStrategyFactory) : base(coreServices)
         {
+            _catchStatsStrategyFactory = catchStatsStrategyFactory;
             _catchStatsService = catchStatsService;
             _listViewModelComponent = listViewModelComponent;
             _detailsNavigationService = detailsNavigationService;
@@ -101,9 +107,17 @@ namespace RenvaRex.Core.ViewModels.CatchStats
             _queryParameters.EntityId = parameter.EntityId;
             _queryParameters.Dimension = parameter.Dimension;
             _queryParameters.ListOrderBy = parameter.ListOrder;
+            // The list pages through the catch stats of the entity with the strategy made for it.
+            _strategyBundle = new CatchStatsEntityStrategyBundle
+            {
+                DataEntityType = EntityType.Catch,
+                ParentEntityType = parameter.EntityType,
+                EntityId = parameter.EntityId,
+            };
 
             _listViewModelComponent.Prepare(new CatchStatsListComponentParameters
             {
+                CatchStatsStrategy = _catchStatsStrategyFactory.Create(_strategyBundle),
                 LoadingChangedCallback = SetIsLoadingList,
                 BadgeCommand = new FAMvxAsyncCommand<IListItem>(BadgeClickedAsync),
                 Query = _queryParameters
@@ -215,7 +229,7 @@ namespace RenvaRex.Core.ViewModels.CatchStats
                     Strings.ThisGroupDoesntHaveAnyCatches,
                     "stats_icon", 
                     imageSize:AMVImageSize.Large,
-                    style: ImageStyle.Square);   
+                    imageStyle: ImageStyle.Square);   
             }
         }
 
@@ -243,7 +257,7 @@ namespace RenvaRex.Core.ViewModels.CatchStats
                         Strings.ThisAnglerDoesntHaveAnyCatches,
                         "stats_icon", 
                         imageSize:AMVImageSize.Large,
-                        style: ImageStyle.Square);
+                        imageStyle: ImageStyle.Square);
                 }
                 else
                 {
@@ -319,10 +333,8 @@ namespace RenvaRex.Core.ViewModels.CatchStats
                     {
                         var parameters = new CatchFiltersViewModel.Parameters
                         {
-                            EntityId = _queryParameters.EntityId,
-                            EntityType = _queryParameters.EntityType,
+                            CatchStatsStrategyBundle = _strategyBundle,
                             Filters = _queryParameters.Filters,
-                            Feature = CatchFiltersViewModel.Feature.CatchStats
                         };
 
                         var mvxBundle = new MvxBundle(new Dictionary<string, string>
@@ -450,7 +462,7 @@ namespace RenvaRex.Core.ViewModels.CatchStats
                         case CatchStatsDimension.Waters:
                             filters.BodyOfWaterIds.Add(id);
                             break;
-                        case CatchStatsDimension.Technique:
+                        case CatchStatsDimension.Method:
                             filters.FishingTechniques.Add(id);
                             break;
                     }
@@ -494,7 +506,7 @@ namespace RenvaRex.Core.ViewModels.CatchStats
                     return Strings.TotalUniqueSpecies;
                 case CatchStatsDimension.Waters:
                     return Strings.TotalUniqueWaters;
-                case CatchStatsDimension.Technique:
+                case CatchStatsDimension.Method:
                     return Strings.TotalUniqueMethods;
                 default:
                     return "";
@@ -511,7 +523,7 @@ namespace RenvaRex.Core.ViewModels.CatchStats
                     return Strings.CatchesPerSpecies;
                 case CatchStatsDimension.Waters:
                     return Strings.CatchesPerWater;
-                case CatchStatsDimension.Technique:
+                case CatchStatsDimension.Method:
                     return Strings.CatchesPerMethod;
                 default:
                     return "";
@@ -528,7 +540,7 @@ namespace RenvaRex.Core.ViewModels.CatchStats
                     return Strings.Species;
                 case CatchStatsDimension.Waters:
                     return Strings.Waters;
-                case CatchStatsDimension.Technique:
+                case CatchStatsDimension.Method:
                     return Strings.Method;
                 default:
                     return "";
@@ -567,18 +579,28 @@ namespace RenvaRex.Core.ViewModels.CatchStats
             public CatchStatsOrderBy ListOrder { get; set; } = CatchStatsOrderBy.Count;
         }
         
-        public class QueryParameters
+        /// <summary>
+        /// The list component's query (order, dimension, highlights and filters) plus the entity.
+        /// </summary>
+        public class QueryParameters : CatchStatsViewModelComponent.QueryParameters
         {
             public string EntityId { get; set; }
             public EntityType EntityType { get; set; }
-            public CatchStatsOrderBy ListOrderBy { get; set; }
-            public CatchStatsDimension Dimension { get; set; }
             /// <summary>
             /// Starts as an empty filter, so HasFiltersApplied is false until the user picks
             /// filters; the same instance is passed to the list component via Prepare, but
             /// replacing Filters assigns a new object to this property.
             /// </summary>
-            public CatchStatsFilter Filters { get; set; } = new CatchStatsFilter();
+            public CatchStatsFilter Filters
+            {
+                get => HighlightsAndFilters.Filters;
+                set => HighlightsAndFilters.Filters = value;
+            }
+
+            public QueryParameters()
+            {
+                HighlightsAndFilters = new CatchStatsFilterHighlight { Filters = new CatchStatsFilter() };
+            }
         }
     }
 }

@@ -1,8 +1,6 @@
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Models.CatchStats;
-using RenvaRex.Core.Business.FA.Stats.CatchStats;
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.ViewModels.CatchStats.Components;
 using RenvaRex.Core.ViewModels.CatchStats.Data;
 using RenvaRex.Core.ViewModels.CatchStats.Helpers;
 using RenvaRex.Core.ViewModels.CatchStats.Strategies;
@@ -12,13 +10,8 @@ using RenvaRex.Core.Services.Timers.Debouncer;
 using RenvaRex.Core.Services.Timers;
 using RenvaRex.Core.ViewModels.Components;
 using MvvmCross.Commands;
-using RenvaRex.Core.Business.FA.Harvest.Pagination;
 using MvvmCross;
 using MvvmCross.ViewModels;
-using RenvaRex.Core.Contexts.Contributions.TackleGear;
-using RenvaRex.Core.Business.FA.Harvest;
-using RenvaRex.Core.Contexts.Contributions.Catch;
-using RenvaRex.Core.Enums.Catches;
 using MvvmCross.Core;
 
 namespace RenvaRex.Core.ViewModels.CatchStats;

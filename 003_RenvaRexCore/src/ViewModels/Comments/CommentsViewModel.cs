@@ -35,6 +35,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using MediaTypes = RenvaRex.Core.Enums.MediaTypes;
 
 namespace RenvaRex.Core.ViewModels.Comments;
 
@@ -602,7 +603,7 @@ public class CommentsViewModel : BaseViewModel, IMvxViewModel<CommentsViewModel.
 		if (!string.IsNullOrWhiteSpace(comment.ParentId))
 		{
 			richText.Text = $"@{{{comment.Author.Id}}} ";
-			richText.Mentions = new() { new() { Id = comment.Author.Id, Description = comment.Author.Description, AccountLevel = comment.Author.AccountLevel, Type = comment.Author.Type, Photo = comment.Author.Photo } };
+			richText.Mentions = new List<FAEntity> { new() { Id = comment.Author.Id, Description = comment.Author.Description, AccountLevel = comment.Author.AccountLevel, Type = comment.Author.Type, Photo = comment.Author.Photo } };
 		}
 
 		EditorMode = EditorMode.Reply;

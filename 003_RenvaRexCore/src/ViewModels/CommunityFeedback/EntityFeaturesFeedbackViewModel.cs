@@ -1,12 +1,10 @@
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Models.Api.CommunityFeedback;
 using RenvaRex.Core.Models.CommunityFeedback;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.MediaUploader;
 using RenvaRex.Core.Utilities.Extensions;
-using RenvaRex.Core.Utilities.Extensions.Model;
 using RenvaRex.Core.ViewModels.Components.CommunityFeedback;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
@@ -64,9 +62,11 @@ namespace RenvaRex.Core.ViewModels.CommunityFeedback
             EntityFeaturesViewModelComponent.Initialize(
                 _parameters.EntityId,
                 _parameters.EntityType,
-                mode: EntityFeaturesMode.Edit,
+                forceMode: EntityFeaturesMode.Edit,
+                maxFeaturesCountRead: int.MaxValue,
+                maxFeaturesCountEdit: int.MaxValue,
                 entityFeaturesFeedback: _parameters.EntityFeaturesFeedback,
-                userEntityFeaturesFeedback: _parameters.UserEntityFeaturesFeedback);
+                userFeaturesFeedback: _parameters.UserEntityFeaturesFeedback);
 
             EntityMediaEditViewModelComponent.Initialize(_parameters.EntityId, _parameters.EntityType);
         }

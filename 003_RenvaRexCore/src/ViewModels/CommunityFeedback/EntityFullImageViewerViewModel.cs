@@ -253,7 +253,7 @@ namespace RenvaRex.Core.ViewModels.CommunityFeedback
             {
                 // The server delete runs first. The list, count and index change only if it
                 // completes without throwing.
-                await _entityMediaService.Delete(_parameters.EntityId, _parameters.EntityType, media.Id);
+                await _entityMediaService.Delete(_parameters.EntityId, _parameters.EntityType, media.Id, AliveToken);
 
                 Media = Media.Where(c => media.Id != c.Id).ToList();
                 Count = Count - 1;

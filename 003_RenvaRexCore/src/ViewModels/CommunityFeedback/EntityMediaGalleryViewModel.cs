@@ -331,7 +331,7 @@ namespace RenvaRex.Core.ViewModels.CommunityFeedback
             // The loading indicator is removed in the same batch that appends the page.
             await changer
                 .WithDefaultSection(b => b
-                    .RemoveAll<ILoadingIndicatorListItem>()
+                    .RemoveAll<IListItem, ILoadingIndicatorListItem>()
                     .Add(transformedPage))
                 .ApplyAsync(cancellationToken);
             state.ExecutionStarted = true;
@@ -386,7 +386,7 @@ namespace RenvaRex.Core.ViewModels.CommunityFeedback
                         _parameters.EntityType,
                         _parameters.EntityId, 
                         AliveToken,
-                        onUpload: () => UploadedFailed(result).FireAndForget());
+                        onFailed: () => UploadedFailed(result).FireAndForget());
                     Messenger.Publish(new EntityMediaMessage(this,
                         EntityMediaOperation.Add,
                         _parameters.EntityId,

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using RenvaRex.Core.CustomMvx.ViewModels;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Services;
@@ -235,7 +234,7 @@ namespace RenvaRex.Core.ViewModels.Components
             }
 
             _loadingService.ShowLoading();
-            var states = await _geographicService.GetStates(Country.Id);
+            var states = await _geographicService.GetStates(Country.Id, CancellationToken.None);
             _loadingService.HideLoading();
 
             // When there is no state list, or it is empty, an alert is shown instead of an empty
@@ -282,7 +281,7 @@ namespace RenvaRex.Core.ViewModels.Components
 
             _loadingService.ShowLoading();
             // Areas are looked up by state alone; the country Id is not passed.
-            var areas = await _geographicService.GetAreas(State.Id);
+            var areas = await _geographicService.GetAreas(State.Id, CancellationToken.None);
             _loadingService.HideLoading();
 
             if (areas == null || !areas.Any())

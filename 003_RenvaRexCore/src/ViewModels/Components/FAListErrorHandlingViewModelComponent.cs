@@ -38,12 +38,12 @@ namespace RenvaRex.Core.ViewModels.Components
             // is added after the current items and placeholder rows are dropped.
             if (!append || _viewModel.Items == null)
             {
-                await _viewModel.Items.SwitchToAsync(new[] { new FAListMessageItem() { Title = text, Image = MessageIcon} });
+                await _viewModel.Items.SwitchToAsync(new[] { new FAListMessageItem() { Title = text, Image = MessageIcon} }, _viewModel.AliveToken);
             }
             else
             {
                 await _viewModel.Items.AddRangeAsync(new[] { new FAListMessageItem() { Title = text, Image = MessageIcon } },
-                                                     typeToRemove: t => t is FAListPlaceholderItem);
+                                                     _viewModel.AliveToken, t => t is FAListPlaceholderItem);
             }
         }
     }

@@ -1,10 +1,6 @@
-using RenvaRex.Core.Lists.Components;
-using RenvaRex.Core.Lists.Dispatchers;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.Services.Timers;
-using RenvaRex.Core.Lists.Extensions;
 using RenvaRex.Core.Lists.Collections;
-using RenvaRex.Core.Lists.Definitions;
 using RenvaRex.Core.Lists.Items.Common;
 using MvvmCross;
 using MvvmCross.ViewModels;

@@ -1,8 +1,6 @@
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.Feed;
-using RenvaRex.Core.Utilities.Logging;
 using RenvaRex.Core.ViewModels.Home.Feed.Utils;
-using RenvaRex.Core.ViewModels.Sections;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,6 +1,5 @@
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Utilities.Marketing;
-using RenvaRex.Core.ViewModels.Utilities;
 using MvvmCross.Commands;
 
 namespace RenvaRex.Core.ViewModels.Components;

@@ -51,7 +51,7 @@ namespace RenvaRex.Core.ViewModels.Components
                          Title = Strings.Common_NoNetwork,
                          Image =  MessageIcon
                     }
-                });
+                }, _viewModel.AliveToken);
             }
             else
             {
@@ -62,7 +62,7 @@ namespace RenvaRex.Core.ViewModels.Components
                          Title = Strings.Common_GeneralServerError,
                          Image =  MessageIcon
                     }
-                });
+                }, _viewModel.AliveToken);
             }           
         }
 

@@ -260,7 +260,7 @@ namespace RenvaRex.Core.ViewModels.FAPages
 
 		private IEnumerable<IFAItem> CreateOptionsList()
 		{
-			var components = new FAListItemComponent[]
+			var components = new List<FAListItemComponent>
 			{
 				FAListItemComponent.Title,
 				FAListItemComponent.MultiselectCheckbox

@@ -1,8 +1,6 @@
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Models.FAPages;
 using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.Services;
-using RenvaRex.Core.Services.Tracking;
 using RenvaRex.Core.ViewModels.FAPages.Utils;
 using MvvmCross.Commands;
 using System;

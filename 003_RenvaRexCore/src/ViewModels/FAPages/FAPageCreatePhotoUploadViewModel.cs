@@ -4,7 +4,6 @@ using RenvaRex.Core.Models.FAPages;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.FAPages;
 using RenvaRex.Core.Services.MediaUploader;
-using RenvaRex.Core.Services.Tracking;
 using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.FAPages.Utils;
 using MvvmCross.Commands;
@@ -131,7 +130,7 @@ namespace RenvaRex.Core.ViewModels.FAPages
             {
                 return await _retryable.ExecuteApiAsync(async () =>
                 {
-                    var faPageId = await _faPagesService.CreateFAPage(_faPage);
+                    var faPageId = await _faPagesService.CreateFAPage(_faPage, AliveToken);
                     // The id returned by the server is kept in LocalUri on the shared page object.
                     _faPage.LocalUri = faPageId;
                     return true;

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.FAPages;
+using RenvaRex.Core.Models.RichEditor;
 using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Navigations;
@@ -20,7 +21,7 @@ using RenvaRex.Core.Utilities.Menu;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.ViewModels.Medias;
 using RenvaRex.Core.ViewModels.Post.Utils;
-using RenvaRex.Core.ViewModels.Post.Utils.PostCreationState;
+using static RenvaRex.Core.ViewModels.Post.Utils.PostCreationState;
 using RenvaRex.Core.CustomMvx.ViewModels;
 
 namespace RenvaRex.Core.ViewModels.FAPages

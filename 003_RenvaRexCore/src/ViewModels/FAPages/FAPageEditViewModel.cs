@@ -2,20 +2,15 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Linq;
 using MvvmCross.Navigation;
-using RenvaRex.Core.Helpers;
-using RenvaRex.Core.Models.Filters;
 using RenvaRex.Core.Models.FAPages;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Base;
 using System.ComponentModel.DataAnnotations;
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Services.ActionSheet;
 using RenvaRex.Core.ViewModels.Components;
-using RenvaRex.Core.Visitors.Model;
 using System;
 using RenvaRex.Core.Services.FAPages;
 using RenvaRex.Core.ViewModels.FAPages.Utils;
-using RenvaRex.Core.Services.Cache;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using MvvmCross.Commands;
@@ -253,8 +248,8 @@ namespace RenvaRex.Core.ViewModels.FAPages
             AddressEditViewModelComponent.ShowArea = false;
             AddressEditViewModelComponent.Initialize(_faPage);
             LinksViewModelComponent.Initialize(_faPage, null);
-            CoverPhotoEditViewModelComponent.Initialize(_faPage, EntityType.Page, MediaUploader.BlobContainers.FAPageCover);
-            ProfilePhotoEditViewModelComponent.Initialize(_faPage, EntityType.Page, MediaUploader.BlobContainers.FAPage);
+            CoverPhotoEditViewModelComponent.Initialize(_faPage, EntityType.Page, Services.MediaUploader.BlobContainers.FAPageCover);
+            ProfilePhotoEditViewModelComponent.Initialize(_faPage, EntityType.Page, Services.MediaUploader.BlobContainers.FAPage);
         }
 
         public override async Task Initialize()
@@ -280,8 +275,8 @@ namespace RenvaRex.Core.ViewModels.FAPages
             await SuggestionsViewModelComponent.Initialize(DefaultLocation?.ToCoordinate(), AliveToken);
             AddressEditViewModelComponent.Initialize(_faPage);
             LinksViewModelComponent.Initialize(_faPage, null);
-            CoverPhotoEditViewModelComponent.Initialize(_faPage, EntityType.Page, MediaUploader.BlobContainers.FAPageCover);
-            ProfilePhotoEditViewModelComponent.Initialize(_faPage, EntityType.Page, MediaUploader.BlobContainers.FAPage);
+            CoverPhotoEditViewModelComponent.Initialize(_faPage, EntityType.Page, Services.MediaUploader.BlobContainers.FAPageCover);
+            ProfilePhotoEditViewModelComponent.Initialize(_faPage, EntityType.Page, Services.MediaUploader.BlobContainers.FAPage);
             UpdateSuggestions();
         }
 
@@ -308,7 +303,7 @@ namespace RenvaRex.Core.ViewModels.FAPages
             // The close is deferred from OnFAPageMessage until the view is showing again.
             if (_closeOnDisplay)
             {
-                NavigationService.Close<Result>(this);
+                NavigationService.Close<Result>(this, null);
             }
             RaisePropertyChanged(nameof(PageType));
         }
@@ -377,7 +372,7 @@ namespace RenvaRex.Core.ViewModels.FAPages
             }
             try
             {
-                await _retryable.ExecuteApiAsync(() => _faPagesService.DeleteFAPage(_faPage.Id), $"We are having trouble deleting {_faPage.Name}");
+                await _retryable.ExecuteApiAsync(() => _faPagesService.DeleteFAPage(_faPage.Id, _cancellationTokenSource.Token), $"We are having trouble deleting {_faPage.Name}");
 
             }
             catch (ApiServiceException)
@@ -462,7 +457,7 @@ namespace RenvaRex.Core.ViewModels.FAPages
 
         private async Task HandleUpdateConflict()
         {
-            var currFAPage = await _retryable.ExecuteApiAsync(() => _faPagesService.GetFAPage(_faPage.Id));
+            var currFAPage = await _retryable.ExecuteApiAsync(() => _faPagesService.GetFAPage(_faPage.Id, _cancellationTokenSource.Token));
             // A null fetch sets no result, and the screen stays open.
             if (currFAPage != null)
             {

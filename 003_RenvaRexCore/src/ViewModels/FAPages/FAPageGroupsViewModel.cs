@@ -1,7 +1,6 @@
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Models.FAPages;
 using RenvaRex.Core.Models.Groups;
-using RenvaRex.Core.Models.Memberships;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Memberships;
 using RenvaRex.Core.ViewModels.Groups;
@@ -116,7 +115,7 @@ namespace RenvaRex.Core.ViewModels.FAPages
                 _faPage = CoreServices.JsonService.DeserializeObject<FAPage>(serializedParameter);
         }
 
-        protected override Task<(IList<IReadonlyGroup> Groups, string PageToken)> GetGroups(
+        protected override Task<(IList<IReadonlyGroup> groups, string paginationToken)> GetGroups(
             string paginationToken,
             CancellationToken cancellationToken)
         {

@@ -13,7 +13,6 @@ using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.FAList.Utils;
 using RenvaRex.Core.ViewModels.FAPages.Utils;
-using InteractionModule.Interface;
 using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;

@@ -496,7 +496,7 @@ namespace RenvaRex.Core.ViewModels.FishSpecies
                 true,
                 location,
                 false,
-                sortOptions: null,
+                bodyOfWaterId: null,
                 PAGE_SIZE,
                 paginationToken,
                 AliveToken);

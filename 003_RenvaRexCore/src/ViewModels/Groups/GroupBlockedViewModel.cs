@@ -12,7 +12,6 @@ using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.ViewModels.Anglers;
 using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.FAList;
-using RenvaRex.Core.ViewModels.FAList.Models;
 using RenvaRex.Core.ViewModels.FAList.Utils;
 using RenvaRex.Core.ViewModels.Groups.Utils;
 using MvvmCross.Commands;

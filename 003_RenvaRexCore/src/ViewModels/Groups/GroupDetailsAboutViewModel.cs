@@ -11,10 +11,10 @@ using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Angler;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.FAPages;
-using RenvaRex.Core.Models.GeoLocation;
 using RenvaRex.Core.Models.Groups;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Models.Maps;
+using RenvaRex.Core.Models.RichEditor;
 using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
@@ -23,7 +23,6 @@ using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.Utilities.Groups;
 using RenvaRex.Core.Utilities.Marketing;
-using RenvaRex.Core.Utilities.Text.Concerns;
 using RenvaRex.Core.ViewModels.Anglers;
 using RenvaRex.Core.ViewModels.CatchStats;
 using RenvaRex.Core.ViewModels.CatchStats.Strategies;
@@ -33,7 +32,7 @@ using RenvaRex.Core.ViewModels.GeoLocation;
 using RenvaRex.Core.ViewModels.Groups.Utils;
 using RenvaRex.Core.ViewModels.Medias;
 using RenvaRex.Core.ViewModels.Post.Utils;
-using RenvaRex.Core.ViewModels.Post.Utils.PostCreationState;
+using static RenvaRex.Core.ViewModels.Post.Utils.PostCreationState;
 using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
@@ -475,8 +474,8 @@ namespace RenvaRex.Core.ViewModels.Groups
             {
                 Group = Group,
                 LandingPage = ShowPendingRequestsFlag ?
-                    GroupPeopleViewModel.PageTypes.PendingApproval :
-                    GroupPeopleViewModel.PageTypes.Normal
+                    GroupPeopleViewModel.PageTypes.Requests :
+                    GroupPeopleViewModel.PageTypes.Members
             };
 
             await NavigationService.Navigate<GroupPeopleViewModel, GroupPeopleViewModel.Parameters>(parameters);

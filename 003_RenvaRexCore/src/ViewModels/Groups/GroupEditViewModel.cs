@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using RenvaRex.Core.Helpers;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.Groups;
+using RenvaRex.Core.Models.RichEditor;
 using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.ViewModels.Comments.Utils;
 using RenvaRex.Core.ViewModels.Groups.Utils;
@@ -338,7 +338,7 @@ namespace RenvaRex.Core.ViewModels.Groups
                 // that every binding refreshes.
                 if (_group == null && _groupId != null)
                 {
-                    Group = await _groupsService.GetGroupAsync(_groupId);
+                    Group = await _groupsService.GetGroupAsync(_groupId, AliveToken);
                 }
 
                 // Runs after the group is assigned, so the helper sees the loaded group through
@@ -534,7 +534,7 @@ namespace RenvaRex.Core.ViewModels.Groups
                     // The image upload is awaited before the group update is sent.
                     await _groupEditHelper.SubmitImageToUpload();
 
-                    var version = await _groupsService.UpdateGroupAsync(Group);
+                    var version = await _groupsService.UpdateGroupAsync(Group, AliveToken);
                     LoadingService.HideLoading();
                     // The version returned by the update is kept on the local group.
                     _group.Version = version;
@@ -572,7 +572,7 @@ namespace RenvaRex.Core.ViewModels.Groups
         private async Task HandleUpdateConflict()
         {
             // If the fetch returns null, no result is set and the screen stays open.
-            var serverGroup = await _retryableRest.ExecuteApiAsync(() => _groupsService.GetGroupAsync(_group.Id));
+            var serverGroup = await _retryableRest.ExecuteApiAsync(() => _groupsService.GetGroupAsync(_group.Id, AliveToken));
             if(serverGroup != null)
             {
                 await SetPickerResult(new Result { Group = serverGroup, Status = Status.Edited });
@@ -600,7 +600,7 @@ namespace RenvaRex.Core.ViewModels.Groups
 
                 try
                 {
-                    await _retryableRest.ExecuteApiAsync(() => _groupsService.DeleteGroupAsync(_group.Id), $"We are having trouble deleting {_group.Name}");
+                    await _retryableRest.ExecuteApiAsync(() => _groupsService.DeleteGroupAsync(_group.Id, AliveToken), $"We are having trouble deleting {_group.Name}");
                 }
                 catch (ApiServiceException)
                 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using RenvaRex.Core.Models.Common.Privacy;
+using static RenvaRex.Core.Models.Common.Privacy;
 using RenvaRex.Core.Models.Groups;
 using RenvaRex.Core.Models.UI;
 using RenvaRex.Core.Resources;

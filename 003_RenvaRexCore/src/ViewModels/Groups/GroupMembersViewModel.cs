@@ -13,7 +13,6 @@ using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.Groups;
 using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.Messages;
-using RenvaRex.Core.ViewModels.Components.Base;
 using RenvaRex.Core.ViewModels.Groups.Utils;
 using RenvaRex.Core.Utilities.Menu;
 using RenvaRex.Core.Lists.Collections;

@@ -310,7 +310,7 @@ namespace RenvaRex.Core.ViewModels.Groups
                 throw new NoNetworkConnectionException(Strings.Common_NoNetwork);
             }
 
-            return await _groupsService.GetGroupAsync(_groupId);
+            return await _groupsService.GetGroupAsync(_groupId, AliveToken);
         }
 
         public async Task MessageAction()

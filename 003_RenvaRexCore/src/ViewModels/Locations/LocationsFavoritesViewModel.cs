@@ -7,22 +7,18 @@ using RenvaRex.Core.Enums;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Models.Locations;
 using RenvaRex.Core.Models.Text;
-using RenvaRex.Core.Preferences;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Locations;
 using RenvaRex.Core.Services.WebApi;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Tabs;
-using RenvaRex.Core.ViewModels.Cards.Utils;
 using RenvaRex.Core.ViewModels.Components;
-using RenvaRex.Core.ViewModels.Extensions;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.FAList.Utils;
 using RenvaRex.Core.ViewModels.Locations.Utils;
 using RenvaRex.Core.ViewModels.Maps.Utils;
 using RenvaRex.Core.ViewModels.Searches.Utils;
 using RenvaRex.Core.ViewModels.Searches.ViewModelComponents;
-using RenvaRex.Core.ViewModels.Weather;
 using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
@@ -218,7 +214,7 @@ namespace RenvaRex.Core.ViewModels.Locations
         {
             // The unit is read on each call, so a changed preference applies the next time the
             // list is built.
-            return _distanceConverter.GetString(UserPreferences.DistanceUnit.Id, value);
+            return _distanceConverter.GetString(Preferences.UserPreferences.DistanceUnit.Id, value);
         }
 
         async Task ItemSelectedAsync(IFAItem item)

@@ -83,7 +83,7 @@ namespace RenvaRex.Core.ViewModels.Login
                 ValidateNewPassword();
                 
                 // Only perform this validation if it has already been performed at least once.
-                if (NewPasswordConfirmationValidationState != ValidationState.None)
+                if (NewPasswordConfirmationValidationState != ValidationState.NotEvaluated)
                 {
                     ValidateNewPasswordConfirmation();
                 }
@@ -219,7 +219,7 @@ namespace RenvaRex.Core.ViewModels.Login
         protected bool CanUpdatePassword()
         {
             // Reset mode never asks for the old password, so its state is ignored there. Every
-            // other state must be Valid, which means a field left at None keeps the command
+            // other state must be Valid, which means a field left at NotEvaluated keeps the command
             // disabled.
             return (_mode == Mode.PasswordReset || OldPasswordValidationState == ValidationState.Valid) &&
                    NewPasswordValidationState == ValidationState.Valid &&

@@ -6,7 +6,6 @@ using RenvaRex.Core.Models.Maps;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.ViewModels.Components;
-using RenvaRex.Core.ViewModels.Filter;
 using MvvmCross.Commands;
 
 namespace RenvaRex.Core.ViewModels.Maps
@@ -189,41 +188,43 @@ namespace RenvaRex.Core.ViewModels.Maps
                 return;
             }
             
-            // The layer list is rebuilt from scratch so deselected layers are removed.
-            _mapSettings.Layers.Clear();
+            // The pins this screen shows are rebuilt from scratch so deselected ones are removed;
+            // other pins (access points, waypoints, ...) are kept.
+            _mapSettings.Pins.RemoveAll(p => p is EntityType.BodyOfWater or EntityType.Catch or EntityType.Location
+                or EntityType.Buoy or EntityType.Gauge or EntityType.PhotoPost or EntityType.Report);
             if (IncludeBodyOfWaters)
             {
-                _mapSettings.Layers.Add(EntityType.BodyOfWater);
+                _mapSettings.Pins.Add(EntityType.BodyOfWater);
             }
 
             if (IncludeCatches)
             {
-                _mapSettings.Layers.Add(EntityType.Catch);
+                _mapSettings.Pins.Add(EntityType.Catch);
             }
 
             if (IncludeFishingSpots)
             {
-                _mapSettings.Layers.Add(EntityType.Location);
+                _mapSettings.Pins.Add(EntityType.Location);
             }
 
             if (IncludeBuoys)
             {
-                _mapSettings.Layers.Add(EntityType.Buoy);
+                _mapSettings.Pins.Add(EntityType.Buoy);
             }
 
             if (IncludeGauges)
             {
-                _mapSettings.Layers.Add(EntityType.Gauge);
+                _mapSettings.Pins.Add(EntityType.Gauge);
             }
 
             if (IncludePhotos)
             {
-                _mapSettings.Layers.Add(EntityType.PhotoPost);
+                _mapSettings.Pins.Add(EntityType.PhotoPost);
             }
 
             if (IncludeReports)
             {
-                _mapSettings.Layers.Add(EntityType.Report);
+                _mapSettings.Pins.Add(EntityType.Report);
             }
 
             _mapSettings.MyPostsOnly = MyPostsOnly;
@@ -311,13 +312,13 @@ namespace RenvaRex.Core.ViewModels.Maps
         {
             // Layer order matters: post layers are set before MyPostsOnly, which is restored
             // afterwards from the stored value.
-            IncludeBuoys = _mapSettings.Layers.Contains(EntityType.Buoy);
-            IncludeGauges = _mapSettings.Layers.Contains(EntityType.Gauge);
-            IncludePhotos = _mapSettings.Layers.Contains(EntityType.PhotoPost);
-            IncludeCatches = _mapSettings.Layers.Contains(EntityType.Catch);
-            IncludeReports = _mapSettings.Layers.Contains(EntityType.Report);
-            IncludeFishingSpots = _mapSettings.Layers.Contains(EntityType.Location);
-            IncludeBodyOfWaters = _mapSettings.Layers.Contains(EntityType.BodyOfWater);
+            IncludeBuoys = _mapSettings.Pins.Contains(EntityType.Buoy);
+            IncludeGauges = _mapSettings.Pins.Contains(EntityType.Gauge);
+            IncludePhotos = _mapSettings.Pins.Contains(EntityType.PhotoPost);
+            IncludeCatches = _mapSettings.Pins.Contains(EntityType.Catch);
+            IncludeReports = _mapSettings.Pins.Contains(EntityType.Report);
+            IncludeFishingSpots = _mapSettings.Pins.Contains(EntityType.Location);
+            IncludeBodyOfWaters = _mapSettings.Pins.Contains(EntityType.BodyOfWater);
             MyPostsOnly = _mapSettings.MyPostsOnly;
             MapType = _mapSettings.MapType;
             TogglePostsSelectText = IsAnyPostLayerSelected()

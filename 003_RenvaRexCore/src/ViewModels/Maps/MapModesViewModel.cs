@@ -7,7 +7,6 @@ using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Models.Maps;
 using RenvaRex.Core.Services;
-using RenvaRex.Core.Services.Analytics.AnalyticsTypes;
 using RenvaRex.Core.Services.Memberships;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Extensions;

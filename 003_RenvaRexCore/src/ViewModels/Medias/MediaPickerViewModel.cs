@@ -2,7 +2,6 @@ using MvvmCross.Plugin.Messenger;
 using MvvmCross.Navigation;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Messages;
-using RenvaRex.Core.Models.Analysis;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
@@ -19,8 +18,9 @@ using RenvaRex.Core.Services.MediaMetadata;
 using RenvaRex.Core.Utilities.Imaging;
 using RenvaRex.Core.Services.MediaUploader;
 using RenvaRex.Core.CustomMvx;
+using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Utilities.Permissions;
-using Xamarin.Essentials;
+using Microsoft.Maui.ApplicationModel;
 using RenvaRex.Core.ViewModels.Post.Utils;
 
 namespace RenvaRex.Core.ViewModels.Medias
@@ -280,13 +280,13 @@ namespace RenvaRex.Core.ViewModels.Medias
                     case AddPostTypes.Catch:
                         _stepTitle = string.Format(Strings.MediaPicker_StepTitle, CatchPostSteps);
                         break;
-                    case AddPostTypes.Location:
+                    case AddPostTypes.FishingSpot:
                         _stepTitle = string.Format(Strings.MediaPicker_StepTitle, LocationPostSteps);
                         break;
                     case AddPostTypes.Report:
                         _stepTitle = string.Format(Strings.MediaPicker_StepTitle, ReportPostSteps);
                         break;
-                    case AddPostTypes.Photo:
+                    case AddPostTypes.Generic:
                         _stepTitle = string.Format(Strings.MediaPicker_StepTitle, PhotoPostSteps);
                         break;
                 }
@@ -508,12 +508,12 @@ namespace RenvaRex.Core.ViewModels.Medias
                     // first, and choosing "add photo" (true) returns to the grid.
                     if(mediaList.Count() == 0)
                     {
-                        if (_mediaPickerLaunchParameters.PostType == AddPostTypes.Photo)
+                        if (_mediaPickerLaunchParameters.PostType == AddPostTypes.Generic)
                         {
                             await UserInteraction.LowPriorityAlertAsync(Strings.PleaseSelectAPhotoOrVideo, AlertLength.Long, false);
                             return;
                         }
-                        else if (_mediaPickerLaunchParameters.PostType != AddPostTypes.Location)
+                        else if (_mediaPickerLaunchParameters.PostType != AddPostTypes.FishingSpot)
                         {
                             var shouldPostWithoutPhoto = await UserInteraction.ShowConfirmCancelAsync(Strings.MediaPickerContinueNoImagesMessage, Strings.AddPhotoOrVideo, Strings.NoThanks, "empty_image_placeholder");
                             if (shouldPostWithoutPhoto)

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using RenvaRex.Core.Cell;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models;
@@ -15,7 +14,6 @@ using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Locations;
 using RenvaRex.Core.Services.MediaUploader;
-using RenvaRex.Core.Services.Users;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.Utilities.Menu;
@@ -493,7 +491,7 @@ namespace RenvaRex.Core.ViewModels.MyProfile
                     UserProfile.FishingStyles = userSelection.ToIDDescriptionList();
 
                     // Comparing with == true turns a null list into false.
-                    Preferences.IsFreshWaterAngler = UserProfile.FishingStyles?.Any(s => s.Id == (int)FishingStyle.FreshWater) == true;
+                    Preferences.IsFreshWaterAngler = UserProfile.FishingStyles?.Any(s => s.Id == (int)FishingStyle.Freshwater) == true;
                     Preferences.IsSaltWaterAngler =
                         UserProfile.FishingStyles?.Any(s => s.Id == (int)FishingStyle.Saltwater) == true;
                 }
@@ -781,7 +779,7 @@ namespace RenvaRex.Core.ViewModels.MyProfile
             PreferenceUnitModel fishingStylesOptions = new PreferenceUnitModel
             {
                 AllowMultipleSelections = false,
-                OptionsList = EnumHelpers.ToPreferencesList(typeof(Gender))
+                OptionsList = EnumHelpers.ToPreferencesList(typeof(Enums.Gender))
             };
 
             // select the current selected option

@@ -5,6 +5,7 @@ using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Timers;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.ViewModels.MyProfile.Components;
+using ITimer = RenvaRex.Core.Services.Timers.ITimer;
 
 namespace RenvaRex.Core.ViewModels.MyProfile;
 
@@ -88,8 +89,7 @@ public class TrialMembershipPreviewViewModel : BaseViewModel
         _timer = _timerFactory.Create(
             TimeSpan.FromSeconds(20),
             TimerModes.Interval,
-            startImmediately: true,
-            canCallActionWhileRunning: true);
+            startIMediately: true);
 
         // The callback is synchronous work wrapped to fit the async signature; the token is
         // unused.

@@ -1,6 +1,4 @@
-using RenvaRex.Core.MvxCommands;
 using RenvaRex.Core.Services;
-using RenvaRex.Core.Services.Storage.Online;
 using RenvaRex.Core.Models.Imaging;
 using MvvmCross.Commands;
 

@@ -1,4 +1,5 @@
 using MvvmCross.Commands;
+using RenvaRex.Core.CustomMvx;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models;
@@ -30,7 +31,7 @@ namespace RenvaRex.Core.ViewModels.Post
     /// Single-pick fish species list for a catch post; keeps the chosen species and picker mode
     /// across app suspension through the bundle.
     /// </summary>
-    public class PostFishSpeciesSelectorViewModel : FishSpeciesBaseListViewModel, IMvxViewModel<PostCreationParameters, bool>
+    public class PostFishSpeciesSelectorViewModel : FishSpeciesBaseListViewModel, IMvxViewModel<PostCreationParameters, BooleanResult>
     {
         private Media _fishSpeciesPhoto;
         private IPostCreationFlowService _creationFlowService;
@@ -164,7 +165,7 @@ namespace RenvaRex.Core.ViewModels.Post
             
             if (selectedItem != null)
             {
-                CatchModel.FishSpecies = new IdDescription<string>
+                CatchModel.FishSpecies = new IdDescriptionWithPhoto<string>
                 {
                     Id = selectedItem.Id,
                     Description = selectedItem.Title
@@ -204,7 +205,7 @@ namespace RenvaRex.Core.ViewModels.Post
                 new TombstoneData
                 {
                     PickerMode = _pickerMode,
-                    SelectedFishSpecies = SelectedItems.FirstOrDefault() is FAListDataItem selectedItem ? CatchModel.FishSpecies = new IdDescription<string>
+                    SelectedFishSpecies = SelectedItems.FirstOrDefault() is FAListDataItem selectedItem ? CatchModel.FishSpecies = new IdDescriptionWithPhoto<string>
                     {
                         Id = selectedItem.Id,
                         Description = selectedItem.Title

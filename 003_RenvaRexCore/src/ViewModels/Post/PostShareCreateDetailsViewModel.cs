@@ -1,9 +1,9 @@
 using System.Threading.Tasks;
-using RenvaRex.Core.CustomMvx.Messenger;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.Post;
+using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Extensions;
@@ -11,7 +11,6 @@ using RenvaRex.Core.Utilities.Messages;
 using RenvaRex.Core.Utilities.Messages.Post;
 using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.Comments.Utils;
-using RenvaRex.Core.ViewModels.FormTextEntry;
 using RenvaRex.Core.ViewModels.Home.Feed;
 using RenvaRex.Core.ViewModels.Post.Utils;
 using MvvmCross.Commands;

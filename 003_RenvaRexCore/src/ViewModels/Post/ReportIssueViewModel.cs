@@ -254,10 +254,10 @@ namespace RenvaRex.Core.ViewModels.Post
 						await _postService.ReportPostIssue(model);
 						break;
 					case ReportIssueEntityType.Group:
-						await _groupsService.ReportGroupIssue(_id, _reasonType, Reason);
+						await _groupsService.ReportGroupIssue(_id, _reasonType, Reason, AliveToken);
 						break;
 					case ReportIssueEntityType.Page:
-						await _pagesService.ReportPageIssue(_id, _reasonType, Reason);
+						await _pagesService.ReportPageIssue(_id, _reasonType, Reason, AliveToken);
 						break;
 					case ReportIssueEntityType.Comment:
 						// A comment is reported together with its parent id.
@@ -272,7 +272,7 @@ namespace RenvaRex.Core.ViewModels.Post
 						await _reviewsService.ReportReviewIssue(_parentId, _parentEntityType!.Value, _id, _reasonType, Reason);
 						break;
 					case ReportIssueEntityType.Media:
-						await _entityMediaService.ReportMediaIssue(_parentId, _parentEntityType!.Value, _id, _reasonType, Reason);
+						await _entityMediaService.ReportMediaIssue(_parentId, _parentEntityType!.Value, _id, _reasonType, Reason, AliveToken);
 						break;
 				}
 

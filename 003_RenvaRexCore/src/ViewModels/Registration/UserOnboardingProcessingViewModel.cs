@@ -3,7 +3,6 @@ using RenvaRex.Core.Enums;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Memberships;
 using RenvaRex.Core.Utilities;
-using RenvaRex.Core.ViewModels.Chats;
 using RenvaRex.Core.ViewModels.Home;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;

@@ -7,7 +7,6 @@ using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Models.Reviews;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Utilities.Extensions;
-using RenvaRex.Core.Utilities.Localization;
 using RenvaRex.Core.Utilities.Messages.Reviews;
 using RenvaRex.Core.Utilities.Validation;
 using RenvaRex.Core.Utilities.Validation.Rules;
@@ -17,8 +16,6 @@ using MvvmCross.ViewModels;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Services.Reviews;
-using RenvaRex.Core.Exceptions.WebApi;
-using RenvaRex.Core.Utilities.Exceptions;
 using Newtonsoft.Json;
 using RenvaRex.Core.Utilities.Sound;
 using RenvaRex.Core.ViewModels.Components.CommunityFeedback;
@@ -155,16 +152,16 @@ namespace RenvaRex.Core.ViewModels.Reviews
 
         public override async Task Initialize()
         {
-            // Limits are at most 10 tags in total and at most 10 of any one type.
+            // At most 10 features are listed, both for reading and for editing.
             if(this.CanEditEntityFeatures)
             {
                 await this.EntityFeaturesViewModelComponent.Initialize(
                     this._parameters.EntityId,
                     this._parameters.EntityType,
                     EntityFeaturesMode.Edit,
-                    maxEntityFeaturesAllowed: 10,
-                    maxEntityFeaturesAllowedOfSameType: 10,
-                    aliveToken: this.AliveToken);
+                    maxFeaturesCountRead: 10,
+                    maxFeaturesCountEdit: 10,
+                    cancellationToken: this.AliveToken);
             }
         }
 

@@ -114,7 +114,7 @@ public class PostEntitiesReviewsViewModel : BaseViewModel, IMvxViewModel<PostEnt
                 var vm = Entities.SingleOrDefault(vm => vm.Id == id);
                 var model = _parameters.EntitiesModels.ElementAt(_parameters.EntitiesModels.IndexOf(e => e.Id == id));
                 var (sp1, sp2, sp3, icon) = _reviewViewModelBuilder.GetReviewEntityHeader(model);
-                var updateReviewParameters = new CreateReviewViewModel.Parameters(model.Type, model.Id, sp1, sp2, sp3, icon, Strings.ShareYourExperienceWithCommunity, existingReview: vm.Review?.Clone());
+                var updateReviewParameters = new CreateReviewViewModel.Parameters(model.Type, model.Id, sp1, sp2, sp3, icon, Strings.ShareYourExperienceWithCommunity, reviewToBeEdited: vm.Review?.Clone());
 
                 // The returned review is not used here; the edit reaches the list only through
                 // OnReviewMessage.

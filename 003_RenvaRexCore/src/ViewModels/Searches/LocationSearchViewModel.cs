@@ -104,7 +104,7 @@ public class LocationSearchViewModel : BaseViewModel, ILocationSearchViewModelLi
             },
             CoordiantesAsString = locationName,
             IsCurrentLocation = true,
-            LocationType = EntityType.LocationMyLocation
+            LocationType = (int)EntityType.LocationMyLocation
         };
         await NavigationService.Close(this, new Result(currentLocation));
     }

@@ -4,7 +4,6 @@ using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Navigations;
 using RenvaRex.Core.ViewModels.Reviews.Utilities;
 using RenvaRex.Core.ViewModels.TackleGear.Components;
-using RenvaRex.Core.ViewModels.TackleGear.LocationSelection;
 using RenvaRex.Core.ViewModels.TackleGear.Utils;
 using RenvaRex.Core.Messages.TackleGear;
 using RenvaRex.Core.Utilities;
@@ -85,7 +84,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
 
             // The name is required and limited to 25 characters. Both error messages are shown
             // upper-cased.
-            SetupName = new ValidatableObject<string>(validateWhileTyping: true)
+            SetupName = new ValidatableObject<string>(validateOnValueChange: true)
                 .AddRule(new IsNotNullOrEmptyValidationRule<string>(Strings.Required.ToUpper()))
                 .AddRule(new TextLengthValidationRule(
                     TextLengthValidationRule.ComparisonOperator.LessThanOrEqualTo,

@@ -1,6 +1,5 @@
 using MvvmCross.Commands;
 using RenvaRex.Core.Messages.TackleGear;
-using RenvaRex.Core.Models.Identity;
 using RenvaRex.Core.Models.TackleGear;
 using RenvaRex.Core.Lists.Collections;
 using System.Collections.Generic;

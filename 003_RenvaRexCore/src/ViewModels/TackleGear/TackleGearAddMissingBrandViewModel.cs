@@ -67,7 +67,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
 
             // The name is required and must be at least 2 characters. No upper-length rule is
             // added here.
-            BrandName = new ValidatableObject<string>(validateWhileTyping: true)
+            BrandName = new ValidatableObject<string>(validateOnValueChange: true)
                 .AddRule(new IsNotNullOrEmptyValidationRule<string>(Strings.Required.ToUpper()))
                     .AddRule(new TextLengthValidationRule(
                         TextLengthValidationRule.ComparisonOperator.GreaterThanOrEqualTo, 2, string.Format(Strings.AtLeastXCharacters, 2).ToUpper(), true));

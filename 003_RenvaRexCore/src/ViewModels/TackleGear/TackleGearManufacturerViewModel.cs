@@ -337,7 +337,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
             Log.Exception(ex);
             MessageViewModelComponent.Show(ex);
             // After an error the list is emptied, leaving only the shown message.
-            await Items.ClearAsync();
+            await Items.ClearAsync(AliveToken);
         }
 
         private async Task ReloadDataAsync()
@@ -356,7 +356,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
         {
             // Ids keep counting across pages, so no two items in the list share one. Example: the
             // special entry is 0, the first page is 1–50, and the second page is 51–100.
-            var dataItems = tackleGearManufacturers.Select(x => _listItemBuilder.BuildDataItem(x, _listItemId++)).ToList();
+            var dataItems = tackleGearManufacturers.Select(x => _listItemBuilder.BuildDataItem(x, _listItemId++)).ToList<IFAItem>();
             return dataItems;
         }
 

@@ -18,7 +18,6 @@ using RenvaRex.Core.ViewModels.Components.CommunityFeedback;
 using RenvaRex.Core.ViewModels.Reviews.Components;
 using RenvaRex.Core.ViewModels.TackleGear.Components;
 using MvvmCross.ViewModels;
-using Log = RenvaRex.Core.Services.Log;
 
 namespace RenvaRex.Core.ViewModels.TackleGear
 {

@@ -27,8 +27,8 @@ namespace RenvaRex.Core.ViewModels.TackleGear
             SecondaryActionCommand = BackCommand;
         }
 
-        public override string MainImage3_4 => "onboarding_tackle_setup_3_4";
-        public override string MainImage9_16 => "onboarding_tackle_setup_6_19";
+        public override string RemoteMainImage3_4 => "onboarding_tackle_setup_3_4";
+        public override string RemoteMainImage9_16 => "onboarding_tackle_setup_6_19";
 
         public override string Title => Strings.CreateAGearSetup;
         public override string Description => Strings.TackleGearSetupOnboardingDescription;

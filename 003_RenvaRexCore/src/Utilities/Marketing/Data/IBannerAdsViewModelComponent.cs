@@ -1,7 +1,6 @@
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Utilities.Marketing.Data;
-using RenvaRex.Core.ViewModels.AdMarketing;
 
 namespace RenvaRex.Core.Utilities.Marketing.Data;
 

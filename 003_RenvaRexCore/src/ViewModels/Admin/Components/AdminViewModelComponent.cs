@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Threading;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Exceptions;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.Models;

@@ -1,4 +1,3 @@
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.Resources;

@@ -29,7 +29,7 @@ namespace RenvaRex.Core.ViewModels.Admin.Utils
             {
                 return new StaffPickAdminViewModelComponent(_userInteraction, _commonPickers, _adminService, _log);
             }
-            else if(action == AdminAction.Suspend)
+            else if(action == AdminAction.SuspendUser)
             {
                 return new SuspendAdminViewModelComponent(_userInteraction, _commonPickers, _adminService, _log);
             }

@@ -12,7 +12,6 @@ using RenvaRex.Core.ViewModels.Anglers.Utils;
 using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.FAList.Utils;
-using RenvaRex.Core.ViewModels.Utils;
 using Microsoft.Maui.ApplicationModel;
 
 namespace RenvaRex.Core.ViewModels.Anglers.Components
@@ -113,7 +112,7 @@ namespace RenvaRex.Core.ViewModels.Anglers.Components
         {
             var items = new List<IFAItem>();
 
-            if (_viewModel.Mode == LoadingMode.Invite)
+            if (_viewModel.Mode == FindAnglersMode.InviteToGroup)
             {
                 // Contacts are not paged. Repeating them on later pages would duplicate them.
                 if (_isFirstPage && _deviceContactsList?.Any() == true)

@@ -8,4 +8,6 @@ public enum BrandMessageAction
     Created,
     Updated,
     Deleted,
+    Added,
+    Removed,
 }

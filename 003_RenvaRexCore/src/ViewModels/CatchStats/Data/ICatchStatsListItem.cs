@@ -1,4 +1,5 @@
 using RenvaRex.Core.Models;
+using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.Lists.Items.Common;
 using MvvmCross.Commands;
 
@@ -9,8 +10,11 @@ namespace RenvaRex.Core.ViewModels.CatchStats.Data;
 /// </summary>
 public interface ICatchStatsListItem : IId, ISelectableListItem
 {
+    AttributedText Name { get; }
     bool IsUnknown { get; }
     bool IsDisabledFromSource { get; }
+    bool IsDisabled { get; set; }
+    CatchStatsListPortion PartOf { get; set; }
     /// <summary>
     /// Counts are nullable, so a row can exist without a number.
     /// </summary>

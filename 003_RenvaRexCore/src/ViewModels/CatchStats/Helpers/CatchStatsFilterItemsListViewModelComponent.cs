@@ -1,4 +1,5 @@
 using RenvaRex.Core.CustomMvx;
+using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.Models.CatchStats;
 using RenvaRex.Core.Models.Search;

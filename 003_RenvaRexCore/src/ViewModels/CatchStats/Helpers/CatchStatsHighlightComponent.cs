@@ -7,6 +7,7 @@ public interface ICatchStatsHighlightViewModelComponent
     public bool SetMonthHighlighted(CatchStatsHighlights highlights, CatchStatsOverview overviewData, int? month);
     public bool SetHighlightForDimension(CatchStatsHighlights highlights, Data.ICatchStatsListItem item, CatchStatsDimension dimension);
     public bool ToogleHighlightForDimension(CatchStatsHighlights highlights, Data.ICatchStatsListItem item, CatchStatsDimension dimension);
+    public Highlight HighlightPerDimention(CatchStatsHighlights highlights, CatchStatsDimension dimension);
 }
 
 public class CatchStatsHighlightViewModelComponent : ICatchStatsHighlightViewModelComponent

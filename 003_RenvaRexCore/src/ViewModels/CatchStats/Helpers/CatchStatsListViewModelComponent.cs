@@ -4,7 +4,6 @@ using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.CatchStats;
 using RenvaRex.Core.Models.TackleGear;
 using RenvaRex.Core.Services.Timers;
-using RenvaRex.Core.Util;
 using RenvaRex.Core.ViewModels.CatchStats.Data;
 using RenvaRex.Core.ViewModels.CatchStats.Strategies;
 using MvvmCross.Commands;

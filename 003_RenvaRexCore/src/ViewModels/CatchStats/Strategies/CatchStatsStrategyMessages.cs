@@ -1,4 +1,3 @@
-using RenvaRex.Core.ViewModels.Gear;
 using MvvmCross.Plugin.Messenger;
 
 namespace RenvaRex.Core.ViewModels.CatchStats.Strategies;

@@ -1,3 +1,4 @@
+using RenvaRex.Core.Enums;
 using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Common;
@@ -10,6 +11,11 @@ namespace RenvaRex.Core.ViewModels.Comments.Data;
 public interface ISuggestionListItem : IId, INamedListItem, ISingleMediaEntity
 {
     string Handle { get; }
+
+    /// <summary>
+    /// The kind of entity suggested, so a search can keep to one kind.
+    /// </summary>
+    EntityType Type { get; }
 
     FAEntity AsEntity();
 }

@@ -2,7 +2,6 @@ using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.Comments;
 using RenvaRex.Core.Models.Imaging;
-using RenvaRex.Core.Models.Contributions.Content;
 
 namespace RenvaRex.Core.ViewModels.Comments.Utils;
 

@@ -2,6 +2,7 @@ using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Models.RichEditor;
 using RenvaRex.Core.Models.Search;
 using RenvaRex.Core.ViewModels.Comments.Components;
+using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.CreateContent;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
@@ -11,7 +12,7 @@ using System.Threading.Tasks;
 
 namespace RenvaRex.Core.ViewModels.Comments.Utils
 {
-    public class MentionsSearchListViewModelComponent : MvxNotifyPropertyChanged, IMentionsSearchListViewModelComponent
+    public class MentionsSearchListViewModelComponent : MvxNotifyPropertyChanged, IMentionsSearchListViewModelComponent, IAliveViewModel
     {
         private readonly IMentionsSearchViewModelComponent _searchViewModelComponent;
         
@@ -29,6 +30,11 @@ namespace RenvaRex.Core.ViewModels.Comments.Utils
         public string SearchTerm { get; set; }
         public IMvxCommand<string> SearchCommand { get; }
         public IMvxCommand SearchCancelCommand { get; }
+
+        /// <summary>
+        /// The list lives as long as the editor that holds it, so its work is never cancelled from here.
+        /// </summary>
+        public CancellationToken AliveToken => CancellationToken.None;
         
         public MentionsSearchListViewModelComponent(IMentionsSearchViewModelComponent searchViewModelComponent)
         {

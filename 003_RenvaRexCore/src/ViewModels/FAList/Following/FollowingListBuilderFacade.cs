@@ -6,6 +6,7 @@ using RenvaRex.Core.Models.FishSpecies;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.ViewModels.FAList.Utils;
+using RenvaRex.Core.ViewModels.Anglers.Utils;
 using MvvmCross.Commands;
 using System;
 using System.Collections.Generic;

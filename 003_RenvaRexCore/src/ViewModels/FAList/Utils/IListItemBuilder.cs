@@ -6,7 +6,6 @@ using RenvaRex.Core.Models.Locations;
 using RenvaRex.Core.Models.Marketing;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Preferences;
-using RenvaRex.Core.ViewModels.FAList.Items;
 using RenvaRex.Core.ViewModels.Searches;
 using RenvaRex.Core.ViewModels.Searches.Items;
 using MvvmCross.Commands;

@@ -116,7 +116,7 @@ namespace RenvaRex.Core.ViewModels.FAPages.Utils
                     _messenger.Publish(new MyFAPagesCacheChangedMessage(this));
                 }
             }
-            else if (message.UpdateAction == FAPageMessageUpdateAction.Updated)
+            else if (message.Action == FAPageMessageAction.Updated)
             {
                 var currentList = _preferences.FAPages ?? new List<FAPageSummary>();
 

@@ -249,7 +249,7 @@ namespace RenvaRex.Core.ViewModels.Favorites.Utils
                     // "distance • water body".
                     if (_entityTypesWithDate.Contains(type) && favorite.Date > 0)
                     {
-                        builder.Append(favorite.Date.ToDateTimeLocal().ToDateString(_preferences.UserPreferences.DateFormat.Id));
+                        builder.Append(favorite.Date.ToDateTimeLocal().Value.ToDateString(_preferences.UserPreferences.DateFormat.Id));
 
                         if (!string.IsNullOrEmpty(countryState))
                             builder.Append(" • ");

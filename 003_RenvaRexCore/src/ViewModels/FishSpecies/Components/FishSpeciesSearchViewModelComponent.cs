@@ -1,7 +1,5 @@
-using RenvaRex.Core.LocalizeResources;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Models.FishSpecies;
-using RenvaRex.Core.Models.Location;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Timers;

@@ -1,7 +1,6 @@
 using RenvaRex.Core.Exceptions;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.BodyOfWater;
-using RenvaRex.Core.Models.Location;
 using RenvaRex.Core.Models.Maps;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
@@ -33,7 +32,7 @@ namespace RenvaRex.Core.ViewModels.FishSpecies.Utils
             _coreServices = coreServices;
         }
 
-        public async Task<(IList<BodyOfWaterSummaryModel> Results, string nextPageToken)> Search(string searchTerm, Coordinate location, int numberOfItems, string paginationToken, CancellationToken cancellationToken)
+        public async Task<(IList<BodyOfWaterSummaryModel>, string)> Search(string searchTerm, Coordinate location, int numberOfItems, string paginationToken, CancellationToken cancellationToken)
         {
             if (!_coreServices.Networking.IsInternetConnected)
             {
@@ -54,7 +53,7 @@ namespace RenvaRex.Core.ViewModels.FishSpecies.Utils
             }
         }
 
-        public Task<(IList<BodyOfWaterMapItemDetail> Results, string nextPageToken)> GetBodyOfWaterByBoundingBox(MapRegion mapRegion, Coordinate myLocation, IList<string> fishSpecies, int numberOfItems, string paginationToken, CancellationToken cancellationToken)
+        public Task<(IList<BodyOfWaterMapItemDetail>, string)> GetBodyOfWaterByBoundingBox(MapRegion mapRegion, Coordinate myLocation, IList<string> fishSpecies, int numberOfItems, string paginationToken, CancellationToken cancellationToken)
         {
             // No connectivity check here; errors come from the service.
             return _bodyOfWaterService.GetBodyOfWaterByBoundingBox(mapRegion, myLocation, fishSpecies, numberOfItems,paginationToken, cancellationToken);

@@ -3,7 +3,6 @@ using RenvaRex.Core.Exceptions;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.FishSpecies;
 using RenvaRex.Core.Models.Imaging;
-using RenvaRex.Core.Models.Location;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
@@ -148,7 +147,7 @@ namespace RenvaRex.Core.ViewModels.FishSpecies.Utils
             return Task.FromResult(0);
         }
 
-        public async Task<(IList<FishSpeciesSummaryModel> Results, string nextPageToken)> Search(string searchTerm, bool includeSaltWater, bool includeFreshWater, bool includeBrackishWater, bool onlyGameFish, Coordinate location, bool includeFollowStatus, string bodyOfWaterId, int numberOfItems, string paginationToken, CancellationToken cancellationToken)
+        public async Task<(IList<FishSpeciesSummaryModel> fishspecies, string nextPaginationToken)> Search(string searchTerm, bool includeSaltWater, bool includeFreshWater, bool includeBrackishWater, bool onlyGameFish, Coordinate location, bool includeFollowStatus, string bodyOfWaterId, int numberOfItems, string paginationToken, CancellationToken cancellationToken)
         {
             if (!_coreServices.Networking.IsInternetConnected)
             {

@@ -3,6 +3,7 @@ using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.WebApi;
 using RenvaRex.Core.Converters.UnitConversion;
 using RenvaRex.Core.Utilities.Forecast;
+using RenvaRex.Core.Utilities.Extensions;
 
 namespace RenvaRex.Core.ViewModels.Forecast.Build
 {

@@ -1,8 +1,6 @@
 using RenvaRex.Core.Models.Forecast;
 using RenvaRex.Core.ViewModels.Forecast.Items;
-using RenvaRex.Core.Utilities.CachedBooleans;
 using RenvaRex.Core.Utilities.Marketing.Data;
-using RenvaRex.Core.ViewModels.AdsListItems.Components;
 
 namespace RenvaRex.Core.ViewModels.Forecast.Components;
 

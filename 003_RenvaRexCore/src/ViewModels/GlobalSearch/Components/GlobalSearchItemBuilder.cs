@@ -10,7 +10,6 @@ using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.Utilities.ItemViewModelBuilders;
 using RenvaRex.Core.Utilities.Preferences;
-using RenvaRex.Core.ViewModels.GlobalSearch.Components.DataModels;
 using RenvaRex.Core.ViewModels.GlobalSearch.Data;
 using RenvaRex.Core.ViewModels.Maps.Utils;
 using MvvmCross.Commands;
@@ -50,7 +49,7 @@ namespace RenvaRex.Core.ViewModels.GlobalSearch.Components
             // or filter them out.
             return item?.Type switch
             {
-                RecentType.Term => BuildRecentItemTerm(item, item.SearchTerm, actionBag),
+                RecentType.SearchTerm => BuildRecentItemTerm(item, item.SearchTerm, actionBag),
                 RecentType.Result => BuildRecentItemResult(item, item.Result, actionBag),
                 _ => null
             };

@@ -1,8 +1,6 @@
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Lists.Items.Common;
-using RenvaRex.Core.Lists.Items.Entities;
-using RenvaRex.Core.Lists.Items.Favorites;
 using RenvaRex.Core.Models.Locations;
 using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.Services;

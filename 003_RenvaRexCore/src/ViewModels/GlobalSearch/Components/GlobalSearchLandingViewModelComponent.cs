@@ -1,7 +1,5 @@
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Lists.Items.Common;
-using RenvaRex.Core.Lists.Items.Entities;
-using RenvaRex.Core.Lists.Items.Favorites;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.Locations;

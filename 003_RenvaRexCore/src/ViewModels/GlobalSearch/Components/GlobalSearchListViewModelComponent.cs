@@ -230,7 +230,7 @@ public class GlobalSearchListViewModelComponent : IGlobalSearchListViewModelComp
         
         var locationsData = locationsResult.Items.Select(c => _itemsBuilder.BuildSearchItem(c, actionsBag));
 
-        return (locationsData, locationsResult.Tags, nextPaginationToken);
+        return (locationsData, locationsResult.Tags?.ToList(), nextPaginationToken);
     }
 
     private async Task ItemSelectedAsync(GlobalSearchListItemViewModel item)

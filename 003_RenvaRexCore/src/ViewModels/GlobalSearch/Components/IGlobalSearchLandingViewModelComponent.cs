@@ -3,11 +3,8 @@ using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Locations;
 using RenvaRex.Core.Models.Maps;
-using RenvaRex.Core.Models.Pins;
-using RenvaRex.Core.Utilities.MapHelpers.Data;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.GlobalSearch.Data;
-using RenvaRex.Core.ViewModels.MyLocations.Utils;
 using RenvaRex.Core.ViewModels.Searches.ViewModelComponents;
 using MvvmCross.Commands;
 

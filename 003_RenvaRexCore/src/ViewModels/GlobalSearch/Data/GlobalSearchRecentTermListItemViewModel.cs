@@ -2,7 +2,6 @@ using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Models.Maps;
-using RenvaRex.Core.Models.Pictures;
 using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.Utilities.Preferences;
 using System.Windows.Input;

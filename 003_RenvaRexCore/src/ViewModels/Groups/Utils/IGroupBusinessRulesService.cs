@@ -1,5 +1,5 @@
 using RenvaRex.Core.Models.Common;
-using RenvaRex.Core.Models.Common.Privacy;
+using static RenvaRex.Core.Models.Common.Privacy;
 using RenvaRex.Core.Models.Groups;
 
 namespace RenvaRex.Core.ViewModels.Groups.Utils

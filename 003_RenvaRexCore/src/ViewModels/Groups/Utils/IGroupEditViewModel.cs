@@ -1,6 +1,7 @@
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.Groups;
 using RenvaRex.Core.Models.Imaging;
+using RenvaRex.Core.Models.RichEditor;
 using RenvaRex.Core.Models.Text;
 
 namespace RenvaRex.Core.ViewModels.Groups.Utils;

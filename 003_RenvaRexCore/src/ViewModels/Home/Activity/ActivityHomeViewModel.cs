@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Exceptions;
-using RenvaRex.Core.Models.Paginated;
-using RenvaRex.Core.Models.PaginatedResponse;
 using RenvaRex.Core.Models.Text;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
@@ -12,9 +10,7 @@ using RenvaRex.Core.Services.MediaUploader;
 using RenvaRex.Core.Services.WebApi;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.Utilities.Tabs;
-using RenvaRex.Core.ViewModels.Activity.Utils;
 using RenvaRex.Core.ViewModels.Components;
-using RenvaRex.Core.ViewModels.FAList.Items;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 namespace RenvaRex.Core.ViewModels.Home.Activity

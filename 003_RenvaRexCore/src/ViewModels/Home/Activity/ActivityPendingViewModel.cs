@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using RenvaRex.Core.CustomMvx.ViewModels;
-using RenvaRex.Core.CustomMvx.Views;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.ViewModels.Home.Utils;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
-using RenvaRex.Core.Models.Dto;
 using Strings = RenvaRex.Core.Resources.Strings;
 using RenvaRex.Core.Services.MediaUploader;
 using RenvaRex.Core.Models.Text;
@@ -126,7 +124,7 @@ namespace RenvaRex.Core.ViewModels.Home.Activity
         {
             // Processing finishes before the reload, so the list shows each item's state after
             // this attempt.
-            await _mediaOutboxService.Process(includeDisabledItems: true);
+            await _mediaOutboxService.Process(manual: true);
             await RefreshOutboxItemsAsync();
         }
 

@@ -1,7 +1,4 @@
-using RenvaRex.Core.Models.Analysis;
-using RenvaRex.Core.Models.Appraisals;
 using RenvaRex.Core.Models.Imaging;
-using RenvaRex.Core.Models.Imaging.Cloudinary;
 using RenvaRex.Core.Models.Posts.Community;
 using RenvaRex.Core.Models.UserProfile;
 using RenvaRex.Core.Services;

@@ -152,7 +152,7 @@ namespace RenvaRex.Core.ViewModels.Home.Activity
                 // time but the device is not yet registered.
                 if (CurrentSettings.AreMobileNotificationsInitiallyActive && !CurrentSettings.IsMobileRegistered)
                 {
-                    await _pushNotificationManager.Register(cancellationToken: default, registerInBackground: false);
+                    await _pushNotificationManager.Register(cancellationToken: default, hasCalledRegisterOnCloudMessagingServer: false);
                 }
             }
             catch (Exception ex)

@@ -1,6 +1,5 @@
 using System;
 using System.Net.Http;
-using RenvaRex.Core.Models.Dto;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Utilities;
 using System.Windows.Input;

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Messages;
+using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Feed;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
@@ -76,7 +77,7 @@ namespace RenvaRex.Core.ViewModels.Home.Feed
             // dropped.
             while (_messageQueue.Queue.Any())
             {
-                if (_messageQueue.Queue.Dequeue() is PostMessage message && message.PostAction == PostAction.Create)
+                if (_messageQueue.Queue.Dequeue() is PostMessage message && message.PostAction == PostMessage.Action.Create)
                 {
                     var feedItem = message.Post.GetFeedItem();
                     feedItem.LocalPostDetail = message.Post;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Feed;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.WebApi;

@@ -564,7 +564,7 @@ public class MoreViewModel : BaseViewModel, IMoreItemsViewModel
             Image = new Media { MediaUri = "ic_bookmark" },
             ShowInTab = false,
             ViewModelType = typeof(FavoritesViewModel),
-            LaunchArgs = new FavoritesViewModel.Parameters(ListMode.NoPick),
+            LaunchArgs = new FavoritesViewModel.Parameters(ListMode.NoPick, false),
             Parent = sectionHeader
         };
         sections.Add(myFavorites);

@@ -191,7 +191,7 @@ namespace RenvaRex.Core.ViewModels.Maps.Components
                     // ToggleMonthsSelected reads an empty list.
                     var selectedOptions = _mapDataSettings.Months.Any() ? _mapDataSettings.Months : _monthsOptionsNumbers;
                     var list = BuildMonthList(_monthsOptionsNames, selectedOptions.ToList());
-                    await Dates.SwitchToAsync(list);
+                    await Dates.SwitchToAsync(list, CancellationToken.None);
                 }
                 else
                 {

@@ -1,6 +1,5 @@
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Models.Maps;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Memberships;

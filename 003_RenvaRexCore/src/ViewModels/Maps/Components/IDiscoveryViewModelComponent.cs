@@ -4,8 +4,6 @@ using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Maps;
 using RenvaRex.Core.Utilities;
-using RenvaRex.Core.Utilities.Constants;
-using RenvaRex.Core.Utilities.Tracker;
 using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.Maps.Data;
 using Microsoft.Maui.Storage;
@@ -15,7 +13,6 @@ using MvvmCross.Plugin.Messenger;
 using MvvmCross.Plugin.Visibility;
 using MvvmCross.ViewModels;
 using Newtonsoft.Json;
-using IMvxLocationWatcher = RenvaRex.Core.Models.Maps.IMvxLocationWatcher;
 
 namespace RenvaRex.Core.ViewModels.Maps.Components;
 

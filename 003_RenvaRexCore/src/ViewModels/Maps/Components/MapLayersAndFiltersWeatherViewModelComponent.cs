@@ -3,20 +3,13 @@ using RenvaRex.Core.Enums;
 using RenvaRex.Core.Exceptions;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Lists.Items.Common;
-using RenvaRex.Core.Lists.Items.Forums;
-using RenvaRex.Core.Lists.Items.Maps;
 using RenvaRex.Core.Models.Maps;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Memberships;
 using RenvaRex.Core.Utilities.Extensions;
-using RenvaRex.Core.ViewModels.Attachments;
 using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.Groups.Utils;
-using RenvaRex.Core.ViewModels.Interfaces.BaseViewModelResults;
 using RenvaRex.Core.ViewModels.Maps.Utils;
-using RenvaRex.Core.ViewModels.MyGearEntries;
-using RenvaRex.Core.ViewModels.Views;
-using RenvaRex.Core.ViewModels.Views.Attachments;
 using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;
 using System.ComponentModel.DataAnnotations;
@@ -118,8 +111,8 @@ public class MapLayersAndFiltersWeatherViewModelComponent : BaseViewModelCompone
 
                 // Both the old and the new tag are refreshed so the list redraws the deselection
                 // as well as the selection.
-                await Categories.NotifyItemRefreshedAsync(currentlySelected);
-                await Categories.NotifyItemRefreshedAsync(selectCategory);
+                await Categories.NotifyItemRefreshedAsync(currentlySelected, CancellationToken.None);
+                await Categories.NotifyItemRefreshedAsync(selectCategory, CancellationToken.None);
 
                 // CancellationToken.None is used because a tap-driven rebuild has no caller token.
                 // It runs after the tags update, so the chips switch before the layers load.

@@ -28,7 +28,7 @@ public class MapManageQuickActionsViewModelComponent :
     public CancellationToken AliveToken { get; set; }
     public FAObservableCollection<IListItem> Items { get; } = [];
     public IMvxCommand<IListItem> ItemSelectedCommand { get; }
-    public IMvxCommand<(int items1, int items2)> MoveItemCommand { get; }
+    public IMvxCommand<(int, int)> MoveItemCommand { get; }
     public ITMvxInteraction SelectedItemRemovedInteraction { get; }
 
     public IReadOnlySet<MapQuickMenuOption> SelectedOptions => _selectedOptions;

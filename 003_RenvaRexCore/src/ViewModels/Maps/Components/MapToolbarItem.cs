@@ -44,8 +44,8 @@ public class MapToolbarItem : IId, INotifyPropertyChanged
     }
 
     public MapToolbarItem(
-        string image,
-        string label,
+        string imageName,
+        string label = null,
         MapToolbarItemStyle? style = null,
         MapToolbarItemBehaviour behaviour = null,
         bool isVisible = true)
@@ -53,7 +53,7 @@ public class MapToolbarItem : IId, INotifyPropertyChanged
         Behaviour = behaviour ?? new MapToolbarItemBehaviour();
         Appearance = new MapToolbarItemAppearance
         {
-            Image = image,
+            Image = imageName,
             Label = label,
             Style = style ?? new MapToolbarItemStyle(),
             IsVisible = isVisible,

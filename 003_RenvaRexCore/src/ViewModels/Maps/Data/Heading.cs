@@ -1,4 +1,4 @@
-using RenvaRex.Core.Utilities;
+using Compass = RenvaRex.Core.Utilities.Compass;
 
 namespace RenvaRex.Core.ViewModels.Maps.Data
 {

@@ -9,11 +9,11 @@ namespace RenvaRex.Core.ViewModels.Maps.Data
 
     using RenvaRex.Core.Enums;
     using RenvaRex.Core.Models;
-    using RenvaRex.Core.Models.Exceptions;
     using RenvaRex.Core.Models.Maps;
     using RenvaRex.Core.Services;
     using RenvaRex.Core.Services.Maps;
     using RenvaRex.Core.Utilities;
+    using RenvaRex.Core.Utilities.Extensions;
 
     /// <summary>
     /// Remembers map items by Id so repeat loads can report only the ones not yet seen. Loading

@@ -38,7 +38,7 @@ public class MapModeItemViewModel : MvxNotifyPropertyChanged, IListItem, IId, IL
 			// Style is reassigned on every set, but SetProperty raises a change only when the
 			// value actually differs.
 			SetProperty(ref _isSelected, value);
-			Style = value ? SelectableItemStyle.Checked : SelectableItemStyle.Unchecked;
+			Style = value ? SelectableItemStyle.Selected : SelectableItemStyle.Unselected;
 		}
 	}
 

@@ -263,6 +263,15 @@ public static class MapQuickActionMenuOptionsExtensions
   }
 
   /// <summary>
+  /// True when the option is gated by a membership feature and has a placement where the upgrade
+  /// is advertised, so both GetFeature and GetPlacement have a value.
+  /// </summary>
+  public static bool IsVipOnly(this MapQuickMenuOption option)
+  {
+    return option.GetFeature() is not null && option.GetPlacement() is not null;
+  }
+
+  /// <summary>
   /// Layer icons keep their own colours and are not tinted; every other option's icon is tinted.
   /// </summary>
   public static bool ShouldTintIcon(this MapQuickMenuOption option)

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.Models.Imaging;

@@ -125,9 +125,9 @@ public class MapModeDetailViewModelItemBuilder : MapViewModelItemBuilder, IMapMo
     public void BuildWaterStationsList(MapMode mapMode, List<TagListItem> targetList)
     {
         targetList.Clear();
-        // Only river and NOAA stations count as water stations here.
+        // Only river gauges and NOAA buoys count as water stations here.
         targetList.AddRange(mapMode.DataSettings.Pins
-            .Where(p => p is EntityType.RiverStation or EntityType.NoaaStation)
+            .Where(p => p is EntityType.Gauge or EntityType.Buoy)
             .Select(e => CreateTagItemViewModel(e.ToString(), e.Pluralize(true)))
             .ToList());
     }

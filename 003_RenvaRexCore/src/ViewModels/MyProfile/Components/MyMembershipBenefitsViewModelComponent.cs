@@ -1,6 +1,5 @@
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Models.Discounts;
 using RenvaRex.Core.Models.Groups;
@@ -8,7 +7,6 @@ using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Discounts;
 using RenvaRex.Core.Utilities.DeepLinking;
-using RenvaRex.Core.Utilities.Events;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.Utilities.Maps;
 using RenvaRex.Core.ViewModels.Components;
@@ -21,7 +19,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Threading;
-using RenvaRex.Core.CustomMvx;
+using PresentationValueKeys = RenvaRex.Core.CustomMvx.PresentationValueKeys;
 using RenvaRex.Core.Utilities.Messages;
 
 namespace RenvaRex.Core.ViewModels.MyProfile.Components;
@@ -142,7 +140,7 @@ public class MyMembershipBenefitsViewModelComponent : BaseViewModelComponent, IM
                     // load always runs to completion.
                     await EnableExactCatchLocation(CancellationToken.None);
                 }
-                await _deepLinkingNavigator.Navigate(url, InitialScreen.Skip);
+                await _deepLinkingNavigator.Navigate(url, skipHome: true);
                 return;
             }
         });
@@ -190,7 +188,7 @@ public class MyMembershipBenefitsViewModelComponent : BaseViewModelComponent, IM
     {
         return ExecuteProtected(async () =>
         {
-            var offers = await _discountsService.GetOffers(forceRefresh: true, cancellationToken: cancellationToken);
+            var offers = await _discountsService.GetOffers(cancellationToken);
             // Only the first five offers are shown, in the order the service returns them; the
             // full list is under ViewAllDiscounts.
             var vms = offers

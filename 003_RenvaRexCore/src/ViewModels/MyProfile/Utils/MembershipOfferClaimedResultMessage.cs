@@ -1,5 +1,4 @@
 using RenvaRex.Core.Models.Monetization;
-using RenvaRex.Core.Services.Navigation.Args;
 using MvvmCross.Plugin.Messenger;
 
 namespace RenvaRex.Core.ViewModels.MyProfile.Utils;

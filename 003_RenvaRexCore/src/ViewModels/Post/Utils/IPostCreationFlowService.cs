@@ -8,7 +8,7 @@ namespace RenvaRex.Core.ViewModels.Post.Utils;
 /// </summary>
 public interface IPostCreationFlowService
 {
-    Task StartNewPost(ViewModels.Medias.AddPostTypes postType, PostCreationState.PostCreationConfig config);
+    Task StartNewPost(ViewModels.Medias.AddPostTypes postType, PostCreationState.PostCreationConfig config = null);
     /// <summary>
     /// The next step is chosen from the step the user is on.
     /// </summary>

@@ -33,6 +33,17 @@ public interface IPostCreationState
     PostBase Post { get; set; }
 
     /// <summary>
+    /// The state as the media steps read it (State.Post, State.IsEditing, State.MediaParametes).
+    /// </summary>
+    IPostCreationState State { get; }
+
+    /// <summary>
+    /// The media picker's settings for the post being created; the picker writes the chosen media
+    /// back into MediaItems.
+    /// </summary>
+    MediaPickerLaunchParameters MediaParametes { get; set; }
+
+    /// <summary>
     /// Flags and data gathered during the flow for later requests and tracking.
     /// </summary>
     bool ShouldRequestWeather { get; set; }
@@ -45,7 +56,7 @@ public interface IPostCreationState
     /// <summary>
     /// Async and cancellable, unlike EditPost, which sets state at once.
     /// </summary>
-    Task StartNewPost(AddPostTypes postType, CancellationToken cancellationToken, PostCreationState.PostCreationConfig config);
+    Task StartNewPost(AddPostTypes postType, CancellationToken cancellationToken = default, PostCreationState.PostCreationConfig config = null);
     void EditPost(AddPostTypes postType, PostBase post);
     /// <summary>
     /// Makes the shared multi post base the current post.

@@ -81,7 +81,7 @@ namespace RenvaRex.Core.ViewModels.Post.Utils
 			if (post.LocationInfo?.Coordinates == null)
 				return;
 
-			var result = await _geographicService.GetLocality(post.LocationInfo.Coordinates.Latitude, post.LocationInfo.Coordinates.Longitude);
+			var result = await _geographicService.GetLocality(post.LocationInfo.Coordinates.Latitude, post.LocationInfo.Coordinates.Longitude, false, CancellationToken.None);
 
 			if (result == null)
 				return;

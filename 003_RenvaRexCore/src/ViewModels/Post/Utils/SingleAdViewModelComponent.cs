@@ -75,6 +75,19 @@ namespace RenvaRex.Core.ViewModels.Post.Utils
 
         #region Public
 
+        /// <summary>
+        /// Creates the loader for the ad unit and connects this slot to the coordinator; both are
+        /// given back when aliveToken is cancelled.
+        /// </summary>
+        public void Initialize(string adUnit, MembershipDiscoveryPlacements membershipPlacement, CancellationToken aliveToken)
+        {
+            _membershipPlacement = membershipPlacement;
+            _adsLoader = _adsLoaderFactory.Create(new AdLoaderSettings { AdUnits = new[] { adUnit } });
+            _adsCoordinator.Setup(1, UpdateWithAd, UpdateAsPlaceholder, (_, _, _) => System.Threading.Tasks.Task.CompletedTask);
+            AdConnector = _adsCoordinator.NewConnector(_adsLoader, this, aliveToken);
+            aliveToken.Register(Dispose);
+        }
+
         public void ReadyToDisplayAd(String placeholderId, String responseId)
         {
             // A repeated or null response ID is ignored, so the same response never clears an ad

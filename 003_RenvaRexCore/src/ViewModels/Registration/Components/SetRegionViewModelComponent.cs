@@ -1,6 +1,5 @@
 using RenvaRex.Core.Converters.UnitConversion;
 using RenvaRex.Core.CustomMvx.ViewModels;
-using RenvaRex.Core.Helpers;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Locations;
 using RenvaRex.Core.Models.Profile;
@@ -119,7 +118,7 @@ public class SetRegionViewModelComponent : BaseViewModelComponent, ISetRegionVie
 
     public string DistanceString => _distanceConverter.GetString(
         _coreServices.Preferences.UserPreferences.DistanceUnit.Id, Convert.ToSingle(Distance),
-        accuracy: 1);
+        decimalPlaces: 1);
 
     public float MaxDistance
     {
@@ -261,7 +260,7 @@ public class SetRegionViewModelComponent : BaseViewModelComponent, ISetRegionVie
 
             // Failures in the locality lookup are logged and swallowed, so tracking never blocks
             // the caller.
-            var location = await _geographicService.GetLocality(Coordinate.Latitude, Coordinate.Longitude);
+            var location = await _geographicService.GetLocality(Coordinate.Latitude, Coordinate.Longitude, false, CancellationToken.None);
             if (location != null)
             {
                 _coreServices.MarketingTracker.SetUserInfo(

@@ -34,11 +34,11 @@ public interface IReviewViewModelBuilder
         Func<int, Task> createReviewsAction);
 
     /// <summary>
-    /// Rate action gets the rating and the user alias; edit action gets a string.
+    /// Rate action gets the rating and the review text; edit action gets a string.
     /// </summary>
     ActionEntityReviewItemViewModel Create(
         IReadOnlyPostEntity postEntity,
-        Func<(int userRating, string userAlias), Task> rateTriggerAction,
+        Func<(int Rating, string Text), Task> rateTriggerAction,
         Func<string, Task> rateEditTriggerAction);
 
     ReviewsFilterViewModel Create(bool showOnlyText, Func<bool, Task> filterReviews);
@@ -66,7 +66,7 @@ public interface IReviewViewModelBuilder
     void Update(
         ActionEntityReviewItemViewModel reviewViewModel,
         IReadOnlyPostEntity postEntity,
-        Func<(int userRating, string userAlias), Task> rateCreateTriggerAction,
+        Func<(int Rating, string Text), Task> rateCreateTriggerAction,
         Func<string, Task> rateEditTriggerAction);
 
     void Update(
@@ -81,9 +81,9 @@ public interface IReviewViewModelBuilder
 
     string GetRatingAverage(IReviewEnabledEntity entity);
 
-    (string title, string location, string dateText, Media image) GetReviewEntityHeader(IReviewEnabledEntity entity);
+    (string Pretitle, string Subtitle, string Title, Media Photo) GetReviewEntityHeader(IReviewEnabledEntity entity);
 
-    (string title, string location, string dateText, Media image) GetReviewEntityHeader(IReadOnlyPostEntity entity);
+    (string Pretitle, string Subtitle, string Title, Media Photo) GetReviewEntityHeader(IReadOnlyPostEntity entity);
 
-    (string title, string location, string dateText, Media image) GetReviewEntityHeader(FeedItemReviewable entity);
+    (string Pretitle, string Subtitle, string Title, Media Photo) GetReviewEntityHeader(FeedItemReviewable entity);
 }

@@ -1,6 +1,5 @@
 using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.Resources;
-using RenvaRex.Core.Utilities.Constants;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 

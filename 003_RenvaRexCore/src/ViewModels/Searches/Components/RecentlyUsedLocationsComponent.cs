@@ -97,7 +97,7 @@ public class RecentlyUsedLocationsComponent : IRecentlyUsedLocationsComponent
         RecentlyUsedSearchs?.FirstOrDefault(g => g.Result?.Id == id)?.Result;
 
     private FAListDataItem BuildMapSearchItem(IReadonlyEntity mapItem) =>
-        _listItemBuilder.BuildDataItem(mapItem, _iconsHelper.GetListingImageName, ConvertDistance);
+        _listItemBuilder.BuildDataItem(mapItem, _iconsHelper.GetListingImageName, ConvertDistance, null);
 
     /// <summary>
     /// The distance is formatted with one decimal place, in the user's chosen unit.
@@ -112,7 +112,7 @@ public class RecentlyUsedLocationsComponent : IRecentlyUsedLocationsComponent
         if (recentSearch is not null)
         {
             _recentlyUsedManager.Remove<MapSearchModel>(SearchType.MapSearch, recentSearch);
-            await _viewModel.Items.RemoveAsync(item);
+            await _viewModel.Items.RemoveAsync(item, CancellationToken.None);
         }
     }
 }

@@ -1,4 +1,3 @@
-using Cheesebaron.MvxPlugins.Visibility;
 using RenvaRex.Core.Converters;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Lists.Collections;

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using RenvaRex.Core.LocalizedText;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Exceptions;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities.Marketing;
@@ -450,7 +448,7 @@ namespace RenvaRex.Core.ViewModels.Searches.ViewModelComponents
                     var savedItem = _mapRecentlyUsedViewModelComponent.GetRecent(dataItem.Id);
                     if (savedItem != null)
                     {
-                        if ((savedItem.Type == SearchType.MapSearch))
+                        if ((savedItem.Type == RecentType.SearchTerm))
                         {
                             SearchTerm     = savedItem.SearchTerm;
                             ReachedDataEnd = true;

@@ -1,11 +1,8 @@
 using RenvaRex.Core.CustomMvx.ViewModels;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Messages.TackleGear;
 using RenvaRex.Core.Models.TackleGear;
-using RenvaRex.Core.Models.TackleGear.Enums;
 using RenvaRex.Core.Resources;
-using RenvaRex.Core.ServicesInterface.Platform;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.FAList;

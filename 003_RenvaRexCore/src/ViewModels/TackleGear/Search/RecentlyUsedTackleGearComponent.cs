@@ -82,7 +82,7 @@ public class RecentlyUsedTackleGearComponent : IRecentlyUsedTackleGearComponent
         if (recent is not null)
         {
             _recentlyUsedManager.Remove(SearchType.TackleGearSearch, recent);
-            await _gearSearchMediator.SearchItems.RemoveItemsAsync(s => HasSearchItemSameId(s, id));
+            await _gearSearchMediator.SearchItems.RemoveItemsAsync(s => HasSearchItemSameId(s, id), CancellationToken.None);
         }
     }
 

@@ -1,8 +1,4 @@
-using RenvaRex.Core.Builders;
 using RenvaRex.Core.CustomMvx.ViewModels;
-using RenvaRex.Core.Exceptions.Network;
-using RenvaRex.Core.Extensions;
-using RenvaRex.Core.GraphQL.Constants;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Services;
@@ -26,7 +22,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear.Search
     /// Mediator for the brand search. It never shows recents. In picker mode it ends the list with
     /// a footer for adding a missing brand.
     /// </summary>
-    public class TackleGearManufacturerSearchMediator : SearchMediator<IFAItem>, ITackleGearManufacturerSearchMediator
+    public class TackleGearManufacturerSearchMediator : SearchMediator<IFAItem>, ITackleGearManufacturerSearchMediator, IFAListViewModel
     {
         public override bool ShouldShowRecents => false;
 

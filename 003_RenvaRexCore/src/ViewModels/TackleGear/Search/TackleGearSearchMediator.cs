@@ -1,10 +1,7 @@
-using RenvaRex.Core.Builders.TackleGear.Contract;
 using RenvaRex.Core.CustomMvx.ViewModels;
-using RenvaRex.Core.GraphQL.Response;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Messages.TackleGear;
 using RenvaRex.Core.Models.TackleGear;
-using RenvaRex.Core.Navigate;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Navigations;
@@ -124,7 +121,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear.Search
         {
             return _protectedExecuter.ExecuteProtected(async () =>
             {
-                await _recentlyUsedTackleGearComponent.BuildRecentlyUsedAsync();
+                await _recentlyUsedTackleGearComponent.BuildRecentlyUsedAsync(SearchableViewModel.AliveToken);
             });
         }
         /// <summary>
@@ -255,7 +252,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear.Search
 
         /// <summary>
         /// Gear rows open details carrying the current term. A recent-term row reruns the search
-        /// only when the stored recent is a ByTerm entry, and the term is added to recents again
+        /// only when the stored recent is a search-term entry, and the term is added to recents again
         /// after that search.
         /// </summary>
         protected override async Task SearchItemSelected(ISearchResultItem item)
@@ -270,7 +267,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear.Search
             else if(item is RecentlyUsedSearchTermItemViewModel recent)
             {
                 var localRecent = _recentlyUsedTackleGearComponent.GetRecent(recent.SearchTerm);
-                if (localRecent != null && localRecent.Type == RecentlyUsedSearchType.ByTerm)
+                if (localRecent != null && localRecent.Type == RecentType.SearchTerm)
                 {
                     SearchTerm = localRecent.SearchTerm;
                     ReachedDataEnd = true;

@@ -14,7 +14,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear.Utils
     /// List row for one gear summary. The Action chosen by UpdateAction decides which trailing
     /// control the row offers, and ActionCommand passes this row to the supplied command.
     /// </summary>
-    public class GearSummaryItemViewModel : BaseNotifyPropertyChanged, IFAItem, ISearchResultItem, ITackleGearItemViewModel
+    public class GearSummaryItemViewModel : BaseNotifyPropertyChanged, IFAItem, ISearchResultItem, ITackleGearItemViewModel, IId
     {
         private bool _isSelected;
         private bool _isInSelectionSection;

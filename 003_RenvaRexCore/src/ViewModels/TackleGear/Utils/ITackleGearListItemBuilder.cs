@@ -3,7 +3,6 @@ namespace RenvaRex.Core.ViewModels.TackleGear.Utils;
 using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.TackleGear;
 using RenvaRex.Core.Utilities.Preferences;
-using RenvaRex.Core.ViewModels.Common.Items;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.Searches.Items;
 using RenvaRex.Core.ViewModels.TackleGear.Utils.Items;

@@ -59,7 +59,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear.Utils
                 _messenger.Publish(new CUDEntityMessage<Models.TackleGear.TackleGearSetup>(this, gearSetup, isEdition ? CUDOperation.Update : CUDOperation.Create));
 
                 return true;
-            }, finallyAction: () => IsLoading = false);
+            }, finallyAction: () => { IsLoading = false; return Task.CompletedTask; });
         }
     }
 }

@@ -12,7 +12,7 @@ using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Locations;
 using RenvaRex.Core.Services.Timers;
-using RenvaRex.Core.Utilities.Extensions.TimeExtensions;
+using static RenvaRex.Core.Utilities.Extensions.TimeExtensions;
 using RenvaRex.Core.ViewModels.CatchStats.Strategies;
 using RenvaRex.Core.ViewModels.Galleries.Components;
 using RenvaRex.Core.ViewModels.Galleries.Data;
@@ -203,7 +203,7 @@ namespace RenvaRex.Core.ViewModels.Waypoints.Components
 					break;
 
 				case WaypointMessageAction.BatchDelete:
-					var emptyHeaders = Items.ItemPositionOfType<IHeaderListItem>()
+					var emptyHeaders = Items.ItemPositionOfType<IListItem, IHeaderListItem>()
 						.IfNextIs(i => i is IHeaderListItem || i == null);
 
 					result.State.Count -= ids.Count;

@@ -1,10 +1,8 @@
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Lists.Items.Communities;
 using RenvaRex.Core.Lists.Items.Common;
-using RenvaRex.Core.Lists.Items.SearchCommunities;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Models.Text;
-using RenvaRex.Core.Services.Notifications;
 using Newtonsoft.Json;
 
 namespace RenvaRex.Core.ViewModels.Home.Activity.Items

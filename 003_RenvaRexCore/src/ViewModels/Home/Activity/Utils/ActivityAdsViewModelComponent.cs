@@ -3,21 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using RenvaRex.Core.Helpers;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Models.Marketing;
 using RenvaRex.Core.Services;
-using RenvaRex.Core.Services.Common;
 using RenvaRex.Core.Services.Marketing;
 using RenvaRex.Core.Services.WebApi;
 using RenvaRex.Core.Utilities.Marketing;
 using RenvaRex.Core.Utilities.Marketing.Data;
 using RenvaRex.Core.ViewModels.FAList;
-using RenvaRex.Core.ViewModels.FAList.ListProviders.Different;
-using RenvaRex.Core.ViewModels.FAList.Interfaces;
-using RenvaRex.Core.ViewModels.FAList.Interfaces.Single;
 using RenvaRex.Core.ViewModels.FAList.Utils;
-using RenvaRex.Core.ViewModels.FAList.Utils.Info;
 
 namespace RenvaRex.Core.ViewModels.Home.Activity.Utils
 {

@@ -10,5 +10,5 @@ public interface IActivitiesDataLoader
     /// <summary>
     /// searchParams comes back with each page.
     /// </summary>
-    Task<(IList<ActivitySummaryModel> activities, string nextPaginationToken, string searchParams)> GetActivitites(string paginationToken, CancellationToken cancellationToken);
+    Task<(IList<ActivitySummaryModel> Activities, string NewPaginationToken, string LastActivityId)> GetActivitites(string paginationToken, CancellationToken cancellationToken);
 }

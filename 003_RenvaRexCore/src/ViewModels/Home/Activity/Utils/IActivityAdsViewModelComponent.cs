@@ -1,6 +1,5 @@
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Utilities.Marketing.Data;
-using RenvaRex.Core.ViewModels.AdsListItems.Components;
 using RenvaRex.Core.ViewModels.FAList;
 
 namespace RenvaRex.Core.ViewModels.Home.Activity.Utils;

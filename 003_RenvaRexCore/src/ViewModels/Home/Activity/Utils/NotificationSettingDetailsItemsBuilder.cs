@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using RenvaRex.Core.Models.Posts.Community;
 using RenvaRex.Core.Models.UserProfile;
 using RenvaRex.Core.Resources;
 

@@ -161,7 +161,7 @@ public partial class FeedAdsViewModelComponent : IFeedAdsViewModelComponent
             || cancellationToken.IsCancellationRequested)
             return;
 
-        var metadata = await _metadataService.GetAdMetadata(model.Id);
+        var metadata = await _metadataService.GetAdMetadata(model.Id, cancellationToken);
 
         // Checked again after the await, since the ad may be discarded while metadata is loading.
         if (cancellationToken.IsCancellationRequested)
@@ -170,6 +170,12 @@ public partial class FeedAdsViewModelComponent : IFeedAdsViewModelComponent
         _feedAdBuilder.FillFromMetadata(model, metadata);
         _feedListItemBuilder.UpdateFeedItem(feedListItem, model);
     }
+
+    /// <summary>
+    /// The loader for the feed's ad units; Dispose gives it back to the factory.
+    /// </summary>
+    private IAdsLoader CreateAdLoader(IReadOnlyList<string> adUnits) =>
+        _adsLoaderFactory.Create(new AdLoaderSettings { AdUnits = adUnits });
 
     public void Dispose()
     {

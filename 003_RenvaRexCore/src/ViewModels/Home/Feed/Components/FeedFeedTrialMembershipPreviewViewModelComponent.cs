@@ -1,11 +1,8 @@
 using System;
 using System.Threading.Tasks;
 using RenvaRex.Core.CustomMvx.ViewModels;
-using RenvaRex.Core.Localization;
-using RenvaRex.Core.Messages.MyProfile;
 using RenvaRex.Core.Models.Angler;
 using RenvaRex.Core.Utilities.Extensions;
-using RenvaRex.Core.Utilities.Logging;
 using RenvaRex.Core.ViewModels.Home.Feed.Utils;
 using RenvaRex.Core.ViewModels.MyProfile;
 using RenvaRex.Core.Services;

@@ -13,7 +13,7 @@ public interface IFeedReviewPromptViewModelComponent
     /// <summary>
     /// The int passed with the prompt item is given as an unnamed tuple element.
     /// </summary>
-    IMvxAsyncCommand<(int, FeedReviewPromptItem)> TriggerReviewCommand { get; }
+    IMvxAsyncCommand<(int rating, FeedReviewPromptItem)> TriggerReviewCommand { get; }
     /// <summary>
     /// The loader is a function so the component reads the current feed models whenever it needs
     /// them.

@@ -1,12 +1,9 @@
 using System;
 using RenvaRex.Core.Models;
-using RenvaRex.Core.Models.Analysis;
 using RenvaRex.Core.Models.Feed;
 using RenvaRex.Core.Models.Imaging;
-using RenvaRex.Core.Models.Imaging.Cloudinary;
 using RenvaRex.Core.Models.Marketing;
 using RenvaRex.Core.Models.Posts;
-using RenvaRex.Core.Models.Posts.Catches;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Imaging;

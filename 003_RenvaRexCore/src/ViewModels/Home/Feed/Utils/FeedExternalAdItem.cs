@@ -2,6 +2,7 @@ using RenvaRex.Core.Models.Feed;
 using RenvaRex.Core.Models.Marketing;
 using RenvaRex.Core.Utilities.Imaging;
 using RenvaRex.Core.Utilities.Marketing;
+using RenvaRex.Core.ViewModels.Home.Common;
 
 namespace RenvaRex.Core.ViewModels.Home.Feed.Utils
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Imaging;
@@ -13,6 +12,7 @@ using RenvaRex.Core.ViewModels.Comments.Utils;
 using RenvaRex.Core.ViewModels.FAList;
 using MvvmCross.Base;
 using MvvmCross.Commands;
+using RenvaRex.Core.ViewModels.Home.Common;
 
 namespace RenvaRex.Core.ViewModels.Home.Feed.Utils
 {

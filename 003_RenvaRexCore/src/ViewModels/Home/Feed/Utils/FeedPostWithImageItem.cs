@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RenvaRex.Core.Extensions;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.ViewModels.FAList;

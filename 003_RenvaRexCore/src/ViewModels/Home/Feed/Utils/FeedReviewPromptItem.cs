@@ -1,6 +1,6 @@
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models;
-using RenvaRex.Core.Models.Common.LocationInfo;
+using static RenvaRex.Core.Models.Common.LocationInfo;
 using RenvaRex.Core.Models.Feed;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Models.Reviews;

@@ -1,5 +1,6 @@
 using RenvaRex.Core.ViewModels.FAList;
 using MvvmCross.ViewModels;
+using RenvaRex.Core.ViewModels.Home.Common;
 
 namespace RenvaRex.Core.ViewModels.Home.Feed.Utils;
 

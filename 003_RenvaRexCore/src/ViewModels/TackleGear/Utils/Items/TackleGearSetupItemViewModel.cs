@@ -174,9 +174,9 @@ namespace RenvaRex.Core.ViewModels.TackleGear.Utils.Items
         private async Task ToggleExpandGearItems()
         {
             if (IsExpanded)
-                await GearItems.RemoveItemsAsync(GearItems.Skip(CONDENSED_NUMBER_OF_GEAR_ITEMS).ToList());
+                await GearItems.RemoveItemsAsync(GearItems.Skip(CONDENSED_NUMBER_OF_GEAR_ITEMS).ToList(), CancellationToken.None);
             else
-                await GearItems.AddRangeAsync(_cachedGearItems.Skip(CONDENSED_NUMBER_OF_GEAR_ITEMS).ToList());
+                await GearItems.AddRangeAsync(_cachedGearItems.Skip(CONDENSED_NUMBER_OF_GEAR_ITEMS).ToList(), CancellationToken.None);
 
             IsExpanded = !IsExpanded;
             UpdateGearItemsVisibility();

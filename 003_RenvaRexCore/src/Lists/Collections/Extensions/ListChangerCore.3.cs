@@ -1,6 +1,0 @@
-namespace RenvaRex.Core.Lists.Collections.Extensions;
-
-public static partial class ListChangerCore
-{
-    
-}

@@ -1,0 +1,9 @@
+namespace RenvaRex.Core.Models.CatchStats
+{
+    /// <summary>
+    /// Number of posts matching the current filters and highlights.
+    /// </summary>
+    public class CatchStatsCount
+    {
+    }
+}

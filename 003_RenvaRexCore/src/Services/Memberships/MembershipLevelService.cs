@@ -1,0 +1,110 @@
+using RenvaRex.Core.Enums;
+using RenvaRex.Core.Models.Angler;
+using RenvaRex.Core.Resources;
+using RenvaRex.Core.Utilities.Extensions;
+using RenvaRex.Core.ViewModels.MyProfile.Utils;
+
+namespace RenvaRex.Core.Services.Memberships;
+
+/// <summary>
+/// Membership checks of the signed-in user. Every gated feature needs VIP, except viewing any
+/// post's insights, which is for ambassadors. The levels are those granted to the account (none
+/// until granted); the subscription is the one the device's store reports, and a store that has
+/// sold nothing reports none. The upgrade overview is tracked with its placement and tells the
+/// user that purchases are not available, since no store sells the upgrade here.
+/// </summary>
+public class MembershipLevelService : IMembershipLevelService
+{
+    private static readonly TimeSpan FreeMaxVideoDuration = TimeSpan.FromSeconds(60);
+    private static readonly TimeSpan VipMaxVideoDuration = TimeSpan.FromMinutes(5);
+
+    private readonly IDeviceMembershipVipSubscriptionGetter _deviceSubscription;
+    private readonly IUserInteraction _userInteraction;
+    private readonly ILog _log;
+
+    public MembershipLevelService(IDeviceMembershipVipSubscriptionGetter deviceSubscription, IUserInteraction userInteraction, ILog log)
+    {
+        _deviceSubscription = deviceSubscription;
+        _userInteraction = userInteraction;
+        _log = log;
+    }
+
+    public MembershipLevels Levels { get; } = new MembershipLevels();
+
+    public MembershipVipSubscription VipSubscription => _deviceSubscription.GetSubscription();
+
+    public MembershipFeatureParameters FeatureParameters => new MembershipFeatureParameters
+    {
+        MaxVideoDuration = IsEnabled(MembershipType.VIP) ? VipMaxVideoDuration : FreeMaxVideoDuration
+    };
+
+    /// <summary>
+    /// VIP is granted by the account flag, a complimentary VIP only until its expiry date.
+    /// </summary>
+    public bool IsEnabled(MembershipType membershipType)
+    {
+        switch (membershipType)
+        {
+            case MembershipType.VIP:
+                if (!Levels.IsVIP)
+                {
+                    return false;
+                }
+
+                var expiration = Levels.VipFlagExpirationDate?.ToDateTime();
+                return !Levels.IsComplimentaryVip || expiration == null || expiration > DateTime.UtcNow;
+            default:
+                return false;
+        }
+    }
+
+    public bool IsEnabled(Feature feature)
+    {
+        return feature switch
+        {
+            Feature.ViewAnyInsights => Levels.IsAmbassador,
+            _ => IsEnabled(MembershipType.VIP)
+        };
+    }
+
+    public bool IsAdvertisable(MembershipDiscoveryPlacements placement)
+    {
+        return !IsEnabled(MembershipType.VIP);
+    }
+
+    public bool IsEnabledOrAdvertisable(Feature feature, MembershipDiscoveryPlacements placement)
+    {
+        return IsEnabled(feature) || IsAdvertisable(placement);
+    }
+
+    public Task NavigateToUpgradeOverviewAsync(MembershipDiscoveryPlacements placing)
+    {
+        return ShowUpgradeOverviewAsync(null, placing, null);
+    }
+
+    public Task NavigateToUpgradeOverviewAsync(Feature feature, MembershipDiscoveryPlacements placing, EntityType? contextEntityType = null)
+    {
+        return ShowUpgradeOverviewAsync(feature, placing, contextEntityType);
+    }
+
+    private Task ShowUpgradeOverviewAsync(Feature? feature, MembershipDiscoveryPlacements placing, EntityType? contextEntityType)
+    {
+        var properties = new Dictionary<string, string>
+        {
+            ["Placement"] = placing.ToString()
+        };
+        if (feature != null)
+        {
+            properties["Feature"] = feature.ToString();
+        }
+        if (contextEntityType != null)
+        {
+            properties["ContextEntityType"] = contextEntityType.ToString();
+        }
+
+        _log.TrackAction(nameof(MembershipLevelService), "UpgradeOverview", properties);
+
+        // No store offers the upgrade here, so the overview has nothing to sell.
+        return _userInteraction.ShowAlertSingleOptionAsync(Strings.PurchaseNotSupportedTitle, Strings.PurchaseNotSupportedDescription);
+    }
+}

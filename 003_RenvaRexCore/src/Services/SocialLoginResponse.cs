@@ -1,0 +1,8 @@
+namespace RenvaRex.Core.Services;
+
+/// <summary>
+/// Result of a Google or Apple sign-in.
+/// </summary>
+public class SocialLoginResponse
+{
+}

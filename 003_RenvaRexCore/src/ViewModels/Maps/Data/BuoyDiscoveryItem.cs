@@ -1,0 +1,5 @@
+namespace RenvaRex.Core.ViewModels.Maps.Data;
+
+public class BuoyDiscoveryItem : DiscoveryItem
+{
+}
