@@ -10,8 +10,10 @@ namespace RenvaRex.ApiServer;
 
 public sealed class ApiStandInServer : IDisposable
 {
+    private sealed record Answer(Dictionary<string, string> RequestHeaders, Dictionary<string, string> ResponseHeaders, string Body);
+
     private readonly HttpListener _listener = new();
-    private readonly ConcurrentDictionary<string, string> _store = new();
+    private readonly ConcurrentDictionary<string, List<Answer>> _store = new();
     private readonly Task _loop;
 
     /// <summary>The address requests go to, ending with a slash, e.g. http://127.0.0.1:5123/.</summary>
@@ -37,7 +39,9 @@ public sealed class ApiStandInServer : IDisposable
 
     /// <summary>
     /// Loads a JSON file whose top-level object maps a path (optionally with its query) to the JSON
-    /// value a GET on it returns.
+    /// value a GET on it returns. A key may end with request headers in brackets,
+    /// "/api/feed [X-Pagination-Token=p2]", to answer only requests that carry them; a value of the form
+    /// {"$headers": {...}, "$body": ...} also sends those response headers.
     /// </summary>
     public void Seed(string jsonFile) => SeedJson(File.ReadAllText(jsonFile));
 
@@ -45,13 +49,70 @@ public sealed class ApiStandInServer : IDisposable
     {
         using var doc = JsonDocument.Parse(json);
         foreach (var entry in doc.RootElement.EnumerateObject())
-            _store[Key(entry.Name)] = entry.Value.GetRawText();
+        {
+            var (path, requestHeaders) = ParseKey(entry.Name);
+            var value = entry.Value;
+            var responseHeaders = new Dictionary<string, string>();
+            if (value.ValueKind == JsonValueKind.Object && value.TryGetProperty("$body", out var body))
+            {
+                if (value.TryGetProperty("$headers", out var headers))
+                    foreach (var header in headers.EnumerateObject())
+                        responseHeaders[header.Name] = header.Value.ToString();
+                value = body;
+            }
+            Put(path, new Answer(requestHeaders, responseHeaders, value.GetRawText()));
+        }
     }
 
     /// <summary>The JSON last stored at the path, or null.</summary>
-    public string Get(string pathAndQuery) => _store.TryGetValue(Key(pathAndQuery), out var body) ? body : null;
+    public string Get(string pathAndQuery) =>
+        _store.TryGetValue(Key(pathAndQuery), out var answers) ? answers.LastOrDefault()?.Body : null;
 
     private static string Key(string pathAndQuery) => "/" + pathAndQuery.TrimStart('/');
+
+    private static (string Path, Dictionary<string, string> Headers) ParseKey(string key)
+    {
+        var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        var bracket = key.IndexOf(" [", StringComparison.Ordinal);
+        if (bracket < 0)
+            return (Key(key), headers);
+
+        foreach (var pair in key[(bracket + 2)..].TrimEnd(']').Split(','))
+        {
+            var parts = pair.Split('=', 2);
+            headers[parts[0].Trim()] = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+        }
+        return (Key(key[..bracket]), headers);
+    }
+
+    private void Put(string path, Answer answer)
+    {
+        var answers = _store.GetOrAdd(path, _ => new List<Answer>());
+        lock (answers)
+        {
+            answers.RemoveAll(a => a.RequestHeaders.Count == answer.RequestHeaders.Count
+                                   && a.RequestHeaders.All(h => answer.RequestHeaders.TryGetValue(h.Key, out var v) && v == h.Value));
+            answers.Add(answer);
+        }
+    }
+
+    /// <summary>
+    /// The answer stored at the key whose request headers the request carries, the one naming the most
+    /// headers first.
+    /// </summary>
+    private Answer Find(string key, HttpListenerRequest request)
+    {
+        if (!_store.TryGetValue(key, out var answers))
+            return null;
+
+        lock (answers)
+        {
+            return answers
+                .Where(a => a.RequestHeaders.All(h => request.Headers[h.Key] == h.Value))
+                .OrderByDescending(a => a.RequestHeaders.Count)
+                .FirstOrDefault();
+        }
+    }
 
     private async Task LoopAsync()
     {
@@ -72,30 +133,32 @@ public sealed class ApiStandInServer : IDisposable
         var path = request.Url.AbsolutePath;
         Requests.Enqueue($"{request.HttpMethod} {pathAndQuery}");
 
-        string body = null;
+        Answer answer = null;
         switch (request.HttpMethod)
         {
             case "GET":
                 // An answer seeded for the exact query wins over one for the path alone.
-                if (!_store.TryGetValue(Key(pathAndQuery), out body))
-                    _store.TryGetValue(Key(path), out body);
+                answer = Find(Key(pathAndQuery), request) ?? Find(Key(path), request);
                 break;
             case "POST":
             case "PUT":
             case "PATCH":
                 using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
-                    body = reader.ReadToEnd();
-                _store[Key(path)] = body;
+                    answer = new Answer(new(), new(), reader.ReadToEnd());
+                Put(Key(path), answer);
                 break;
             case "DELETE":
-                _store.TryRemove(Key(path), out body);
+                if (_store.TryRemove(Key(path), out var removed))
+                    answer = removed.LastOrDefault();
                 break;
         }
 
-        response.StatusCode = body == null ? (int)HttpStatusCode.NotFound : (int)HttpStatusCode.OK;
-        if (body != null)
+        response.StatusCode = answer == null ? (int)HttpStatusCode.NotFound : (int)HttpStatusCode.OK;
+        if (answer != null)
         {
-            var bytes = Encoding.UTF8.GetBytes(body);
+            foreach (var header in answer.ResponseHeaders)
+                response.Headers[header.Key] = header.Value;
+            var bytes = Encoding.UTF8.GetBytes(answer.Body);
             response.ContentType = "application/json";
             response.ContentLength64 = bytes.Length;
             response.OutputStream.Write(bytes);
