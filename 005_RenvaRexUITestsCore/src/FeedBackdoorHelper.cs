@@ -1,16 +1,11 @@
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Helpers;
 using RenvaRex.Core.Lists.Collections;
-using RenvaRex.Core.Models.Classes.Social;
 using RenvaRex.Core.Services;
-using RenvaRex.Core.Utils.Utility;
 using RenvaRex.Core.ViewModels;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.Home.Feed;
 using RenvaRex.Core.ViewModels.Home.Feed.Utils;
 using RenvaRex.UI.Tests.Core.Models;
-using RenvaRex.UI.Tests.Core.Services.PageObjects.FeedPage;
-using RenvaRex.UI.Tests.Core.Utils.Utility;
 using MvvmCross;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using RenvaRex.Core.Services;
 using RenvaRex.UI.Tests.Core.Models;
-using RenvaRex.UI.Tests.Core.Utils.Utility;
 using MvvmCross;
 using System.Threading;
 

@@ -1,4 +1,3 @@
-using RenvaRex.Core.ViewModels.Home.Feed.Posts;
 
 namespace RenvaRex.UI.Tests.Core.Models;
 

@@ -1,6 +1,5 @@
 using RenvaRex.Core.Models.Feed;
 using RenvaRex.Core.ViewModels.FAList;
-using RenvaRex.Core.ViewModels.Home.Feed.Posts;
 using System;
 using RenvaRex.Core.ViewModels.Home.Feed.Utils;
 using RenvaRex.Core.ViewModels.Home.Feed;

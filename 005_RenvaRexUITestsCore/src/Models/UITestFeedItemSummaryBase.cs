@@ -1,5 +1,4 @@
 using RenvaRex.Core.Enums;
-using RenvaRex.Core.Utils.Extensions;
 using RenvaRex.Core.ViewModels.FAList;
 using System;
 

@@ -10,5 +10,7 @@ namespace RenvaRex.Core.Models.Brands
         Partnerships = 2,
 
         Supported = 3,
+
+        Gear = 4,
     }
 }

@@ -13,5 +13,7 @@ public enum AdType
     /// <summary>
     /// A native ad shown as a feed row; its extra data comes from the feed ad metadata service.
     /// </summary>
-    InFeed = 5
+    InFeed = 5,
+    ExternalDirectSales = 6,
+    ExternalProgrammatic = 7
 }
