@@ -27,11 +27,11 @@ namespace RenvaRex.Core.Enums
         NE = 02,
 
         [EnumDisplay(Display = "WindDir_E")]
-        [EnumRange(Default = 057, Min = 057, Max = 079)]
+        [EnumRange(Default = 079, Min = 079, Max = 102)]
         E = 03,
 
         [EnumDisplay(Display = "WindDir_ENE")]
-        [EnumRange(Default = 079, Min = 079, Max = 102)]
+        [EnumRange(Default = 057, Min = 057, Max = 079)]
         ENE = 04,
 
         [EnumDisplay(Display = "WindDir_ESE")]

@@ -856,6 +856,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Body of water.
+        /// </summary>
+        public static string BodyOfWater {
+            get {
+                return ResourceManager.GetString("BodyOfWater", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Recently used bodies of water.
         /// </summary>
         public static string BodyOfWaterList_RecentlyUsedBodiesOfWater {
@@ -1257,6 +1266,15 @@ namespace RenvaRex.Core.Resources {
         public static string Brands_ReportMissingSuccess {
             get {
                 return ResourceManager.GetString("Brands_ReportMissingSuccess", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Buoy.
+        /// </summary>
+        public static string Buoy {
+            get {
+                return ResourceManager.GetString("Buoy", resourceCulture);
             }
         }
         
@@ -2152,6 +2170,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Critically endangered.
+        /// </summary>
+        public static string CriticallyEndangered {
+            get {
+                return ResourceManager.GetString("CriticallyEndangered", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Current location.
         /// </summary>
         public static string CurrentLocation {
@@ -2166,6 +2193,15 @@ namespace RenvaRex.Core.Resources {
         public static string CustomGear {
             get {
                 return ResourceManager.GetString("CustomGear", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Data deficient.
+        /// </summary>
+        public static string DataDeficient {
+            get {
+                return ResourceManager.GetString("DataDeficient", resourceCulture);
             }
         }
         
@@ -2521,6 +2557,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Endangered.
+        /// </summary>
+        public static string Endangered {
+            get {
+                return ResourceManager.GetString("Endangered", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Engine.
         /// </summary>
         public static string Engine {
@@ -2598,6 +2643,24 @@ namespace RenvaRex.Core.Resources {
         public static string ExplorePages {
             get {
                 return ResourceManager.GetString("ExplorePages", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Extinct.
+        /// </summary>
+        public static string Extinct {
+            get {
+                return ResourceManager.GetString("Extinct", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Extinct in the wild.
+        /// </summary>
+        public static string ExtinctInTheWild {
+            get {
+                return ResourceManager.GetString("ExtinctInTheWild", resourceCulture);
             }
         }
         
@@ -3273,6 +3336,15 @@ namespace RenvaRex.Core.Resources {
         public static string FreeLine {
             get {
                 return ResourceManager.GetString("FreeLine", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Gauge.
+        /// </summary>
+        public static string Gauge {
+            get {
+                return ResourceManager.GetString("Gauge", resourceCulture);
             }
         }
         
@@ -4213,6 +4285,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Least concern.
+        /// </summary>
+        public static string LeastConcern {
+            get {
+                return ResourceManager.GetString("LeastConcern", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Leave.
         /// </summary>
         public static string Leave {
@@ -4870,6 +4951,24 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Near threatened.
+        /// </summary>
+        public static string NearThreatened {
+            get {
+                return ResourceManager.GetString("NearThreatened", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Never autoplay videos.
+        /// </summary>
+        public static string NeverAutoplayVideos {
+            get {
+                return ResourceManager.GetString("NeverAutoplayVideos", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to New.
         /// </summary>
         public static string New {
@@ -5001,6 +5100,15 @@ namespace RenvaRex.Core.Resources {
         public static string NoSpecies {
             get {
                 return ResourceManager.GetString("NoSpecies", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Not evaluated.
+        /// </summary>
+        public static string NotEvaluated {
+            get {
+                return ResourceManager.GetString("NotEvaluated", resourceCulture);
             }
         }
         
@@ -5172,6 +5280,24 @@ namespace RenvaRex.Core.Resources {
         public static string OnlyMembersCanSeeTheMembersOfThisGroup {
             get {
                 return ResourceManager.GetString("OnlyMembersCanSeeTheMembersOfThisGroup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to On WiFi and mobile data.
+        /// </summary>
+        public static string OnWiFiAndMobileData {
+            get {
+                return ResourceManager.GetString("OnWiFiAndMobileData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to On WiFi only.
+        /// </summary>
+        public static string OnWiFiOnly {
+            get {
+                return ResourceManager.GetString("OnWiFiOnly", resourceCulture);
             }
         }
         
@@ -5433,6 +5559,15 @@ namespace RenvaRex.Core.Resources {
         public static string PhotoValidation {
             get {
                 return ResourceManager.GetString("PhotoValidation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Place.
+        /// </summary>
+        public static string Place {
+            get {
+                return ResourceManager.GetString("Place", resourceCulture);
             }
         }
         
@@ -7795,6 +7930,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Vulnerable.
+        /// </summary>
+        public static string Vulnerable {
+            get {
+                return ResourceManager.GetString("Vulnerable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Water body type dam.
         /// </summary>
         public static string Water_Body_Type_Dam {
@@ -9118,7 +9262,7 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to You tube user name is not valid.
+        ///   Looks up a localized string similar to YouTube user name is not valid.
         /// </summary>
         public static string YouTubeUserNameIsNotValid {
             get {

@@ -26,27 +26,27 @@ namespace RenvaRex.Core.Utilities
 
 		public FormattedCoordinate DoubleToDDM(double value, CoordinateType coordinateType)
 		{
-			var abs = Math.Abs(value);
-			var degrees = Math.Floor(abs);
+			// Counted in thousandths of a minute, the precision shown, so rounding carries into the
+			// degrees instead of showing 60 minutes.
+			var thousandths = (long)Math.Round(Math.Abs(value) * 60000);
 			return new FormattedCoordinate
 			{
-				Degrees = degrees,
-				Minutes = (abs - degrees) * 60,
+				Degrees = thousandths / 60000,
+				Minutes = thousandths % 60000 / 1000.0,
 				Direction = GetDirection(value, coordinateType)
 			};
 		}
 
 		public FormattedCoordinate DoubleToDMS(double value, CoordinateType coordinateType)
 		{
-			var abs = Math.Abs(value);
-			var degrees = Math.Floor(abs);
-			var totalMinutes = (abs - degrees) * 60;
-			var minutes = Math.Floor(totalMinutes);
+			// Counted in tenths of a second, the precision shown, so rounding carries into the minutes
+			// and degrees instead of showing 60 seconds.
+			var tenths = (long)Math.Round(Math.Abs(value) * 36000);
 			return new FormattedCoordinate
 			{
-				Degrees = degrees,
-				Minutes = minutes,
-				Seconds = (totalMinutes - minutes) * 60,
+				Degrees = tenths / 36000,
+				Minutes = tenths % 36000 / 600,
+				Seconds = tenths % 600 / 10.0,
 				Direction = GetDirection(value, coordinateType)
 			};
 		}

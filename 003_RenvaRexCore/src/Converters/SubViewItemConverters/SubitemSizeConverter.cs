@@ -109,7 +109,7 @@ public class SubitemSizeConverter : ISubViewItemConverter<double?>
 
             var inchEighthItem = inchEighthList
             .OrderByDescending(itm => itm.Index)
-             .Where(itm => itm.Value <= eighthInch)
+             .Where(itm => itm.Index <= eighthInch)
              .FirstOrDefault();
 
             if (inchEighthItem != null)

@@ -129,15 +129,16 @@ public class SubitemWeightConverter : ISubViewItemConverter<double?>
                 partRows = 16;
                 break;
             case WeightUnit.Kilograms:
-                var kilograms = _weightConverter.GramsToKiloGrams(_currentWeightGrams);
-                whole = (int)Math.Floor(kilograms);
-                part = (int)Math.Floor((kilograms - whole) * 10);
+                // Counted in whole tenths, so conversion noise (12.699...) does not drop a tenth.
+                var kilogramTenths = (int)Math.Round(_weightConverter.GramsToKiloGrams(_currentWeightGrams) * 10);
+                whole = kilogramTenths / 10;
+                part = kilogramTenths % 10;
                 partRows = 10;
                 break;
             default:
-                var pounds = _weightConverter.GramsToPounds(_currentWeightGrams);
-                whole = (int)Math.Floor(pounds);
-                part = (int)Math.Floor((pounds - whole) * 10);
+                var poundTenths = (int)Math.Round(_weightConverter.GramsToPounds(_currentWeightGrams) * 10);
+                whole = poundTenths / 10;
+                part = poundTenths % 10;
                 partRows = 10;
                 break;
         }
