@@ -11,5 +11,9 @@ public sealed partial class Bitmap
             : base(handle, transfer)
         {
         }
+
+        public static CompressFormat Jpeg { get; } = new(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+
+        public static CompressFormat Png { get; } = new(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
     }
 }

@@ -1,7 +1,39 @@
-// Stand-in for Mono.Android (no Android workload here): Android.Graphics.Rect.
+// Stand-in for Mono.Android (no Android workload here): Android.Graphics.Rect, an integer rectangle.
 
 namespace Android.Graphics;
 
 public sealed class Rect : Java.Lang.Object
 {
+    public int Left;
+
+    public int Top;
+
+    public int Right;
+
+    public int Bottom;
+
+    public Rect()
+    {
+    }
+
+    public Rect(int left, int top, int right, int bottom)
+    {
+        Set(left, top, right, bottom);
+    }
+
+    public void Set(int left, int top, int right, int bottom)
+    {
+        Left = left;
+        Top = top;
+        Right = right;
+        Bottom = bottom;
+    }
+
+    public int Width() => Right - Left;
+
+    public int Height() => Bottom - Top;
+
+    public int CenterX() => (Left + Right) >> 1;
+
+    public int CenterY() => (Top + Bottom) >> 1;
 }

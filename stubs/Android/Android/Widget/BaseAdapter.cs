@@ -4,7 +4,7 @@ using Android.Views;
 
 namespace Android.Widget;
 
-public abstract class BaseAdapter : Java.Lang.Object
+public abstract class BaseAdapter : Java.Lang.Object, IListAdapter
 {
     protected BaseAdapter(IntPtr javaReference, JniHandleOwnership transfer)
         : base(javaReference, transfer)

@@ -4,4 +4,18 @@ namespace Java.Lang;
 
 public sealed class Boolean : Object
 {
+    readonly bool _value;
+
+    public Boolean()
+    {
+    }
+
+    public Boolean(bool value)
+    {
+        _value = value;
+    }
+
+    public bool BooleanValue() => _value;
+
+    public override string ToString() => _value ? "true" : "false";
 }

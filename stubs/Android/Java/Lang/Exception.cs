@@ -5,6 +5,15 @@ namespace Java.Lang;
 
 public class Exception : Throwable
 {
+    public Exception()
+    {
+    }
+
+    public Exception(string message)
+        : base(message)
+    {
+    }
+
     public Exception(IntPtr handle, JniHandleOwnership transfer)
         : base(handle, transfer)
     {

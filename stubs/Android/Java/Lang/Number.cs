@@ -4,4 +4,11 @@ namespace Java.Lang;
 
 public abstract class Number : Object
 {
+    public abstract int IntValue();
+
+    public abstract long LongValue();
+
+    public abstract float FloatValue();
+
+    public abstract double DoubleValue();
 }

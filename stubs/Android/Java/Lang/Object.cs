@@ -9,8 +9,10 @@ public class Object : IJavaObject, IJavaPeerable
     static readonly Dictionary<IntPtr, IJavaObject> _peers = new();
     static readonly JniPeerMembers _members = new XAPeerMembers("java/lang/Object", typeof(Object));
 
+    /// <summary>A peer made from .NET "creates" its Java object: a new fake non-zero handle, so it counts as alive until disposed.</summary>
     public Object()
     {
+        Handle = JniObjectReference.NewFake().Handle;
     }
 
     public Object(IntPtr handle, JniHandleOwnership transfer)
@@ -19,6 +21,8 @@ public class Object : IJavaObject, IJavaPeerable
     }
 
     public IntPtr Handle { get; private set; }
+
+    public Class Class => Class.FromType(GetType());
 
     public virtual JniPeerMembers JniPeerMembers => _members;
 
@@ -67,5 +71,42 @@ public class Object : IJavaObject, IJavaPeerable
 
     protected virtual void Dispose(bool disposing)
     {
+    }
+
+    public static implicit operator Object(bool value) => new Boolean(value);
+
+    public static implicit operator Object(int value) => new Integer(value);
+
+    public static implicit operator Object(long value) => new Long(value);
+
+    public static implicit operator Object(float value) => new Float(value);
+
+    public static implicit operator Object(double value) => new Double(value);
+
+    public static implicit operator Object(string value) => value == null ? null : new String(value);
+
+    /// <summary>A Java array of objects.</summary>
+    public static implicit operator Object(Object[] value) => value == null ? null : new ObjectArray(value);
+
+    public static explicit operator bool(Object value) => ((Boolean)value).BooleanValue();
+
+    public static explicit operator int(Object value) => ((Number)value).IntValue();
+
+    public static explicit operator long(Object value) => ((Number)value).LongValue();
+
+    public static explicit operator float(Object value) => ((Number)value).FloatValue();
+
+    public static explicit operator double(Object value) => ((Number)value).DoubleValue();
+
+    public static explicit operator string(Object value) => value?.ToString();
+
+    sealed class ObjectArray : Object
+    {
+        public ObjectArray(Object[] items)
+        {
+            Items = items;
+        }
+
+        public Object[] Items { get; }
     }
 }

@@ -8,6 +8,17 @@ public class Throwable : System.Exception, IJavaObject, IJavaPeerable
 {
     static readonly JniPeerMembers _members = new XAPeerMembers("java/lang/Throwable", typeof(Throwable));
 
+    public Throwable()
+    {
+        Handle = JniObjectReference.NewFake().Handle;
+    }
+
+    public Throwable(string message)
+        : base(message)
+    {
+        Handle = JniObjectReference.NewFake().Handle;
+    }
+
     public Throwable(IntPtr handle, JniHandleOwnership transfer)
     {
         SetHandle(handle, transfer);
@@ -26,6 +37,8 @@ public class Throwable : System.Exception, IJavaObject, IJavaPeerable
         Handle = value;
         Object.AddPeer(this);
     }
+
+    public void PrintStackTrace() => Console.Error.WriteLine(this);
 
     /// <summary>Bindings pass a throwable's handle through a cast to <see cref="Object"/>.</summary>
     public static explicit operator Object(Throwable value) => value == null ? null : new Object(value.Handle, JniHandleOwnership.DoNotTransfer);

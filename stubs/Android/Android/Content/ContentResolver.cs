@@ -1,0 +1,26 @@
+// Stand-in for Mono.Android (no Android workload here): Android.Content.ContentResolver. No content provider runs here: queries find no rows (an empty cursor), inserts are refused (null), and only file:// uris open (as real files).
+using Android.Database;
+using Android.OS;
+
+namespace Android.Content;
+
+public class ContentResolver : Java.Lang.Object
+{
+    internal ContentResolver()
+    {
+    }
+
+    public ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => new EmptyCursor(projection);
+
+    public Android.Net.Uri Insert(Android.Net.Uri url, ContentValues values) => null;
+
+    /// <summary>The MIME type of a content uri; no provider knows it here.</summary>
+    public string GetType(Android.Net.Uri url) => null;
+
+    public Stream OpenInputStream(Android.Net.Uri uri) => IsFile(uri) ? File.OpenRead(uri.Path) : null;
+
+    public ParcelFileDescriptor OpenFileDescriptor(Android.Net.Uri uri, string mode)
+        => IsFile(uri) ? new ParcelFileDescriptor(mode.Contains('w') ? File.Open(uri.Path, FileMode.OpenOrCreate, FileAccess.ReadWrite) : File.OpenRead(uri.Path)) : null;
+
+    static bool IsFile(Android.Net.Uri uri) => uri?.Scheme == "file";
+}

@@ -1,0 +1,7 @@
+// Stand-in for Mono.Android (no Android workload here): Android.Content.PM.ApplicationInfo.
+namespace Android.Content.PM;
+
+public class ApplicationInfo : Java.Lang.Object
+{
+    public Android.OS.BuildVersionCodes TargetSdkVersion => Android.OS.Build.VERSION.SdkInt;
+}

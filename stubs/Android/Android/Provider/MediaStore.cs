@@ -1,0 +1,12 @@
+// Stand-in for Mono.Android (no Android workload here): Android.Provider.MediaStore; there is no media provider here (queries through it find nothing).
+namespace Android.Provider;
+
+public sealed partial class MediaStore : Java.Lang.Object
+{
+    public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE";
+    public const string ActionVideoCapture = "android.media.action.VIDEO_CAPTURE";
+    public const string ExtraOutput = "output";
+    public const string ExtraDurationLimit = "android.intent.extra.durationLimit";
+
+    public static Android.Net.Uri SetRequireOriginal(Android.Net.Uri uri) => uri;
+}

@@ -1,0 +1,7 @@
+// Stand-in for ExoPlayer (no Android workload here): Com.Google.Android.Exoplayer2.Upstream.IBandwidthMeter.
+
+namespace Com.Google.Android.Exoplayer2.Upstream;
+
+public interface IBandwidthMeter
+{
+}

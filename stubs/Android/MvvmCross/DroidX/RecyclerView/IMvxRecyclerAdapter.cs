@@ -1,0 +1,21 @@
+// Stand-in for MvvmCross's Android platform (no Android workload here): IMvxRecyclerAdapter.
+using System.Collections;
+using System.Windows.Input;
+using MvvmCross.DroidX.RecyclerView.ItemTemplates;
+
+namespace MvvmCross.DroidX.RecyclerView;
+
+public interface IMvxRecyclerAdapter
+{
+    IEnumerable ItemsSource { get; set; }
+
+    IMvxTemplateSelector ItemTemplateSelector { get; set; }
+
+    ICommand ItemClick { get; set; }
+
+    ICommand ItemLongClick { get; set; }
+
+    object GetItem(int viewPosition);
+
+    void NotifyDataSetChanged();
+}
