@@ -24,7 +24,7 @@ namespace RenvaRex.Core
             "Tracker", "Manager", "Listener", "Loader", "State", "Cache", "Coordinator", "Validator",
             "Evaluator", "Storage", "Monitor", "Locator", "Detector", "Updater", "Transform", "Backdoors",
             "Subscription", "Recognizer", "Checker", "Queue", "Hash", "Menu", "Runner", "Interaction",
-            "Facade", "Auth", "Friends",
+            "Facade", "Auth", "Friends", "Tracking", "Distance", "Banner",
         };
 
         /// <summary>

@@ -4,8 +4,9 @@ using RenvaRex.Core.Services;
 namespace RenvaRex.Core
 {
     /// <summary>
-    /// Logging for code that has no ILog injected. Entries go to the ILog registered in the IoC
-    /// container; before one is registered they are written to the console.
+    /// Logging for code that has no ILog injected. Entries are kept in InMemoryLog and go to the
+    /// ILog registered in the IoC container; before one is registered they are written to the
+    /// console.
     /// </summary>
     public class RenvaRexLogger
     {
@@ -21,6 +22,7 @@ namespace RenvaRex.Core
         /// </summary>
         public void Exception(Exception exception, IDictionary<string, string> properties = null)
         {
+            InMemoryLog.Add($"[EXCEPTION] {exception}");
             if (TryGetLog(out var log))
             {
                 log.Exception(exception);
@@ -35,6 +37,7 @@ namespace RenvaRex.Core
 
         public void Error(string message)
         {
+            InMemoryLog.Add($"[ERROR] {message}");
             if (TryGetLog(out var log))
                 log.Error(message);
             else
@@ -43,6 +46,7 @@ namespace RenvaRex.Core
 
         public void Trace(string message)
         {
+            InMemoryLog.Add($"[TRACE] {message}");
             if (TryGetLog(out var log))
                 log.Trace(message);
             else

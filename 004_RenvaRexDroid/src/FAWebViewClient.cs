@@ -47,7 +47,7 @@ public class FAWebViewClient : WebViewClient
             _toolbar.Title = request!.Url!.ToString();
             var url = request.Url.ToString();
 
-            if (_browserTypeDetector.Detect(url.ToString()) == BrowserType.NativeBrowser)
+            if (_browserTypeDetector.Detect(url.ToString()) == BrowserType.External)
             {
                 _sharingPlugin.OpenUrlAction(url);
                 // Returning true stops the WebView from loading a URL that another app now

@@ -24,6 +24,11 @@ namespace RenvaRex.Core.Configuration
         public static string Weather { get; set; } = "https://weather.service.example/";
 
         /// <summary>
+        /// The static map images service (an address with no query).
+        /// </summary>
+        public static string StaticMaps { get; set; } = "https://maps.googleapis.com/maps/api/staticmap";
+
+        /// <summary>
         /// Base of the relative URLs sent through IRestService; the platform HttpClient carries the
         /// same address.
         /// </summary>

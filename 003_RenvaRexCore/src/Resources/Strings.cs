@@ -18,5 +18,12 @@ namespace RenvaRex.Core.Resources {
         public static string ResolveString(string key) {
             return string.IsNullOrEmpty(key) ? key : GetString(key) ?? key;
         }
+
+        /// <summary>
+        ///   The text for the key, or the fallback when the key is empty or no resource has that name.
+        /// </summary>
+        public static string ResolveString(string key, string fallback) {
+            return string.IsNullOrEmpty(key) ? fallback : GetString(key) ?? fallback;
+        }
     }
 }

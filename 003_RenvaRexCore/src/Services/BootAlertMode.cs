@@ -7,5 +7,15 @@ public enum BootAlertMode
     /// </summary>
     Alert,
     Confirmation,
-    Retryable
+    Retryable,
+
+    /// <summary>
+    /// A caution the user should heed (for example, a picked photo that is too small).
+    /// </summary>
+    Warning,
+
+    /// <summary>
+    /// A failure the user can act on (for example, a video longer than allowed).
+    /// </summary>
+    Error
 }

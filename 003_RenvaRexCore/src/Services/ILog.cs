@@ -28,5 +28,11 @@ namespace RenvaRex.Core.Services
         /// Records that the tab at position was selected among the pages.
         /// </summary>
         void TrackNavigation(IList<Page> pages, int position, bool isUserAction = true);
+
+        /// <summary>
+        /// Records that the tab at position was selected among the pages of a read-only page list.
+        /// </summary>
+        void TrackNavigation(IReadOnlyList<Page> pages, int position, bool isUserAction = true)
+            => TrackNavigation((IList<Page>)pages?.ToList(), position, isUserAction);
     }
 }

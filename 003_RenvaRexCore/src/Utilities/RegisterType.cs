@@ -1,7 +1,7 @@
 namespace RenvaRex.Core.Utilities
 {
 	/// <summary>
-	/// Password is -1 and RenvaRex is 1, and the rest follow as 2 through 6.
+	/// Password is -1 and RenvaRex is 1, and the rest follow as 2 through 7.
 	/// </summary>
 	public enum RegisterType
 	{
@@ -11,6 +11,7 @@ namespace RenvaRex.Core.Utilities
 		Twitter,
 		Instagram,
 		Google,
-		Apple
+		Apple,
+		SMS
 	}
 }

@@ -316,7 +316,7 @@ namespace RenvaRex.Droid.Controls
             {
                 // Fish entities use a dedicated placeholder; every other type falls back to the
                 // loading image.
-                var placeholderResource = _entityType == EntityType.Fish
+                var placeholderResource = _entityType == EntityType.FishSpecies
                     ? RenvaRex.Droid.Resource.Drawable.ph_fish
                     : RenvaRex.Droid.Resource.Drawable.loading_image;
 

@@ -3,6 +3,7 @@ using AndroidX.AppCompat.Widget;
 using Android.Content;
 using Android.Util;
 using Android.Graphics;
+using Path = Android.Graphics.Path;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core;
 using Android.Widget;

@@ -4,6 +4,8 @@ using Android.Widget;
 using RenvaRex.Core;
 using RenvaRex.Core.Models.UI;
 using RenvaRex.Droid.Services;
+using RenvaRex.Droid.Utilities.Helpers;
+using RenvaRex.Core.Resources;
 using RenvaRex.Droid.Utilities.Extensions;
 using System;
 using System.ComponentModel;

@@ -7,6 +7,7 @@ using RenvaRex.Core.Models.Post.Attributes;
 using RenvaRex.Core.Models.Profile;
 using RenvaRex.Core.Models.UI;
 using RenvaRex.Droid.Services;
+using RenvaRex.Droid.Utilities.Helpers;
 using RenvaRex.Droid.Utilities.Extensions;
 using MvvmCross;
 using MvvmCross.Platforms.Android;

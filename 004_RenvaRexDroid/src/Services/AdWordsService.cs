@@ -1,5 +1,4 @@
 using RenvaRex.Core;
-using RenvaRex.Core.IoCInterfaces;
 using RenvaRex.Core.Services;
 
 namespace RenvaRex.Droid.Services

@@ -2,6 +2,7 @@ using Android.App;
 using Android.Content;
 using Android.Widget;
 using RenvaRex.Core;
+using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using static Android.App.Application;
 
@@ -12,7 +13,7 @@ namespace RenvaRex.Droid.Services
 		public void AddToClipboard(string text, bool showMessage = true)
 		{
 			// Uses the application context, so copying works without a current activity.
-			ClipboardManager clipboard = (ClipboardManager)Context.GetSystemService(Context.ClipboardService);
+			ClipboardManager clipboard = (ClipboardManager)Application.Context.GetSystemService(Android.Content.Context.ClipboardService);
 			ClipData clip = ClipData.NewPlainText("renvarex clipboard", text);
 			clipboard.PrimaryClip = clip;
 

@@ -11,7 +11,6 @@ using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Droid.Controls;
-using RenvaRex.Droid.Dialogs;
 using RenvaRex.Droid.Utilities.Helpers;
 using Java.Time;
 using MvvmCross;
@@ -86,7 +85,6 @@ namespace RenvaRex.Droid.Services
 		}
 
 		public Task<SubViewItemOption> SelectEnum<T>(int? defaultSelection, string title)
-			where T : struct
 		{
 			var options = EnumOptionsConverter.GetOptions<T>();
 			// An option matches if the value falls in its half-open range [Min, Max) or equals its
@@ -114,7 +112,7 @@ namespace RenvaRex.Droid.Services
 			onTimesetListener,
 			originalValue.Hours,
 			originalValue.Minutes,
-			_preferences.UserPreferences.TimeFormat.Id == TimeFormat.TwentyFour);
+			_preferences.UserPreferences.TimeFormat.Id == TimeFormat.TwentyFourHour);
 
 			// Back or outside-tap cancels resolve the task with null so awaiting callers are
 			// released.

@@ -7,8 +7,8 @@ namespace RenvaRex.Droid.Services
     public class ConnectionTypeTranslator : IConnectionTypeTranslator
     {
         /// <summary>
-        /// Maps Android ConnectivityType numbers: Mobile to CellularNetwork, Wifi to Wifi, any
-        /// other value to OtherConnection.
+        /// Maps Android ConnectivityType numbers: Mobile to Mobile, Wifi to Wifi, any
+        /// other value to Other.
         /// </summary>
         public ConnectionType? Translate(int platformSpecificConnectionType)
         {
@@ -30,13 +30,13 @@ namespace RenvaRex.Droid.Services
             switch (connection)
             {
                 case ConnectivityType.Mobile:
-                    result = ConnectionType.CellularNetwork;
+                    result = ConnectionType.Mobile;
                     break;
                 case ConnectivityType.Wifi:
                     result = ConnectionType.Wifi;
                     break;
                 default:
-                    result = ConnectionType.OtherConnection;
+                    result = ConnectionType.Other;
                     break;
             }
 

@@ -6,6 +6,7 @@ using Firebase.RemoteConfig;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 
 namespace RenvaRex.Droid.Services
 {

@@ -26,7 +26,7 @@ namespace RenvaRex.Droid.Services
         /// </summary>
         public static Task<List<string>> ConsumeWaypoints(CancellationToken cancellationToken)
         {
-            return Task.Run(async () =>
+            return Task.Run<List<string>>(async () =>
             {
                 // if no files to parse
                 if (!(_filesTasks?.Count > 0))

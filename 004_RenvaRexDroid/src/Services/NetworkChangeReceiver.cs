@@ -50,7 +50,7 @@ namespace RenvaRex.Droid.Services
             {
                 var connection = GetConnectivity(context);
 
-                // No active connected network is reported as NoConnection.
+                // No active connected network is reported as None.
                 if (connection.HasValue)
                 {
                     var conType = this.ConnectionTypeTranslator.Translate((int)connection.Value);
@@ -59,7 +59,7 @@ namespace RenvaRex.Droid.Services
                 }
                 else
                 {
-                    this.Networking.OnNetworkChangeReceive(Core.Enums.ConnectionType.NoConnection);
+                    this.Networking.OnNetworkChangeReceive(Core.Enums.ConnectionType.None);
                 }
             }
             catch

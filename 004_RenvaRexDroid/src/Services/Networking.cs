@@ -2,7 +2,6 @@ using System;
 using Android.Net;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Services;
-using RenvaRex.Droid.Resources;
 using MvvmCross;
 using MvvmCross.Platforms.Android.Views;
 using Xamarin.Essentials;

@@ -2,12 +2,12 @@ using System;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Locations;
-using RenvaRex.Exceptions.Model;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Locations;
 using RenvaRex.Core.Utilities.Location;
 using RenvaRex.Core.Services;
 using Android.Content;
+using Location = Android.Locations.Location;
 
 namespace RenvaRex.Droid.Services
 {

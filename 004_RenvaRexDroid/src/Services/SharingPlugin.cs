@@ -3,6 +3,7 @@ using Android.Content;
 using Android.OS;
 using AndroidX.Core.Content;
 using RenvaRex.Core;
+using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using MvvmCross;
 using MvvmCross.Platforms.Android;
@@ -222,20 +223,20 @@ namespace RenvaRex.Droid.Services
         /// </summary>
         private async Task<bool> AskForStoragePermission()
         {
-            var statusStorage = await _devicePermissionsService.CheckStatusAsync<Xamarin.Essentials.Permissions.StorageWrite>();
+            var statusStorage = await _devicePermissionsService.CheckStatusAsync<Microsoft.Maui.ApplicationModel.Permissions.StorageWrite>();
 
             try
             {
-                if (statusStorage != Xamarin.Essentials.PermissionStatus.Granted)
+                if (statusStorage != Microsoft.Maui.ApplicationModel.PermissionStatus.Granted)
                 {
                     // The explanation shows only when Android says a rationale is due, normally
                     // after an earlier denial.
-                    if (await _devicePermissionsService.ShouldShowRequestPermissionRationaleAsync<Xamarin.Essentials.Permissions.StorageWrite>())
+                    if (await _devicePermissionsService.ShouldShowRequestPermissionRationaleAsync<Microsoft.Maui.ApplicationModel.Permissions.StorageWrite>())
                     {
                         await _userInteraction.ShowAlertSingleOptionAsync(Strings.ShareContent_StorageAccessRequestTitle, Strings.ShareContent_StorageAccessRequestText, "OK");
                     }
 
-                    statusStorage = await _devicePermissionsService.RequestAsync<Xamarin.Essentials.Permissions.StorageWrite>();
+                    statusStorage = await _devicePermissionsService.RequestAsync<Microsoft.Maui.ApplicationModel.Permissions.StorageWrite>();
 
                 }
             }
@@ -244,7 +245,7 @@ namespace RenvaRex.Droid.Services
                 // Task was cancelled (e.g., permission request was dismissed)
             }
       
-            return statusStorage == Xamarin.Essentials.PermissionStatus.Granted;
+            return statusStorage == Microsoft.Maui.ApplicationModel.PermissionStatus.Granted;
         }
 
 

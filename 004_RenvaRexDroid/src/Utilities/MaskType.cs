@@ -2,7 +2,6 @@ using Android.Graphics;
 using Android.Views;
 using AndroidX.Core.Widget;
 using Android.Widget;
-using RenvaRex.Core.Adapters;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core;
 using AndroidX.RecyclerView.Widget;

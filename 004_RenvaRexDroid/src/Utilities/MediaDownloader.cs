@@ -43,5 +43,16 @@ public class MediaDownloader : IMediaDownloader
         media.LocalImageItem = new LocalMedia { IdOrPath = $"file://{filePath}", MimeType = "image/jpeg", Size = media.Size };
     }
 
+    /// <summary>
+    /// Downloads the image as DownloadAndSaveImage does, into a copy of the media, so the given
+    /// media keeps no local file.
+    /// </summary>
+    public async Task<Media> DownloadAsTemporaryMedia(Media media)
+    {
+        var temporaryMedia = new Media { Id = media.Id, Type = media.Type, MediaUri = media.MediaUri, Size = media.Size };
+        await DownloadAndSaveImage(temporaryMedia);
+        return temporaryMedia;
+    }
+
     public Task<T> DownloadImage<T>(Media media) where T : class => Task.FromResult(default(T));
 }

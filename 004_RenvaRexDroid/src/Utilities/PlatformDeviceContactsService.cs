@@ -138,7 +138,7 @@ namespace RenvaRex.Droid.Utilities
         private string[] GetSelectionArguments(DeviceContactType filter)
         {
             var includesEmail = filter.HasFlag(DeviceContactType.Email);
-            var includesPhones = filter.HasFlag(DeviceContactType.Phones);
+            var includesPhones = filter.HasFlag(DeviceContactType.Phone);
 
             //organization and name must always be included
             var args = new List<string>

@@ -4,7 +4,6 @@ using AndroidX.AppCompat.Widget;
 using AndroidX.Core.Content;
 using RenvaRex.Core.ViewModels;
 using RenvaRex.Droid.Utilities.Extensions;
-using RenvaRex.Droid.ViewModels.View_Models;
 using Google.Android.Material.AppBar;
 using MvvmCross.WeakSubscription;
 using System;

@@ -1,6 +1,5 @@
 using RenvaRex.Core.CustomMvx;
 using RenvaRex.Core.ViewModels;
-using static RenvaRex.Droid.CustomBindings.RichDateView;
 using Android.Views;
 
 namespace RenvaRex.Droid.Views
@@ -11,7 +10,7 @@ namespace RenvaRex.Droid.Views
     /// </summary>
     public abstract class BasePageBottomSheetEnabledView<TViewModel, TParameters> : BasePagedEntityDetailView<TViewModel, TParameters>, IBaseBottomSheetEnabledView
     where TViewModel : PagedEntityDetailViewModel<TParameters>
-    where TParameters : PagedEnityDetailsParameters
+    where TParameters : PagedEntityDetailsParameters
     {
         private BaseBottomSheetEnabledHelper _bottomSheetEnabledHelper = new BaseBottomSheetEnabledHelper();
 

@@ -6,22 +6,12 @@ using Android.Widget;
 using AndroidX.ViewPager.Widget;
 using MvvmCross.Binding.BindingContext;
 using Google.Android.Material.Tabs;
-using RenvaRex.Core.Models.Mvx.Contents;
 using RenvaRex.Core.Utilities;
-using RenvaRex.Core.ViewModels.Preferences;
-using RenvaRex.Core.ViewModels.People;
-using RenvaRex.Core.ViewModels.Social;
 using RenvaRex.Core.ViewModels.Locations;
 using RenvaRex.Core.Services;
 using RenvaRex.Droid.Views.Adapters;
-using RenvaRex.Droid.Views.Ads;
 using RenvaRex.Droid.Common.UI;
-using RenvaRex.Core.ViewModels.Media;
-using RenvaRex.Core.Utilities.Analytics.EventProperties;
-using RenvaRex.Core.ViewModels.Alerts;
-using RenvaRex.Core.Traits;
 using RenvaRex.Core.ViewModels;
-using RenvaRex.Droid.Common.Traits;
 using RenvaRex.Core.Utilities.Tabs;
 
 namespace RenvaRex.Droid.Views

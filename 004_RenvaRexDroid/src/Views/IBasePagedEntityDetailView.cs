@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RenvaRex.Core.Services.Tab;
 using RenvaRex.Core.Utilities.Tabs;
 
 namespace RenvaRex.Droid.Views

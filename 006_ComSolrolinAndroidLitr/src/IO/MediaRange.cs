@@ -9,5 +9,10 @@ namespace Com.Solrolin.Android.Litr.IO {
 	public class MediaRange : global::Java.Lang.Object {
 
 		protected MediaRange (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+
+		[global::Android.Runtime.Register (".ctor", "(JJ)V", "")]
+		public MediaRange (long start, long end) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		{
+		}
 	}
 }

@@ -7,5 +7,5 @@ public class AdSizes
 {
     public int IdealWidth { get; set; }
     public int IdealHeight { get; set; }
-    public int RequestedWidth { get; set; }
+    public float RequestedWidth { get; set; }
 }

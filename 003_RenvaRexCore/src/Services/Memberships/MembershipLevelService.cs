@@ -10,8 +10,9 @@ namespace RenvaRex.Core.Services.Memberships;
 /// Membership checks of the signed-in user. Every gated feature needs VIP, except viewing any
 /// post's insights, which is for ambassadors. The levels are those granted to the account (none
 /// until granted); the subscription is the one the device's store reports, and a store that has
-/// sold nothing reports none. The upgrade overview is tracked with its placement and tells the
-/// user that purchases are not available, since no store sells the upgrade here.
+/// sold nothing reports none. The upgrade overview is tracked with its placement and sells the VIP
+/// subscription of the brand through the device's store; a store that cannot sell tells the user
+/// so. A purchase does not change the levels: VIP comes with the account's grant.
 /// </summary>
 public class MembershipLevelService : IMembershipLevelService
 {
@@ -21,12 +22,17 @@ public class MembershipLevelService : IMembershipLevelService
     private readonly IDeviceMembershipVipSubscriptionGetter _deviceSubscription;
     private readonly IUserInteraction _userInteraction;
     private readonly ILog _log;
+    private readonly IPlatformStoreService _storeService;
+    private readonly IBrandableCore _brandableCore;
 
-    public MembershipLevelService(IDeviceMembershipVipSubscriptionGetter deviceSubscription, IUserInteraction userInteraction, ILog log)
+    public MembershipLevelService(IDeviceMembershipVipSubscriptionGetter deviceSubscription, IUserInteraction userInteraction, ILog log,
+        IPlatformStoreService storeService, IBrandableCore brandableCore)
     {
         _deviceSubscription = deviceSubscription;
         _userInteraction = userInteraction;
         _log = log;
+        _storeService = storeService;
+        _brandableCore = brandableCore;
     }
 
     public MembershipLevels Levels { get; } = new MembershipLevels();
@@ -87,7 +93,7 @@ public class MembershipLevelService : IMembershipLevelService
         return ShowUpgradeOverviewAsync(feature, placing, contextEntityType);
     }
 
-    private Task ShowUpgradeOverviewAsync(Feature? feature, MembershipDiscoveryPlacements placing, EntityType? contextEntityType)
+    private async Task ShowUpgradeOverviewAsync(Feature? feature, MembershipDiscoveryPlacements placing, EntityType? contextEntityType)
     {
         var properties = new Dictionary<string, string>
         {
@@ -104,7 +110,18 @@ public class MembershipLevelService : IMembershipLevelService
 
         _log.TrackAction(nameof(MembershipLevelService), "UpgradeOverview", properties);
 
-        // No store offers the upgrade here, so the overview has nothing to sell.
-        return _userInteraction.ShowAlertSingleOptionAsync(Strings.PurchaseNotSupportedTitle, Strings.PurchaseNotSupportedDescription);
+        if (!await _storeService.ConnectAsync() || !_storeService.IsPurchaseSupported())
+        {
+            await _userInteraction.ShowAlertSingleOptionAsync(Strings.PurchaseNotSupportedTitle, Strings.PurchaseNotSupportedDescription);
+            return;
+        }
+
+        // The plan is the brand's VIP subscription; its base plan is the offer without an offer id.
+        var planId = _brandableCore.IsDefaultBrand ? "renvarex_vip" : "fishingspots_vip";
+        var products = (await _storeService.GetProductsAsync(planId, new[] { planId })).ToList();
+        var product = products.FirstOrDefault(p => p.OfferId == null) ?? products.FirstOrDefault();
+        var purchaseToken = product == null ? null : await _storeService.PurchaseProductAsync(product);
+
+        _log.TrackAction(nameof(MembershipLevelService), purchaseToken == null ? "UpgradeNotPurchased" : "UpgradePurchased", properties);
     }
 }

@@ -7,6 +7,7 @@ namespace RenvaRex.Core.Utilities.DeepLinking
     {
         Skip,
         HomeView,
-        FeedView
+        FeedView,
+        Notification
     }
 }

@@ -23,6 +23,21 @@ public static class TimeExtensions
     }
 
     /// <summary>
+    /// Epoch milliseconds to a UTC date; null when the value does not make a date.
+    /// </summary>
+    public static DateTime? ToDateTimeUsingMilliseconds(this long epochMilliseconds)
+    {
+        try
+        {
+            return DateTimeOffset.FromUnixTimeMilliseconds(epochMilliseconds).UtcDateTime;
+        }
+        catch (ArgumentOutOfRangeException)
+        {
+            return null;
+        }
+    }
+
+    /// <summary>
     /// Epoch seconds to the device's local date.
     /// </summary>
     public static DateTime? ToDateTimeLocal(this long epochSeconds) => epochSeconds.ToDateTime()?.ToLocalTime();

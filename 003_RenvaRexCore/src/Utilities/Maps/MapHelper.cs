@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using RenvaRex.Core.Converters.UnitConversion;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Maps;
+using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities.Extensions;
 
 namespace RenvaRex.Core.Utilities.Maps
@@ -24,6 +26,23 @@ namespace RenvaRex.Core.Utilities.Maps
         private static readonly Color UnderwaterStructureColor = Color.FromRgb(0x6D, 0x4C, 0x41);
         private static readonly Color WaypointColor = Color.FromRgb(0xE5, 0x39, 0x35);
         private static readonly Color OtherColor = Color.FromRgb(0x75, 0x75, 0x75);
+
+        /// <summary>
+        /// The platform helpers are made with the unit conversion and the preferences; the colours
+        /// and the discover query need neither.
+        /// </summary>
+        public MapHelper(IUnitConversionFactory unitConversionFactory, IPreferences preferences)
+        {
+        }
+
+        /// <summary>
+        /// The zoom level of the map tiles for a camera zoom: the same value, unless the platform's
+        /// tiles need another.
+        /// </summary>
+        public virtual float CameraZoomToTilesZoom(float zoom)
+        {
+            return zoom;
+        }
 
         public Color GetEntityTypeColor(EntityType entityType)
         {

@@ -6,5 +6,6 @@ public enum ImageStyle
     Square,
     Circle,
     FixedSquare,
-    Wide_16_9
+    Wide_16_9,
+    Round, Wide, Wide16by9, SquareRoundRect, Avatar, Cover, Small, HorizontalLeft
 }

@@ -6,9 +6,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using RenvaRex.Core;
-using RenvaRex.Core.Records;
 using RenvaRex.Core.Services;
-using RenvaRex.Core.Services.Tab;
 using RenvaRex.Core.Utilities;
 using FrameLayout = Android.Widget.FrameLayout;
 

@@ -4,7 +4,6 @@ using Android.Runtime;
 using Android.Text;
 using Android.Util;
 using Android.Widget;
-using RenvaRex.Core.Extensions;
 
 namespace RenvaRex.Droid.Controls.Inputs
 {

@@ -65,7 +65,7 @@ namespace RenvaRex.Droid.Controls.Maps
 						try
 						{
 							_isRefreshing = true;
-							await _tokenService.Value.RefreshTokenRequest(token);
+							await _tokenService.Value.RefreshTokenRequest(token, CancellationToken.None);
 						}
 						catch (Exception ex)
 						{

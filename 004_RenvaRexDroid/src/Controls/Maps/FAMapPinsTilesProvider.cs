@@ -69,17 +69,17 @@ namespace RenvaRex.Droid.Controls.Maps
         private double GetQuality()
         {
             var displayMetrics = Application.Context.Resources.DisplayMetrics;
-            if (displayMetrics.DensityDpi <= 240)
+            if ((int)displayMetrics.DensityDpi <= 240)
             {
                 return 1;
             }
             
-            if (displayMetrics.DensityDpi <= 480)
+            if ((int)displayMetrics.DensityDpi <= 480)
             {
                 return 2;
             }
             
-            if (displayMetrics.DensityDpi <= 560)
+            if ((int)displayMetrics.DensityDpi <= 560)
             {
                 return 3;
             }

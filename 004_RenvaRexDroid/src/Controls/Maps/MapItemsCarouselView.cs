@@ -14,7 +14,6 @@ using RenvaRex.Droid.Utilities.Extensions;
 using MvvmCross.Binding.Extensions;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
-using Resource = RenvaRex.Resources.Resource;
 
 namespace RenvaRex.Droid.Controls.Maps
 {

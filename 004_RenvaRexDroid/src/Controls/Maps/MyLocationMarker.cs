@@ -5,7 +5,6 @@ using RenvaRex.Core;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Utilities.Maps;
 using RenvaRex.Core.ViewModels.Maps.Data;
-using Resource = RenvaRex.Resources.Resource;
 
 namespace RenvaRex.Droid.Controls.Maps
 {
@@ -103,6 +102,21 @@ namespace RenvaRex.Droid.Controls.Maps
             }
         }
 
+        /// <summary>
+        /// The marker's own rotation in degrees; 0 before the marker exists.
+        /// </summary>
+        public float Rotation
+        {
+            get => _myLocationMarker?.Rotation ?? 0;
+            set
+            {
+                if (_myLocationMarker != null)
+                {
+                    _myLocationMarker.Rotation = value;
+                }
+            }
+        }
+
         public MyLocationMarker() { }
 
         public MyLocationMarker(GoogleMap mapView)
@@ -173,6 +187,7 @@ namespace RenvaRex.Droid.Controls.Maps
 
         void IMyLocationMarker.ChangeMarkerRotationIfNeed()
         {
+            ChangeMarkerRotationIfNeed();
         }
     }
 }

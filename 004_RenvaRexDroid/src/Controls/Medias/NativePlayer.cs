@@ -10,7 +10,6 @@ using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
 using RenvaRex.Core;
-using RenvaRex.Core.Models.Entities;
 using RenvaRex.Core.Utilities.Imaging;
 using RenvaRex.Droid.Utilities.Images;
 using Android.Gms.Ads;

@@ -91,7 +91,7 @@ namespace RenvaRex.Droid.Controls.RichEditor
             NameTextView.Text = item.Description;
             UsernameTextView.Text = item.Handle;
             // Fishing spots keep a square photo; people are shown round.
-            PhotoView.IsRound = item.Type != EntityType.FishingSpot;
+            PhotoView.IsRound = item.Type != EntityType.Location;
             PhotoViewLoader.Image = item.Photo;
             ItemView.Tag = item.Id;
         }

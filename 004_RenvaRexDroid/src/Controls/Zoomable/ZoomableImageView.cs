@@ -3,6 +3,7 @@ using AndroidX.AppCompat.Widget;
 using Android.Content;
 using Android.Graphics;
 using Android.Net;
+using Uri = Android.Net.Uri;
 using Android.OS;
 using Android.Util;
 using Android.Views;

@@ -1,5 +1,3 @@
-using RenvaRex.Core.Adapters;
-
 namespace RenvaRex.Droid.Lists.Utilities
 {
     /// <summary>

@@ -59,7 +59,7 @@ namespace RenvaRex.Droid.PushNotifications.BroadcastReceivers
                 BitmapLoader.GetBitmap(path, 300,200).ContinueWith(t =>
                 {
                     var bitmap = t.Result;
-                    CloudMessagingServerListener?.OnMessageReceived(data, foreground: true);
+                    CloudMessagingServerListener?.OnMessageReceived(data, true);
                     PlatformPushNotifications.ShowNotification(id, title, body, bitmap, null, data);
                 });
             }
@@ -67,7 +67,7 @@ namespace RenvaRex.Droid.PushNotifications.BroadcastReceivers
             {
                 // Without a readable image file the notification is shown at once, with no
                 // picture.
-                CloudMessagingServerListener?.OnMessageReceived(data, foreground: true);
+                CloudMessagingServerListener?.OnMessageReceived(data, true);
                 PlatformPushNotifications.ShowNotification(id, title, body, null, null, data);
             }
         }

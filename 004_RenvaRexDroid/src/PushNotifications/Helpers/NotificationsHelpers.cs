@@ -6,6 +6,7 @@ using Bumptech.Glide.Request.Target;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Services.Imaging;
 using Java.Lang;
+using Object = Java.Lang.Object;
 using MvvmCross;
 using Platform = Android.OS.Build;
 
@@ -34,7 +35,7 @@ namespace RenvaRex.Droid.PushNotifications.Helpers
 			{
 				// For Giphy the argument is an id; the still image URL is preferred, with the
 				// animated URL as fallback.
-				var giphy = await Mvx.IoCProvider.Resolve<IGiphyService>()?.GetGifByIdAsync(idOrUrl);
+				var giphy = await Mvx.IoCProvider.Resolve<IGiphyService>()?.GetGifByIdAsync(idOrUrl, System.Threading.CancellationToken.None);
 				idOrUrl = giphy?.Data?.GetStillGiphyUrl() ?? giphy?.Data?.GetGiphyUrl();
 			}
 			

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using RenvaRex.Core;
 using RenvaRex.Core.Exceptions;
+using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Facebook;
 using Newtonsoft.Json;

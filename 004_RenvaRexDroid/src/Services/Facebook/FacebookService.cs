@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Android.Runtime;
 using RenvaRex.Core;
+using RenvaRex.Core.Configurations;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Facebook;
 using MvvmCross.Platforms.Android;

@@ -11,6 +11,7 @@ using MvvmCross.Platforms.Android;
 using System;
 using System.Linq;
 using RenvaRex.Core.Utilities.Extensions;
+using LocationRequest = Android.Gms.Location.LocationRequest;
 
 namespace RenvaRex.Droid.Services.Locations
 {
@@ -33,7 +34,7 @@ namespace RenvaRex.Droid.Services.Locations
 
         protected override void UpdateAccuracy(GPSRequestSettings request)
         {
-            var accuracy = (request.Accuracy == LocationAccuracy.Highest) ? LocationRequest.PriorityHighAccuracy : GetBalancedPriority();
+            var accuracy = (request.Accuracy == LocationAccuracy.HighAccuracy) ? LocationRequest.PriorityHighAccuracy : GetBalancedPriority();
             // An interval of 0 asks for updates as fast as possible, limited by the 1 s minimum
             // interval and the distance filter.
             _locationRequestBuilder = new LocationRequest.Builder(accuracy, 0);
@@ -75,7 +76,7 @@ namespace RenvaRex.Droid.Services.Locations
             // Falls back to the current time when the fix carries no usable timestamp.
             DateTime timestamp = location.Time.ToDateTimeUsingMilliseconds() ?? DateTime.UtcNow;
 
-            return new NativeLocationResponse(location.Latitude, location.Longitude, location.Accuracy, timestamp);
+            return new NativeLocationResponse(location.Latitude, location.Longitude, location.Accuracy, 0, 0, 0, 0, timestamp);
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ using MvvmCross.Platforms.Android;
 using MvvmCross.Plugin.Messenger;
 using System;
 using System.Threading.Tasks;
-using Xamarin.Essentials;
+using Microsoft.Maui.ApplicationModel;
 using Android.Content.PM;
 using AndroidX.Core.App;
 

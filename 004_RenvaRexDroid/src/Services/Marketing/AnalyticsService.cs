@@ -6,7 +6,6 @@ using MvvmCross.Platforms.Android;
 using System.Collections.Generic;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Infraestructure;
-using RenvaRex.Core.Utilities.Notifications;
 using Android.App;
 using Android.Gms.Common;
 using Android.OS;

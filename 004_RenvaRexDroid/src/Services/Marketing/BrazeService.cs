@@ -4,7 +4,7 @@ using RenvaRex.Core.Services.Marketing;
 namespace RenvaRex.Droid.Services.Marketing
 {
 	/// <summary>
-	/// Braze user tracking on Android; setting the user id has no effect here.
+	/// Braze user tracking on Android; setting the user id and tracking events have no effect here.
 	/// </summary>
 	public class BrazeService : IBrazeService
 	{
@@ -17,6 +17,10 @@ namespace RenvaRex.Droid.Services.Marketing
 			_preferences = preferences; }
 		
 		public void SetUserId(string userId)
+		{
+		}
+
+		public void TrackEvent(string eventName, Dictionary<string, object> properties)
 		{
 		}
 	}

@@ -22,7 +22,7 @@ namespace RenvaRex.Droid.Services.MediaMetadata
         /// </summary>
         public Task<IMediaMetadataInspectorResult> GetMetadata(Media media)
         {
-            return Task.Run(async () =>
+            return Task.Run<IMediaMetadataInspectorResult>(async () =>
             {
                 MediaMetadataInspectorResult result = new MediaMetadataInspectorResult(false);
                 
@@ -50,7 +50,7 @@ namespace RenvaRex.Droid.Services.MediaMetadata
         {
             // Images without a local path fall through to the video branch, which only succeeds if
             // a video item is also set.
-            if (media.Type == Core.Enums.MediaTypes.Image && media.LocalImageItem?.IdOrPath != null)
+            if (media.Type == Core.Enums.MediaTypes.Photo && media.LocalImageItem?.IdOrPath != null)
             {
                 return BitmapMetadataLoader.GetExifData(media.LocalImageItem.IdOrPath);
             }

@@ -64,7 +64,7 @@ namespace RenvaRex.Droid.Services.MediaUploader
         public async Task<Stream> SaveMediaForUploadAsync(Media media, MediaTypes readAs, string savePath, int maxWidth, long maxBytesSize, CancellationToken cancellationToken, Action<float> progressCallback)
         {
 
-            if (media.Type == MediaTypes.Image && readAs == MediaTypes.Image && media.LocalImageItem != null)
+            if (media.Type == MediaTypes.Photo && readAs == MediaTypes.Photo && media.LocalImageItem != null)
             {
                 // Height is unbounded, so only width limits the resize; 3 is passed on to the
                 // compressor unchanged.
@@ -82,7 +82,7 @@ namespace RenvaRex.Droid.Services.MediaUploader
             {
                 return await VideoLoader.PrepareVideo(global::Android.App.Application.Context, media, savePath, progressCallback, cancellationToken);
             }
-            else if (media.Type == MediaTypes.Video && readAs == MediaTypes.Image && media.LocalVideoItem != null)
+            else if (media.Type == MediaTypes.Video && readAs == MediaTypes.Photo && media.LocalVideoItem != null)
             {
                 // For a video read as an image, the frame at VideoStartTimeOffset is used as the
                 // picture.

@@ -40,7 +40,7 @@ namespace RenvaRex.Droid.Services.Medias
 
 			// Inserts an empty MediaStore image entry for the camera to write into; the photo is
 			// then read from this same uri.
-			var uri = CreateMediaUri(MediaTypes.Image);
+			var uri = CreateMediaUri(MediaTypes.Photo);
 			var intent = new Intent(MediaStore.ActionImageCapture);
 			intent.PutExtra(MediaStore.ExtraOutput, uri);
 
@@ -49,7 +49,7 @@ namespace RenvaRex.Droid.Services.Medias
 			if (result.Item1 != Result.Ok)
 				return null;
 
-			return MediaStoreReader.GetMedia(MediaTypes.Image, uri);
+			return MediaStoreReader.GetMedia(MediaTypes.Photo, uri);
 		}
 
 		public async Task<Media?> TakeVideoAsync(TimeSpan maxDuration, CancellationToken aliveToken)
@@ -75,7 +75,7 @@ namespace RenvaRex.Droid.Services.Medias
 		{
 			var resolver = Application.Context.ContentResolver;
 			var contentValues = new ContentValues();
-			var collectionUri = type == MediaTypes.Image
+			var collectionUri = type == MediaTypes.Photo
 				? MediaStore.Images.Media.ExternalContentUri
 				: MediaStore.Video.Media.ExternalContentUri;
 			return resolver!.Insert(collectionUri!, contentValues);

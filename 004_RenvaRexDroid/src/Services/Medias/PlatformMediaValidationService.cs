@@ -20,7 +20,7 @@ namespace RenvaRex.Droid.Services.Medias
             {
                 return new MediaValidation
                 {
-                    Result = MediaValidationResult.Invalid,
+                    Result = MediaValidationResult.Other,
                     Message = new MediaValidationMessage
                     {
                         Body = "We can't read this video format."
@@ -30,7 +30,7 @@ namespace RenvaRex.Droid.Services.Medias
             
             return new MediaValidation
             {
-                Result = MediaValidationResult.Valid
+                Result = MediaValidationResult.MediaOk
             };
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using RenvaRex.Core.Services.Timers;
+using ITimer = RenvaRex.Core.Services.Timers.ITimer;
 using MvvmCross;
 using MvvmCross.Base;
 
@@ -50,7 +51,7 @@ namespace RenvaRex.Droid.Services.Timers
         {
             // A single-shot timer is stopped before the handlers run, so a handler may call Start
             // again without being disposed afterwards.
-            if (_timerMode == TimerModes.SingleShot)
+            if (_timerMode == TimerModes.OneShot)
                 Stop();
 
             if (_runOnMainThread)

@@ -1,5 +1,6 @@
 using System;
 using RenvaRex.Core.Services.Timers;
+using ITimer = RenvaRex.Core.Services.Timers.ITimer;
 using MvvmCross;
 
 namespace RenvaRex.Droid.Services.Timers

@@ -12,6 +12,7 @@ using RenvaRex.Droid.Views.CustomMvx;
 using Java.IO;
 using Button = Android.Widget.Button;
 using Environment = Android.OS.Environment;
+using File = Java.IO.File;
 using Uri = Android.Net.Uri;
 
 namespace RenvaRex.Droid.Utilities.Extensions

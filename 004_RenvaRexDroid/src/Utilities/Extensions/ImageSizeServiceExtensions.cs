@@ -3,7 +3,6 @@ using Bumptech.Glide;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Services.Imaging;
 using RenvaRex.Core.Utilities.Extensions;
-using RenvaRex.Core.ViewModels.Utils.Interfaces;
 using RenvaRex.Droid.Utilities.Extensions;
 using System.Collections.Generic;
 using System.Linq;
@@ -67,7 +66,7 @@ namespace RenvaRex.Droid.Utilities.Extensions
                 return;
             }
             var width = context.Resources.DisplayMetrics.WidthPixels;
-            var urisAndSizes = items.SelectMany(c => imageSizeService.GetExpectedImageUrlForMedias(c?.GetMedias(), width));
+            var urisAndSizes = items.SelectMany(c => imageSizeService.GetExpectedImageUrlForMedias(c?.GetMedias(), width, width));
 
             PrefechImages(context, imageSizeService, urisAndSizes);
         }

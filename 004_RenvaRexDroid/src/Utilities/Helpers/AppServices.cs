@@ -1,5 +1,4 @@
 using Android.App;
-using RenvaRex.Droid.Views.Base;
 
 namespace RenvaRex.Droid.Utilities.Helpers
 {

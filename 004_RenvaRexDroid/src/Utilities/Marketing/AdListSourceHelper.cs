@@ -23,9 +23,9 @@ namespace RenvaRex.Droid.Utilities.Marketing
                 return;
             }
             
-            // An equal position counts as Next, so rebinding the same row does not flip the
+            // An equal position counts as Down, so rebinding the same row does not flip the
             // direction.
-            var direction = position >= _lastPosition ? AdListDirection.Next : AdListDirection.Previous;
+            var direction = position >= _lastPosition ? AdListDirection.Down : AdListDirection.Up;
             connector.DidAttach(direction);
 
             PreloadNextAd(items, position, preloadAfter, direction);
@@ -43,7 +43,7 @@ namespace RenvaRex.Droid.Utilities.Marketing
             {
                 return;
             }
-            var direction = position > _lastGetTypePosition ? AdListDirection.Next : AdListDirection.Previous;
+            var direction = position > _lastGetTypePosition ? AdListDirection.Down : AdListDirection.Up;
             adConnectedItem.AdConnector.WillAttach(direction);
             _lastGetTypePosition = position;
         }
@@ -57,7 +57,7 @@ namespace RenvaRex.Droid.Utilities.Marketing
         {
             if (preloadAfter > 0)
             {
-                var num = direction == AdListDirection.Next ? preloadAfter : -preloadAfter;
+                var num = direction == AdListDirection.Down ? preloadAfter : -preloadAfter;
                 ((items.ElementAtOrDefault(position + num) as IAdConnectedItem)?.AdConnector)?.Preload(direction);
             }
         }

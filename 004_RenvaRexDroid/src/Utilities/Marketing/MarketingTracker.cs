@@ -1,7 +1,6 @@
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Marketing;
 using RenvaRex.Core.Models.Marketing;
-using RenvaRex.Core.Models.User;
 using RenvaRex.Core.Utilities.Sound;
 using RenvaRex.Core.Utilities.Marketing;
 

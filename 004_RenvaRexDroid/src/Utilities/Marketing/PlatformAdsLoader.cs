@@ -158,11 +158,11 @@ namespace RenvaRex.Droid.Utilities.Marketing
 
             public override void OnAdFailedToLoad(LoadAdError p0)
             {
-                // Only the no-fill code is told apart. Every other failure is reported as Unknown,
+                // Only the no-fill code is told apart. Every other failure is reported as Other,
                 // with the SDK message passed through.
                 var error = p0.Code == AdRequest.ErrorCodeNoFill
-                    ? AdLoaderError.NoFill
-                    : AdLoaderError.Unknown;
+                    ? AdLoaderError.NoMoreAds
+                    : AdLoaderError.Other;
                 _adsLoader._onFailToReceiveAd?.Invoke(error, p0.Message);
                 _adsLoader.CheckLoadingFinished();
             }
@@ -176,7 +176,7 @@ namespace RenvaRex.Droid.Utilities.Marketing
                     AdUnit = _adsLoader._adLoaderSettings.AdUnit,
                     ResponseId = ad.ResponseInfo?.ResponseId ?? Guid.NewGuid().ToString(),
                     IsVideo = ad?.MediaContent?.HasVideoContent ?? false,
-                    AdType = AdType.Native
+                    AdType = AdType.Unified
                 });
                 _adsLoader.CheckLoadingFinished();
             }
@@ -190,7 +190,7 @@ namespace RenvaRex.Droid.Utilities.Marketing
                     AdUnit = _adsLoader._adLoaderSettings.AdUnit,
                     ResponseId = Guid.NewGuid().ToString(),
                     IsVideo = ad?.GetText("MediaType") == MediaTypes.Video.ToString(),
-                    AdType = AdType.CustomFormat
+                    AdType = AdType.Custom
                 });
                 _adsLoader.CheckLoadingFinished();
             }

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using Android.Gms.Ads.NativeAd;
 using RenvaRex.Core.Models.Marketing;
 using RenvaRex.Core.Services;
+using RenvaRex.Core.Services.Marketing;
 using RenvaRex.Core.Utilities.Marketing;
 
 namespace RenvaRex.Droid.Utilities.Marketing
@@ -18,7 +19,7 @@ namespace RenvaRex.Droid.Utilities.Marketing
         /// </summary>
         public void EntityBecameVisible(IExternalAdTrackableEntity entity)
         {
-            if (entity?.Ad?.AdType != AdType.CustomFormat ||
+            if (entity?.Ad?.AdType != AdType.Custom ||
                 !(entity.Ad.PlatformAd is INativeCustomFormatAd ad))
             {
                 return;
@@ -32,7 +33,7 @@ namespace RenvaRex.Droid.Utilities.Marketing
         /// </summary>
         public Task MainActionClickedAsync(IExternalAdTrackableEntity entity)
         {
-            if (entity?.Ad?.AdType != AdType.CustomFormat ||
+            if (entity?.Ad?.AdType != AdType.Custom ||
                 !(entity.Ad.PlatformAd is INativeCustomFormatAd ad))
             {
                 return Task.CompletedTask;

@@ -58,7 +58,7 @@ namespace RenvaRex.Droid.Utilities.Monetization
                     Log($"Calling RegisterPendingSubscription for purchase with token {purchase.Id}");
                     // Every unacknowledged token is registered first, so the single notify call
                     // below sees them all.
-                    _accountService.RegisterPendingSubscription(InAppProductPlatform.GooglePlay, purchase.Id);
+                    _accountService.RegisterPendingSubscription(InAppProductPlatform.Google, purchase.Id);
                 }
 
                 // With nothing pending there is nothing to notify and nothing to record.

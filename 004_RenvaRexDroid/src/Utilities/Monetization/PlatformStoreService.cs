@@ -16,8 +16,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using static Xamarin.Essentials.Platform;
+using MvvmCross.Platforms.Android;
 using Application = Android.App.Application;
+using Uri = Android.Net.Uri;
 
 namespace RenvaRex.Droid.Utilities.Monetization
 {
@@ -32,7 +33,7 @@ namespace RenvaRex.Droid.Utilities.Monetization
         private readonly IUserInteraction _userInteraction;
         private TaskCompletionSource<(BillingResult, Purchase)> _tcsPurchase;
 
-        private Activity Activity => CurrentActivity ?? throw new System.NullReferenceException("Current Activity is null, ensure that the MainActivity.cs file is configuring Xamarin.Essentials in your source code so the In App Billing can use it.");
+        private Activity Activity => MvvmCross.Mvx.IoCProvider.Resolve<IMvxAndroidCurrentTopActivity>().Activity ?? throw new System.NullReferenceException("Current Activity is null, so the In App Billing has no activity to use.");
         public InAppProductPlatform Platform => InAppProductPlatform.Google;
         public PlatformStoreService(IUserInteraction userInteraction, IPreferences preferences, ILog log, IBrandableCore brandableCore) : base(log)
         {

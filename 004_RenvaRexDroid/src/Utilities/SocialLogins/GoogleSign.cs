@@ -48,7 +48,7 @@ namespace RenvaRex.Droid.Utilities.SocialLogins
 
         public void HandleSignInResult(Intent intent)
         {
-            GoogleSignInResult result = Auth.GoogleSignInApi.GetSignInResultFromIntent(intent);
+            GoogleSignInResult result = global::Android.Gms.Auth.Api.Auth.GoogleSignInApi.GetSignInResultFromIntent(intent);
 
             // With a callback set, both Success and Failed need handlers, since they are invoked
             // without a null check.

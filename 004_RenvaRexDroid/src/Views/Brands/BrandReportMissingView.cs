@@ -3,7 +3,6 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Views;
 using RenvaRex.Core.ViewModels.Brands;
-using RenvaRex.Droid.Extensions;
 using MvvmCross;
 
 namespace RenvaRex.Droid.Views.Brands

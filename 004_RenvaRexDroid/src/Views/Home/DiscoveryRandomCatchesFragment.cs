@@ -6,6 +6,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using RenvaRex.Core;
+using RenvaRex.Core.Resources;
 using RenvaRex.Core.Models.Catches;
 using RenvaRex.Core.ViewModels.Home.Discovery;
 using RenvaRex.Droid.Lists.Utilities;

@@ -4,7 +4,7 @@ using Android.OS;
 using Android.Views;
 using AndroidX.AppCompat.Widget;
 using RenvaRex.Core;
-using RenvaRex.Core.Models.Base;
+using RenvaRex.Core.Resources;
 using RenvaRex.Core.ViewModels.Locations;
 
 namespace RenvaRex.Droid.Views.Locations
@@ -13,7 +13,7 @@ namespace RenvaRex.Droid.Views.Locations
               Theme = "@style/MyTheme",
               ScreenOrientation = ScreenOrientation.Portrait,
               WindowSoftInputMode = SoftInput.AdjustPan)]
-    public class LocationsFavoritesView : BasePagesView<LocationsFavoritesViewModel>
+    public class LocationsFavoritesView : BasePagesView<LocationsFavoritesView, LocationsFavoritesViewModel>
     {
         /// <summary>
         /// The toolbar is set up after base.OnCreate, which inflates the layout that contains it.

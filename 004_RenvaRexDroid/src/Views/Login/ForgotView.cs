@@ -69,7 +69,7 @@ namespace RenvaRex.Droid.Views.Login
         /// </summary>
         private void EmailField_ValidationStateChanged(MaterialEditText sender, ValidationState validationState)
         {
-            _emailErrorText.Visibility = validationState == ValidationState.Error ? ViewStates.Visible : ViewStates.Invisible;
+            _emailErrorText.Visibility = validationState == ValidationState.Invalid ? ViewStates.Visible : ViewStates.Invisible;
         }
 
         /// <summary>

@@ -191,14 +191,14 @@ namespace RenvaRex.Droid.Views.Maps
             set.Bind(this).For(v => v.MapType).To(vm => vm.MapType);
             set.Bind(this).For(v => v.MyPostsOnly).To(vm => vm.MyPostsOnly);
 
-            // Each layer row toggles one entity type; the buoys and gauges rows send
-            // NoaaTideStation and UsgsSiteId.
+            // Each layer row toggles one entity type; the fishing spots and photos rows send
+            // Location and PhotoPost.
             set.Bind(_rowCatches).For("Click").To(vm => vm.ToggleSelectCommand).CommandParameter(EntityType.Catch).OneWay();
-            set.Bind(_rowFishingSpots).For("Click").To(vm => vm.ToggleSelectCommand).CommandParameter(EntityType.FishingSpot).OneWay();
-            set.Bind(_rowPhotos).For("Click").To(vm => vm.ToggleSelectCommand).CommandParameter(EntityType.Photo).OneWay();
+            set.Bind(_rowFishingSpots).For("Click").To(vm => vm.ToggleSelectCommand).CommandParameter(EntityType.Location).OneWay();
+            set.Bind(_rowPhotos).For("Click").To(vm => vm.ToggleSelectCommand).CommandParameter(EntityType.PhotoPost).OneWay();
             set.Bind(_rowReports).For("Click").To(vm => vm.ToggleSelectCommand).CommandParameter(EntityType.Report).OneWay();
-            set.Bind(_rowBuoys).For("Click").To(vm => vm.ToggleSelectCommand).CommandParameter(EntityType.NoaaTideStation).OneWay();
-            set.Bind(_rowGauges).For("Click").To(vm => vm.ToggleSelectCommand).CommandParameter(EntityType.UsgsSiteId).OneWay();
+            set.Bind(_rowBuoys).For("Click").To(vm => vm.ToggleSelectCommand).CommandParameter(EntityType.Buoy).OneWay();
+            set.Bind(_rowGauges).For("Click").To(vm => vm.ToggleSelectCommand).CommandParameter(EntityType.Gauge).OneWay();
             set.Bind(_rowBOW).For("Click").To(vm => vm.ToggleSelectCommand).CommandParameter(EntityType.BodyOfWater).OneWay();
 
             // Set map type

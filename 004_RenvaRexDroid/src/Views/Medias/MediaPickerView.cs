@@ -32,7 +32,7 @@ using RenvaRex.Droid.Common.UI;
 using RenvaRex.Droid.Views;
 using RenvaRex.Droid.Views.Medias.Adapters;
 using RenvaRex.Droid.Brands;
-using RenvaRex.Core.Models.Enums;
+using RenvaRex.Core.Enums;
 using RenvaRex.Droid.Utilities;
 using RenvaRex.Droid.Utilities.Extensions;
 using RenvaRex.Droid.Services.MediaUploader.Helpers;
@@ -50,11 +50,9 @@ using static Android.Widget.AdapterView;
 using RenvaRex.Droid.Controls.Medias;
 using RenvaRex.Core.ViewModels.FullScreenImageGallery;
 using RenvaRex.Droid.Views.Medias.VideoTrimmer;
-using RenvaRex.Core.ViewModels.Medias.MediaPickerResult;
 using MvvmCross.Binding;
-using Xamarin.Essentials;
+using Microsoft.Maui.ApplicationModel;
 using AndroidUri = Android.Net.Uri;
-using SearchAlias = RenvaRex.Core.ViewModels.Search;
 
 namespace RenvaRex.Droid.Views.Medias
 {
@@ -479,8 +477,8 @@ namespace RenvaRex.Droid.Views.Medias
                     var stringSizeError = fAPhoto.Size.AspectRatio < PORTRAIT_ASPECT_LIMIT ? "tall" : "wide";
                     var settings = new AlertSettings
                     {
-                        Message = string.Format(Core.Strings.Media_SelectedImageSizeWrong, stringSizeError),
-                        ConfirmTitle = Core.Strings.Media_CropImage
+                        Message = string.Format(Core.Resources.Strings.Media_SelectedImageSizeWrong, stringSizeError),
+                        ConfirmTitle = Core.Resources.Strings.Media_CropImage
                     };
                     // If the user accepts, the crop result comes back through OnActivityResult and
                     // runs through SelectMedia again. Either way this call itself adds nothing.
@@ -634,7 +632,7 @@ namespace RenvaRex.Droid.Views.Medias
             }
             catch (Exception ex)
             {
-                await Mvx.IoCProvider.Resolve<IUserInteraction>().ShowBootAsync(new AlertSettings { Mode = BootAlertMode.Warning, Message = RenvaRex.Core.Strings.MediaPicker_UnexpectedCameraErrorMessage, Title = RenvaRex.Core.Strings.MediaPicker_UnexpectedCameraErrorTitle });
+                await Mvx.IoCProvider.Resolve<IUserInteraction>().ShowBootAsync(new AlertSettings { Mode = BootAlertMode.Warning, Message = RenvaRex.Core.Resources.Strings.MediaPicker_UnexpectedCameraErrorMessage, Title = RenvaRex.Core.Resources.Strings.MediaPicker_UnexpectedCameraErrorTitle });
                 RenvaRexLogger.Instance.Exception(ex);
             }
         }
@@ -665,7 +663,7 @@ namespace RenvaRex.Droid.Views.Medias
             }
             catch (Exception ex)
             {
-                await Mvx.IoCProvider.Resolve<IUserInteraction>().ShowBootAsync(new AlertSettings { Mode = BootAlertMode.Warning, Message = RenvaRex.Core.Strings.MediaPicker_UnexpectedCameraErrorMessage, Title = RenvaRex.Core.Strings.MediaPicker_UnexpectedCameraErrorTitle });
+                await Mvx.IoCProvider.Resolve<IUserInteraction>().ShowBootAsync(new AlertSettings { Mode = BootAlertMode.Warning, Message = RenvaRex.Core.Resources.Strings.MediaPicker_UnexpectedCameraErrorMessage, Title = RenvaRex.Core.Resources.Strings.MediaPicker_UnexpectedCameraErrorTitle });
                 RenvaRexLogger.Instance.Exception(ex);
             }
         }

@@ -11,6 +11,7 @@ using RenvaRex.Core.ViewModels;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.Post;
 using RenvaRex.Droid.Controls.FAList.Adapters;
+using RenvaRex.Droid.Controls.FAList.Utils;
 using RenvaRex.Droid.Utilities.Extensions;
 using RenvaRex.Droid.Views.FishSpecies;
 using RenvaRex.Droid.Views.Post.Adapters;

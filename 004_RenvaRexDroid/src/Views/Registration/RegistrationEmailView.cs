@@ -36,7 +36,7 @@ namespace RenvaRex.Droid.Views.Registration
 
         protected override void OnViewModelSet()
         {
-            var brand = MvvmCross.Mvx.IoCProvider.Resolve<Brands.IBrandable>();
+            var brand = MvvmCross.Mvx.IoCProvider.Resolve<Droid.Brands.IBrandable>();
             SetTheme(brand.LoginProcessTheme);
             SetContentView(Resource.Layout.RegistrationEmailView);
 
@@ -45,7 +45,7 @@ namespace RenvaRex.Droid.Views.Registration
             _emailText = FindViewById<MaterialEditText>(Resource.Id.photo_text_email);
             _emailText.Hint = "Email address";
             // The error label's visibility follows the field's validation state. It is shown only
-            // for NotValid.
+            // for Invalid.
             _emailText.ValidationStateChanged += EmailField_ValidationStateChanged;
             _emailText.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationEmailAddress;
             _emailText.MaxLength = 60;
@@ -102,7 +102,7 @@ namespace RenvaRex.Droid.Views.Registration
         {
             // Invisible rather than Gone keeps the label's space in the layout, so the screen does
             // not shift when the message appears.
-            _emailErrorText.Visibility = validationState == ValidationState.NotValid ? ViewStates.Visible : ViewStates.Invisible;
+            _emailErrorText.Visibility = validationState == ValidationState.Invalid ? ViewStates.Visible : ViewStates.Invisible;
         }
 
         private void EmailText_EditorAction(object sender, TextView.EditorActionEventArgs e)

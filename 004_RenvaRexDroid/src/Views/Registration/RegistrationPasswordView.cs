@@ -94,7 +94,7 @@ namespace RenvaRex.Droid.Views.Registration
         /// </summary>
         protected override void OnViewModelSet()
         {
-            var brand = MvvmCross.Mvx.IoCProvider.Resolve<Brands.IBrandable>();
+            var brand = MvvmCross.Mvx.IoCProvider.Resolve<Droid.Brands.IBrandable>();
             SetTheme(brand.LoginProcessTheme);
             SetContentView(Resource.Layout.RegistrationPasswordView);
 

@@ -6,7 +6,6 @@ using Android.Text;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
-using RenvaRex.Bindings.Droid.MaterialSearchView;
 using RenvaRex.Core;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.ViewModels.Registration;
@@ -16,6 +15,7 @@ using RenvaRex.Droid.Views.Registration.Controls;
 using MvvmCross;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.ViewModels;
+using MvvmCross.WeakSubscription;
 using System;
 
 namespace RenvaRex.Droid.Views.Registration

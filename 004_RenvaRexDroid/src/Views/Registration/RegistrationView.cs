@@ -172,12 +172,12 @@ namespace RenvaRex.Droid.Views.Registration
         {
             // Invisible rather than Gone keeps the error line's space reserved, so the layout does
             // not shift when an error appears.
-            _firstNameErrorText.Visibility = validationState == ValidationState.NotValid ? Android.Views.ViewStates.Visible : Android.Views.ViewStates.Invisible;
+            _firstNameErrorText.Visibility = validationState == ValidationState.Invalid ? Android.Views.ViewStates.Visible : Android.Views.ViewStates.Invisible;
         }
 
         private void LastNameField_ValidationStateChanged(MaterialEditText sender, ValidationState validationState)
         {
-            _lastNameErrorText.Visibility = validationState == ValidationState.NotValid ? Android.Views.ViewStates.Visible : Android.Views.ViewStates.Invisible;
+            _lastNameErrorText.Visibility = validationState == ValidationState.Invalid ? Android.Views.ViewStates.Visible : Android.Views.ViewStates.Invisible;
         }
 
         protected override void OnDestroy()

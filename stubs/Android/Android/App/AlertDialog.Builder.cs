@@ -11,6 +11,8 @@ public partial class AlertDialog
         readonly Context _context;
         readonly Dictionary<int, EventHandler<DialogClickEventArgs>> _buttons = new();
         Java.Lang.ICharSequence _title;
+        string _message;
+        string[] _items;
         View _view;
         bool _cancelable = true;
 
@@ -26,6 +28,21 @@ public partial class AlertDialog
         }
 
         public Builder SetTitle(string title) => SetTitle(title == null ? null : new Java.Lang.String(title));
+
+        public Builder SetMessage(string message)
+        {
+            _message = message;
+            return this;
+        }
+
+        /// <summary>A list of items; a click on item i runs the handler with which = i, as Click(i) does.</summary>
+        public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
+        {
+            _items = items;
+            for (var i = 0; i < (items?.Length ?? 0); i++)
+                _buttons[i] = handler;
+            return this;
+        }
 
         public Builder SetCancelable(bool cancelable)
         {
@@ -55,6 +72,8 @@ public partial class AlertDialog
         {
             var dialog = new AlertDialog(_context);
             dialog.SetTitle(_title);
+            dialog.SetMessage(_message);
+            dialog.SetItems(_items);
             dialog.SetCancelable(_cancelable);
             if (_view != null)
                 dialog.SetView(_view);

@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android (no Android workload here): Android.App.AlertDialog. Its buttons' handlers run when a test calls Click(which) (DialogButtonType values: -1 positive, -2 negative), as a tap on the button would.
+// Stand-in for Mono.Android (no Android workload here): Android.App.AlertDialog. Its buttons' handlers run when a test calls Click(which) (DialogButtonType values: -1 positive, -2 negative; 0, 1, ... the list items), as a tap on the button or item would.
 using Android.Content;
 using Android.Views;
 
@@ -24,7 +24,16 @@ public partial class AlertDialog : Dialog
 
     public View View { get; private set; }
 
+    public string Message { get; private set; }
+
+    /// <summary>The texts of the list items (SetItems), or null.</summary>
+    public IReadOnlyList<string> Items { get; private set; }
+
     internal void SetTitle(Java.Lang.ICharSequence title) => TitleFormatted = title;
+
+    internal void SetMessage(string message) => Message = message;
+
+    internal void SetItems(string[] items) => Items = items;
 
     internal void SetView(View view)
     {

@@ -62,7 +62,14 @@ public class Dialog : Java.Lang.Object, IDialogInterface
 
     public void SetOnDismissListener(IDialogInterfaceOnDismissListener listener) => _onDismissListener = listener;
 
-    public virtual void Show() => IsShowing = true;
+    /// <summary>The dialog shown last (whether still showing or not), so a test can find and answer it.</summary>
+    public static Dialog LastShown { get; private set; }
+
+    public virtual void Show()
+    {
+        IsShowing = true;
+        LastShown = this;
+    }
 
     public virtual void Cancel()
     {

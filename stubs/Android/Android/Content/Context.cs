@@ -9,6 +9,9 @@ namespace Android.Content;
 
 public abstract class Context : Java.Lang.Object
 {
+    public const string AlarmService = "alarm";
+
+    public const string AudioService = "audio";
     public const string ClipboardService = "clipboard";
     public const string ConnectivityService = "connectivity";
     public const string InputMethodService = "input_method";
@@ -75,6 +78,8 @@ public abstract class Context : Java.Lang.Object
             {
                 service = name switch
                 {
+                    AlarmService => new Android.App.AlarmManager(),
+                    AudioService => new Android.Media.AudioManager(),
                     ClipboardService => new ClipboardManager(),
                     ConnectivityService => new Android.Net.ConnectivityManager(),
                     InputMethodService => new Android.Views.InputMethods.InputMethodManager(),

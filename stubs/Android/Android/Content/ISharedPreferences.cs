@@ -15,5 +15,7 @@ public interface ISharedPreferences : IJavaObject
 
     long GetLong(string key, long defValue);
 
+    float GetFloat(string key, float defValue);
+
     ISharedPreferencesEditor Edit();
 }

@@ -13,6 +13,8 @@ public interface ISharedPreferencesEditor : IJavaObject
 
     ISharedPreferencesEditor PutLong(string key, long value);
 
+    ISharedPreferencesEditor PutFloat(string key, float value);
+
     ISharedPreferencesEditor Remove(string key);
 
     ISharedPreferencesEditor Clear();

@@ -129,6 +129,8 @@ public class Intent : Java.Lang.Object, IParcelable
 
     public int GetIntExtra(string name, int defaultValue) => _extras?.GetInt(name, defaultValue) ?? defaultValue;
 
+    public double GetDoubleExtra(string name, double defaultValue) => _extras?.GetValue(name) is double value ? value : defaultValue;
+
     public Java.Lang.Object GetParcelableExtra(string name) => _extras?.GetValue(name) as Java.Lang.Object;
 
     public IList<IParcelable> GetParcelableArrayListExtra(string name) => _extras?.GetValue(name) as IList<IParcelable>;

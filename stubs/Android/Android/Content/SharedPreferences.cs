@@ -42,6 +42,8 @@ sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
 
     public long GetLong(string key, long defValue) => TryGet(key, out var v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt64(out var l) ? l : defValue;
 
+    public float GetFloat(string key, float defValue) => TryGet(key, out var v) && v.ValueKind == JsonValueKind.Number && v.TryGetSingle(out var f) ? f : defValue;
+
     public ISharedPreferencesEditor Edit() => new Editor(this);
 
     bool TryGet(string key, out JsonElement value)
@@ -90,6 +92,8 @@ sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
         public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
 
         public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
+
+        public ISharedPreferencesEditor PutFloat(string key, float value) => Put(key, value);
 
         public ISharedPreferencesEditor Remove(string key) => Put(key, null);
 

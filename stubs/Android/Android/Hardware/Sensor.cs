@@ -6,4 +6,6 @@ public sealed class Sensor : Java.Lang.Object
     Sensor()
     {
     }
+
+    public SensorType Type { get; }
 }

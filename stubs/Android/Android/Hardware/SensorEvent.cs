@@ -6,4 +6,10 @@ public class SensorEvent : Java.Lang.Object
     SensorEvent()
     {
     }
+
+    public Sensor Sensor { get; }
+
+    public IList<float> Values { get; } = new List<float>();
+
+    public SensorStatus Accuracy { get; }
 }

@@ -20,6 +20,11 @@ public class Location : Java.Lang.Object
 
     public long Time { get; set; }
 
+    /// <summary>Meters per second; a fix without a speed has none.</summary>
+    public float Speed { get; set; }
+
+    public bool HasSpeed { get; set; }
+
     public float DistanceTo(Location dest) => (float)Distance(Latitude, Longitude, dest.Latitude, dest.Longitude);
 
     /// <summary>Puts the distance in meters in results[0].</summary>

@@ -6,5 +6,7 @@ public partial class Build
     public class VERSION : Java.Lang.Object
     {
         public static BuildVersionCodes SdkInt => BuildVersionCodes.Tiramisu;
+
+        public static string Release => "13";
     }
 }

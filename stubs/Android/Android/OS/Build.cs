@@ -6,4 +6,8 @@ public partial class Build : Java.Lang.Object
     public const string Unknown = "unknown";
 
     public static string Manufacturer => Unknown;
+
+    public static string Model => Unknown;
+
+    public static string Fingerprint => Unknown;
 }

@@ -9,6 +9,7 @@ public enum BuildVersionCodes
     M = 23,
     N = 24,
     Nougat = 24,
+    O = 26,
     P = 28,
     Q = 29,
     Tiramisu = 33,

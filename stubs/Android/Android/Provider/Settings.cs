@@ -3,5 +3,7 @@ namespace Android.Provider;
 
 public sealed partial class Settings : Java.Lang.Object
 {
+    public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS";
+
     public const string ActionLocationSourceSettings = "android.settings.LOCATION_SOURCE_SETTINGS";
 }

@@ -16,6 +16,8 @@ public class SpannableString : SpannableStringInternal, ISpannable
     {
     }
 
+    public static SpannableString ValueOf(string source) => new SpannableString(source);
+
     public static SpannableString ValueOf(ICharSequence source) => source as SpannableString ?? new SpannableString(source);
 
     public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) => Spans.Set(what, start, end, flags);

@@ -3,6 +3,8 @@ namespace Android.Util;
 
 public sealed class Log : Java.Lang.Object
 {
+    public static int Debug(string tag, string msg) => Write("D", tag, msg);
+
     public static int Error(string tag, string msg) => Write("E", tag, msg);
 
     public static int Error(string tag, string format, params object[] args) => Write("E", tag, string.Format(format, args));
@@ -10,6 +12,8 @@ public sealed class Log : Java.Lang.Object
     public static int Info(string tag, string msg) => Write("I", tag, msg);
 
     public static int Info(string tag, string format, params object[] args) => Write("I", tag, string.Format(format, args));
+
+    public static int Verbose(string tag, string msg) => Write("V", tag, msg);
 
     public static int Warn(string tag, string msg) => Write("W", tag, msg);
 

@@ -6,6 +6,7 @@ namespace Android.Views;
 public enum GravityFlags
 {
     CenterHorizontal = 1,
+    Center = 17,
     CenterVertical = 16,
     Top = 48,
     Start = 8388611,

@@ -7,6 +7,8 @@ public interface IMenu : IJavaObject
 {
     IMenuItem Add(string title);
 
+    IMenuItem Add(int groupId, int itemId, int order, string title);
+
     void Clear();
 
     IMenuItem FindItem(int id);

@@ -14,6 +14,14 @@ public class MenuBuilder : Java.Lang.Object, ISubMenu
         return item;
     }
 
+    public IMenuItem Add(int groupId, int itemId, int order, string title)
+    {
+        var item = new MenuItemImpl(itemId);
+        item.SetTitle(title);
+        _items.Add(item);
+        return item;
+    }
+
     public void Clear() => _items.Clear();
 
     public IMenuItem FindItem(int id)

@@ -71,6 +71,8 @@ public partial class View : Java.Lang.Object
 
     public bool Focusable { get; set; }
 
+    public virtual bool Selected { get; set; }
+
     public bool KeepScreenOn { get; set; }
 
     public float Alpha { get; set; } = 1;

@@ -13,5 +13,7 @@ public partial class TextView
         }
 
         public static BufferType Normal { get; } = new();
+
+        public static BufferType Spannable { get; } = new();
     }
 }

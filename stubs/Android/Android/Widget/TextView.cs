@@ -79,6 +79,9 @@ public partial class TextView : View
 
     public int CompoundDrawablePadding { get; set; }
 
+    /// <summary>The paint the text is measured and drawn with.</summary>
+    public TextPaint Paint { get; } = new TextPaint();
+
     public virtual int MaxLines { get; private set; } = int.MaxValue;
 
     /// <summary>No text layout here.</summary>

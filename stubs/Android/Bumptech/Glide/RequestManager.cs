@@ -11,4 +11,11 @@ public class RequestManager : Java.Lang.Object
     public RequestBuilder AsBitmap() => new RequestBuilder();
 
     public RequestBuilder DownloadOnly() => new RequestBuilder();
+
+    public RequestBuilder Load(string model) => new RequestBuilder().Load(model);
+
+    /// <summary>Nothing is loading here, so there is nothing to cancel.</summary>
+    public void Clear(Android.Views.View view)
+    {
+    }
 }

@@ -3,8 +3,6 @@ using RenvaRex.Core.Enums;
 using RenvaRex.Core.ViewModels;
 using RenvaRex.Droid.Animations;
 using RenvaRex.Droid.Common.UI;
-using RenvaRex.Droid.CustomViews.CommandBars;
-using RenvaRex.Droid.Helpers;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 
 namespace RenvaRex.Droid.Controls.FAList.Utils

@@ -4,6 +4,7 @@ using Android.Widget;
 using AndroidX.Core.Content;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core;
+using RenvaRex.Droid;
 using Android.Text;
 using Android.Text.Method;
 using Android.Text.Style;

@@ -4,10 +4,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using Android.Graphics;
 using Android.Media;
+using Stream = System.IO.Stream;
 using RenvaRex.Core;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
-using RenvaRex.MultimediaUploader.BitmapServices;
 
 namespace RenvaRex.Droid.Services.MediaUploader.Helpers
 {

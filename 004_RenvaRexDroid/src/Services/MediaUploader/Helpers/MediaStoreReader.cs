@@ -12,6 +12,7 @@ using AndroidX.Loader.Content;
 using Firebase.Perf;
 using Firebase.Perf.Metrics;
 using RenvaRex.Core;
+using RenvaRex.Core.Resources;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Models.Post;
@@ -19,6 +20,7 @@ using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Imaging;
 using RenvaRex.Droid.Utilities.Extensions;
 using Java.IO;
+using File = Java.IO.File;
 
 namespace RenvaRex.Droid.Services.MediaUploader.Helpers
 {
@@ -120,7 +122,7 @@ namespace RenvaRex.Droid.Services.MediaUploader.Helpers
 
             switch (type)
             {
-                case MediaTypes.Image:
+                case MediaTypes.Photo:
                     // An empty album name means no bucket filter, so the cursor is scoped only by
                     // the given content URI.
                     return uri.IsContentMediaUri()
@@ -140,7 +142,7 @@ namespace RenvaRex.Droid.Services.MediaUploader.Helpers
         {
             var media = new Core.Models.Imaging.Media
             {
-                Type = MediaTypes.Image,
+                Type = MediaTypes.Photo,
                 LocalImageItem = new LocalMedia
                 {
                     IdOrPath = uri.ToString(),
@@ -274,7 +276,7 @@ namespace RenvaRex.Droid.Services.MediaUploader.Helpers
                     mimeType = imageCursor.GetString(mimeIndex);
                     media = new Core.Models.Imaging.Media
                     {
-                        Type = MediaTypes.Image,
+                        Type = MediaTypes.Photo,
                         LocalImageItem = new LocalMedia
                         {
                             IdOrPath = ContentUris.WithAppendedId(MediaStore.Images.Media.ExternalContentUri, imageCursor.GetLong(idIndex)).ToString(),

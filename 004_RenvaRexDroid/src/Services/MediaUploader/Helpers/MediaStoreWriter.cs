@@ -2,8 +2,8 @@ using Android.Content;
 using Android.OS;
 using Android.Provider;
 using RenvaRex.Core.Enums;
-using RenvaRex.Droid.Utilities.Types;
 using Java.IO;
+using File = Java.IO.File;
 
 using MediaUri = Android.Net.Uri;
 using AppApplication = Android.App.Application;
@@ -75,7 +75,7 @@ namespace RenvaRex.Droid.Services.MediaUploader.Helpers
         {
             var resolver = AppApplication.Context.ContentResolver;
             var contentValues = new ContentValues();
-            var mediaUri = type == MediaTypes.Image ? MediaStore.Images.Media.ExternalContentUri : MediaStore.Video.Media.ExternalContentUri;
+            var mediaUri = type == MediaTypes.Photo ? MediaStore.Images.Media.ExternalContentUri : MediaStore.Video.Media.ExternalContentUri;
             return resolver.Insert(mediaUri, contentValues);
         }
     }

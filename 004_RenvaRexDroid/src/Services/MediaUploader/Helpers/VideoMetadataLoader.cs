@@ -1,6 +1,5 @@
 using Android.Media;
 using RenvaRex.Core.Models;
-using RenvaRex.Core.Services.MediaUploader.Models;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.Utilities.Imaging;
 using System;
@@ -36,7 +35,7 @@ namespace RenvaRex.Droid.Services.MediaUploader.Helpers
                 {
                     setTime?.Invoke(
                         _lazyMetadata?.Value?.Duration ?? TimeSpan.Zero,
-                        MediaDuration.DurationType.Total
+                        MediaDuration.DurationType.Valid
                     );
                 });
             }

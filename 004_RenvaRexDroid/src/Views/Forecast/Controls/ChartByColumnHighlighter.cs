@@ -20,7 +20,7 @@ namespace RenvaRex.Droid.Views.Forecast.Controls
     {
         private readonly float _xAxisHalfDataStep;
 
-        public ChartByColumnHighlighter(Object chart, float xAxisDataStep) : base(chart)
+        public ChartByColumnHighlighter(Java.Lang.Object chart, float xAxisDataStep) : base(chart)
         {
             // Half a step shifts the tap so the column boundary falls midway between entries; a
             // zero step leaves taps unshifted.

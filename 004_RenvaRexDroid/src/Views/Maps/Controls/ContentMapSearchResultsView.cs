@@ -4,7 +4,6 @@ using Android.Util;
 using AndroidX.AppCompat.Content.Res;
 using AndroidX.RecyclerView.Widget;
 using RenvaRex.Core.ViewModels.FAList;
-using RenvaRex.Core.ViewModels.Maps.ListItems.Controls;
 using RenvaRex.Core.ViewModels.Searches.ViewModelComponents;
 using RenvaRex.Droid.Controls.FAList.Adapters;
 using RenvaRex.Droid.Controls.FAList.Utils;

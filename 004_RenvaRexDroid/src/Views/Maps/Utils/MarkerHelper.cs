@@ -23,19 +23,19 @@ namespace RenvaRex.Droid.Views.Maps.Utils
             // families of types, so they are tested only after that.
             switch (entityType)
             {
-                case EntityType.Species:
+                case EntityType.BodyOfWater:
                     return "pin_bow";
-                case EntityType.FlotSparklingScene:
+                case EntityType.Buoy:
                     return "pin_buoy";
                 case EntityType.Gauge:
                     return "pin_gauges";
                 case EntityType.Catch:
                     return "pin_catches";
-                case EntityType.FishingSpot:
+                case EntityType.Location:
                     return "pin_fishing_spot";
-                case EntityType.Photo:
+                case EntityType.PhotoPost:
                     return "pin_photo";
-                case EntityType.FishingReport:
+                case EntityType.Report:
                     return "pin_report";
             }
 
@@ -61,19 +61,19 @@ namespace RenvaRex.Droid.Views.Maps.Utils
         {
             switch (entityType)
             {
-                case EntityType.Species:
+                case EntityType.BodyOfWater:
                     return Resource.Drawable.pin_bow;
-                case EntityType.FlotSparklingScene:
+                case EntityType.Buoy:
                     return Resource.Drawable.pin_buoy;
                 case EntityType.Gauge:
                     return Resource.Drawable.pin_gauges;
                 case EntityType.Catch:
                     return Resource.Drawable.pin_catches;
-                case EntityType.FishingSpot:
+                case EntityType.Location:
                     return Resource.Drawable.pin_fishing_spot;
-                case EntityType.Photo:
+                case EntityType.PhotoPost:
                     return Resource.Drawable.pin_photo;
-                case EntityType.FishingReport:
+                case EntityType.Report:
                     return Resource.Drawable.pin_report;
             }
 
@@ -100,12 +100,12 @@ namespace RenvaRex.Droid.Views.Maps.Utils
         {
             // Fishing spots and fishing reports are colored with the Photo color when clustered,
             // so they group visually with photos.
-            var targetType = entityType == EntityType.FishingSpot || entityType == EntityType.FishingReport 
+            var targetType = entityType == EntityType.Location || entityType == EntityType.Report 
                                  ? 
-                                     EntityType.Photo :
+                                     EntityType.PhotoPost :
                                      entityType;
 
-            return new Color(_mapHelper.GetEntityTypeColor(targetType).ToArgb());
+            return new Color(_mapHelper.GetEntityTypeColor(targetType).ToInt());
         }
     }
 }

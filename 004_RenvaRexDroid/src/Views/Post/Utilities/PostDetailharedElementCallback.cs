@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Android.Graphics;
-using RenvaRex.Core.Services.Post.Model;
 using AndroidX.Core.App;
 using AndroidX.Core.View;
 using Android.Views;

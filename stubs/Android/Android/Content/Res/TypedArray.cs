@@ -13,7 +13,7 @@ public class TypedArray : Java.Lang.Object
 
     public bool GetBoolean(int index, bool defValue) => defValue;
 
-    public int GetColor(int index, int defValue) => defValue;
+    public Android.Graphics.Color GetColor(int index, int defValue) => new(defValue);
 
     public float GetDimension(int index, float defValue) => defValue;
 

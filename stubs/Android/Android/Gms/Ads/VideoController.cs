@@ -1,9 +1,11 @@
-// Stand-in for Google Mobile Ads (no Android workload here): Android.Gms.Ads.VideoController of an ad's video; nothing plays.
+// Stand-in for Google Mobile Ads (no Android workload here): Android.Gms.Ads.VideoController of an ad's video; nothing plays, so the lifecycle callbacks set on it are kept and never called.
 
 namespace Android.Gms.Ads;
 
-public sealed class VideoController : Java.Lang.Object
+public sealed partial class VideoController : Java.Lang.Object
 {
+    VideoLifecycleCallbacks _videoLifecycleCallbacks;
+
     public bool HasVideoContent { get; }
 
     public void Mute(bool mute)
@@ -16,5 +18,12 @@ public sealed class VideoController : Java.Lang.Object
 
     public void Pause()
     {
+    }
+
+    public VideoLifecycleCallbacks GetVideoLifecycleCallbacks() => _videoLifecycleCallbacks;
+
+    public void SetVideoLifecycleCallbacks(VideoLifecycleCallbacks callbacks)
+    {
+        _videoLifecycleCallbacks = callbacks;
     }
 }

@@ -7,5 +7,7 @@ public sealed class CameraUpdateFactory : Java.Lang.Object
 {
     public static CameraUpdate NewCameraPosition(CameraPosition cameraPosition) => new CameraUpdate();
 
+    public static CameraUpdate NewLatLng(LatLng latLng) => new CameraUpdate();
+
     public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int padding) => new CameraUpdate();
 }

@@ -1,4 +1,4 @@
-// Stand-in for Google Play services Tasks (no Android workload here): Android.Gms.Tasks.Task, here always already finished, so a listener is told at once.
+// Stand-in for Google Play services Tasks (no Android workload here): Android.Gms.Tasks.Task, here always already finished (with a result, or with an exception), so a listener is told at once.
 
 namespace Android.Gms.Tasks;
 
@@ -9,13 +9,16 @@ public class Task : Java.Lang.Object
         Result = result;
     }
 
-    public bool IsSuccessful => true;
+    /// <summary>A task that finished with the exception.</summary>
+    internal static Task FromException(Java.Lang.Exception exception) => new Task(null) { Exception = exception };
+
+    public bool IsSuccessful => Exception == null;
 
     public bool IsCanceled => false;
 
     public Java.Lang.Object Result { get; }
 
-    public Java.Lang.Exception Exception => null;
+    public Java.Lang.Exception Exception { get; private init; }
 
     public Task AddOnCompleteListener(IOnCompleteListener listener)
     {

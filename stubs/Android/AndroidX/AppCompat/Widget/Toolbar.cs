@@ -52,6 +52,14 @@ public partial class Toolbar : ViewGroup
 
     public virtual Drawable NavigationIcon { get; set; }
 
+    public virtual ICharSequence NavigationContentDescriptionFormatted { get; set; }
+
+    public string NavigationContentDescription
+    {
+        get => NavigationContentDescriptionFormatted?.ToString();
+        set => NavigationContentDescriptionFormatted = value == null ? null : new Java.Lang.String(value);
+    }
+
     public virtual void SetNavigationIcon(int resId)
     {
     }

@@ -26,6 +26,12 @@ public partial class RecyclerView
 
         public virtual bool IsAutoMeasureEnabled { get; set; }
 
+        public virtual bool AutoMeasureEnabled
+        {
+            get => IsAutoMeasureEnabled;
+            set => IsAutoMeasureEnabled = value;
+        }
+
         public abstract LayoutParams GenerateDefaultLayoutParams();
 
         public virtual View GetChildAt(int index) => null;

@@ -9,5 +9,7 @@ public partial class MaterialSearchView
         bool OnQueryTextChange(string newText);
 
         bool OnQueryTextSubmit(string query);
+
+        void OnSubmitButtonClicked();
     }
 }

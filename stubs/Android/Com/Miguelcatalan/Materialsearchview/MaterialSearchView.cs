@@ -11,6 +11,7 @@ public partial class MaterialSearchView : FrameLayout
 {
     IOnQueryTextListener _onQueryTextListener;
     ISearchViewListener _searchViewListener;
+    bool _useSubmitButton;
 
     public MaterialSearchView(Context context)
         : base(context)
@@ -45,6 +46,15 @@ public partial class MaterialSearchView : FrameLayout
     public void SetOnQueryTextListener(IOnQueryTextListener listener) => _onQueryTextListener = listener;
 
     public void SetOnSearchViewListener(ISearchViewListener listener) => _searchViewListener = listener;
+
+    public void SetUseSubmitButton(bool useSubmitButton) => _useSubmitButton = useSubmitButton;
+
+    /// <summary>Taps the submit button, which is there once SetUseSubmitButton(true) was called.</summary>
+    public void PerformSubmitButtonClick()
+    {
+        if (_useSubmitButton)
+            _onQueryTextListener?.OnSubmitButtonClicked();
+    }
 
     public void ShowSearch()
     {

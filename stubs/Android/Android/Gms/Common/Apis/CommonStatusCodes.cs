@@ -6,4 +6,5 @@ public class CommonStatusCodes : Java.Lang.Object
 {
     public const int Success = 0;
     public const int Timeout = 15;
+    public const int ApiNotConnected = 17;
 }
