@@ -84,6 +84,8 @@ namespace RenvaRex.Droid
             typeof(AppSignature), typeof(AppDiscoverability), typeof(AvailabilityHelper), typeof(Beep),
             typeof(DeepLinkingNavigator), typeof(SessionTracker), typeof(PlatformFileSystem), typeof(AndroidThreadCreator),
             typeof(SessionTrackerActivityLifecycleListener), typeof(ToolbarMenu), typeof(Views.Maps.Utils.MarkerHelper),
+            typeof(Storage), typeof(BrandableCore), typeof(RateUs), typeof(Controls.Banners.BannerFeedback),
+            typeof(Controls.Banners.BannerAskForUpdate),
         };
 
         protected override IMvxAndroidViewsContainer CreateViewsContainer(Context applicationContext)

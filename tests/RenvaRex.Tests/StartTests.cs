@@ -1,7 +1,15 @@
+using RenvaRex.Core.ViewModels.Entry;
+
 namespace RenvaRex.Tests;
 
 public class StartTests
 {
     [Fact]
-    public void BuildHolds() => Assert.True(true);
+    public void NobodySignedInOpensTheEntryScreenInLoginMode()
+    {
+        using var app = RunningApp.Start();
+
+        var entry = Assert.IsType<EntryViewModel>(app.Screen);
+        Assert.Equal(EntryViewModel.Mode.Login, entry.EntryMode);
+    }
 }

@@ -631,6 +631,15 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to A new version of the app is out. Update now?.
+        /// </summary>
+        public static string AskForUpdate_Message {
+            get {
+                return ResourceManager.GetString("AskForUpdate_Message", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to At least 13 years old.
         /// </summary>
         public static string AtLeast13YearsOld {

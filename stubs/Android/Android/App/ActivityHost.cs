@@ -63,6 +63,13 @@ public static class ActivityHost
         return activity;
     }
 
+    /// <summary>The process ends: the back stack is dropped without running any lifecycle.</summary>
+    public static void Reset()
+    {
+        lock (_stack)
+            _stack.Clear();
+    }
+
     /// <summary>Ends an activity (Activity.Finish); when it was on top, the one below gets the result and is resumed.</summary>
     internal static void Finish(Activity activity)
     {

@@ -68,6 +68,12 @@ public partial class AlertDialog
             return this;
         }
 
+        public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler)
+        {
+            _buttons[(int)DialogButtonType.Neutral] = handler;
+            return this;
+        }
+
         public AlertDialog Create()
         {
             var dialog = new AlertDialog(_context);

@@ -5,4 +5,5 @@ public enum DialogButtonType
 {
     Negative = -2,
     Positive = -1,
+    Neutral = -3,
 }

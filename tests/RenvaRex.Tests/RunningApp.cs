@@ -1,0 +1,92 @@
+using Android.Content;
+using MvvmCross;
+using MvvmCross.Base;
+using MvvmCross.Navigation;
+using MvvmCross.Platforms.Android.Presenters;
+using MvvmCross.ViewModels;
+using RenvaRex.ApiServer;
+using RenvaRex.Core.Configuration;
+using RenvaRex.Droid;
+
+// The program keeps its state in statics (MvvmCross, the Android host stand-in, the API settings): tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RenvaRex.Tests;
+
+/// <summary>
+/// The program started as Android starts it (the main application, then the launcher activity),
+/// with its web API pointed at a fresh API stand-in and its data in a fresh folder.
+/// </summary>
+public sealed class RunningApp : IDisposable
+{
+    public ApiStandInServer Api { get; }
+
+    public string DataDirectory { get; }
+
+    private RunningApp(ApiStandInServer api, string dataDirectory)
+    {
+        Api = api;
+        DataDirectory = dataDirectory;
+    }
+
+    /// <summary>Starts the program; <paramref name="seedJson"/> seeds the API stand-in first.</summary>
+    public static RunningApp Start(string seedJson = null, string dataDirectory = null)
+    {
+        var api = new ApiStandInServer();
+        if (seedJson != null)
+            api.SeedJson(seedJson);
+        var app = new RunningApp(api, dataDirectory ?? Directory.CreateTempSubdirectory("renvarex-").FullName);
+        app.Launch();
+        return app;
+    }
+
+    private void Launch()
+    {
+        ApiUrls.Override = new Uri(Api.BaseAddress);
+        Android.App.Application.DataDirectory = DataDirectory;
+        var application = new RenvaRex.Droid.Application();
+        application.OnCreate();
+        Android.App.ActivityHost.Start(application, new Intent(application, typeof(SplashScreen)), -1);
+    }
+
+    /// <summary>Ends the program as a process ends, then starts it again on the same data.</summary>
+    public void Restart()
+    {
+        Stop();
+        Launch();
+    }
+
+    private static MvxAndroidViewPresenter Presenter => (MvxAndroidViewPresenter)Mvx.IoCProvider.Resolve<IMvxAndroidViewPresenter>();
+
+    /// <summary>The view model of the screen shown last and still shown.</summary>
+    public IMvxViewModel Screen => Presenter.CurrentViewModel;
+
+    public T Resolve<T>() where T : class => Mvx.IoCProvider.Resolve<T>();
+
+    /// <summary>Opens a screen through the program's navigation and returns its view model.</summary>
+    public async Task<TViewModel> Open<TViewModel>() where TViewModel : IMvxViewModel
+    {
+        await Resolve<IMvxNavigationService>().Navigate<TViewModel>();
+        return (TViewModel)Screen;
+    }
+
+    public async Task<TViewModel> Open<TViewModel, TParameter>(TParameter parameter) where TViewModel : IMvxViewModel<TParameter>
+    {
+        await Resolve<IMvxNavigationService>().Navigate<TViewModel, TParameter>(parameter);
+        return (TViewModel)Screen;
+    }
+
+    private static void Stop()
+    {
+        Android.App.ActivityHost.Reset();
+        MvxSingleton.ClearAllSingletons();
+    }
+
+    public void Dispose()
+    {
+        Stop();
+        ApiUrls.Override = null;
+        Api.Dispose();
+        Directory.Delete(DataDirectory, true);
+    }
+}
