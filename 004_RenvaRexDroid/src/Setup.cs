@@ -37,6 +37,7 @@ using RenvaRex.Droid.Services.Medias;
 using RenvaRex.Droid.Services.Timers;
 using RenvaRex.Droid.Utilities;
 using RenvaRex.Droid.Utilities.Auth;
+using RenvaRex.Droid.Brands;
 using RenvaRex.Droid.Utilities.Compass;
 using RenvaRex.Droid.Utilities.DeepLinking;
 using RenvaRex.Droid.Utilities.IO;
@@ -84,7 +85,7 @@ namespace RenvaRex.Droid
             typeof(AppSignature), typeof(AppDiscoverability), typeof(AvailabilityHelper), typeof(Beep),
             typeof(DeepLinkingNavigator), typeof(SessionTracker), typeof(PlatformFileSystem), typeof(AndroidThreadCreator),
             typeof(SessionTrackerActivityLifecycleListener), typeof(ToolbarMenu), typeof(Views.Maps.Utils.MarkerHelper),
-            typeof(Storage), typeof(BrandableCore), typeof(RateUs), typeof(Controls.Banners.BannerFeedback),
+            typeof(Storage), typeof(Brandable), typeof(RateUs), typeof(Controls.Banners.BannerFeedback),
             typeof(Controls.Banners.BannerAskForUpdate),
         };
 

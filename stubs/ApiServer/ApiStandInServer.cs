@@ -10,7 +10,7 @@ namespace RenvaRex.ApiServer;
 
 public sealed class ApiStandInServer : IDisposable
 {
-    private sealed record Answer(Dictionary<string, string> RequestHeaders, Dictionary<string, string> ResponseHeaders, string Body);
+    private sealed record Answer(Dictionary<string, string> RequestHeaders, Dictionary<string, string> ResponseHeaders, string Body, int Status = 200);
 
     private readonly HttpListener _listener = new();
     private readonly ConcurrentDictionary<string, List<Answer>> _store = new();
@@ -41,7 +41,9 @@ public sealed class ApiStandInServer : IDisposable
     /// Loads a JSON file whose top-level object maps a path (optionally with its query) to the JSON
     /// value a GET on it returns. A key may end with request headers in brackets,
     /// "/api/feed [X-Pagination-Token=p2]", to answer only requests that carry them; a value of the form
-    /// {"$headers": {...}, "$body": ...} also sends those response headers.
+    /// {"$headers": {...}, "$body": ...} also sends those response headers. A key that starts with a
+    /// method, "POST /api/token", answers that method on the path instead of handing back what was sent;
+    /// a "$status" gives the answer's status code.
     /// </summary>
     public void Seed(string jsonFile) => SeedJson(File.ReadAllText(jsonFile));
 
@@ -53,14 +55,17 @@ public sealed class ApiStandInServer : IDisposable
             var (path, requestHeaders) = ParseKey(entry.Name);
             var value = entry.Value;
             var responseHeaders = new Dictionary<string, string>();
+            var status = 200;
             if (value.ValueKind == JsonValueKind.Object && value.TryGetProperty("$body", out var body))
             {
+                if (value.TryGetProperty("$status", out var code))
+                    status = code.GetInt32();
                 if (value.TryGetProperty("$headers", out var headers))
                     foreach (var header in headers.EnumerateObject())
                         responseHeaders[header.Name] = header.Value.ToString();
                 value = body;
             }
-            Put(path, new Answer(requestHeaders, responseHeaders, value.GetRawText()));
+            Put(path, new Answer(requestHeaders, responseHeaders, value.GetRawText(), status));
         }
     }
 
@@ -68,7 +73,13 @@ public sealed class ApiStandInServer : IDisposable
     public string Get(string pathAndQuery) =>
         _store.TryGetValue(Key(pathAndQuery), out var answers) ? answers.LastOrDefault()?.Body : null;
 
-    private static string Key(string pathAndQuery) => "/" + pathAndQuery.TrimStart('/');
+    private static string Key(string pathAndQuery)
+    {
+        var space = pathAndQuery.IndexOf(' ');
+        return space > 0 && !pathAndQuery.StartsWith('/')
+            ? pathAndQuery[..(space + 1)] + Key(pathAndQuery[(space + 1)..])
+            : "/" + pathAndQuery.TrimStart('/');
+    }
 
     private static (string Path, Dictionary<string, string> Headers) ParseKey(string key)
     {
@@ -146,14 +157,16 @@ public sealed class ApiStandInServer : IDisposable
                 using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
                     answer = new Answer(new(), new(), reader.ReadToEnd());
                 Put(Key(path), answer);
+                answer = Find(request.HttpMethod + " " + Key(path), request) ?? answer;
                 break;
             case "DELETE":
+                answer = Find("DELETE " + Key(path), request);
                 if (_store.TryRemove(Key(path), out var removed))
-                    answer = removed.LastOrDefault();
+                    answer ??= removed.LastOrDefault();
                 break;
         }
 
-        response.StatusCode = answer == null ? (int)HttpStatusCode.NotFound : (int)HttpStatusCode.OK;
+        response.StatusCode = answer == null ? (int)HttpStatusCode.NotFound : answer.Status;
         if (answer != null)
         {
             foreach (var header in answer.ResponseHeaders)

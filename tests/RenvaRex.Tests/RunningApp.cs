@@ -5,7 +5,10 @@ using MvvmCross.Navigation;
 using MvvmCross.Platforms.Android.Presenters;
 using MvvmCross.ViewModels;
 using RenvaRex.ApiServer;
+using MvvmCross.Commands;
 using RenvaRex.Core.Configuration;
+using RenvaRex.Core.ViewModels.Entry;
+using RenvaRex.Core.ViewModels.Login;
 using RenvaRex.Droid;
 
 // The program keeps its state in statics (MvvmCross, the Android host stand-in, the API settings): tests run one at a time.
@@ -47,6 +50,32 @@ public sealed class RunningApp : IDisposable
         var application = new RenvaRex.Droid.Application();
         application.OnCreate();
         Android.App.ActivityHost.Start(application, new Intent(application, typeof(SplashScreen)), -1);
+    }
+
+    /// <summary>
+    /// Signs in as the user does, from the entry screen through the sign-in screen, with the token
+    /// endpoint answering <paramref name="userId"/>'s tokens; returns the screen that opened next.
+    /// </summary>
+    public async Task<IMvxViewModel> SignInAsync(string userId = "u1", string userName = "angler")
+    {
+        Api.SeedJson(System.Text.Json.JsonSerializer.Serialize(new Dictionary<string, object>
+        {
+            ["POST /api/token"] = new
+            {
+                accessToken = "token-" + userId,
+                refreshToken = "refresh-" + userId,
+                accessTokenExpirationUtcDate = DateTime.UtcNow.AddDays(30),
+                userInfo = new { id = userId, userName },
+            },
+        }));
+        var entry = (EntryViewModel)Screen;
+        await entry.LoginCommand.ExecuteAsync();
+        var login = (LoginViewModel)Screen;
+        login.Username = userName;
+        login.Password = "secret-password";
+        await ((IMvxAsyncCommand)login.LoginCommand).ExecuteAsync();
+        Assert.Null(login.ValidationMessage);
+        return Screen;
     }
 
     /// <summary>Ends the program as a process ends, then starts it again on the same data.</summary>

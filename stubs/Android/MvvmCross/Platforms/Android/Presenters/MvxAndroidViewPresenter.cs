@@ -21,6 +21,9 @@ namespace MvvmCross.Platforms.Android.Presenters;
 /// AddToBackStack. A dialog fragment is shown on the host's fragment manager. Close finishes the
 /// activity, dismisses the dialog, or pops (or removes) the fragment of the view model.
 /// CurrentViewModel/CurrentViewType/CurrentView tell what was shown last and is still shown.
+/// A view model whose view is not in this build (the app's Android part holds only some of its
+/// views) is shown without one: it goes through its view lifecycle (created, appearing, appeared;
+/// on Close disappearing, disappeared, destroyed) and CurrentViewType is null.
 /// </summary>
 public class MvxAndroidViewPresenter : IMvxAndroidViewPresenter
 {
@@ -55,8 +58,12 @@ public class MvxAndroidViewPresenter : IMvxAndroidViewPresenter
 
     public virtual Task<bool> Show(MvxViewModelRequest request)
     {
-        var viewType = Mvx.IoCProvider.Resolve<IMvxViewsContainer>().GetViewType(request.ViewModelType)
-            ?? throw new MvxException($"No view found for {request.ViewModelType}");
+        var viewType = Mvx.IoCProvider.Resolve<IMvxViewsContainer>().GetViewType(request.ViewModelType);
+        if (viewType == null)
+        {
+            return Task.FromResult(ShowWithoutView(request));
+        }
+
         var attribute = GetPresentationAttribute(viewType);
         var shown = attribute switch
         {
@@ -143,6 +150,22 @@ public class MvxAndroidViewPresenter : IMvxAndroidViewPresenter
         return true;
     }
 
+    private bool ShowWithoutView(MvxViewModelRequest request)
+    {
+        var viewModel = ViewModelFor(request);
+        Record(viewModel, null, new NoView());
+        viewModel.ViewCreated();
+        viewModel.ViewAppearing();
+        viewModel.ViewAppeared();
+        return true;
+    }
+
+    /// <summary>Stands where the view of a view model without one would be, until it is closed.</summary>
+    private sealed class NoView : Java.Lang.Object
+    {
+        public bool Closed { get; set; }
+    }
+
     public virtual Task<bool> Close(IMvxViewModel viewModel)
     {
         var index = _shown.FindLastIndex(s => ReferenceEquals(s.ViewModel, viewModel));
@@ -160,6 +183,12 @@ public class MvxAndroidViewPresenter : IMvxAndroidViewPresenter
                 break;
             case DialogFragment dialog:
                 dialog.Dismiss();
+                break;
+            case NoView noView:
+                noView.Closed = true;
+                viewModel.ViewDisappearing();
+                viewModel.ViewDisappeared();
+                viewModel.ViewDestroy();
                 break;
             case Fragment fragment when fragment.IsAdded:
                 var manager = fragment.ParentFragmentManager;
@@ -228,6 +257,7 @@ public class MvxAndroidViewPresenter : IMvxAndroidViewPresenter
     {
         Activity activity => !activity.IsDestroyed && !activity.IsFinishing,
         Fragment fragment => fragment.IsAdded,
+        NoView noView => !noView.Closed,
         _ => false
     };
 }

@@ -1,12 +1,13 @@
 using RenvaRex.Core.Services;
 
-namespace RenvaRex.Droid.Services
+namespace RenvaRex.Droid.Brands
 {
     /// <summary>
     /// The identity of this build: the default RenvaRex brand, its name from the app's resources and
-    /// its store page. The build holds no legacy data, so there is nothing to erase.
+    /// its store page and the app's theme for the sign-in and about screens. The build holds no
+    /// legacy data, so there is nothing to erase.
     /// </summary>
-    public class BrandableCore : IBrandableCore
+    public class Brandable : IBrandable
     {
         private const string StorePage = "https://play.google.com/store/apps/details?id=";
 
@@ -24,6 +25,9 @@ namespace RenvaRex.Droid.Services
         public string LogoWithTextAssetName => "logo_with_text";
         public string LogoHeaderAssetName => "logo_header";
         public string TextLogoAssetName => "text_logo";
+
+        public int LoginProcessTheme => Resource.Style.MyTheme;
+        public int AboutTheme => Resource.Style.MyTheme;
 
         public bool EraseLegacyData() => false;
     }
