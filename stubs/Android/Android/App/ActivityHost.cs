@@ -63,11 +63,13 @@ public static class ActivityHost
         return activity;
     }
 
-    /// <summary>The process ends: the back stack is dropped without running any lifecycle.</summary>
+    /// <summary>The process ends: the back stack is dropped without running any lifecycle, and the
+    /// shared preferences read into memory with it (their files stay).</summary>
     public static void Reset()
     {
         lock (_stack)
             _stack.Clear();
+        Android.Content.SharedPreferences.DropAll();
     }
 
     /// <summary>Ends an activity (Activity.Finish); when it was on top, the one below gets the result and is resumed.</summary>

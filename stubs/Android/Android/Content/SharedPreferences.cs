@@ -28,6 +28,13 @@ sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
         }
     }
 
+    /// <summary>The process ends: what was read into memory is dropped; the files stay.</summary>
+    internal static void DropAll()
+    {
+        lock (_byName)
+            _byName.Clear();
+    }
+
     public bool Contains(string key)
     {
         lock (_values)
