@@ -1,5 +1,6 @@
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities.DeepLinking;
+using RenvaRex.Core.ViewModels.AccountVerification;
 using RenvaRex.Core.ViewModels.Anglers;
 using RenvaRex.Core.ViewModels.Entry;
 
@@ -80,6 +81,18 @@ public class ServicesTests
         await navigator.Navigate(link);
 
         await WaitFor(() => (app.Screen as AnglerProfileViewModel)?.UserName == "@bigbass");
+    }
+
+    [Fact]
+    public async Task Links_are_ignored_while_the_verification_code_is_being_entered()
+    {
+        using var app = RunningApp.Start();
+        await app.SignInAsync();
+        var navigator = app.Resolve<IDeepLinkingNavigator>();
+
+        await app.Open<VerifyAccountCodeViewModel, VerifyAccountCodeViewModel.Parameters>(new VerifyAccountCodeViewModel.Parameters { PhoneNumber = "+15550100" });
+
+        Assert.False(navigator.ShouldHandle("renvarex://map"));
     }
 
     private static async Task WaitFor(Func<bool> condition)
