@@ -14,6 +14,7 @@ using MvvmCross.Views;
 using RenvaRex.Core;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
+using RenvaRex.Core.Utilities.Posts;
 using RenvaRex.Core.Utilities.Auth;
 using RenvaRex.Core.Utilities.Compass;
 using RenvaRex.Core.Utilities.Marketing;
@@ -78,7 +79,7 @@ namespace RenvaRex.Droid
             typeof(MarketingPermissionService), typeof(AdWordsService), typeof(LoginInteractionService),
             typeof(VersionCheckService), typeof(NativeLogging), typeof(RestServiceLoggingRules), typeof(FacebookService),
             typeof(PlatformPushNotifications), typeof(GoogleMapsStyle), typeof(PlatformStoreService),
-            typeof(MvxPopUpContext), typeof(MvxSupportFragmentManagerContext), typeof(PostMenu),
+            typeof(MvxPopUpContext), typeof(MvxSupportFragmentManagerContext),
             typeof(StaticMapImageUrlBuilder), typeof(PlatformSpeedometer), typeof(PlatformMapHelper), typeof(AdsDataExtractor),
             typeof(PlatformAdsTracker), typeof(MarketingTracker), typeof(PlatformDeviceContactsService),
             typeof(SocialLoginAvailability), typeof(MediaDownloader), typeof(Utilities.HttpClientFactory), typeof(GoogleSignedUrl),
@@ -144,6 +145,8 @@ namespace RenvaRex.Droid
             // they are registered only for their own services.
             iocProvider.LazyConstructAndRegisterSingleton<ILoadingService, LoadingService>();
             iocProvider.LazyConstructAndRegisterSingleton<ISharingPlugin, SharingPlugin>();
+            // The post menu is a context menu too; the app's context menu stays PlatformContextMenu.
+            iocProvider.LazyConstructAndRegisterSingleton<IPostMenu, PostMenu>();
             iocProvider.RegisterSingleton<IPasswordManager>(PlatformPasswordManager.Instance);
             iocProvider.RegisterType<ICompass, PlatformCompass>();
             iocProvider.RegisterType<IPlatformAdsLoader, PlatformAdsLoader>();
