@@ -1,8 +1,11 @@
 using System.Reflection;
+using Android.App;
 using MvvmCross;
 using RenvaRex.Core.CustomMvx;
+using RenvaRex.Core.Models.Marketing;
+using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services.MediaUploader;
-using Android.App;
+using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Announcements;
 using RenvaRex.Core.ViewModels.ActionList;
 using RenvaRex.Core.ViewModels.FAList;
@@ -11,7 +14,6 @@ using RenvaRex.Core.ViewModels.Home.Activity;
 using RenvaRex.Core.ViewModels.Home.Discovery;
 using RenvaRex.Core.ViewModels.Home.Feed;
 using RenvaRex.Core.ViewModels.Home.Feed.Utils;
-using RenvaRex.Core.Models.Marketing;
 
 namespace RenvaRex.Tests.Jobs;
 
@@ -55,6 +57,28 @@ public class FeedTests
         await feed.RefreshCommand.ExecuteAsync();
         Assert.Equal(3, feed.Items.Count);
         Assert.Equal(3, app.Api.Requests.Count(r => r == "GET /api/feed/global"));
+    }
+
+    [Fact]
+    public async Task AnEmptyFollowingFeedShowsItsEmptyMessageAndIsOpenedNextTime()
+    {
+        using var app = RunningApp.Start("""{ "/api/feed/following": [] }""");
+        var home = (HomeViewModel)await app.SignInAsync();
+        NotYetMerged.RegisterIfMissing();
+        var feeds = (FeedsHomeViewModel)home.Pages[home.PageIndex].ViewModel;
+        await feeds.InitializeTask.Task;
+
+        feeds.PageIndex = (int)FeedsType.Following;
+        var feed = (NewFollowingFeedViewModel)feeds.Pages[feeds.PageIndex].ViewModel;
+        await feed.InitializeTask.Task;
+
+        Assert.Empty(feed.Items);
+        Assert.True(feed.MessageViewModelComponent.ShowMessage);
+        Assert.Equal(Strings.NoActivity, feed.MessageViewModelComponent.Message.Title);
+        app.Restart();
+        var reopened = (FeedsHomeViewModel)((HomeViewModel)app.Screen).Pages[0].ViewModel;
+        await reopened.InitializeTask.Task;
+        Assert.Equal((int)FeedsType.Following, reopened.PageIndex);
     }
 
     [Fact]
@@ -111,23 +135,23 @@ public class FeedTests
         Assert.True(row.Action.IsActionExecuted);
     }
 
-    [Fact]
-    public async Task AcceptingTheGlobalAnnouncementReportsTheMainAction()
+    [Theory]
+    [InlineData(-1, 1)]
+    [InlineData(-2, 4)]
+    public async Task TheAnswerToTheGlobalAnnouncementIsReported(int button, int action)
     {
         using var app = RunningApp.Start("""
             { "/api/announcement/": { "$headers": { "X-Response-Id": "r9" }, "$body": { "id": "an1", "title": "News", "content": "Season opens", "mainActionText": "Read" } },
-              "POST /api/announcement/an1?response=1": {} }
+              "POST /api/announcement/an1?response=1": {}, "POST /api/announcement/an1?response=4": {} }
             """);
         await app.SignInAsync();
 
         var shown = app.Resolve<IGlobalAnnouncementsManager>().ShowPendingAnnouncementIfConditionsAreMet(CancellationToken.None);
-        await WaitUntil(() => Dialog.LastShown is AlertDialog { IsShowing: true });
-        var dialog = (AlertDialog)Dialog.LastShown;
-        Assert.Equal("Season opens", dialog.Message);
-        dialog.Click(-1);
+        await WaitUntil(() => Dialog.LastShown is AlertDialog { IsShowing: true, Message: "Season opens" });
+        ((AlertDialog)Dialog.LastShown).Click(button);
 
         Assert.True(await shown);
-        Assert.Contains("POST /api/announcement/an1?response=1", app.Api.Requests);
+        Assert.Contains($"POST /api/announcement/an1?response={action}", app.Api.Requests);
     }
 
     private static async Task WaitUntil(Func<bool> condition)
