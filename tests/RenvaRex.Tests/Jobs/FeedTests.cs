@@ -9,11 +9,13 @@ using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Announcements;
 using RenvaRex.Core.ViewModels.ActionList;
 using RenvaRex.Core.ViewModels.FAList;
+using RenvaRex.Core.ViewModels.Groups;
 using RenvaRex.Core.ViewModels.Home;
 using RenvaRex.Core.ViewModels.Home.Activity;
 using RenvaRex.Core.ViewModels.Home.Discovery;
 using RenvaRex.Core.ViewModels.Home.Feed;
 using RenvaRex.Core.ViewModels.Home.Feed.Utils;
+using RenvaRex.Core.ViewModels.Home.More;
 
 namespace RenvaRex.Tests.Jobs;
 
@@ -26,12 +28,13 @@ public class FeedTests
             { "id": "ad1", "type": 18, "advertisementType": 1 },
             { "id": "p2", "type": 10, "title": "Sunset", "identityId": "u3", "identityName": "Bo" } ] },
           "/api/feed/global [X-Pagination-Token=t2]": { "$headers": { "X-Pagination-MoreOlder": "false" }, "$body": [
-            { "id": "p3", "type": 4, "title": "Perch", "identityId": "u2", "identityName": "Ann" } ] }
+            { "id": "p3", "type": 4, "title": "Perch", "identityId": "u2", "identityName": "Ann" } ] },
+          "/api/account/groups/pendingrequests": true
         }
         """;
 
     [Fact]
-    public async Task HomeShowsTheFeedsAndTheGlobalFeedLoadsRefreshesAndPagesWithAdPlaceholders()
+    public async Task HomeShowsItsTabsAndTheGlobalFeedLoadsRefreshesAndPagesWithAdPlaceholders()
     {
         using var app = RunningApp.Start(GlobalFeed);
         var home = (HomeViewModel)await app.SignInAsync();
@@ -57,6 +60,10 @@ public class FeedTests
         await feed.RefreshCommand.ExecuteAsync();
         Assert.Equal(3, feed.Items.Count);
         Assert.Equal(3, app.Api.Requests.Count(r => r == "GET /api/feed/global"));
+
+        var more = (MoreViewModel)home.Pages[2].ViewModel;
+        await more.InitializeTask.Task;
+        Assert.True(more.MoreItems.OfType<MoreDataModel<GroupsViewModel.Parameters>>().Single().LaunchArgs.HasPendingRequests);
     }
 
     [Fact]
