@@ -77,7 +77,6 @@ namespace RenvaRex.Core
         /// </summary>
         public override Task Startup()
         {
-            InitializeIfRegistered<Utilities.SessionManagement.ISessionTracker>(t => t.Initialize());
             InitializeIfRegistered<IGlobalCommunicationsCoordinator>(c => c.Initialize());
             InitializeIfRegistered<IOnboardingSessionListener>(l => l.Initialize());
             InitializeIfRegistered<ISetRegionSessionListener>(l => l.Initialize());
