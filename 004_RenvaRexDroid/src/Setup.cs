@@ -87,6 +87,8 @@ namespace RenvaRex.Droid
             typeof(SessionTrackerActivityLifecycleListener), typeof(ToolbarMenu), typeof(Views.Maps.Utils.MarkerHelper),
             typeof(Storage), typeof(Brandable), typeof(RateUs), typeof(Controls.Banners.BannerFeedback),
             typeof(Controls.Banners.BannerAskForUpdate),
+            typeof(PlatformDiagnosticLogger),
+            typeof(PlatformContextMenu),
         };
 
         protected override IMvxAndroidViewsContainer CreateViewsContainer(Context applicationContext)

@@ -1,0 +1,194 @@
+using MvvmCross.Commands;
+using RenvaRex.Core.Models;
+using RenvaRex.Core.Models.SignUp;
+using RenvaRex.Core.Services;
+using RenvaRex.Core.ViewModels.AccountVerification;
+using RenvaRex.Core.ViewModels.Entry;
+using RenvaRex.Core.ViewModels.Home;
+using RenvaRex.Core.ViewModels.Login;
+using RenvaRex.Core.ViewModels.Registration;
+
+namespace RenvaRex.Tests.Jobs;
+
+public class AccountTests
+{
+    [Fact]
+    public async Task AWrongPasswordShowsTheServersMessageAndStaysOnSignIn()
+    {
+        using var app = RunningApp.Start("""{"POST /api/token": {"$status": 400, "$body": {"error": "invalid_grant", "errorDescription": "The user name or password is incorrect."}}}""");
+        await ((EntryViewModel)app.Screen).LoginCommand.ExecuteAsync();
+        var login = (LoginViewModel)app.Screen;
+        login.Username = "angler";
+        login.Password = "wrong";
+
+        await ((IMvxAsyncCommand)login.LoginCommand).ExecuteAsync();
+
+        Assert.Equal("The user name or password is incorrect.", login.ValidationMessage);
+        Assert.Same(login, app.Screen);
+    }
+
+    [Fact]
+    public async Task ForgotPasswordSendsTheEmailAndCloses()
+    {
+        using var app = RunningApp.Start();
+        await ((EntryViewModel)app.Screen).LoginCommand.ExecuteAsync();
+        var login = (LoginViewModel)app.Screen;
+        await login.ForgotPasswordCommand.ExecuteAsync();
+        var forgot = (ForgotViewModel)app.Screen;
+
+        forgot.Email = " angler@gmail.com ";
+        var sending = forgot.SendCommand.ExecuteAsync();
+        while (Android.App.Dialog.LastShown is not Android.App.AlertDialog { IsShowing: true })
+            await Task.Delay(20);
+        var alert = (Android.App.AlertDialog)Android.App.Dialog.LastShown;
+        Assert.Contains("angler@gmail.com", alert.Message);
+        alert.Click(-1);
+        await sending;
+
+        Assert.Contains("angler@gmail.com", app.Api.Get("/api/account/forgot-password"));
+        Assert.Same(login, app.Screen);
+    }
+
+    [Fact]
+    public async Task ChangingThePasswordPostsOldAndNewAndCloses()
+    {
+        using var app = RunningApp.Start();
+        var home = await app.SignInAsync();
+        var password = await app.Open<PasswordViewModel, PasswordViewModel.Parameters>(new() { Mode = PasswordViewModel.Mode.PasswordChange });
+
+        password.OldPassword = "secret-password";
+        password.NewPassword = "better1";
+        password.NewPasswordConfirmation = "better1";
+        await ((IMvxAsyncCommand)password.UpdatePasswordCommand).ExecuteAsync();
+
+        Assert.Contains("better1", app.Api.Get("/api/account/password"));
+        Assert.Same(home, app.Screen);
+    }
+
+    [Fact]
+    public async Task SettingAPasswordFromAResetLinkOpensSignIn()
+    {
+        using var app = RunningApp.Start();
+        var password = await app.Open<PasswordViewModel, PasswordViewModel.Parameters>(new() { Mode = PasswordViewModel.Mode.PasswordReset, ResetCode = "code-1", UserId = "u1" });
+
+        password.NewPassword = "better1";
+        password.NewPasswordConfirmation = "better1";
+        await ((IMvxAsyncCommand)password.UpdatePasswordCommand).ExecuteAsync();
+
+        Assert.Contains("code-1", app.Api.Get("/api/account/password/reset"));
+        Assert.IsType<LoginViewModel>(app.Screen);
+    }
+
+    [Theory]
+    [InlineData("")]
+    [InlineData("ab1")]
+    [InlineData("letters")]
+    public async Task AnEmptyShortOrNumberlessPasswordIsRefused(string newPassword)
+    {
+        using var app = RunningApp.Start();
+        var password = await app.Open<PasswordViewModel, PasswordViewModel.Parameters>(new() { Mode = PasswordViewModel.Mode.PasswordReset });
+
+        password.NewPassword = newPassword;
+        password.NewPasswordConfirmation = newPassword;
+
+        Assert.Equal(ValidationState.Invalid, password.NewPasswordValidationState);
+        Assert.False(password.UpdatePasswordCommand.CanExecute(null));
+    }
+
+    [Fact]
+    public async Task AWrongOldPasswordIsReported()
+    {
+        using var app = RunningApp.Start("""{"POST /api/account/password": {"$status": 400, "$body": {"errorCode": "GEN-001", "errorMessage": "bad"}}}""");
+        await app.SignInAsync();
+        var password = await app.Open<PasswordViewModel, PasswordViewModel.Parameters>(new() { Mode = PasswordViewModel.Mode.PasswordChange });
+        password.OldPassword = "not-it";
+        password.NewPassword = "better1";
+        password.NewPasswordConfirmation = "better1";
+
+        await ((IMvxAsyncCommand)password.UpdatePasswordCommand).ExecuteAsync();
+
+        Assert.Equal("Old password is incorrect.", password.ValidationMessage);
+        Assert.Equal(ValidationState.Invalid, password.OldPasswordValidationState);
+    }
+
+    [Fact]
+    public async Task RegisteringThroughNameUsernamePasswordAndEmailSignsInToHome()
+    {
+        using var app = RunningApp.Start("""
+            {"/api/account/username-availability?username=new.angler": true,
+             "/api/account/email-availability?email=new%40gmail.com": true,
+             "POST /api/token": {"accessToken": "t", "refreshToken": "r", "userInfo": {"id": "u9", "userName": "new.angler"}}}
+            """);
+        await ((EntryViewModel)app.Screen).RegisterCommand.ExecuteAsync();
+        var name = (RegistrationViewModel)app.Screen;
+        name.FirstName = "Ann";
+        name.LastName = "Gler";
+        await name.NextCommand.ExecuteAsync();
+        var username = (RegistrationUsernameViewModel)app.Screen;
+        username.Username = "new.angler";
+        await username.NextCommand.ExecuteAsync();
+        var password = (RegistrationPasswordViewModel)app.Screen;
+        password.Password = "fish123";
+        await password.NextCommand.ExecuteAsync();
+        var email = (RegistrationEmailViewModel)app.Screen;
+        email.Email = "new@gmail.com";
+        await email.NextCommand.ExecuteAsync();
+
+        Assert.IsType<HomeViewModel>(app.Screen);
+        var registered = app.Api.Get("/api/account/register");
+        Assert.Contains("new.angler", registered);
+        Assert.Contains("fish123", registered);
+        Assert.Contains("Ann", registered);
+    }
+
+    [Fact]
+    public async Task ATakenUsernameKeepsTheUsernameStep()
+    {
+        using var app = RunningApp.Start("""{"/api/account/username-availability?username=taken": false}""");
+        var username = await app.Open<RegistrationUsernameViewModel, RegistrationModel>(new());
+        username.Username = "taken";
+
+        await username.NextCommand.ExecuteAsync();
+
+        Assert.Equal(ValidationState.Invalid, username.UsernameValidationState);
+        Assert.Same(username, app.Screen);
+    }
+
+    [Fact]
+    public async Task VerifyingByPhoneSendsACodeAndConfirmsIt()
+    {
+        using var app = RunningApp.Start();
+        var home = await app.SignInAsync();
+        await app.Resolve<IUnverifiedUserService>().HandleUnverifiedUser();
+        await ((VerifyAccountViewModel)app.Screen).VerifyByPhoneCommand.ExecuteAsync();
+        var phone = (VerifyAccountPhoneViewModel)app.Screen;
+        phone.CountryAbbreviation = "US";
+        phone.CountryAndCode = "US +1";
+        phone.Phone = "(201) 555-0123";
+
+        await phone.NextCommand.ExecuteAsync();
+        var code = (VerifyAccountCodeViewModel)app.Screen;
+        code.Code = "1234";
+        await code.VerifyCommand.ExecuteAsync();
+
+        Assert.Contains("+12015550123", app.Api.Get("/api/account/verification/phone"));
+        Assert.Contains("1234", app.Api.Get("/api/account/verification/phone/confirm"));
+        Assert.True(app.Resolve<IPreferences>().IsAccountVerified);
+        Assert.Same(home, app.Screen);
+    }
+
+    [Fact]
+    public async Task AWrongCodeIsShownOnTheCodeStep()
+    {
+        using var app = RunningApp.Start("""{"POST /api/account/verification/phone/confirm": {"$status": 400, "$body": {"errorCode": "VER-002", "errorMessage": "The code is not valid."}}}""");
+        await app.SignInAsync();
+        var code = await app.Open<VerifyAccountCodeViewModel, VerifyAccountCodeViewModel.Parameters>(new() { PhoneNumber = "+12015550123" });
+        code.Code = "9999";
+
+        await code.VerifyCommand.ExecuteAsync();
+
+        Assert.Equal("The code is not valid.", code.CodeValidationMessage);
+        Assert.Same(code, app.Screen);
+        Assert.False(app.Resolve<IPreferences>().IsAccountVerified);
+    }
+}
