@@ -2,7 +2,12 @@ using MvvmCross.Commands;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.SignUp;
 using RenvaRex.Core.Services;
+using RenvaRex.Core.Utilities;
 using RenvaRex.Core.ViewModels.AccountVerification;
+using RenvaRex.Core.ViewModels.Home.Activity;
+using RenvaRex.Core.ViewModels.Home.Activity.Items;
+using RenvaRex.Core.ViewModels.Home.More;
+using RenvaRex.Core.ViewModels.MyProfile;
 using RenvaRex.Core.ViewModels.Entry;
 using RenvaRex.Core.ViewModels.Home;
 using RenvaRex.Core.ViewModels.Login;
@@ -190,5 +195,87 @@ public class AccountTests
         Assert.Equal("The code is not valid.", code.CodeValidationMessage);
         Assert.Same(code, app.Screen);
         Assert.False(app.Resolve<IPreferences>().IsAccountVerified);
+    }
+
+    [Fact]
+    public async Task MyProfileOpensFromMoreWithAboutAndPreferencesAndKeepsTheAutoplayPicked()
+    {
+        using var app = RunningApp.Start();
+        var home = (HomeViewModel)await app.SignInAsync();
+        var more = (MoreViewModel)home.Pages.Single(p => p.Tag == "More").ViewModel;
+        await ((IMvxAsyncCommand)more.ProfileEditClickCommand).ExecuteAsync();
+        var profile = (MyProfileHomeViewModel)app.Screen;
+        Assert.Equal(new[] { "about", "preferences" }, profile.Pages.Select(p => p.Tag));
+
+        var settings = (VideoSettingsViewModel)profile.Pages[1].ViewModel;
+        var picking = ((IMvxAsyncCommand)settings.ChangeVideoAutoplaySettingsCommand).ExecuteAsync();
+        var picker = (PreferenceUnitViewModel)app.Screen;
+        picker.OptionSelectedCommand.Execute(picker.Items.Single(o => o.Id == (int)VideoAutoplay.Off));
+        picker.DoneCommand.Execute(null);
+        await picking;
+
+        Assert.Equal(VideoAutoplay.Off, app.Resolve<IPreferences>().UserPreferences.VideoAutoplay.Id);
+    }
+
+    private const string NotificationSettings = """
+        {"/api/account/notifications": {"installationId": "i1", "isMobileRegistered": true, "sections": [
+            {"code": "global", "title": "General", "settings": [{"code": "likes", "title": "Likes", "emailFlag": true, "mobileFlag": false}]}]}}
+        """;
+
+    [Fact]
+    public async Task NotificationSettingsLoadTogglePushAndSave()
+    {
+        using var app = RunningApp.Start(NotificationSettings);
+        var home = await app.SignInAsync();
+        var settings = await app.Open<NotificationSettingViewModel>();
+        while (settings.Items.Count == 0)
+            await Task.Delay(20);
+        var likes = (NotificationSettingsEditListItem)settings.Items.Single();
+
+        likes.PushToggleCommand.Execute(likes);
+        await settings.DoneCommand.ExecuteAsync();
+
+        var posted = System.Text.Json.JsonDocument.Parse(app.Api.Get("/api/account/notifications")).RootElement;
+        Assert.True(posted.GetProperty("MobileFlags").GetProperty("likes").GetBoolean());
+        Assert.Equal(app.Resolve<IPreferences>().DeviceInstallationId, posted.GetProperty("InstallationId").GetString());
+        Assert.Same(home, app.Screen);
+    }
+
+    [Fact]
+    public async Task NotificationSettingsThatFailToLoadAreNotSaved()
+    {
+        using var app = RunningApp.Start();
+        await app.SignInAsync();
+        var settings = await app.Open<NotificationSettingViewModel>();
+        await settings.LoadTask.Task;
+
+        await settings.DoneCommand.ExecuteAsync();
+
+        Assert.True(settings.MessageViewModelComponent.ShowMessage);
+        Assert.DoesNotContain("POST /api/account/notifications", app.Api.Requests);
+        Assert.Same(settings, app.Screen);
+    }
+
+    [Fact]
+    public async Task OnboardingAsksTheServersStepsAndEndsOnProcessing()
+    {
+        using var app = RunningApp.Start("""
+            {"/api/account/onboarding": {"totalSteps": 1, "nextStep": {"id": "interest_selection", "type": 1, "title": "What do you like?", "minSelection": 1, "maxSelection": 2,
+                "items": [{"id": "bass", "title": "Bass"}, {"id": "trout", "title": "Trout"}]}},
+             "POST /api/account/onboarding": {"totalSteps": 1, "nextStep": null}}
+            """);
+        await app.SignInAsync();
+        var intro = await app.Open<UserOnboardingIntroViewModel, UserOnboardingIntroViewModel.UserOnboardingIntroParameters>(new());
+        await ((IMvxAsyncCommand)intro.NextCommand).ExecuteAsync();
+        var interests = (UserOnboardingInterestsViewModel)app.Screen;
+        Assert.Equal(new[] { "Bass", "Trout" }, interests.Items.Select(i => i.Title));
+        Assert.False(interests.NextCommand.CanExecute(null));
+
+        await ((IMvxAsyncCommand)interests.Items[1].ToggleSelectCommand).ExecuteAsync();
+        await ((IMvxAsyncCommand)interests.NextCommand).ExecuteAsync();
+
+        Assert.IsType<UserOnboardingProcessingViewModel>(app.Screen);
+        Assert.Contains("trout", app.Api.Get("/api/account/onboarding"));
+        Assert.True(app.Resolve<IPreferences>().HasCompletedOnboarding);
     }
 }

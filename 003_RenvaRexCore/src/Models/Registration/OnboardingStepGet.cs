@@ -4,6 +4,7 @@ namespace RenvaRex.Core.Models.Registration;
 /// An onboarding step as the server sends it; each step type has its own subtype with the data
 /// the step shows.
 /// </summary>
+[Newtonsoft.Json.JsonConverter(typeof(OnboardingStepGetConverter))]
 public class OnboardingStepGet
 {
     public string Id { get; set; }

@@ -53,7 +53,9 @@ namespace RenvaRex.Core.ViewModels.MyProfile
             get => UserPreferences.VideoSoundOnFeed.Id == VideoSound.On;
             set
             {
-                UserPreferences.VideoSoundOnFeed = value ? new IdDescription<VideoSound> { Id = VideoSound.On, Description = Strings.On } : new IdDescription<VideoSound> { Id = VideoSound.Off, Description = Strings.Off };
+                var userPreferences = UserPreferences;
+                userPreferences.VideoSoundOnFeed = value ? new IdDescription<VideoSound> { Id = VideoSound.On, Description = Strings.On } : new IdDescription<VideoSound> { Id = VideoSound.Off, Description = Strings.Off };
+                UserPreferences = userPreferences;
                 // Any assignment marks the page dirty, even one that repeats the current value.
                 _isDirty = true;
             }
@@ -91,13 +93,14 @@ namespace RenvaRex.Core.ViewModels.MyProfile
                 var dbSearchRadiusTemp = result.ToIDDescriptionList()?.FirstOrDefault();
                 if (dbSearchRadiusTemp != null)
                 {
-                    UserPreferences.VideoAutoplay = new()
+                    var userPreferences = UserPreferences;
+                    userPreferences.VideoAutoplay = new()
                     {
                         Id = (VideoAutoplay)dbSearchRadiusTemp.Id,
                         Description = dbSearchRadiusTemp.Description
                     };
 
-                    await RaisePropertyChanged(() => UserPreferences);
+                    UserPreferences = userPreferences;
 
                     // Picking the option that was already selected does not mark the page dirty.
                     if (oldSelected != UserPreferences.VideoAutoplay.Id)
