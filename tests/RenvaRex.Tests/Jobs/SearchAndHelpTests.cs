@@ -1,0 +1,115 @@
+using MvvmCross.Commands;
+using RenvaRex.Core.Models.Help;
+using RenvaRex.Core.Services;
+using RenvaRex.Core.Services.Memberships;
+using RenvaRex.Core.ViewModels.FAList;
+using RenvaRex.Core.ViewModels.Help;
+using RenvaRex.Core.ViewModels.Home;
+using RenvaRex.Core.ViewModels.Home.More;
+using RenvaRex.Core.ViewModels.InAppBrowser;
+using RenvaRex.Core.ViewModels.QaBackdoor;
+using RenvaRex.Core.ViewModels.GlobalSearch;
+using RenvaRex.Core.ViewModels.GlobalSearch.Data;
+using RenvaRex.Core.ViewModels.Searches;
+
+namespace RenvaRex.Tests.Jobs;
+
+public class SearchAndHelpTests
+{
+    private const string Lakes = """
+        {"/api/location/search": {"status": 0, "searchToken": "s1", "result": {"tags": ["LAKE"], "items": [
+            {"id": "l1", "title": "Loch Ness", "locationInfo": {"coordinates": {"latitude": 57.3, "longitude": -4.45}}}]}}}
+        """;
+
+    [Fact]
+    public async Task GlobalSearchListsWhatTheServerFindsWithItsTags()
+    {
+        using var app = RunningApp.Start(Lakes);
+        await app.SignInAsync();
+        var search = await app.Open<GlobalSearchViewModel, GlobalSearchViewModel.Parameters>(new());
+
+        await search.SearchCommand.ExecuteAsync("loch");
+
+        var found = search.ListViewModelComponent.Items.OfType<GlobalSearchListItemViewModel>().Single();
+        Assert.Equal("Loch Ness", found.Name.ToString());
+        Assert.Equal(new[] { "All", "Lake" }, search.ListViewModelComponent.Tags.Select(t => t.Name));
+        Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/location/search?searchText=loch"));
+    }
+
+    [Fact]
+    public async Task LocationSearchFindsAPlaceAndPickingItCloses()
+    {
+        using var app = RunningApp.Start(Lakes);
+        var home = await app.SignInAsync();
+        var search = await app.Open<LocationSearchViewModel, LocationSearchViewModel.Parameters>(new());
+
+        await search.ForceSearchCommand.ExecuteAsync("loch");
+        while (!search.SearchViewModelComponent.Items.OfType<FAListDataItem>().Any())
+            await Task.Delay(20);
+        var found = search.SearchViewModelComponent.Items.OfType<FAListDataItem>().Single();
+        Assert.Equal("Loch Ness", found.CleanTitle);
+
+        await search.SearchViewModelComponent.ItemSelectedCommand.ExecuteAsync(found);
+
+        Assert.Same(home, app.Screen);
+    }
+
+    private static async Task<HelpViewModel> OpenHelpAsync(RunningApp app)
+    {
+        var home = (HomeViewModel)await app.SignInAsync();
+        var more = (MoreViewModel)home.Pages.Single(p => p.Tag == "More").ViewModel;
+        await ((IMvxAsyncCommand<MoreDataModel>)more.ItemSelectedCommand).ExecuteAsync(more.MoreItems.Single(i => i.ViewModelType == typeof(HelpViewModel)));
+        return (HelpViewModel)app.Screen;
+    }
+
+    [Fact]
+    public async Task HelpOpensTheTutorialsInTheInAppBrowserWhoseAddressCanBeCopied()
+    {
+        using var app = RunningApp.Start();
+        var help = await OpenHelpAsync(app);
+
+        await help.ItemSelectedCommand.ExecuteAsync(help.Items.Single(i => i.Item == HelpItemId.QuickTipVideoTutorials));
+        var browser = (InAppBrowserViewModel)app.Screen;
+        browser.CopyUrlCommand.Execute(null);
+
+        Assert.Equal("https://www.vimeo.com/renvarex", browser.LaunchUrl);
+        var clipboard = (Android.Content.ClipboardManager)Android.App.Application.Context.GetSystemService(Android.Content.Context.ClipboardService);
+        Assert.Equal("https://www.vimeo.com/renvarex", clipboard.PrimaryClip.GetItemAt(0).Text);
+    }
+
+    [Fact]
+    public async Task FeedbackFromHelpIsSentAndCloses()
+    {
+        using var app = RunningApp.Start();
+        var help = await OpenHelpAsync(app);
+        await help.ItemSelectedCommand.ExecuteAsync(help.Items.Single(i => i.Item == HelpItemId.Feedback));
+        var feedback = (FeedbackViewModel)app.Screen;
+
+        await feedback.SendCommand.ExecuteAsync();
+        Assert.Equal("Please tell us what you think.", feedback.ValidationMessage);
+        feedback.Message = " More lakes please ";
+        await feedback.SendCommand.ExecuteAsync();
+
+        Assert.Contains("More lakes please", app.Api.Get("/api/feedback"));
+        Assert.Same(help, app.Screen);
+    }
+
+    [Fact]
+    public async Task QaBackDoorSwitchesCycleAndOutliveARestart()
+    {
+        using var app = RunningApp.Start();
+        var backdoors = app.Resolve<IMembershipQaBackdoors>();
+        var preferences = app.Resolve<IPreferences>();
+
+        Assert.Equal(QaMembershipClaimStatus.No, backdoors.ToogleHasClaimFor(preferences, AdvertisableFeatures.AdFree));
+        Assert.Equal(QaMembershipClaimStatus.Yes, backdoors.ToogleHasClaimFor(preferences, AdvertisableFeatures.AdFree));
+        Assert.Equal(QaMembershipStatus.No, backdoors.ToogleIsAdvertisableFor(preferences, MembershipDiscoveryPlacements.VipMapBadge));
+        app.Restart();
+
+        backdoors = app.Resolve<IMembershipQaBackdoors>();
+        preferences = app.Resolve<IPreferences>();
+        Assert.Equal(QaMembershipClaimStatus.Yes, backdoors.GetHasClaimFor(preferences, AdvertisableFeatures.AdFree));
+        Assert.Equal(QaMembershipStatus.No, backdoors.GetIsAdvertisableFor(preferences, MembershipDiscoveryPlacements.VipMapBadge));
+        Assert.Equal(QaMembershipClaimStatus.Ignore, backdoors.GetHasClaimFor(preferences, AdvertisableFeatures.PostInsights));
+    }
+}
