@@ -88,7 +88,7 @@ namespace RenvaRex.Droid
             typeof(SessionTrackerActivityLifecycleListener), typeof(ToolbarMenu), typeof(Views.Maps.Utils.MarkerHelper),
             typeof(Storage), typeof(Brandable), typeof(RateUs), typeof(Controls.Banners.BannerFeedback),
             typeof(Controls.Banners.BannerAskForUpdate),
-            typeof(CurrentViewModelPresenter),
+            typeof(CurrentViewModelPresenter), typeof(PlatformDiagnosticLogger),
         };
 
         protected override IMvxAndroidViewsContainer CreateViewsContainer(Context applicationContext)
