@@ -4,6 +4,7 @@ using RenvaRex.Core.Services.Timers;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Announcements;
 using RenvaRex.Core.Utilities.Marketing;
+using RenvaRex.Core.Utilities.SessionManagement;
 
 namespace RenvaRex.Core
 {
@@ -77,6 +78,7 @@ namespace RenvaRex.Core
         /// </summary>
         public override Task Startup()
         {
+            InitializeIfRegistered<ISessionTracker>(t => t.Initialize());
             InitializeIfRegistered<IGlobalCommunicationsCoordinator>(c => c.Initialize());
             InitializeIfRegistered<IOnboardingSessionListener>(l => l.Initialize());
             InitializeIfRegistered<ISetRegionSessionListener>(l => l.Initialize());

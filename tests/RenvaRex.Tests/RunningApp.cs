@@ -7,9 +7,11 @@ using MvvmCross.ViewModels;
 using RenvaRex.ApiServer;
 using MvvmCross.Commands;
 using RenvaRex.Core.Configuration;
+using RenvaRex.Core.Models.Locations;
 using RenvaRex.Core.ViewModels.Entry;
 using RenvaRex.Core.ViewModels.Login;
 using RenvaRex.Droid;
+using RenvaRex.Droid.Services;
 
 // The program keeps its state in statics (MvvmCross, the Android host stand-in, the API settings): tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -32,23 +34,29 @@ public sealed class RunningApp : IDisposable
         DataDirectory = dataDirectory;
     }
 
-    /// <summary>Starts the program; <paramref name="seedJson"/> seeds the API stand-in first.</summary>
+    /// <summary>
+    /// Starts the program; <paramref name="seedJson"/> seeds the API stand-in first. Without a data
+    /// folder of its own the device comes with its fishing region picked in an earlier session, so the
+    /// region prompt of a new session stays away.
+    /// </summary>
     public static RunningApp Start(string seedJson = null, string dataDirectory = null)
     {
         var api = new ApiStandInServer();
         if (seedJson != null)
             api.SeedJson(seedJson);
         var app = new RunningApp(api, dataDirectory ?? Directory.CreateTempSubdirectory("renvarex-").FullName);
-        app.Launch();
+        app.Launch(regionPicked: dataDirectory == null);
         return app;
     }
 
-    private void Launch()
+    private void Launch(bool regionPicked = false)
     {
         ApiUrls.Override = new Uri(Api.BaseAddress);
         Android.App.Application.DataDirectory = DataDirectory;
         var application = new RenvaRex.Droid.Application();
         application.OnCreate();
+        if (regionPicked)
+            new PlatformPreferences().FishingRegion = new FishingRegionModel { Latitude = 59.33, Longitude = 18.07, Radius = 50 };
         Android.App.ActivityHost.Start(application, new Intent(application, typeof(SplashScreen)), -1);
     }
 

@@ -1,8 +1,9 @@
+using RenvaRex.Core.ViewModels.FishingRegion;
 using RenvaRex.Core.ViewModels.Home;
 
 namespace RenvaRex.Tests;
 
-/// <summary>The platform's preferences keep the signed-in session for the start's choice of first screen.</summary>
+/// <summary>The session: kept by the platform's preferences across a restart, and started with the program.</summary>
 public class SessionTests
 {
     [Fact]
@@ -14,5 +15,17 @@ public class SessionTests
         app.Restart();
 
         Assert.IsType<HomeViewModel>(app.Screen);
+    }
+
+    [Fact]
+    public async Task New_session_on_a_device_without_a_fishing_region_asks_for_one()
+    {
+        using var app = RunningApp.Start(dataDirectory: Directory.CreateTempSubdirectory("renvarex-").FullName);
+        await app.SignInAsync();
+
+        for (var waited = 0; waited < 5000 && app.Screen is not SetRegionHomeViewModel; waited += 50)
+            await Task.Delay(50);
+
+        Assert.IsType<SetRegionHomeViewModel>(app.Screen);
     }
 }
