@@ -87,6 +87,9 @@ namespace RenvaRex.Droid
             typeof(SessionTrackerActivityLifecycleListener), typeof(ToolbarMenu), typeof(Views.Maps.Utils.MarkerHelper),
             typeof(Storage), typeof(Brandable), typeof(RateUs), typeof(Controls.Banners.BannerFeedback),
             typeof(Controls.Banners.BannerAskForUpdate),
+            typeof(Utilities.ExternalApps.ExternalAppsService), typeof(PlatformPendingSubscriptionManager),
+            // Again after PostMenu, whose interfaces include IContextMenu: a context menu is the platform's list menu.
+            typeof(PlatformContextMenu),
         };
 
         protected override IMvxAndroidViewsContainer CreateViewsContainer(Context applicationContext)

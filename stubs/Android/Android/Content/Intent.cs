@@ -7,6 +7,7 @@ public class Intent : Java.Lang.Object, IParcelable
 {
     public const string ActionView = "android.intent.action.VIEW";
     public const string ActionSend = "android.intent.action.SEND";
+    public const string ActionSendto = "android.intent.action.SENDTO";
     public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
     public const string ActionOpenDocument = "android.intent.action.OPEN_DOCUMENT";
     public const string ActionChooser = "android.intent.action.CHOOSER";
@@ -52,6 +53,8 @@ public class Intent : Java.Lang.Object, IParcelable
 
     public ComponentName Component { get; set; }
 
+    public string Package { get; set; }
+
     public ClipData ClipData { get; set; }
 
     /// <summary>A copy of the extras, or null when there are none (as in Android).</summary>
@@ -81,6 +84,12 @@ public class Intent : Java.Lang.Object, IParcelable
     {
         Data = data;
         Type = type;
+        return this;
+    }
+
+    public Intent SetPackage(string packageName)
+    {
+        Package = packageName;
         return this;
     }
 

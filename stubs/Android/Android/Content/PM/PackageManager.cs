@@ -13,6 +13,9 @@ public class PackageManager : Java.Lang.Object
 
     public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) => new PackageInfo { PackageName = packageName };
 
+    /// <summary>No other app is installed on this host: no package has a launch intent.</summary>
+    public Intent GetLaunchIntentForPackage(string packageName) => null;
+
     /// <summary>This host has no device hardware (camera, ...): false for every feature.</summary>
     public bool HasSystemFeature(string name) => false;
 }

@@ -1,0 +1,230 @@
+using Android.App;
+using MvvmCross.Commands;
+using RenvaRex.Core.Models.Angler;
+using RenvaRex.Core.Models.Common;
+using RenvaRex.Core.Models.FAPages;
+using RenvaRex.Core.Models.Groups;
+using RenvaRex.Core.Resources;
+using RenvaRex.Core.Services;
+using RenvaRex.Core.ViewModels.AccountVerification;
+using RenvaRex.Core.ViewModels.FAPages;
+using RenvaRex.Core.ViewModels.Groups;
+using RenvaRex.Core.ViewModels.Anglers;
+using RenvaRex.Core.ViewModels.FAList;
+
+namespace RenvaRex.Tests.Jobs;
+
+public class CommunityTests
+{
+    /// <summary>Runs a command that asks for confirmation and confirms it, as the user taps the positive button.</summary>
+    private static async Task Confirm(Func<Task> command)
+    {
+        var before = Dialog.LastShown;
+        var run = command();
+        while (!(Dialog.LastShown is AlertDialog dialog && dialog != before && dialog.IsShowing))
+            await Task.Delay(10);
+        ((AlertDialog)Dialog.LastShown).Click(-1);
+        await run;
+    }
+
+    private static async Task Until(Func<bool> condition)
+    {
+        for (var i = 0; i < 500 && !condition(); i++)
+            await Task.Delay(10);
+        Assert.True(condition());
+    }
+
+    private static IEnumerable<string> Titles(IEnumerable<IFAItem> items) => items.OfType<FAListDataItem>().Select(i => i.CleanTitle);
+
+    [Fact(Timeout = 60000)]
+    public async Task AnAnglersProfileIsShownFollowedUnfollowedAndBlocked()
+    {
+        using var app = RunningApp.Start("""
+            { "/api/anglers/a2/profile": { "id": "a2", "firstName": "Ann", "lastName": "Reel", "userName": "annreel", "followerCount": 3 } }
+            """);
+        await app.SignInAsync();
+
+        var profile = await app.Open<AnglerProfileViewModel, AnglerProfileViewModel.Parameters>(
+            new AnglerProfileViewModel.Parameters { AnglerProfile = new AnglerDetailModel { Id = "a2" } });
+        Assert.Equal("@annreel", profile.UserName);
+        Assert.False(profile.IsFollowing);
+
+        await profile.MainActionCommand.ExecuteAsync();
+        Assert.True(profile.IsFollowing);
+        Assert.Equal("4", profile.FollowersCount);
+        await profile.MainActionCommand.ExecuteAsync();
+        Assert.False(profile.IsFollowing);
+        Assert.Equal(new[] { "POST /api/anglers/a2/follow", "DELETE /api/anglers/a2/follow" }, app.Api.Requests.Where(r => r.EndsWith("/follow")));
+
+        await Confirm(() => profile.ToggleBlockCommand.ExecuteAsync());
+        Assert.True(profile.IsBlocked);
+        Assert.Contains("POST /api/anglers/a2/blocked", app.Api.Requests);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task FindAnglersSuggestsAnglersAndSearchesThem()
+    {
+        using var app = RunningApp.Start("""
+            {
+              "POST /api/anglers/recommendations": [ { "id": "a3", "name": "Sam Cast", "description": "Popular" } ],
+              "/api/anglers?searchterm=ann&excludeMembersOf=": [ { "id": "a2", "fullName": "Ann Reel", "userName": "annreel" } ]
+            }
+            """);
+        await app.SignInAsync();
+
+        var find = await app.Open<FindAnglersViewModel>();
+        var suggested = Assert.IsType<SuggestedAnglersViewModel>(find.Pages[0].ViewModel);
+        suggested.ViewAppeared();
+        await Until(() => Titles(suggested.Items).Contains("Sam Cast"));
+
+        find.SearchCommand.Execute("ann");
+        await Until(() => Titles(find.SearchItems).Any());
+        Assert.Contains("Ann Reel", Titles(find.SearchItems));
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task ContactsAndFacebookAnglersAskForAccessThatThisDeviceDoesNotGive()
+    {
+        using var app = RunningApp.Start();
+        await app.SignInAsync();
+
+        var find = await app.Open<FindAnglersViewModel>();
+        var contacts = Assert.IsType<ContactsAnglersViewModel>(find.Pages[1].ViewModel);
+        contacts.ViewAppeared();
+        await Until(() => contacts.MainButtonCommand != null);
+        Assert.True(contacts.ShowMessage);
+        Assert.Equal(string.Format(Strings.Permissions_ContactsOnAppTitle, "Find"), contacts.Title);
+
+        var facebook = await app.Open<FacebookAnglersViewModel, FacebookAnglersViewModel.Parameters>(new FacebookAnglersViewModel.Parameters());
+        await facebook.ConfigureFindFacebookFriendsScreenAsync();
+        Assert.True(facebook.ShowMessage);
+        await ((IMvxAsyncCommand)facebook.MainButtonCommand).ExecuteAsync();
+        await ((IMvxAsyncCommand)facebook.InviteFacebookFriendsCommand).ExecuteAsync();
+        Assert.True(facebook.ShowMessage);
+        Assert.DoesNotContain(app.Api.Requests, r => r.Contains("list-from-facebook"));
+    }
+
+    private const string Group = """{ "id": "g1", "name": "Bass Club", "visibility": 1, "joinPolicy": 1, "membership": 5, "membersCount": 7 }""";
+
+    [Fact(Timeout = 60000)]
+    public async Task GroupsAreListedJoinedAndLeft()
+    {
+        using var app = RunningApp.Start($$"""
+            { "/api/groups/mine?includePending=True": [], "/api/groups/recommended": [ {{Group}} ], "/api/groups/g1": {{Group}} }
+            """);
+        await app.SignInAsync();
+
+        var groups = await app.Open<GroupsViewModel, GroupsViewModel.Parameters>(new GroupsViewModel.Parameters());
+        var item = groups.Items.OfType<FAListDataItem>().Single();
+        Assert.Equal("Bass Club", item.CleanTitle);
+        await groups.ItemSelectedCommand.ExecuteAsync(item);
+
+        var details = Assert.IsType<GroupDetailsViewModel>(app.Screen);
+        Assert.Equal(MembershipState.NonMember, details.Membership);
+        await details.MainActionCommand.ExecuteAsync();
+        await Until(() => details.Membership == MembershipState.Member);
+        Assert.Equal("8", details.MembersCount);
+        await Confirm(() => details.LeaveCommand.ExecuteAsync());
+        await Until(() => details.Membership == MembershipState.NonMember);
+        Assert.Equal(new[] { "POST /api/groups/g1/members/me", "DELETE /api/groups/g1/members/me" }, app.Api.Requests.Where(r => r.Contains("/members/me")));
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task AGroupIsCreatedByAVerifiedAnglerOnly()
+    {
+        using var app = RunningApp.Start("""{ "/api/groups/mine?includePending=True": [], "/api/groups/recommended": [] }""");
+        await app.SignInAsync();
+        var groups = await app.Open<GroupsViewModel, GroupsViewModel.Parameters>(new GroupsViewModel.Parameters());
+
+        await groups.CreateGroupCommand.ExecuteAsync();
+        Assert.IsType<VerifyAccountViewModel>(app.Screen);
+
+        // As if the account had been verified since (the signed-in stand-in user is not).
+        app.Resolve<IPreferences>().IsAccountVerified = true;
+        await groups.CreateGroupCommand.ExecuteAsync();
+        var create = Assert.IsType<GroupCreationBasicViewModel>(app.Screen);
+        create.GroupName = "Pike Hunters";
+        Assert.False(create.CreateCommand.CanExecute());
+        create.Description = "We fish for pike all year round on the northern lakes";
+        await create.CreateCommand.ExecuteAsync();
+
+        Assert.Contains("Pike Hunters", app.Api.Get("/api/groups"));
+        var invite = Assert.IsType<FindAnglersViewModel>(app.Screen);
+        Assert.True(invite.ShowDone);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task AGroupOwnerSeesMembersAndApprovesRequests()
+    {
+        const string owned = """{ "id": "g2", "name": "Carp Crew", "visibility": 2, "joinPolicy": 1, "membership": 4, "membersCount": 2 }""";
+        using var app = RunningApp.Start($$"""
+            {
+              "/api/groups/g2": {{owned}},
+              "/api/groups/g2/members/active": [ { "id": "a2", "fullName": "Ann Reel", "membership": 1 } ],
+              "/api/groups/g2/members/admin": [],
+              "/api/groups/g2/members/pending": [ { "id": "a3", "fullName": "Sam Cast", "membership": 2 } ]
+            }
+            """);
+        await app.SignInAsync();
+
+        var details = await app.Open<GroupDetailsViewModel, GroupDetailsViewModel.Parameters>(new GroupDetailsViewModel.Parameters { Group = new Group { Id = "g2" } });
+        await details.ShowMembersCommand.ExecuteAsync();
+        var people = Assert.IsType<GroupPeopleViewModel>(app.Screen);
+        var members = (GroupMembersViewModel)people.Pages[0].ViewModel;
+        await Until(() => Titles(members.Items).Contains("Ann Reel"));
+        var requests = (GroupDetailsRequestsViewModel)people.Pages[2].ViewModel;
+        await Until(() => Titles(requests.Items).Contains("Sam Cast"));
+
+        await requests.ApproveAllCommand.ExecuteAsync();
+        Assert.Contains("PUT /api/groups/g2/members/pending/accept", app.Api.Requests);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task BusinessPagesAreListedAndShownWithHoursAndAdmins()
+    {
+        const string page = """{ "id": "p1", "name": "Lakeside Tackle", "membership": 4, "typeOfBusinessHours": 1 }""";
+        using var app = RunningApp.Start($$"""
+            {
+              "/api/pages/mine": [ {{page}} ], "/api/pages/recommended": [], "/api/pages/p1": {{page}},
+              "/api/pages/p1/admins": [ { "id": "a2", "fullName": "Ann Reel" } ]
+            }
+            """);
+        await app.SignInAsync();
+
+        var pages = await app.Open<FAPagesViewModel>();
+        await Until(() => Titles(pages.Items).Contains("Lakeside Tackle"));
+        await pages.ItemSelectedCommand.ExecuteAsync(pages.Items.OfType<FAListDataItem>().First());
+        var details = Assert.IsType<FAPageDetailsViewModel>(app.Screen);
+        var about = (FAPageDetailAboutViewModel)details.Pages.First(p => p.ViewModelType == typeof(FAPageDetailAboutViewModel)).ViewModel;
+        await Until(() => about.OpenHours != null);
+        Assert.Equal("Always Open", about.OpenHours);
+
+        var model = new FAPage { Id = "p1", Membership = MembershipState.Owner, Owner = new FAPageAdminMember { Id = "u1" }, TypeOfBusinessHours = TypeOfBusinessHours.AlwaysOpen };
+        var hours = await app.Open<FAPageBusinessHoursViewModel, FAPageBusinessHoursViewModel.Parameters>(new FAPageBusinessHoursViewModel.Parameters { FAPage = model });
+        hours.TypeOfBusinessHours = TypeOfBusinessHours.CustomHours;
+        Assert.NotNull(model.CustomBusinessHours);
+
+        var admins = await app.Open<FAPageMembersViewModel, FAPageMembersViewModel.Parameters>(new FAPageMembersViewModel.Parameters { FAPage = model });
+        await Until(() => Titles(admins.Items).Contains("Ann Reel"));
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task ABusinessPageIsStartedWithItsDetails()
+    {
+        using var app = RunningApp.Start("""{ "/api/pages/mine": [], "/api/pages/recommended": [] }""");
+        await app.SignInAsync();
+        app.Resolve<IPreferences>().IsAccountVerified = true;
+
+        var pages = await app.Open<FAPagesViewModel>();
+        await pages.CreatePageCommand.ExecuteAsync();
+        var start = Assert.IsType<FAPageCreateGetStartedViewModel>(app.Screen);
+        await start.GetStartedCommand.ExecuteAsync();
+        var create = Assert.IsType<FAPageCreateDetailsViewModel>(app.Screen);
+        create.Name = "Lakeside Tackle";
+        create.RichDescription = "Bait, rods and reels by the lake since 1998";
+        Assert.False(create.CanExecuteNext());
+        create.Location = new RenvaRex.Core.Models.Common.Point { Latitude = 45.1, Longitude = -93.2 };
+        await create.NextCommand.ExecuteAsync();
+        Assert.IsType<FAPageTypeOfPageViewModel>(app.Screen);
+    }
+}
