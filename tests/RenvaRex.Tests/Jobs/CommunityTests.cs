@@ -7,6 +7,9 @@ using RenvaRex.Core.Models.Groups;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.ViewModels.AccountVerification;
+using RenvaRex.Core.ViewModels.Admin;
+using RenvaRex.Core.ViewModels.Admin.Utils;
+using RenvaRex.Core.ViewModels.Comments.Data;
 using RenvaRex.Core.ViewModels.FAPages;
 using RenvaRex.Core.ViewModels.Groups;
 using RenvaRex.Core.ViewModels.Anglers;
@@ -226,5 +229,46 @@ public class CommunityTests
         create.Location = new RenvaRex.Core.Models.Common.Point { Latitude = 45.1, Longitude = -93.2 };
         await create.NextCommand.ExecuteAsync();
         Assert.IsType<FAPageTypeOfPageViewModel>(app.Screen);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task AnAdminStaffPicksAPostOnceAFeedIsChosen()
+    {
+        using var app = RunningApp.Start();
+        await app.SignInAsync();
+
+        var admin = await app.Open<AdminViewModel, AdminViewModel.Parameters>(new AdminViewModel.Parameters
+        {
+            Entity = new RenvaRex.Core.Models.Catches.CatchSummaryModel { Id = "c1" },
+            Action = AdminAction.StaffPick
+        });
+        await Confirm(() => admin.SubmitCommand.ExecuteAsync());
+        Assert.Contains("required", ((AlertDialog)Dialog.LastShown).Message);
+        Assert.DoesNotContain(app.Api.Requests, r => r.Contains("/api/admin/"));
+
+        // The feed as the picker sets it.
+        ((AdminSelectItemViewModel)admin.AdminViewModelComponent.Items[1]).Value = 1;
+        await admin.SubmitCommand.ExecuteAsync();
+        Assert.Contains("POST /api/admin/posts/c1/staffpick?feed=1", app.Api.Requests);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task MentionSuggestionsOfAPageDescriptionComeFromTheSearch()
+    {
+        using var app = RunningApp.Start("""
+            { "/api/pages/mine": [], "/api/pages/recommended": [], "/api/suggestions/search": [ { "type": 3, "id": "a2", "name": "Ann Reel", "handle": "annreel" } ] }
+            """);
+        await app.SignInAsync();
+        app.Resolve<IPreferences>().IsAccountVerified = true;
+        var pages = await app.Open<FAPagesViewModel>();
+        await pages.CreatePageCommand.ExecuteAsync();
+        await ((FAPageCreateGetStartedViewModel)app.Screen).GetStartedCommand.ExecuteAsync();
+        var suggestions = ((FAPageCreateDetailsViewModel)app.Screen).SuggestionsViewModelComponent;
+
+        suggestions.SearchCommand.Execute("ann");
+        await Until(() => suggestions.Suggestions.OfType<UserSuggestionListItem>().Any(s => s.Id == "a2"));
+        var angler = suggestions.Suggestions.OfType<UserSuggestionListItem>().Single(s => s.Id == "a2");
+        Assert.Equal("Ann Reel", angler.Name.ToString());
+        Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/suggestions/search?searchText=ann"));
     }
 }

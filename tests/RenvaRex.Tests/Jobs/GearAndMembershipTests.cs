@@ -1,0 +1,173 @@
+using Android.App;
+using RenvaRex.Core.Enums;
+using RenvaRex.Core.Models.Brands;
+using RenvaRex.Core.Models.TackleGear;
+using RenvaRex.Core.Resources;
+using RenvaRex.Core.Services;
+using RenvaRex.Core.Services.Memberships;
+using RenvaRex.Core.Utilities.Extensions;
+using RenvaRex.Core.ViewModels.Brands;
+using RenvaRex.Core.ViewModels.Discounts;
+using RenvaRex.Core.ViewModels.Discounts.Data;
+using RenvaRex.Core.ViewModels.FAList;
+using RenvaRex.Core.ViewModels.FAPages;
+using RenvaRex.Core.ViewModels.Insights;
+using RenvaRex.Core.ViewModels.Insights.Utils;
+using RenvaRex.Core.ViewModels.Reviews;
+using RenvaRex.Core.ViewModels.Reviews.Utilities;
+using RenvaRex.Core.ViewModels.TackleGear;
+using RenvaRex.Core.ViewModels.TackleGear.Utils;
+
+namespace RenvaRex.Tests.Jobs;
+
+public class GearAndMembershipTests
+{
+    private static async Task Until(RunningApp app, Func<bool> condition)
+    {
+        for (var i = 0; i < 500 && !condition(); i++)
+            await Task.Delay(10);
+        Assert.True(condition(), string.Join("\n", app.Api.Requests));
+    }
+
+    /// <summary>Runs a command that shows a dialog and taps its positive button; returns the dialog.</summary>
+    private static async Task<AlertDialog> Answer(Func<Task> command)
+    {
+        var before = Dialog.LastShown;
+        var run = command();
+        while (!(Dialog.LastShown is AlertDialog dialog && dialog != before && dialog.IsShowing) && !run.IsCompleted)
+            await Task.Delay(10);
+        var shown = Assert.IsType<AlertDialog>(Dialog.LastShown);
+        shown.Click(-1);
+        await run;
+        return shown;
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task BrandsAreListedAndAMissingBrandIsReported()
+    {
+        using var app = RunningApp.Start("""
+            { "/api/brands/promoted": [ { "id": "b1", "name": "Reel Co" } ], "POST /api/missingreports/brands": "r1" }
+            """);
+        await app.SignInAsync();
+
+        var brands = await app.Open<BrandsSearchListViewModel, BrandsSearchListViewModel.Parameters>(
+            new BrandsSearchListViewModel.Parameters { BrandType = BrandType.Sponsors, EntityId = "p1", EntityType = EntityType.Page });
+        await Until(app, () => brands.Items.OfType<FAListDataItem>().Any(i => i.CleanTitle == "Reel Co"));
+
+        await brands.ReportMissingCommand.ExecuteAsync();
+        var report = Assert.IsType<BrandReportMissingViewModel>(app.Screen);
+        Assert.False(report.SubmitCommand.CanExecute());
+        report.BrandName = "Lure Works";
+        report.Website = "https://lureworks.example";
+        await report.SubmitCommand.ExecuteAsync();
+        Assert.Contains("Lure Works", app.Api.Get("/api/missingreports/brands"));
+        Assert.IsNotType<BrandReportMissingViewModel>(app.Screen);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task AProductsReviewsAreReadAndOneIsWritten()
+    {
+        var reviews = "/api/" + EntityType.TackleGearProduct.ToPluralRouteString() + "/t1/reviews";
+        using var app = RunningApp.Start($$"""
+            { "{{reviews}}": [ { "id": "r1", "rating": 5, "text": "Casts a mile and never tangles.", "user": { "id": "a2", "fullName": "Ann Reel" } } ] }
+            """);
+        await app.SignInAsync();
+        app.Resolve<IPreferences>().IsAccountVerified = true;
+
+        var product = await app.Open<TackleGearOverviewViewModel, TackleGearOverviewViewModel.Parameters>(
+            new TackleGearOverviewViewModel.Parameters { Product = new TackleGearProduct { Id = "t1" } });
+        var list = product.ReviewsListViewModelComponent;
+        await Until(app, () => list.Items.OfType<UserReviewItemViewModel>().Any(r => r.Text == "Casts a mile and never tangles."));
+
+        var writing = list.CreateReviewCommand.ExecuteAsync(4);
+        await Until(app, () => app.Screen is CreateReviewViewModel);
+        var create = (CreateReviewViewModel)app.Screen;
+        create.ReviewText.Value = "Great spinner for summer bass, holds up well.";
+        create.PostReviewCommand.Execute();
+        await writing;
+        Assert.Contains("Great spinner for summer bass", app.Api.Get(reviews));
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task TheTackleBoxListsTheAnglersGear()
+    {
+        using var app = RunningApp.Start("""
+            { "/api/v1/tackleGear": { "status": 0, "result": [ { "id": "t1", "category": { "id": 1, "description": "Lures" }, "product": { "id": "t1", "description": "Bass Spinner" }, "manufacturer": { "id": "m1", "description": "Reel Co" } } ] } }
+            """);
+        await app.SignInAsync();
+
+        var box = await app.Open<TackleBoxViewModel>();
+        await Until(app, () => box.Items.OfType<GearSummaryItemViewModel>().Any());
+        Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/v1/tackleGear?UserId=u1"));
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task DiscountsAreListedShownAndRedeemed()
+    {
+        using var app = RunningApp.Start("""
+            {
+              "/api/discounts/offers": [ { "discountId": "d1", "title": "20% off reels" } ],
+              "/api/discounts/coupons": [],
+              "/api/discounts/d1": { "discountId": "d1", "title": "20% off reels" },
+              "POST /api/discounts/d1/redeem": { "discountId": "d1", "title": "20% off reels", "remainingCount": 0 }
+            }
+            """);
+        await app.SignInAsync();
+
+        var discounts = await app.Open<DiscountsViewModel>();
+        var offers = (DiscountsListViewModel)discounts.Pages[0].ViewModel;
+        await Until(app, () => offers.Items.OfType<IDiscountListItem>().Any());
+        await offers.ItemSelectedCommand.ExecuteAsync(offers.Items.OfType<IDiscountListItem>().First());
+        var details = Assert.IsType<DiscountDetailsViewModel>(app.Screen);
+        Assert.Equal("20% off reels", details.Discount.Title);
+        await details.RedeemCommand.ExecuteAsync();
+        Assert.Equal(0, details.Discount.RemainingCount);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task TheVipUpgradeReachesTheStoreWhichSellsNothingAndTheFeatureStaysLocked()
+    {
+        using var app = RunningApp.Start();
+        await app.SignInAsync();
+        var membership = app.Resolve<IMembershipLevelService>();
+        Assert.True(membership.IsAdvertisable(MembershipDiscoveryPlacements.VipMapBadge));
+
+        var alert = await Answer(() => membership.NavigateToUpgradeOverviewAsync(Feature.ExactPostLocation, MembershipDiscoveryPlacements.VipMapBadge));
+
+        Assert.Equal(Strings.PurchaseNotSupportedDescription, alert.Message);
+        Assert.False(membership.IsEnabled(MembershipType.VIP));
+        Assert.False(membership.IsEnabled(Feature.ExactPostLocation));
+        Assert.Null(membership.VipSubscription);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task APagesInsightsAreShownFromItsDetails()
+    {
+        const string page = """{ "id": "p1", "name": "Lakeside Tackle", "membership": 4 }""";
+        using var app = RunningApp.Start($$"""
+            { "/api/pages/p1": {{page}}, "/api/analytics/pages/p1": { "pageViews": 4242, "newFollowers": 17 } }
+            """);
+        await app.SignInAsync();
+
+        var details = await app.Open<FAPageDetailsViewModel, FAPageDetailsViewModel.Parameters>(
+            new FAPageDetailsViewModel.Parameters { FAPage = new RenvaRex.Core.Models.FAPages.FAPage { Id = "p1" } });
+        Assert.True(details.ShowInsightsButton);
+        details.ShowInsightsCommand.Execute();
+        await Until(app, () => app.Screen is InsightsViewModel);
+        var insights = (InsightsViewModel)app.Screen;
+        await Until(app, () => insights.Items.OfType<InsightsListItem>().Any(i => i.Value == 4242.ToString("N0")));
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task TackleGearProductsAreSearchedForTheTypedTerm()
+    {
+        using var app = RunningApp.Start("""
+            { "/tgproducts/search": { "status": 0, "result": { "items": [ { "id": "t1", "title": "Bass Spinner", "category": { "id": 1, "description": "Lures" }, "manufacturer": { "id": "m1", "description": "Reel Co" } } ] } } }
+            """);
+        await app.SignInAsync();
+
+        var gear = await app.Open<TackleGearCategoriesViewModel, RenvaRex.Core.ViewModels.TackleGear.Parameters>(new RenvaRex.Core.ViewModels.TackleGear.Parameters());
+        gear.SearchMediator.SearchCommand.Execute("spinner");
+        await Until(app, () => app.Api.Requests.Any(r => r.StartsWith("GET /tgproducts/search?searchText=spinner&userId=u1")));
+    }
+}
