@@ -8,7 +8,7 @@ namespace RenvaRex.Droid.Views
     /// <summary>
     /// Base activity of the app's screens: an MvvmCross activity of its view model whose toolbar
     /// navigation button (and any view it is the click listener of) runs the view model's
-    /// BackCommand.
+    /// BackCommand; the answer to a permission request goes on to the permissions service.
     /// </summary>
     public abstract class BaseView<TViewModel> : MvxActivity<TViewModel>, View.IOnClickListener
         where TViewModel : BaseViewModel
@@ -43,6 +43,15 @@ namespace RenvaRex.Droid.Views
         public virtual void OnClick(View v)
         {
             ViewModel?.BackCommand?.Execute();
+        }
+
+        /// <summary>
+        /// Hands the answer to a permission request to the permissions service, which waits for it.
+        /// </summary>
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults)
+        {
+            base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+            Services.DevicePermissionsService.OnRequestPermissionsResult(requestCode, permissions, grantResults);
         }
     }
 }

@@ -97,6 +97,8 @@ public class CommunityTests
         await Until(() => contacts.MainButtonCommand != null);
         Assert.True(contacts.ShowMessage);
         Assert.Equal(string.Format(Strings.Permissions_ContactsOnAppTitle, "Find"), contacts.Title);
+        await ((IMvxAsyncCommand)contacts.MainButtonCommand).ExecuteAsync();
+        Assert.Equal(Strings.Permissions_ContactsOnSettingsTitle, contacts.Title);
 
         var facebook = await app.Open<FacebookAnglersViewModel, FacebookAnglersViewModel.Parameters>(new FacebookAnglersViewModel.Parameters());
         await facebook.ConfigureFindFacebookFriendsScreenAsync();

@@ -159,7 +159,7 @@ public class GearAndMembershipTests
     }
 
     [Fact(Timeout = 60000)]
-    public async Task TackleGearProductsAreSearchedForTheTypedTerm()
+    public async Task TackleGearProductsAreSearchedAndOneIsOpened()
     {
         using var app = RunningApp.Start("""
             { "/tgproducts/search": { "status": 0, "result": { "items": [ { "id": "t1", "title": "Bass Spinner", "category": { "id": 1, "description": "Lures" }, "manufacturer": { "id": "m1", "description": "Reel Co" } } ] } } }
@@ -168,6 +168,11 @@ public class GearAndMembershipTests
 
         var gear = await app.Open<TackleGearCategoriesViewModel, RenvaRex.Core.ViewModels.TackleGear.Parameters>(new RenvaRex.Core.ViewModels.TackleGear.Parameters());
         gear.SearchMediator.SearchCommand.Execute("spinner");
-        await Until(app, () => app.Api.Requests.Any(r => r.StartsWith("GET /tgproducts/search?searchText=spinner&userId=u1")));
+        await Until(app, () => gear.TackleSearchMediator.SearchItems.OfType<GearSummaryItemViewModel>().Any(i => i.GearSummary.Id == "t1"));
+        Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /tgproducts/search?searchText=spinner&userId=u1"));
+
+        gear.TackleSearchMediator.SearchItemSelectedCommand.Execute(gear.TackleSearchMediator.SearchItems.OfType<GearSummaryItemViewModel>().First());
+        await Until(app, () => app.Screen is TackleGearOverviewViewModel);
+        Assert.Equal("t1", ((TackleGearOverviewViewModel)app.Screen).Product.Id);
     }
 }

@@ -76,6 +76,7 @@ public class DetailsNavigationService : IDetailsNavigationService
             case EntityType.FishSpecies:
                 return _navigationService.Navigate<PagedFishSpeciesDetailViewModel, PagedFishSpeciesDetailViewModel.Parameters>(
                     new PagedFishSpeciesDetailViewModel.Parameters(entity.Id, name, null));
+            case EntityType.TackleGear:
             case EntityType.TackleGearProduct:
                 return _navigationService.Navigate<TackleGearOverviewViewModel, TackleGearOverviewViewModel.Parameters>(new TackleGearOverviewViewModel.Parameters
                 {
