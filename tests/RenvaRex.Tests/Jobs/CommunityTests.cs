@@ -65,6 +65,25 @@ public class CommunityTests
     }
 
     [Fact(Timeout = 60000)]
+    public async Task AFollowTheServerRefusesLeavesTheAnglerUnfollowed()
+    {
+        using var app = RunningApp.Start("""
+            {
+              "/api/anglers/a2/profile": { "id": "a2", "firstName": "Ann", "followerCount": 3 },
+              "POST /api/anglers/a2/follow": { "$status": 500, "$body": { "errorCode": "X" } }
+            }
+            """);
+        await app.SignInAsync();
+
+        var profile = await app.Open<AnglerProfileViewModel, AnglerProfileViewModel.Parameters>(
+            new AnglerProfileViewModel.Parameters { AnglerProfile = new AnglerDetailModel { Id = "a2" } });
+        await profile.MainActionCommand.ExecuteAsync();
+
+        Assert.False(profile.IsFollowing);
+        Assert.Equal("3", profile.FollowersCount);
+    }
+
+    [Fact(Timeout = 60000)]
     public async Task FindAnglersSuggestsAnglersAndSearchesThem()
     {
         using var app = RunningApp.Start("""
@@ -132,6 +151,21 @@ public class CommunityTests
         await Confirm(() => details.LeaveCommand.ExecuteAsync());
         await Until(() => details.Membership == MembershipState.NonMember);
         Assert.Equal(new[] { "POST /api/groups/g1/members/me", "DELETE /api/groups/g1/members/me" }, app.Api.Requests.Where(r => r.Contains("/members/me")));
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task AnInviteOnlyGroupIsNotJoinedFromItsDetails()
+    {
+        using var app = RunningApp.Start("""
+            { "/api/groups/g3": { "id": "g3", "name": "Secret Spot", "visibility": 2, "joinPolicy": 2, "membership": 5 } }
+            """);
+        await app.SignInAsync();
+
+        var details = await app.Open<GroupDetailsViewModel, GroupDetailsViewModel.Parameters>(new GroupDetailsViewModel.Parameters { Group = new Group { Id = "g3" } });
+        await details.MainActionCommand.ExecuteAsync();
+
+        Assert.Equal(MembershipState.NonMember, details.Membership);
+        Assert.DoesNotContain(app.Api.Requests, r => r.Contains("/members/me"));
     }
 
     [Fact(Timeout = 60000)]
