@@ -79,6 +79,11 @@ public class GearAndMembershipTests
         var list = product.ReviewsListViewModelComponent;
         await Until(app, () => list.Items.OfType<UserReviewItemViewModel>().Any(r => r.Text == "Casts a mile and never tangles."));
 
+        list.SeeAllReviewsCommand.Execute();
+        await Until(app, () => app.Screen is EntityReviewsViewModel);
+        var all = ((EntityReviewsViewModel)app.Screen).ReviewsListViewModelComponent;
+        await Until(app, () => all.Items.OfType<UserReviewItemViewModel>().Any());
+
         var writing = list.CreateReviewCommand.ExecuteAsync(4);
         await Until(app, () => app.Screen is CreateReviewViewModel);
         var create = (CreateReviewViewModel)app.Screen;
@@ -89,14 +94,16 @@ public class GearAndMembershipTests
     }
 
     [Fact(Timeout = 60000)]
-    public async Task TheTackleBoxListsTheAnglersGear()
+    public async Task TheOwnProfilesTackleBoxListsTheAnglersGear()
     {
         using var app = RunningApp.Start("""
-            { "/api/v1/tackleGear": { "status": 0, "result": [ { "id": "t1", "category": { "id": 1, "description": "Lures" }, "product": { "id": "t1", "description": "Bass Spinner" }, "manufacturer": { "id": "m1", "description": "Reel Co" } } ] } }
+            { "/api/anglers/u1/profile": { "id": "u1", "firstName": "Me" }, "/api/v1/tackleGear": { "status": 0, "result": [ { "id": "t1", "category": { "id": 1, "description": "Lures" }, "product": { "id": "t1", "description": "Bass Spinner" }, "manufacturer": { "id": "m1", "description": "Reel Co" } } ] } }
             """);
         await app.SignInAsync();
 
-        var box = await app.Open<TackleBoxViewModel>();
+        var profile = await app.Open<RenvaRex.Core.ViewModels.Anglers.AnglerProfileViewModel, RenvaRex.Core.ViewModels.Anglers.AnglerProfileViewModel.Parameters>(
+            new RenvaRex.Core.ViewModels.Anglers.AnglerProfileViewModel.Parameters { AnglerProfile = new RenvaRex.Core.Models.Angler.AnglerDetailModel { Id = "u1" } });
+        var box = (TackleBoxViewModel)profile.Pages.Single(p => p.ViewModelType == typeof(TackleBoxViewModel)).ViewModel;
         await Until(app, () => box.Items.OfType<GearSummaryItemViewModel>().Any());
         Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/v1/tackleGear?UserId=u1"));
     }
