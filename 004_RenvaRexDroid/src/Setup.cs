@@ -89,6 +89,7 @@ namespace RenvaRex.Droid
             typeof(Storage), typeof(Brandable), typeof(RateUs), typeof(Controls.Banners.BannerFeedback),
             typeof(Controls.Banners.BannerAskForUpdate),
             typeof(CurrentViewModelPresenter), typeof(PlatformDiagnosticLogger),
+            typeof(Utilities.ExternalApps.ExternalAppsService), typeof(PlatformPendingSubscriptionManager),
         };
 
         protected override IMvxAndroidViewsContainer CreateViewsContainer(Context applicationContext)
