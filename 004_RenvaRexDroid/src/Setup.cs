@@ -87,6 +87,13 @@ namespace RenvaRex.Droid
             typeof(SessionTrackerActivityLifecycleListener), typeof(ToolbarMenu), typeof(Views.Maps.Utils.MarkerHelper),
             typeof(Storage), typeof(Brandable), typeof(RateUs), typeof(Controls.Banners.BannerFeedback),
             typeof(Controls.Banners.BannerAskForUpdate),
+            typeof(BlobMediaUploader),
+            typeof(Services.Medias.PlatformMediaPermissionsService),
+            typeof(Services.Medias.PlatformEditMediaService),
+            typeof(Services.Medias.PlatformActionsMediaPickerBuilder),
+            // Again last: PostMenu, a context menu too, is registered above for its IPostMenu, and the
+            // screens' IContextMenu stays the plain platform one.
+            typeof(PlatformContextMenu),
         };
 
         protected override IMvxAndroidViewsContainer CreateViewsContainer(Context applicationContext)

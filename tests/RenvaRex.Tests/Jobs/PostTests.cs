@@ -1,0 +1,150 @@
+using Android.App;
+using RenvaRex.Core.Enums;
+using RenvaRex.Core.Models.Imaging;
+using RenvaRex.Core.Models.Text;
+using RenvaRex.Core.Services;
+using RenvaRex.Core.ViewModels.Comments;
+using RenvaRex.Core.ViewModels.Comments.Data;
+using RenvaRex.Core.ViewModels.FAList;
+using RenvaRex.Core.ViewModels.Likes;
+using RenvaRex.Core.ViewModels.Medias;
+using RenvaRex.Core.ViewModels.Post;
+
+namespace RenvaRex.Tests.Jobs;
+
+public class PostTests
+{
+    private const string Catch = """
+        {"id":"p1","type":4,"userId":"u2","identityId":"u2","identityName":"Other Angler","identityType":0,
+         "title":"Pike","likesCount":2,"commentsCount":1,"privacy":{"type":1},"publishedDate":1700000000}
+        """;
+
+    private const string Comments = """
+        {"status":0,"result":[{"id":"c1","identityId":"u3","identityName":"Ann Reel","identityType":0,"contents":{"text":"Nice fish"}}],
+         "pagination":{"hasMoreOlderResults":false,"hasMoreNewerResults":false}}
+        """;
+
+    private static string Seed(params (string Path, string Json)[] answers) =>
+        "{" + string.Join(",", answers.Select(a => $"\"{a.Path}\":{a.Json}")) + "}";
+
+    /// <summary>Waits for the program to show a dialog and taps its positive (-1) or negative (-2) button.</summary>
+    private static async Task AnswerDialogAsync(int button)
+    {
+        for (var i = 0; i < 200 && (Dialog.LastShown as AlertDialog)?.IsShowing != true; i++)
+            await Task.Delay(20);
+        Assert.True(((AlertDialog)Dialog.LastShown).Click(button));
+    }
+
+    private static async Task<T> WaitForAsync<T>(Func<T> read)
+    {
+        for (var i = 0; i < 250 && EqualityComparer<T>.Default.Equals(read(), default); i++)
+            await Task.Delay(20);
+        return read();
+    }
+
+    private static async Task<CommentsViewModel> OpenCommentsAsync(RunningApp app)
+    {
+        await app.SignInAsync();
+        app.Resolve<IPreferences>().IsAccountVerified = true;
+        var detail = await app.Open<PostDetailViewModel, PostDetailViewModel.Parameters>(new() { PostId = "p1", PostType = EntityType.Catch });
+        await detail.ShowCommentsCommand.ExecuteAsync();
+        return Assert.IsType<CommentsViewModel>(app.Screen);
+    }
+
+    [Fact(Skip = "The detail screen's builder needs IMarkerHelper, which another helper writes")]
+    public async Task PostDetailIsLikedReportedSharedAndDeletedByItsAuthor()
+    {
+        var own = Catch.Replace("\"p1\"", "\"p2\"").Replace("\"u2\"", "\"u1\"");
+        using var app = RunningApp.Start(Seed(("/api/catches/p1", Catch), ("/api/catches/p2", own), ("POST /api/catches/p1/like", "true"), ("POST /api/catches/p1/report", "\"r1\"")));
+        await app.SignInAsync();
+
+        var detail = await app.Open<PostDetailViewModel, PostDetailViewModel.Parameters>(new() { PostId = "p1", PostType = EntityType.Catch });
+        await detail.ToggleLikeCommand.ExecuteAsync();
+        Assert.True(detail.Post.Liked);
+        Assert.True(detail.Post.ShowLikesCount);
+        Assert.Contains("POST /api/catches/p1/like", app.Api.Requests);
+
+        await detail.ReportCommand.ExecuteAsync();
+        var report = Assert.IsType<ReportIssueViewModel>(app.Screen);
+        report.ReasonType = 1;
+        report.Reason = "spam";
+        await report.SubmitCommand.ExecuteAsync();
+        Assert.Contains("spam", app.Api.Get("/api/catches/p1/report"));
+
+        await detail.ShareCommand.ExecuteAsync();
+        await Assert.IsType<PostShareTypeSelectionViewModel>(app.Screen).ShareToFeedCommand.ExecuteAsync();
+        await Assert.IsType<PostShareCreateDetailsViewModel>(app.Screen).DoneCommand.ExecuteAsync();
+        Assert.Contains("\"p1\"", app.Api.Get("/api/posts"));
+
+        var mine = await app.Open<PostDetailViewModel, PostDetailViewModel.Parameters>(new() { PostId = "p2", PostType = EntityType.Catch });
+        var deleting = mine.DeleteCommand.ExecuteAsync();
+        await AnswerDialogAsync(-1);
+        await deleting;
+        Assert.Contains("DELETE /api/catches/p2", app.Api.Requests);
+        Assert.NotSame(mine, app.Screen);
+    }
+
+    [Fact]
+    public async Task LikesListShowsWhoLikedThePost()
+    {
+        using var app = RunningApp.Start(Seed(("/api/v1/likes", """{"status":0,"result":[{"id":"u3","fullName":"Ann Reel"},{"id":"u4","fullName":"Bob Cast"}]}""")));
+        await app.SignInAsync();
+
+        var likes = await app.Open<LikesListViewModel, LikesListViewModel.Parameters>(new() { PostId = "p1", PostType = EntityType.Catch });
+
+        Assert.Contains("GET /api/v1/likes?postId=p1&postType=4&numberOfItems=50&token=&numberOfItems=50", app.Api.Requests);
+        Assert.Equal(2, likes.Items.OfType<FAListDataItem>().Count());
+    }
+
+    [Fact(Skip = "The comments screen's ad needs IAdsLoaderLogger, which another helper writes")]
+    public async Task CommentIsWrittenMentioningAnotherCommenter()
+    {
+        using var app = RunningApp.Start(Seed(("/api/catches/p1", Catch), ("/api/v1/comment", Comments), ("POST /api/v1/comment", """{"status":0,"result":"c2"}""")));
+        var comments = await OpenCommentsAsync(app);
+        Assert.Single(comments.CommentsListItems);
+
+        var ann = comments.SuggestionsViewModelComponent.Suggestions.OfType<ISuggestionListItem>().Single(s => s.Id == "u3");
+        await comments.PostTextCommand.ExecuteAsync(new RichText { Text = "@Ann Reel thanks", Mentions = new[] { ann.AsEntity() } });
+
+        Assert.Contains("POST /api/v1/comment?postId=p1", app.Api.Requests);
+        Assert.Contains("\"u3\"", app.Api.Get("/api/v1/comment"));
+        Assert.Equal(2, comments.CommentsListItems.Count);
+    }
+
+    [Fact(Skip = "The comments screen's ad needs IAdsLoaderLogger, which another helper writes")]
+    public async Task CommentPhotoIsUploadedThroughTheMediaOutbox()
+    {
+        var photo = Path.Combine(Path.GetTempPath(), $"renvarex-{Guid.NewGuid():N}.jpg");
+        File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+        using var app = RunningApp.Start(Seed(("/api/catches/p1", Catch), ("/api/v1/comment", Comments), ("POST /api/v1/comment", """{"status":0,"result":"c2"}""")));
+        var comments = await OpenCommentsAsync(app);
+
+        comments.Media = new Media { Id = "m1", Type = MediaTypes.Photo, LocalImageItem = new LocalMedia { IdOrPath = "file://" + photo, MimeType = "image/jpeg" } };
+        await comments.PostTextCommand.ExecuteAsync(new RichText { Text = "My photo" });
+
+        var posted = comments.CommentsListItems.Last();
+        Assert.True(await WaitForAsync(() => !posted.MediaUploadInProgress));
+        Assert.False(posted.FailedImageUpload);
+        Assert.Contains("POST /api/blobs/comments/p1_c2", app.Api.Requests);
+        File.Delete(photo);
+    }
+
+    [Fact(Skip = "The comments screen's ad needs IAdsLoaderLogger, which another helper writes")]
+    public async Task CommentGifIsPickedFromGiphyAndPostedWithoutUpload()
+    {
+        using var app = RunningApp.Start(Seed(("/api/catches/p1", Catch), ("/api/v1/comment", Comments), ("POST /api/v1/comment", """{"status":0,"result":"c2"}"""),
+            ("/v1/gifs/trending", """{"data":[{"id":"g1","images":{}}],"pagination":{"total_count":1,"count":1,"offset":0}}""")));
+        var comments = await OpenCommentsAsync(app);
+
+        comments.PickGifCommand.Execute();
+        var giphy = await WaitForAsync(() => app.Screen as GiphyMediaPickerViewModel);
+        var gif = await WaitForAsync(() => giphy.Medias.OfType<Media>().FirstOrDefault());
+        giphy.ItemSelectedCommand.Execute(gif);
+        await WaitForAsync(() => comments.Media);
+        await comments.PostTextCommand.ExecuteAsync(new RichText { Text = "lol" });
+
+        Assert.Equal("g1", comments.CommentsListItems.Last().Medias.Single().Id);
+        Assert.Contains("\"g1\"", app.Api.Get("/api/v1/comment"));
+        Assert.DoesNotContain(app.Api.Requests, r => r.Contains("/api/blobs/"));
+    }
+}
