@@ -90,6 +90,8 @@ namespace RenvaRex.Droid
             typeof(Controls.Banners.BannerAskForUpdate),
             typeof(CurrentViewModelPresenter), typeof(PlatformDiagnosticLogger),
             typeof(Utilities.ExternalApps.ExternalAppsService), typeof(PlatformPendingSubscriptionManager),
+            typeof(BlobMediaUploader), typeof(Services.Medias.PlatformMediaPermissionsService),
+            typeof(Services.Medias.PlatformEditMediaService), typeof(Services.Medias.PlatformActionsMediaPickerBuilder),
         };
 
         protected override IMvxAndroidViewsContainer CreateViewsContainer(Context applicationContext)
