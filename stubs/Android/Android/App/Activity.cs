@@ -51,6 +51,9 @@ public class Activity : ContextThemeWrapper
 
     public bool IsDestroyed => State == LifecycleState.Destroyed;
 
+    /// <summary>The process the activity was started in (ActivityHost counts them).</summary>
+    internal int Process { get; set; }
+
     public virtual Window Window => _window ??= new Window(this);
 
     /// <summary>The frame (id android.R.id.content) in the window's decor view that the content view is put in.</summary>

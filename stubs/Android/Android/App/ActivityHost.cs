@@ -7,6 +7,10 @@ namespace Android.App;
 public static class ActivityHost
 {
     static readonly List<(Activity Activity, Activity Caller, int RequestCode)> _stack = new();
+    static int _process;
+
+    /// <summary>Whether the activity ran in a process that has ended (ActivityHost.Reset).</summary>
+    internal static bool HasEnded(Activity activity) => activity.Process != _process;
 
     /// <summary>The activity on top of the back stack, or null.</summary>
     public static Activity Top
@@ -48,6 +52,7 @@ public static class ActivityHost
 
         var activity = (Activity)Activator.CreateInstance(type);
         activity.Intent = intent;
+        activity.Process = _process;
         lock (_stack)
             _stack.Add((activity, caller as Activity, requestCode));
         activity.PerformCreate(null);
@@ -63,12 +68,16 @@ public static class ActivityHost
         return activity;
     }
 
-    /// <summary>The process ends: the back stack is dropped without running any lifecycle, and the
-    /// shared preferences read into memory with it (their files stay).</summary>
+    /// <summary>The process ends: the back stack is dropped without running any lifecycle (its
+    /// activities can show nothing more), and the shared preferences read into memory with it (their
+    /// files stay).</summary>
     public static void Reset()
     {
         lock (_stack)
+        {
+            _process++;
             _stack.Clear();
+        }
         Android.Content.SharedPreferences.DropAll();
     }
 

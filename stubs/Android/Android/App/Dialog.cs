@@ -65,8 +65,11 @@ public class Dialog : Java.Lang.Object, IDialogInterface
     /// <summary>The dialog shown last (whether still showing or not), so a test can find and answer it.</summary>
     public static Dialog LastShown { get; private set; }
 
+    /// <summary>A dialog on an activity of a process that has ended is not shown.</summary>
     public virtual void Show()
     {
+        if (Context is Activity activity && ActivityHost.HasEnded(activity))
+            return;
         IsShowing = true;
         LastShown = this;
     }
