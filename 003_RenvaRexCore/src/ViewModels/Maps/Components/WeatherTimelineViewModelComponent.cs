@@ -52,16 +52,14 @@ public class WeatherTimelineViewModelComponent : BaseViewModelComponent, IWeathe
     private TimelineSettings? _timelineSettings;
     private DiscoverMapViewModel _viewModel;
 
-    /// <summary>
-    /// The setter does nothing, so assigning this property never changes _showTimeline or raises a
-    /// change.
-    /// </summary>
     public bool ShowTimelineControl
     {
         get => _showTimeline;
 
         set
         {
+            if (SetProperty(ref _showTimeline, value))
+                OnVisibilityChanged?.Invoke(this, EventArgs.Empty);
         }
     }
     public FAObservableCollection<TagListItem> SelectedLayers { get; } = new();

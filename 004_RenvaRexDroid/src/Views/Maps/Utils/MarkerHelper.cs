@@ -6,9 +6,10 @@ using Android.Graphics;
 namespace RenvaRex.Droid.Views.Maps.Utils
 {
     /// <summary>
-    /// Maps map entity types to pin drawables and cluster colors.
+    /// Maps map entity types to pin drawables and cluster colors; the drawable names are also
+    /// Core's pin image names.
     /// </summary>
-    public class MarkerHelper : IMarkerHelper
+    public class MarkerHelper : IMarkerHelper, global::RenvaRex.Core.Utilities.Maps.IMarkerHelper
     {
         private readonly IMapHelper _mapHelper;
 
@@ -52,6 +53,9 @@ namespace RenvaRex.Droid.Views.Maps.Utils
             // Null means the type has no pin image. Callers must handle this.
             return null;
         }
+
+        string global::RenvaRex.Core.Utilities.Maps.IMarkerHelper.GetUnselectedImageName(EntityType entityType)
+            => GetUnselectedImageDrawableName(entityType);
 
         /// <summary>
         /// Must stay in step with GetUnselectedImageDrawableName. This version returns a resource
