@@ -5,7 +5,11 @@ using RenvaRex.Core.Models.Maps;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Maps;
+using RenvaRex.Core.ViewModels.CatchStats;
+using RenvaRex.Core.ViewModels.CatchStats.Data;
+using RenvaRex.Core.ViewModels.CatchStats.Strategies;
 using RenvaRex.Core.ViewModels.FAList;
+using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.ViewModels.Home;
 using RenvaRex.Core.ViewModels.Maps;
 using RenvaRex.Core.ViewModels.Maps.Utils;
@@ -147,5 +151,89 @@ public class MapModesTests
         ((AlertDialog)Dialog.LastShown).Click(-1);
         await deleting;
         Assert.Contains("DELETE /api/mapmodes/mine", app.Api.Requests);
+    }
+}
+
+public class CatchStatsTests
+{
+    [Fact]
+    public async Task CatchIntelShowsTotalsHighlightsASpeciesAndReloadsWithFilters()
+    {
+        using var app = RunningApp.Start("""
+        {
+          "/api/anglers/u1/catchstats/overview": { "daysFished": 3, "totalFishCaught": 7, "totalUniqueByDimension": 2 },
+          "/api/anglers/u1/catchstats/count": {},
+          "/api/anglers/u1/catchstats": [ { "id": "pike", "name": "Pike", "total": 5 }, { "id": "perch", "name": "Perch", "total": 2 } ]
+        }
+        """);
+        await app.SignInAsync();
+        var bundle = new CatchStatsEntityStrategyBundle { DataEntityType = EntityType.Catch, ParentEntityType = EntityType.User, EntityId = "u1" };
+        var intel = await app.Open<CatchIntelViewModel, CatchIntelViewModel.Parameters>(new() { CatchStatsStrategyBundle = bundle });
+        var stats = intel.CatchStatsViewModelComponent;
+        await MapsAndFishingDataTests.Until(() => stats.Items.Count == 2 && !stats.IsLoadingOverview);
+        Assert.Equal(("3", "7", "2"), (stats.DaysFished, stats.TotalFishCaught, stats.UniqueByDimension));
+
+        await stats.ItemSelectedCommand.ExecuteAsync(stats.Items.OfType<ICatchStatsListItem>().First() as IListItem);
+        Assert.True(stats.HasHighlightsAppliedToCurrentDimension);
+
+        var filtering = intel.ChangeFiltersCommand.ExecuteAsync();
+        var filters = (CatchFiltersViewModel)app.Screen;
+        filters.ChangeTrophyCatchCommand.Execute("true");
+        await filters.DoneCommand.ExecuteAsync();
+        await filtering;
+        Assert.True(intel.HasFiltersApplied);
+        await MapsAndFishingDataTests.Until(() => app.Api.Requests.Contains("GET /api/anglers/u1/catchstats?dimension=1&orderBy=1&isTrophyCatch=true&highlightFishSpeciesId=pike"));
+        Assert.Contains("GET /api/anglers/u1/catchstats/overview?dimension=1&isTrophyCatch=true", app.Api.Requests);
+    }
+}
+
+public class WaypointsTests
+{
+    [Fact]
+    public async Task WaypointsListIsLockedForAnUnpaidUser()
+    {
+        using var app = RunningApp.Start("""{ "/api/waypoints": [ { "id": "w1", "name": "Rock" } ] }""");
+        await app.SignInAsync();
+
+        var list = await app.Open<RenvaRex.Core.ViewModels.Waypoints.WaypointsListViewModel, RenvaRex.Core.ViewModels.Waypoints.WaypointsListViewModel.Parameters>(new()
+        {
+            CatchStatsStrategyBundle = new CatchStatsEntityStrategyBundle { DataEntityType = EntityType.Waypoint, ParentEntityType = EntityType.User, EntityId = "u1" },
+        });
+        var waypoints = list.WaypointsViewModelComponent;
+
+        Assert.True(waypoints.ShowVIPOverlay);
+        Assert.False(waypoints.ShowImportButton);
+        Assert.Empty(waypoints.Items);
+        Assert.DoesNotContain(app.Api.Requests, r => r.Contains("waypoints"));
+    }
+}
+
+public class RecordsTests
+{
+    [Fact]
+    public async Task FishingRecordsFromTheMoreMenuListASpeciesRecords()
+    {
+        using var app = RunningApp.Start("""
+        {
+          "/api/fishingrecords/filter/fishspecies/": [ { "type": 5, "id": "pike", "name": "Northern Pike" } ],
+          "/api/fishingrecords/": [ { "owner": { "ownerId": "igfa", "ownerName": "IGFA" }, "count": 1,
+              "items": [ { "recordItem": { "recordItemId": "r1", "category": "All Tackle" }, "record": { } } ] } ]
+        }
+        """);
+        var home = (HomeViewModel)await app.SignInAsync();
+        var more = (RenvaRex.Core.ViewModels.Home.More.MoreViewModel)home.Pages.Single(p => p.Tag == HomeTab.More.ToString()).ViewModel;
+        await MapsAndFishingDataTests.Until(() => more.MoreItems?.Any(i => i.Name == "All Fishing Records") == true);
+
+        await ((MvvmCross.Commands.IMvxAsyncCommand<RenvaRex.Core.ViewModels.Home.More.MoreDataModel>)more.ItemSelectedCommand)
+            .ExecuteAsync(more.MoreItems.Single(i => i.Name == "All Fishing Records"));
+        var species = (RenvaRex.Core.ViewModels.Records.RecordsFiltersViewModel)app.Screen;
+        Assert.True(species.ShowSearch);
+        await species.ItemSelectedCommand.ExecuteAsync(species.Items.Single());
+
+        var records = (RenvaRex.Core.ViewModels.Records.RecordsFiltersViewModel)app.Screen;
+        Assert.NotSame(species, records);
+        Assert.Equal("Northern Pike", records.ViewName);
+        Assert.NotEmpty(records.Items);
+        Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/fishingrecords/?fishSpeciesId=pike"));
     }
 }

@@ -1,0 +1,78 @@
+using System.Text.Json;
+using RenvaRex.Core.Enums;
+using RenvaRex.Core.Models.Forecast;
+using RenvaRex.Core.ViewModels.Forecast;
+using RenvaRex.Core.ViewModels.Forecast.Items;
+
+namespace RenvaRex.Tests.Jobs;
+
+public class ForecastTests
+{
+    private static readonly string[] Series =
+    {
+        "AirPresure", "AirTemperature", "Humidity", "Weather", "WindSpeed", "WindDirection", "Gust", "Precipitation",
+        "WavesHeight", "WavesPeriod", "WavesDirection", "SwellHeight", "WaterTemperature", "Tide", "TideTimes",
+        "WaterLevel", "WaterLevelMean", "WaterFlow", "FishForecast", "Astronomy", "AstronomyPhases",
+    };
+
+    private static readonly string[] Descriptions =
+    {
+        "MinorActivity", "MajorActivity", "SunRise", "SunSet", "HighNoon", "MoonRise", "MoonSet", "Illumination", "Phase", "Age",
+    };
+
+    /// <summary>Every series the cards read, each with a reading for every hour of today.</summary>
+    private static string ForecastSeed()
+    {
+        var today = DateTime.Today;
+        var measures = Enumerable.Range(0, 24).Select(h => new { date = today.AddHours(h), value = 0.5 })
+            .Concat<object>(Descriptions.Select(d => new { date = today.AddHours(12), value = 0.5, description = d }))
+            .ToList();
+        var summary = new
+        {
+            coordinates = new { latitude = 59.5, longitude = 10.5 },
+            dateTime = today,
+            data = Series.ToDictionary(s => s, _ => measures),
+            dataStatus = Series.ToDictionary(s => s, _ => (int)ForecastDataStatus.Ok),
+        };
+        return JsonSerializer.Serialize(new Dictionary<string, object>
+        {
+            ["/api/forecast"] = summary,
+            ["/api/mapmodes/"] = new[] { new { id = "m1", isFree = true } },
+        });
+    }
+
+    private static async Task<ForecastQuickViewModel> OpenQuickForecastAsync(RunningApp app)
+    {
+        var map = await MapsAndFishingDataTests.OpenMapAsync(app);
+        map.MapViewModelComponent.MoveTo(new RenvaRex.Core.Models.Coordinate(59.5, 10.5));
+        _ = map.ShowForecastCommand.ExecuteAsync();
+        await MapsAndFishingDataTests.Until(() => app.Screen is ForecastQuickViewModel q && q.Cards.Any());
+        return (ForecastQuickViewModel)app.Screen;
+    }
+
+    [Theory]
+    [InlineData(ForecastType.WeatherForecast, false)]
+    [InlineData(ForecastType.WindForecast, true)]
+    [InlineData(ForecastType.WavesHeight, false)]
+    [InlineData(ForecastType.TidalStates, true)]
+    [InlineData(ForecastType.MoonPhase, false)]
+    [InlineData(ForecastType.Sun, false)]
+    [InlineData(ForecastType.WaterLevel, true)]
+    [InlineData(ForecastType.WaterFlow, true)]
+    [InlineData(ForecastType.BarometricPressure, false)]
+    [InlineData(ForecastType.FishForecast, true)]
+    public async Task QuickForecastOpensEachDetail(ForecastType type, bool hourly)
+    {
+        using var app = RunningApp.Start(ForecastSeed());
+        var quick = await OpenQuickForecastAsync(app);
+
+        Assert.Contains(app.Api.Requests, r => r.StartsWith($"GET /api/forecast?latitude=59.5&longitude=10.5&date={DateTime.Today:yyyy-MM-dd}"));
+        Assert.Equal(Enum.GetValues<ForecastType>().Length, quick.Cards.OfType<ForecastCardItemViewModel>().Count(c => c.DataStatus == ForecastDataStatus.Ok));
+
+        await quick.CardClickCommand.ExecuteAsync(quick.Cards.OfType<ForecastCardItemViewModel>().Single(c => c.Type == type));
+        var detail = Assert.IsType<ForecastDetailViewModel>(app.Screen);
+        Assert.Equal(type, detail.Type);
+        Assert.NotNull(detail.Forecast);
+        Assert.Equal(hourly, detail.HourlyForecast.Any());
+    }
+}
