@@ -21,7 +21,7 @@ public class ForecastTests
     };
 
     /// <summary>Every series the cards read, each with a reading for every hour of today.</summary>
-    private static string ForecastSeed()
+    private static string ForecastSeed(string missingSeries = null)
     {
         var today = DateTime.Today;
         var measures = Enumerable.Range(0, 24).Select(h => new { date = today.AddHours(h), value = 0.5 })
@@ -31,8 +31,8 @@ public class ForecastTests
         {
             coordinates = new { latitude = 59.5, longitude = 10.5 },
             dateTime = today,
-            data = Series.ToDictionary(s => s, _ => measures),
-            dataStatus = Series.ToDictionary(s => s, _ => (int)ForecastDataStatus.Ok),
+            data = Series.Where(s => s != missingSeries).ToDictionary(s => s, _ => measures),
+            dataStatus = Series.Where(s => s != missingSeries).ToDictionary(s => s, _ => (int)ForecastDataStatus.Ok),
         };
         return JsonSerializer.Serialize(new Dictionary<string, object>
         {
@@ -74,5 +74,17 @@ public class ForecastTests
         Assert.Equal(type, detail.Type);
         Assert.NotNull(detail.Forecast);
         Assert.Equal(hourly, detail.HourlyForecast.Any());
+    }
+
+    [Fact]
+    public async Task AForecastMissingFromTheSummaryShowsAnErrorCardThatStaysOnTheOverview()
+    {
+        using var app = RunningApp.Start(ForecastSeed(missingSeries: "FishForecast"));
+        var quick = await OpenQuickForecastAsync(app);
+
+        var error = quick.Cards.OfType<ForecastCardErrorItemViewModel>().Single();
+        Assert.Equal(ForecastType.FishForecast, error.Type);
+        await quick.CardClickCommand.ExecuteAsync(error);
+        Assert.Same(quick, app.Screen);
     }
 }

@@ -9,6 +9,7 @@ using RenvaRex.Core.ViewModels.CatchStats;
 using RenvaRex.Core.ViewModels.CatchStats.Data;
 using RenvaRex.Core.ViewModels.CatchStats.Strategies;
 using RenvaRex.Core.ViewModels.FAList;
+using RenvaRex.Core.ViewModels.GeoLocation;
 using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.ViewModels.Home;
 using RenvaRex.Core.ViewModels.Maps;
@@ -235,5 +236,147 @@ public class RecordsTests
         Assert.Equal("Northern Pike", records.ViewName);
         Assert.NotEmpty(records.Items);
         Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/fishingrecords/?fishSpeciesId=pike"));
+    }
+}
+
+public class LocationsTests
+{
+    [Fact]
+    public async Task MapSearchPicksAFavouriteWaterAndTheMapMovesOntoIt()
+    {
+        using var app = RunningApp.Start("""
+        {
+          "/api/mapmodes/": [ { "id": "m1", "name": "Fishing", "isFree": true } ],
+          "/api/favorites": [ { "id": "lake9", "type": 1, "name": "Home Lake", "location": { "latitude": 62.5, "longitude": 8.5 },
+              "locationInfo": { "coordinates": { "latitude": 62.5, "longitude": 8.5 } } } ]
+        }
+        """);
+        var map = await MapsAndFishingDataTests.OpenMapAsync(app);
+
+        var searching = map.ShowSearchCommand.ExecuteAsync();
+        var search = (LocationSearchViewModel)app.Screen;
+        var picking = search.SearchViewModelComponent.ShowFavoritesCommand.ExecuteAsync();
+        var favorites = (RenvaRex.Core.ViewModels.Favorites.FavoritesViewModel)app.Screen;
+        var waters = (RenvaRex.Core.ViewModels.Favorites.FavoritesListViewModel)favorites.Pages.Single(p => p.Tag == EntityType.BodyOfWater.ToString()).ViewModel;
+        await MapsAndFishingDataTests.Until(() => waters.Items.OfType<FAListDataItem>().Any());
+        await waters.ItemSelectedCommand.ExecuteAsync(waters.Items.OfType<FAListDataItem>().Single());
+        await picking;
+        await searching;
+
+        Assert.Equal(62.5, map.MapViewModelComponent.MapPosition.Coordinates.Latitude);
+        Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/favorites?type=1"));
+    }
+
+    [Fact]
+    public async Task RadiusPickerKeepsTheRadiusWithinItsLimits()
+    {
+        using var app = RunningApp.Start();
+        await app.SignInAsync();
+        var navigation = app.Resolve<IFANavigationService>();
+
+        var picking = navigation.Navigate<RadiusLocationPickerViewModel, RadiusLocationPickerViewModel.Parameters, RadiusLocationPickerViewModel.Result>(
+            new RadiusLocationPickerViewModel.Parameters { Coordinates = new Coordinate(59.5, 10.5) });
+        var picker = (RadiusLocationPickerViewModel)app.Screen;
+        picker.Distance = 500000;
+        await picker.DoneCommand.ExecuteAsync();
+        var result = await picking;
+
+        Assert.Equal(300000, result.Distance);
+        Assert.Equal(59.5, result.Coordinates.Latitude);
+    }
+}
+
+public class FishSpeciesAndWatersTests
+{
+    private const string Seed = """
+    {
+      "/api/v1/FishSpeciesByUserLocation": { "status": 0, "result": [ { "id": "pike", "title": "Pike" } ] },
+      "/api/v1/FishSpecies/pike": { "status": 0, "result": { "id": "pike", "title": "Pike" } },
+      "/api/v1/bodyofwater/search": { "status": 0, "result": [ { "id": "bow1", "waterName": "Mjosa" } ] },
+      "/api/v1/bodyofwater/bow1": { "status": 0, "result": { "id": "bow1", "name": "Mjosa" } },
+      "/api/v1/bodyofwater/bow1/fishspecies": { "status": 0, "result": [ { "id": "pike", "title": "Pike" } ] },
+      "/api/v1/bodyofwater/geocode": { "status": 0, "result": { "waterName": "Little Pond" } }
+    }
+    """;
+
+    /// <summary>
+    /// Signs in a user whose fishing region is set (this machine has no location provider: the
+    /// lists wait out the GPS request and fall back on the region) and opens a More menu entry.
+    /// </summary>
+    private static async Task<TViewModel> OpenFromMoreAsync<TViewModel>(RunningApp app)
+    {
+        var home = (HomeViewModel)await app.SignInAsync();
+        app.Resolve<IPreferences>().FishingRegion = new RenvaRex.Core.Models.Locations.FishingRegionModel { Latitude = 59.5, Longitude = 10.5, Radius = 50 };
+        var more = (RenvaRex.Core.ViewModels.Home.More.MoreViewModel)home.Pages.Single(p => p.Tag == HomeTab.More.ToString()).ViewModel;
+        await MapsAndFishingDataTests.Until(() => more.MoreItems?.Any() == true);
+        await ((MvvmCross.Commands.IMvxAsyncCommand<RenvaRex.Core.ViewModels.Home.More.MoreDataModel>)more.ItemSelectedCommand)
+            .ExecuteAsync(more.MoreItems.First(i => i.ViewModelType == typeof(TViewModel)));
+        return (TViewModel)(object)app.Screen;
+    }
+
+    private static async Task<FAListDataItem> FirstItemAsync(RenvaRex.Core.Lists.Collections.FAObservableCollection<IFAItem> items)
+    {
+        for (var i = 0; i < 300 && !items.OfType<FAListDataItem>().Any(); i++)
+            await Task.Delay(100);
+        return items.OfType<FAListDataItem>().First();
+    }
+
+    [Fact]
+    public async Task FishSpeciesLookupListsTheRegionsSpeciesAndOpensOne()
+    {
+        using var app = RunningApp.Start(Seed);
+        var list = await OpenFromMoreAsync<RenvaRex.Core.ViewModels.FishSpecies.FishSpeciesListViewModel>(app);
+
+        var pike = await FirstItemAsync(list.Items);
+        Assert.Equal("pike", pike.Id);
+        Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/v1/FishSpeciesByUserLocation?") && r.Contains("latitude=59.5&longitude=10.5"));
+        await list.ShowDetailCommand.ExecuteAsync(pike);
+        var detail = (RenvaRex.Core.ViewModels.FishSpecies.PagedFishSpeciesDetailViewModel)app.Screen;
+        await MapsAndFishingDataTests.Until(() => detail.Profile != null);
+    }
+
+    [Fact]
+    public async Task NearbyWatersOpenAWaterWithItsSpeciesAndReportAMissingOne()
+    {
+        using var app = RunningApp.Start(Seed);
+        var list = await OpenFromMoreAsync<RenvaRex.Core.ViewModels.BodyofWater.BodyOfWaterListViewModel>(app);
+
+        await list.ShowDetailCommand.ExecuteAsync(await FirstItemAsync(list.Items));
+        var detail = (RenvaRex.Core.ViewModels.BodyofWater.PagedBodyOfWaterDetailViewModel)app.Screen;
+        await MapsAndFishingDataTests.Until(() => detail.Profile != null);
+        var species = (RenvaRex.Core.ViewModels.BodyofWater.BodyOfWaterSpeciesViewModel)detail.Pages.Single(p => p.Tag == "Species").ViewModel;
+        Assert.Equal("pike", (await FirstItemAsync(species.Items)).Id);
+
+        _ = list.ReportMissingCommand.ExecuteAsync();
+        await MapsAndFishingDataTests.Until(() => app.Screen is RenvaRex.Core.ViewModels.BodyofWater.ReportMissingBodyOfWaterViewModel);
+        var report = (RenvaRex.Core.ViewModels.BodyofWater.ReportMissingBodyOfWaterViewModel)app.Screen;
+        for (var i = 0; i < 300 && !report.IsBowNameLoaded; i++)
+            await Task.Delay(100);
+        Assert.Equal("Little Pond", report.Name);
+        report.Notes = "Behind the farm";
+        var reporting = report.ReportCommand.ExecuteAsync();
+        await MapsAndFishingDataTests.Until(() => Dialog.LastShown is AlertDialog { IsShowing: true });
+        ((AlertDialog)Dialog.LastShown).Click(-1);
+        await reporting;
+        Assert.Contains("Behind the farm", app.Api.Get("/api/missingreports/bodiesofwater"));
+    }
+
+    [Fact]
+    public async Task FishSpeciesSelectorReturnsThePickedSpecies()
+    {
+        using var app = RunningApp.Start(Seed);
+        await app.SignInAsync();
+        app.Resolve<IPreferences>().FishingRegion = new RenvaRex.Core.Models.Locations.FishingRegionModel { Latitude = 59.5, Longitude = 10.5, Radius = 50 };
+
+        var picking = app.Resolve<IFANavigationService>().Navigate<RenvaRex.Core.ViewModels.FishSpecies.FishSpeciesPickerViewModel,
+            RenvaRex.Core.ViewModels.FishSpecies.FishSpeciesPickerViewModel.Parameters, IEnumerable<RenvaRex.Core.Models.Common.IdDescription<string>>>(
+            new RenvaRex.Core.ViewModels.FishSpecies.FishSpeciesPickerViewModel.Parameters { SelectedFishSpecies = new List<RenvaRex.Core.Models.Common.IdDescription<string>>() });
+        var picker = (RenvaRex.Core.ViewModels.FishSpecies.FishSpeciesPickerViewModel)app.Screen;
+        for (var i = 0; i < 300 && !picker.Items.OfType<RenvaRex.Core.Lists.Items.FishSpecies.SelectableFishSpeciesListItem>().Any(); i++)
+            await Task.Delay(100);
+        await picker.ToggleItemSelectedCommand.ExecuteAsync(picker.Items.OfType<RenvaRex.Core.Lists.Items.FishSpecies.SelectableFishSpeciesListItem>().First());
+        await picker.BackCommand.ExecuteAsync();
+
+        Assert.Equal("pike", (await picking).Single().Id);
     }
 }

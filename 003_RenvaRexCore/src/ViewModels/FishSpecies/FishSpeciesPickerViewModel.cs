@@ -111,8 +111,9 @@ namespace RenvaRex.Core.ViewModels.FishSpecies
             _parameters = parameters;
         }
 
-        public async Task Initialize()
+        public override async Task Initialize()
         {
+            await base.Initialize();
             MessageViewModelComponent.Initialize(this);
             // Species passed in by the caller start out as tags, so the list items built later
             // show as already selected through CreateSelectableFishSpeciesListItem.
