@@ -125,6 +125,27 @@ public class MapModesTests
     """;
 
     [Fact]
+    public async Task PickingAFreeMapModeMakesItTheMaps()
+    {
+        using var app = RunningApp.Start("""
+        {
+          "/api/mapmodes/": [
+            { "id": "m1", "name": "Fishing", "isFree": true, "identityId": "other" },
+            { "id": "charts", "name": "Charts", "isFree": true, "identityId": "other", "dataSettings": { "layers": [1] } } ]
+        }
+        """);
+        var map = await MapsAndFishingDataTests.OpenMapAsync(app);
+
+        _ = map.ShowMapModesCommand.ExecuteAsync();
+        await MapsAndFishingDataTests.Until(() => app.Screen is MapModesViewModel modes && modes.DiscoverMapModes.Count == 2);
+        var modes = (MapModesViewModel)app.Screen;
+        await modes.MapModeClickCommand.ExecuteAsync(modes.DiscoverMapModes.Single(m => m.Id == "charts"));
+        await MapsAndFishingDataTests.Until(() => map.MapModesSettings.ActiveMapMode.Id == "charts");
+        Assert.Equal(new[] { MapLayerType.NauticalCharts }, map.MapViewModelComponent.Layers);
+        Assert.DoesNotContain(app.Api.Requests, r => r.StartsWith("POST /api/mapmodes"));
+    }
+
+    [Fact]
     public async Task MapModeIsCreatedWithItsAvatarEditedAndDeleted()
     {
         using var app = RunningApp.Start(Seed);

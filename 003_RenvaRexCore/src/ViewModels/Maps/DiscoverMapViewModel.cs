@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
+using MvvmCross.Plugin.Messenger;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models.Maps;
@@ -10,6 +11,7 @@ using RenvaRex.Core.Services.Memberships;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.Utilities.Maps;
+using RenvaRex.Core.Utilities.Messages;
 using RenvaRex.Core.ViewModels.Components;
 using RenvaRex.Core.ViewModels.Forecast;
 using RenvaRex.Core.ViewModels.Maps.Components;
@@ -31,6 +33,7 @@ public class DiscoverMapViewModel : BaseViewModel
     private readonly IMembershipLevelService _membershipLevelService;
     private CompassMode _compassMode;
     private bool _isShowingLocalIntel;
+    private MvxSubscriptionToken _mapModeSelectedSubscription;
 
     public IFAMapViewModelComponent MapViewModelComponent { get; }
     public IDiscoveryViewModelComponent DiscoveryViewModelComponent { get; }
@@ -138,6 +141,19 @@ public class DiscoverMapViewModel : BaseViewModel
             await WeatherTimelineViewModelComponent.InitializeAsync(this);
             await RaiseAllPropertiesChanged();
         });
+
+        _mapModeSelectedSubscription = Messenger.SubscribeOnMainThread<MapModeSelectedMessage>(_ => ExecuteProtected(OnMapModeSelectedAsync));
+    }
+
+    /// <summary>
+    /// A mode picked on the map modes screen becomes the map's: its pins, layers and tools are
+    /// drawn again.
+    /// </summary>
+    private async Task OnMapModeSelectedAsync()
+    {
+        MapModesSettings = await _mapModesManager.GetMapModesSettings(AliveToken);
+        await RaiseAllPropertiesChanged();
+        await MapViewModelComponent.ReloadMapItemsAsync();
     }
 
     public override void ViewDestroy(bool viewFinishing = true)
@@ -145,6 +161,7 @@ public class DiscoverMapViewModel : BaseViewModel
         if (viewFinishing)
         {
             DiscoveryViewModelComponent.ViewDestroy();
+            _mapModeSelectedSubscription?.Dispose();
         }
 
         base.ViewDestroy(viewFinishing);
