@@ -9,6 +9,7 @@ using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.Likes;
 using RenvaRex.Core.ViewModels.Medias;
 using RenvaRex.Core.ViewModels.Post;
+using RenvaRex.Core.ViewModels.Post.Utils;
 
 namespace RenvaRex.Tests.Jobs;
 
@@ -146,5 +147,52 @@ public class PostTests
         Assert.Equal("g1", comments.CommentsListItems.Last().Medias.Single().Id);
         Assert.Contains("\"g1\"", app.Api.Get("/api/v1/comment"));
         Assert.DoesNotContain(app.Api.Requests, r => r.Contains("/api/blobs/"));
+    }
+
+    [Fact]
+    public async Task PhotoPostIsCreatedWithItsPhotoAndSharedPubliclyThenEdited()
+    {
+        var photo = Path.Combine(Path.GetTempPath(), $"renvarex-{Guid.NewGuid():N}.jpg");
+        File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+        using var app = RunningApp.Start();
+        await app.SignInAsync();
+        var flow = app.Resolve<IPostCreationFlowService>();
+
+        await flow.StartNewPost(AddPostTypes.Generic);
+        var picker = Assert.IsType<MediaPickerViewModel>(app.Screen);
+        picker.SelectedMediaItems.Add(new Media { Id = "m1", Type = MediaTypes.Photo, LocalImageItem = new LocalMedia { IdOrPath = "file://" + photo, MimeType = "image/jpeg" } });
+        await ((MvvmCross.Commands.IMvxAsyncCommand)picker.ContinueCommand).ExecuteAsync();
+        var details = Assert.IsType<PostShareCreateDetailsViewModel>(app.Screen);
+        Assert.Equal(RenvaRex.Core.Resources.Strings.PublicFeed, details.VisibilityText);
+        details.RichDescription = "First pike";
+        await details.DoneCommand.ExecuteAsync();
+
+        var created = app.Api.Get("/api/posts");
+        Assert.Contains("\"First pike\"", created);
+        Assert.Contains("\"m1\"", created);
+        Assert.IsType<RenvaRex.Core.ViewModels.Home.Feed.FeedsHomeViewModel>(app.Screen);
+
+        await flow.EditPost(AddPostTypes.Generic, app.Resolve<IPostCreationState>().Post);
+        var edit = Assert.IsType<PostShareCreateDetailsViewModel>(app.Screen);
+        Assert.True(edit.IsEditing);
+        edit.RichDescription = "First pike, 80 cm";
+        await edit.DoneCommand.ExecuteAsync();
+        Assert.Contains("PUT /api/posts", app.Api.Requests);
+        Assert.Contains("\"First pike, 80 cm\"", app.Api.Get("/api/posts"));
+        File.Delete(photo);
+    }
+
+    [Fact]
+    public async Task PhotoPostWithoutAPhotoIsNotCreated()
+    {
+        using var app = RunningApp.Start();
+        await app.SignInAsync();
+
+        await app.Resolve<IPostCreationFlowService>().StartNewPost(AddPostTypes.Generic);
+        var picker = Assert.IsType<MediaPickerViewModel>(app.Screen);
+        await ((MvvmCross.Commands.IMvxAsyncCommand)picker.ContinueCommand).ExecuteAsync();
+
+        Assert.Same(picker, app.Screen);
+        Assert.DoesNotContain(app.Api.Requests, r => r.StartsWith("POST /api/posts"));
     }
 }

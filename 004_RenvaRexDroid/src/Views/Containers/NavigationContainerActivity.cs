@@ -42,6 +42,15 @@ namespace RenvaRex.Droid.Views.Containers
             base.OnBackPressed();
         }
 
+        /// <summary>
+        /// The answer to a permission request the device permission service made from this activity.
+        /// </summary>
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
+        {
+            base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+            RenvaRex.Droid.Services.DevicePermissionsService.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+        }
+
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
