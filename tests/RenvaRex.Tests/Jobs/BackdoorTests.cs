@@ -19,7 +19,6 @@ public class BackdoorTests
                 { "id": "ad1", "type": 18, "advertisementType": 1 } ] }
             """);
         var home = (HomeViewModel)await app.SignInAsync();
-        NotYetMerged.RegisterIfMissing();
         var feeds = (FeedsHomeViewModel)home.Pages[home.PageIndex].ViewModel;
         await feeds.InitializeTask.Task;
         await ((NewGlobalFeedViewModel)feeds.Pages[feeds.PageIndex].ViewModel).InitializeTask.Task;

@@ -1,10 +1,6 @@
-using System.Reflection;
 using Android.App;
-using MvvmCross;
-using RenvaRex.Core.CustomMvx;
 using RenvaRex.Core.Models.Marketing;
 using RenvaRex.Core.Resources;
-using RenvaRex.Core.Services.MediaUploader;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Announcements;
 using RenvaRex.Core.ViewModels.ActionList;
@@ -38,8 +34,6 @@ public class FeedTests
     {
         using var app = RunningApp.Start(GlobalFeed);
         var home = (HomeViewModel)await app.SignInAsync();
-        NotYetMerged.RegisterIfMissing();
-
         Assert.Equal(new[] { "Feed", "Map", "More" }, home.Pages.Select(p => p.Tag));
         var feeds = (FeedsHomeViewModel)home.Pages[home.PageIndex].ViewModel;
         await feeds.InitializeTask.Task;
@@ -71,7 +65,6 @@ public class FeedTests
     {
         using var app = RunningApp.Start("""{ "/api/feed/following": [] }""");
         var home = (HomeViewModel)await app.SignInAsync();
-        NotYetMerged.RegisterIfMissing();
         var feeds = (FeedsHomeViewModel)home.Pages[home.PageIndex].ViewModel;
         await feeds.InitializeTask.Task;
 
@@ -113,8 +106,6 @@ public class FeedTests
                 { "id": "a2", "activityType": 3, "title": "broken", "metadata": { "activityIdentityId": "u3" } } ] }
             """);
         await app.SignInAsync();
-        NotYetMerged.RegisterIfMissing();
-
         var activity = await app.Open<ActivityHomeViewModel, int>(0);
         var you = (MyActivitiesTabViewModel)activity.Pages[activity.PageIndex].ViewModel;
         await you.InitializeTask.Task;
@@ -167,35 +158,4 @@ public class FeedTests
             await Task.Delay(20);
         Assert.True(condition());
     }
-}
-
-/// <summary>
-/// Services that other parts' work supplies and that are not merged yet (the media outbox, the
-/// current-screen presenter): until they are, the feeds get ones that hold and do nothing.
-/// </summary>
-public class NotYetMerged : DispatchProxy
-{
-    public static void RegisterIfMissing()
-    {
-        Register<IMediaOutbox>();
-        Register<ICurrentViewModelPresenter>();
-    }
-
-    private static void Register<T>() where T : class
-    {
-        if (!Mvx.IoCProvider.CanResolve<T>())
-            Mvx.IoCProvider.RegisterSingleton(Create<T, NotYetMerged>());
-    }
-
-    protected override object Invoke(MethodInfo method, object[] args)
-    {
-        var type = method.ReturnType;
-        if (type == typeof(Task)) return Task.CompletedTask;
-        if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>))
-            return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(type.GetGenericArguments()[0]).Invoke(null, new object[] { Empty(type.GetGenericArguments()[0]) });
-        return Empty(type);
-    }
-
-    private static object Empty(Type type)
-        => type == typeof(void) ? null : type.IsValueType ? Activator.CreateInstance(type) : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? Activator.CreateInstance(type) : null;
 }

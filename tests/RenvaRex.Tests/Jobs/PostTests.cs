@@ -52,7 +52,7 @@ public class PostTests
         return Assert.IsType<CommentsViewModel>(app.Screen);
     }
 
-    [Fact(Skip = "The detail screen's builder needs IMarkerHelper, which another helper writes")]
+    [Fact]
     public async Task PostDetailIsLikedReportedSharedAndDeletedByItsAuthor()
     {
         var own = Catch.Replace("\"p1\"", "\"p2\"").Replace("\"u2\"", "\"u1\"");
@@ -97,7 +97,7 @@ public class PostTests
         Assert.Equal(2, likes.Items.OfType<FAListDataItem>().Count());
     }
 
-    [Fact(Skip = "The comments screen's ad needs IAdsLoaderLogger, which another helper writes")]
+    [Fact]
     public async Task CommentIsWrittenMentioningAnotherCommenter()
     {
         using var app = RunningApp.Start(Seed(("/api/catches/p1", Catch), ("/api/v1/comment", Comments), ("POST /api/v1/comment", """{"status":0,"result":"c2"}""")));
@@ -112,7 +112,7 @@ public class PostTests
         Assert.Equal(2, comments.CommentsListItems.Count);
     }
 
-    [Fact(Skip = "The comments screen's ad needs IAdsLoaderLogger, which another helper writes")]
+    [Fact]
     public async Task CommentPhotoIsUploadedThroughTheMediaOutbox()
     {
         var photo = Path.Combine(Path.GetTempPath(), $"renvarex-{Guid.NewGuid():N}.jpg");
@@ -130,7 +130,7 @@ public class PostTests
         File.Delete(photo);
     }
 
-    [Fact(Skip = "The comments screen's ad needs IAdsLoaderLogger, which another helper writes")]
+    [Fact]
     public async Task CommentGifIsPickedFromGiphyAndPostedWithoutUpload()
     {
         using var app = RunningApp.Start(Seed(("/api/catches/p1", Catch), ("/api/v1/comment", Comments), ("POST /api/v1/comment", """{"status":0,"result":"c2"}"""),
