@@ -62,9 +62,10 @@ public sealed class RunningApp : IDisposable
 
     /// <summary>
     /// Signs in as the user does, from the entry screen through the sign-in screen, with the token
-    /// endpoint answering <paramref name="userId"/>'s tokens; returns the screen that opened next.
+    /// endpoint answering <paramref name="userId"/>'s tokens (an account <paramref name="verified"/> or not);
+    /// returns the screen that opened next.
     /// </summary>
-    public async Task<IMvxViewModel> SignInAsync(string userId = "u1", string userName = "angler")
+    public async Task<IMvxViewModel> SignInAsync(string userId = "u1", string userName = "angler", bool verified = false)
     {
         Api.SeedJson(System.Text.Json.JsonSerializer.Serialize(new Dictionary<string, object>
         {
@@ -73,7 +74,7 @@ public sealed class RunningApp : IDisposable
                 accessToken = "token-" + userId,
                 refreshToken = "refresh-" + userId,
                 accessTokenExpirationUtcDate = DateTime.UtcNow.AddDays(30),
-                userInfo = new { id = userId, userName },
+                userInfo = new { id = userId, userName, isAccountVerified = verified },
             },
         }));
         var entry = (EntryViewModel)Screen;
