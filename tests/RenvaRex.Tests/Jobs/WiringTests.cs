@@ -1,8 +1,9 @@
 using MvvmCross;
+using MvvmCross.ViewModels;
 
 namespace RenvaRex.Tests.Jobs;
 
-/// <summary>What the program's start registers: every service can be made from it.</summary>
+/// <summary>What the program's start registers: every service and every screen can be made from it.</summary>
 public class WiringTests
 {
     [Fact]
@@ -16,6 +17,17 @@ public class WiringTests
             .SelectMany(t => t.GetInterfaces().Where(i => i.Namespace?.StartsWith("RenvaRex.Core") == true && !i.IsGenericType))
             .Distinct()
             .Select(i => { try { Mvx.IoCProvider.Resolve(i); return null; } catch (Exception ex) { return $"{i.Name}: {ex.Message}"; } })
+            .Where(f => f != null).ToList();
+        Assert.Empty(failures);
+    }
+
+    [Fact]
+    public void Every_screen_view_model_is_made_from_the_programs_start()
+    {
+        using var app = RunningApp.Start();
+        var failures = typeof(RenvaRex.Core.App).Assembly.GetTypes()
+            .Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(MvxViewModel).IsAssignableFrom(t) && t.Namespace?.StartsWith("RenvaRex.Core.ViewModels") == true)
+            .Select(t => { try { Mvx.IoCProvider.IoCConstruct(t); return null; } catch (Exception ex) { return $"{t.Name}: {ex.Message}"; } })
             .Where(f => f != null).ToList();
         Assert.Empty(failures);
     }

@@ -1,10 +1,12 @@
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Enums;
+using RenvaRex.Core.Lists.Items.Galleries;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.CatchStats;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.CatchFilters;
 using RenvaRex.Core.Services.CatchStats;
+using RenvaRex.Core.Services.Memberships;
 using RenvaRex.Core.Services.DataProvider.Requests;
 using RenvaRex.Core.Services.Waypoints;
 using RenvaRex.Core.Utilities.Extensions;
@@ -19,7 +21,8 @@ namespace RenvaRex.Core.ViewModels.CatchStats.Strategies;
 /// <summary>
 /// Catch stats of one entity (an angler, group, page, water or species): the overview, the paged
 /// stats and the post count come from the catch stats service for that entity, the filter options
-/// from the filters service, and the waypoints from the user's own waypoints.
+/// from the filters service, the waypoints from the user's own waypoints, and the gallery posts
+/// from those waypoints or the entity's catches.
 /// </summary>
 public class CatchStatsEntityStrategy : ICatchStatsStrategy
 {
@@ -32,6 +35,8 @@ public class CatchStatsEntityStrategy : ICatchStatsStrategy
     private readonly ICatchStatsService _catchStatsService;
     private readonly ICatchFiltersService _catchFiltersService;
     private readonly IWaypointsService _waypointsService;
+    private readonly IEntityCatchesService _entityCatchesService;
+    private readonly IMembershipLevelService _membershipService;
     private readonly IPreferences _preferences;
 
     public CatchStatsEntityStrategy(
@@ -39,12 +44,16 @@ public class CatchStatsEntityStrategy : ICatchStatsStrategy
         ICatchStatsService catchStatsService,
         ICatchFiltersService catchFiltersService,
         IWaypointsService waypointsService,
+        IEntityCatchesService entityCatchesService,
+        IMembershipLevelService membershipService,
         IPreferences preferences)
     {
         _bundle = bundle;
         _catchStatsService = catchStatsService;
         _catchFiltersService = catchFiltersService;
         _waypointsService = waypointsService;
+        _entityCatchesService = entityCatchesService;
+        _membershipService = membershipService;
         _preferences = preferences;
     }
 
@@ -127,6 +136,45 @@ public class CatchStatsEntityStrategy : ICatchStatsStrategy
         }
 
         return await _waypointsService.GetWaypoints(groupBy, highlightsAndFilters.Filters, paginationToken, pageSize, targetLocation, cancellationToken);
+    }
+
+    /// <summary>
+    /// Waypoints come from GetWaypoints, for members with the waypoints feature only; catches are the entity's most recent ones, which only a
+    /// water or a species lists (no filters or grouping). Any other type is one empty page.
+    /// </summary>
+    public async Task<(IReadOnlyList<PostGalleryModel> posts, string paginationToken)> GetPosts(
+        EntityGroupBy groupBy,
+        CatchStatsFilterHighlight highlightsAndFilters,
+        string paginationToken,
+        int pageSize,
+        CancellationToken cancellationToken)
+    {
+        switch (_bundle.DataEntityType)
+        {
+            case EntityType.Waypoint when _membershipService.IsEnabled(Feature.Waypoints):
+                var (waypoints, waypointsToken, _) = await GetWaypoints(groupBy, highlightsAndFilters, paginationToken, pageSize, null, cancellationToken);
+                return (waypoints.Select(w => new PostGalleryModel
+                {
+                    Id = w.Id,
+                    Type = EntityType.Waypoint,
+                    Name = w.Name,
+                    Date = w.CreateDate,
+                    LocationName = w.LocationName,
+                }).ToList(), waypointsToken);
+
+            case EntityType.Catch:
+                var (catches, catchesToken) = await _entityCatchesService.GetMostRecentCatchesAsync(_bundle.EntityId, _bundle.ParentEntityType, pageSize, paginationToken, cancellationToken);
+                return ((catches ?? new List<Models.Catches.CatchSummaryModel>()).Select(c => new PostGalleryModel
+                {
+                    Id = c.Id,
+                    Type = EntityType.Catch,
+                    Photo = c.Media?.FirstOrDefault(),
+                    Date = c.UpdateDate,
+                }).ToList(), catchesToken);
+
+            default:
+                return (Array.Empty<PostGalleryModel>(), null);
+        }
     }
 
     /// <summary>

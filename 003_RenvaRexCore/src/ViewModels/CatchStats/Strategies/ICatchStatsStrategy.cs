@@ -1,3 +1,4 @@
+using RenvaRex.Core.Lists.Items.Galleries;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.CatchStats;
 using RenvaRex.Core.Services.CatchFilters;
@@ -55,6 +56,16 @@ public interface ICatchStatsStrategy
         string paginationToken,
         int? pageSize,
         Coordinate targetLocation,
+        CancellationToken cancellationToken);
+
+    /// <summary>
+    /// Paged like GetStats: the entity's posts of the bundle's type, for its gallery.
+    /// </summary>
+    Task<(IReadOnlyList<PostGalleryModel> posts, string paginationToken)> GetPosts(
+        EntityGroupBy groupBy,
+        CatchStatsFilterHighlight highlightsAndFilters,
+        string paginationToken,
+        int pageSize,
         CancellationToken cancellationToken);
 
     /// <summary>
