@@ -57,9 +57,11 @@ public class AccountTests
     [Fact]
     public async Task ChangingThePasswordPostsOldAndNewAndCloses()
     {
-        using var app = RunningApp.Start();
-        var home = await app.SignInAsync();
-        var password = await app.Open<PasswordViewModel, PasswordViewModel.Parameters>(new() { Mode = PasswordViewModel.Mode.PasswordChange });
+        using var app = RunningApp.Start(Profile);
+        var about = await OpenEditProfileAsync(app);
+        var profile = app.Screen;
+        await ((IMvxAsyncCommand)about.ChangePasswordCommand).ExecuteAsync();
+        var password = (PasswordViewModel)app.Screen;
 
         password.OldPassword = "secret-password";
         password.NewPassword = "better1";
@@ -67,7 +69,7 @@ public class AccountTests
         await ((IMvxAsyncCommand)password.UpdatePasswordCommand).ExecuteAsync();
 
         Assert.Contains("better1", app.Api.Get("/api/account/password"));
-        Assert.Same(home, app.Screen);
+        Assert.Same(profile, app.Screen);
     }
 
     [Fact]
@@ -217,6 +219,36 @@ public class AccountTests
         Assert.Equal(VideoAutoplay.Off, app.Resolve<IPreferences>().UserPreferences.VideoAutoplay.Id);
     }
 
+    private const string Profile = """
+        {"/api/account/profile": {"id": "u1", "userName": "angler", "firstName": "Ann", "lastName": "Gler", "email": "ann@gmail.com", "emailConfirmed": true, "isAccountVerified": true,
+            "region": {"latitude": 59.33, "longitude": 18.07, "radius": 50}}}
+        """;
+
+    private static async Task<EditProfileTabViewModel> OpenEditProfileAsync(RunningApp app)
+    {
+        var home = (HomeViewModel)await app.SignInAsync();
+        var more = (MoreViewModel)home.Pages.Single(p => p.Tag == "More").ViewModel;
+        await ((IMvxAsyncCommand)more.ProfileEditClickCommand).ExecuteAsync();
+        var about = (EditProfileTabViewModel)((MyProfileHomeViewModel)app.Screen).Pages.Single(p => p.Tag == "about").ViewModel;
+        await about.Validate(); // loads the profile as the screen's first showing does, awaited
+        return about;
+    }
+
+    [Fact]
+    public async Task EditProfileLoadsTheProfileAndSavesTheEditedNames()
+    {
+        using var app = RunningApp.Start(Profile);
+        var about = await OpenEditProfileAsync(app);
+        Assert.Equal("ann@gmail.com", about.Email);
+
+        about.FirstName.Value = "Anna";
+        Assert.True(await about.Validate());
+        await about.Save(CancellationToken.None);
+
+        Assert.Contains("Anna", app.Api.Get("/api/account/profile"));
+        Assert.Equal("Anna", app.Resolve<IPreferences>().FirstName);
+    }
+
     private const string NotificationSettings = """
         {"/api/account/notifications": {"installationId": "i1", "isMobileRegistered": true, "sections": [
             {"code": "global", "title": "General", "settings": [{"code": "likes", "title": "Likes", "emailFlag": true, "mobileFlag": false}]}]}}
@@ -226,8 +258,11 @@ public class AccountTests
     public async Task NotificationSettingsLoadTogglePushAndSave()
     {
         using var app = RunningApp.Start(NotificationSettings);
-        var home = await app.SignInAsync();
-        var settings = await app.Open<NotificationSettingViewModel>();
+        app.Api.SeedJson(Profile);
+        var about = await OpenEditProfileAsync(app);
+        var profile = app.Screen;
+        await ((IMvxAsyncCommand)about.GoToNotificationSettingsCommand).ExecuteAsync();
+        var settings = (NotificationSettingViewModel)app.Screen;
         while (settings.Items.Count == 0)
             await Task.Delay(20);
         var likes = (NotificationSettingsEditListItem)settings.Items.Single();
@@ -238,7 +273,7 @@ public class AccountTests
         var posted = System.Text.Json.JsonDocument.Parse(app.Api.Get("/api/account/notifications")).RootElement;
         Assert.True(posted.GetProperty("MobileFlags").GetProperty("likes").GetBoolean());
         Assert.Equal(app.Resolve<IPreferences>().DeviceInstallationId, posted.GetProperty("InstallationId").GetString());
-        Assert.Same(home, app.Screen);
+        Assert.Same(profile, app.Screen);
     }
 
     [Fact]

@@ -251,8 +251,7 @@ public class CommunityTests
     public async Task ABusinessPageIsStartedWithItsDetails()
     {
         using var app = RunningApp.Start("""{ "/api/pages/mine": [], "/api/pages/recommended": [] }""");
-        await app.SignInAsync();
-        app.Resolve<IPreferences>().IsAccountVerified = true;
+        await app.SignInAsync(verified: true);
 
         var pages = await app.Open<FAPagesViewModel>();
         await pages.CreatePageCommand.ExecuteAsync();
@@ -265,6 +264,52 @@ public class CommunityTests
         create.Location = new RenvaRex.Core.Models.Common.Point { Latitude = 45.1, Longitude = -93.2 };
         await create.NextCommand.ExecuteAsync();
         Assert.IsType<FAPageTypeOfPageViewModel>(app.Screen);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task ABusinessPageIsCreatedAtItsPhotoStepWithItsServiceAndPhoto()
+    {
+        using var app = RunningApp.Start("""{ "/api/pages/mine": [], "/api/pages/recommended": [], "POST /api/pages": "p9" }""");
+        await app.SignInAsync(verified: true);
+        var pages = await app.Open<FAPagesViewModel>();
+        await pages.CreatePageCommand.ExecuteAsync();
+        await ((FAPageCreateGetStartedViewModel)app.Screen).GetStartedCommand.ExecuteAsync();
+        var create = (FAPageCreateDetailsViewModel)app.Screen;
+        create.Name = "Lakeside Tackle";
+        create.RichDescription = "Bait, rods and reels by the lake since 1998";
+        create.Location = new Point { Latitude = 45.1, Longitude = -93.2 };
+        await create.NextCommand.ExecuteAsync();
+        await ((FAPageTypeOfPageViewModel)app.Screen).NextCommand.ExecuteAsync();
+        var services = (FAPageCategoriesViewModel)app.Screen;
+        services.ItemSelectedCommand.Execute(services.Items.OfType<FAListDataItem>().First(i => i.Title == "Retail - Fishing"));
+        await services.NextCommand.ExecuteAsync();
+        var photos = (FAPageCreatePhotoUploadViewModel)app.Screen;
+        var file = Path.Combine(Path.GetTempPath(), $"renvarex-{Guid.NewGuid():N}.jpg");
+        File.WriteAllBytes(file, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+        var photo = new RenvaRex.Core.Models.Imaging.Media { Id = "m1", Type = RenvaRex.Core.Enums.MediaTypes.Photo, LocalImageItem = new RenvaRex.Core.Models.Imaging.LocalMedia { IdOrPath = "file://" + file, MimeType = "image/jpeg" } };
+        photos.ProfilePhotoEditViewModelComponent.ProfilePhoto = photo;
+
+        // The photo step reads the page's own photo, which the component writes only on upload, so it asks; "No thanks" goes on.
+        // The details that open after load the page by its id, which this stand-in does not serve: its alert is dismissed.
+        var answered = Dialog.LastShown;
+        var dialogs = 0;
+        FAPageDetailsViewModel details = null;
+        var creating = photos.CreateCommand.ExecuteAsync();
+        while (!creating.IsCompleted)
+        {
+            details ??= app.Screen as FAPageDetailsViewModel;
+            if (Dialog.LastShown is AlertDialog { IsShowing: true } dialog && dialog != answered)
+                dialog.Click(dialogs++ == 0 ? -2 : -1);
+            answered = Dialog.LastShown;
+            await Task.Delay(10);
+        }
+
+        var posted = app.Api.Get("/api/pages");
+        Assert.Contains("Lakeside Tackle", posted);
+        Assert.Contains("Retail - Fishing", posted);
+        // The photo is put on the page once it has gone to the upload queue.
+        Assert.Same(photo, details.ProfileImage);
+        File.Delete(file);
     }
 
     [Fact(Timeout = 60000)]
@@ -294,8 +339,7 @@ public class CommunityTests
         using var app = RunningApp.Start("""
             { "/api/pages/mine": [], "/api/pages/recommended": [], "/api/suggestions/search": [ { "type": 3, "id": "a2", "name": "Ann Reel", "handle": "annreel" } ] }
             """);
-        await app.SignInAsync();
-        app.Resolve<IPreferences>().IsAccountVerified = true;
+        await app.SignInAsync(verified: true);
         var pages = await app.Open<FAPagesViewModel>();
         await pages.CreatePageCommand.ExecuteAsync();
         await ((FAPageCreateGetStartedViewModel)app.Screen).GetStartedCommand.ExecuteAsync();

@@ -5,6 +5,10 @@ using RenvaRex.Core.Models.TackleGear;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Memberships;
+using RenvaRex.Core.ViewModels.Home;
+using RenvaRex.Core.ViewModels.Home.More;
+using RenvaRex.Core.ViewModels.MyProfile;
+using MvvmCross.Commands;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.ViewModels.Brands;
 using RenvaRex.Core.ViewModels.Discounts;
@@ -71,8 +75,7 @@ public class GearAndMembershipTests
         using var app = RunningApp.Start($$"""
             { "{{reviews}}": [ { "id": "r1", "rating": 5, "text": "Casts a mile and never tangles.", "user": { "id": "a2", "fullName": "Ann Reel" } } ] }
             """);
-        await app.SignInAsync();
-        app.Resolve<IPreferences>().IsAccountVerified = true;
+        await app.SignInAsync(verified: true);
 
         var product = await app.Open<TackleGearOverviewViewModel, TackleGearOverviewViewModel.Parameters>(
             new TackleGearOverviewViewModel.Parameters { Product = new TackleGearProduct { Id = "t1" } });
@@ -119,9 +122,12 @@ public class GearAndMembershipTests
               "POST /api/discounts/d1/redeem": { "discountId": "d1", "title": "20% off reels", "remainingCount": 0 }
             }
             """);
-        await app.SignInAsync();
+        var home = (HomeViewModel)await app.SignInAsync();
+        var more = (MoreViewModel)home.Pages.Single(p => p.Tag == "More").ViewModel;
+        await Until(app, () => more.MoreItems?.Any(i => i.Name == Strings.IndustryDiscounts) == true);
+        await ((IMvxAsyncCommand<MoreDataModel>)more.ItemSelectedCommand).ExecuteAsync(more.MoreItems.Single(i => i.Name == Strings.IndustryDiscounts));
 
-        var discounts = await app.Open<DiscountsViewModel>();
+        var discounts = (DiscountsViewModel)app.Screen;
         var offers = (DiscountsListViewModel)discounts.Pages[0].ViewModel;
         await Until(app, () => offers.Items.OfType<IDiscountListItem>().Any());
         await offers.ItemSelectedCommand.ExecuteAsync(offers.Items.OfType<IDiscountListItem>().First());
@@ -129,6 +135,54 @@ public class GearAndMembershipTests
         Assert.Equal("20% off reels", details.Discount.Title);
         await details.RedeemCommand.ExecuteAsync();
         Assert.Equal(0, details.Discount.RemainingCount);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task TheMoreTabsVipCardSendsANonMemberToTheUpgradeNotToMyMembership()
+    {
+        using var app = RunningApp.Start();
+        var home = (HomeViewModel)await app.SignInAsync();
+        var more = (MoreViewModel)home.Pages.Single(p => p.Tag == "More").ViewModel;
+
+        var alert = await Answer(() => ((IMvxAsyncCommand)more.VipCardClickCommand).ExecuteAsync());
+
+        Assert.Equal(Strings.PurchaseNotSupportedDescription, alert.Message);
+        Assert.Same(home, app.Screen);
+        Assert.False(app.Resolve<IMembershipLevelService>().IsEnabled(MembershipType.VIP));
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task MyMembershipShowsThePlanAndBenefitsWithNoCancelWithoutAStoreSubscription()
+    {
+        using var app = RunningApp.Start("""{ "/api/discounts/offers": [ { "discountId": "d1", "title": "20% off reels", "brand": { "name": "Reel Co" } } ], "/api/discounts/coupons": [] }""");
+        await app.SignInAsync(verified: true);
+
+        // The More tab opens this screen for VIP members only, and nothing here can make one.
+        var membership = await app.Open<MyMembershipViewModel>();
+
+        Assert.NotNull(membership.VipCard);
+        Assert.False(membership.CanCancelMembership);
+        Assert.Equal("Reel Co", membership.BenefitsComponent.MembershipDiscounts.Single().Title);
+        Assert.Contains(membership.BenefitsComponent.VipFeatures, f => f.Title == "No Ads");
+        await membership.BenefitsComponent.ViewAllDiscountsCommand.ExecuteAsync();
+        Assert.IsType<DiscountsViewModel>(app.Screen);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task TheTrialPreviewOfAnAccountWithNoTrialShowsItExpired()
+    {
+        using var app = RunningApp.Start("""{ "/api/discounts/offers": [] }""");
+        await app.SignInAsync();
+        var feedServices = app.Resolve<ICoreFeedServices>();
+        feedServices.FeedTrialMembershipPreviewViewModelComponent.BuildTrialPreview();
+        Assert.Null(feedServices.FeedTrialMembershipPreviewViewModelComponent.TrialMembershipPreviewListItem);
+
+        await ((IMvxAsyncCommand)feedServices.FeedTrialMembershipPreviewViewModelComponent.ShowDetailsCommand).ExecuteAsync();
+
+        var preview = Assert.IsType<TrialMembershipPreviewViewModel>(app.Screen);
+        Assert.True(preview.IsTrialExpired);
+        Assert.Equal("Explore", preview.BenefitsComponent.VipFeaturesTitle);
+        Assert.Equal(0, preview.TimeLeftDays);
     }
 
     [Fact(Timeout = 60000)]

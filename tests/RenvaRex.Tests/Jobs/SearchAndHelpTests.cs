@@ -1,5 +1,7 @@
 using MvvmCross.Commands;
+using RenvaRex.Core.Models.CommunityFeedback;
 using RenvaRex.Core.Models.Help;
+using RenvaRex.Core.ViewModels.CommunityFeedback;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Services.Memberships;
 using RenvaRex.Core.ViewModels.FAList;
@@ -111,5 +113,26 @@ public class SearchAndHelpTests
         Assert.Equal(QaMembershipClaimStatus.Yes, backdoors.GetHasClaimFor(preferences, AdvertisableFeatures.AdFree));
         Assert.Equal(QaMembershipStatus.No, backdoors.GetIsAdvertisableFor(preferences, MembershipDiscoveryPlacements.VipMapBadge));
         Assert.Equal(QaMembershipClaimStatus.Ignore, backdoors.GetHasClaimFor(preferences, AdvertisableFeatures.PostInsights));
+    }
+    [Fact]
+    public async Task FeatureFeedbackSendsAnAnswerAndWithdrawsItWhenTappedAgain()
+    {
+        using var app = RunningApp.Start();
+        await app.SignInAsync(verified: true);
+        var feedback = await app.Open<EntityFeaturesFeedbackViewModel, EntityFeaturesFeedbackViewModel.Parameters>(new()
+        {
+            EntityId = "l1",
+            EntityType = RenvaRex.Core.Enums.EntityType.Location,
+            EntityFeaturesFeedback = new[] { new EntityFeatureFeedback { FeatureId = 7, Name = "Parking", YesCount = 2 } },
+            UserEntityFeaturesFeedback = Array.Empty<UserEntityFeatureFeedback>(),
+        });
+        var parking = feedback.EntityFeaturesViewModelComponent.Items.Single();
+
+        await parking.YesCommand.ExecuteAsync();
+        await parking.YesCommand.ExecuteAsync();
+
+        Assert.Contains(app.Api.Requests, r => r.StartsWith("POST /api/") && r.EndsWith("/l1/feedback?feature=7&value=1"));
+        Assert.Contains(app.Api.Requests, r => r.StartsWith("DELETE /api/") && r.EndsWith("/l1/feedback?feature=7"));
+        Assert.Null(parking.Answer);
     }
 }
