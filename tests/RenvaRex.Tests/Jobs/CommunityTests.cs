@@ -219,6 +219,21 @@ public class CommunityTests
     }
 
     [Fact(Timeout = 60000)]
+    public async Task AnOwnerEditsAGroupAndTheEditIsPut()
+    {
+        using var app = RunningApp.Start("""{ "PUT /api/groups": 3 }""");
+        await app.SignInAsync(verified: true);
+        var group = new Group { Id = "g2", Name = "Carp Crew", RichDescription = "We fish for carp all year round on the northern lakes", Membership = MembershipState.Owner, Tags = new List<string> { "carp" } };
+        var edit = await app.Open<GroupEditViewModel, GroupEditViewModel.Parameters>(new GroupEditViewModel.Parameters { Group = group });
+
+        edit.GroupName = "Carp Crew North";
+        await edit.DoneCommand.ExecuteAsync();
+
+        Assert.Contains("Carp Crew North", app.Api.Get("/api/groups"));
+        Assert.Equal(3, group.Version);
+    }
+
+    [Fact(Timeout = 60000)]
     public async Task BusinessPagesAreListedAndShownWithHoursAndAdmins()
     {
         const string page = """{ "id": "p1", "name": "Lakeside Tackle", "membership": 4, "typeOfBusinessHours": 1 }""";

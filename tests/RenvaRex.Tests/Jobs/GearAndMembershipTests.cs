@@ -236,4 +236,26 @@ public class GearAndMembershipTests
         await Until(app, () => app.Screen is TackleGearOverviewViewModel);
         Assert.Equal("t1", ((TackleGearOverviewViewModel)app.Screen).Product.Id);
     }
+    [Fact(Timeout = 60000)]
+    public async Task CustomTackleIsAddedFromTheGearSearchWithItsBrandAndModel()
+    {
+        using var app = RunningApp.Start("""{ "POST /api/v1/tackleGear": { "status": 0, "result": "t9" } }""");
+        await app.SignInAsync(verified: true);
+        var gear = await app.Open<TackleGearCategoriesViewModel, RenvaRex.Core.ViewModels.TackleGear.Parameters>(new RenvaRex.Core.ViewModels.TackleGear.Parameters());
+
+        await gear.TackleSearchMediator.AddCustomTackleGearCommand.ExecuteAsync();
+        var add = Assert.IsType<AddCustomTackleViewModel>(app.Screen);
+        await add.SaveCommand.ExecuteAsync();
+        Assert.Same(add, app.Screen);
+        Assert.DoesNotContain(app.Api.Requests, r => r.StartsWith("POST /api/v1/tackleGear"));
+
+        add.Category = new RenvaRex.Core.Models.Common.IdDescription<int> { Id = 1, Description = "Lures" };
+        add.Brand = new RenvaRex.Core.Models.FishSpecies.IdDescriptionWithPhoto<string> { Id = "m1", Description = "Reel Co" };
+        add.ProductLine.Value = "Spinners";
+        add.ModelName.Value = "Bass Spinner 3";
+        await add.SaveCommand.ExecuteAsync();
+
+        Assert.Contains("Bass Spinner 3", app.Api.Get("/api/v1/tackleGear"));
+        Assert.NotSame(add, app.Screen);
+    }
 }
