@@ -43,7 +43,9 @@ public class AccountTests
 
         forgot.Email = " angler@gmail.com ";
         var sending = forgot.SendCommand.ExecuteAsync();
-        while (Android.App.Dialog.LastShown is not Android.App.AlertDialog { IsShowing: true })
+        // The confirmation names the address; another dialog of the session (e.g. the region prompt) may come first.
+        static bool Confirming() => Android.App.Dialog.LastShown is Android.App.AlertDialog { IsShowing: true } d && d.Message?.Contains("angler@gmail.com") == true;
+        for (var waited = 0; waited < 3000 && !Confirming(); waited += 20)
             await Task.Delay(20);
         var alert = (Android.App.AlertDialog)Android.App.Dialog.LastShown;
         Assert.Contains("angler@gmail.com", alert.Message);
