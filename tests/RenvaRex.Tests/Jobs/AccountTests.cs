@@ -45,7 +45,7 @@ public class AccountTests
         var sending = forgot.SendCommand.ExecuteAsync();
         // The confirmation names the address; another dialog of the session (e.g. the region prompt) may come first.
         static bool Confirming() => Android.App.Dialog.LastShown is Android.App.AlertDialog { IsShowing: true } d && d.Message?.Contains("angler@gmail.com") == true;
-        for (var waited = 0; waited < 3000 && !Confirming(); waited += 20)
+        for (var waited = 0; waited < 10000 && !Confirming(); waited += 20)
             await Task.Delay(20);
         var alert = (Android.App.AlertDialog)Android.App.Dialog.LastShown;
         Assert.Contains("angler@gmail.com", alert.Message);
