@@ -265,7 +265,7 @@ public class AccountTests
         var profile = app.Screen;
         await ((IMvxAsyncCommand)about.GoToNotificationSettingsCommand).ExecuteAsync();
         var settings = (NotificationSettingViewModel)app.Screen;
-        while (settings.Items.Count == 0)
+        for (var i = 0; i < 500 && settings.Items.Count == 0; i++)
             await Task.Delay(20);
         var likes = (NotificationSettingsEditListItem)settings.Items.Single();
 

@@ -312,9 +312,13 @@ public class CommunityTests
         var creating = photos.CreateCommand.ExecuteAsync();
         while (!creating.IsCompleted)
         {
-            details ??= app.Screen as FAPageDetailsViewModel;
             if (Dialog.LastShown is AlertDialog { IsShowing: true } dialog && dialog != answered)
+            {
+                // The details' alert may come before its screen has been shown: the screen is found first.
+                for (var i = 0; dialogs > 0 && i < 500 && (details ??= app.Screen as FAPageDetailsViewModel) == null; i++)
+                    await Task.Delay(10);
                 dialog.Click(dialogs++ == 0 ? -2 : -1);
+            }
             answered = Dialog.LastShown;
             await Task.Delay(10);
         }

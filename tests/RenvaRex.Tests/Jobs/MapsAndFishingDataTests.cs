@@ -375,8 +375,9 @@ public class FishSpeciesAndWatersTests
             await Task.Delay(100);
         Assert.Equal("Little Pond", report.Name);
         report.Notes = "Behind the farm";
+        var before = Dialog.LastShown;
         var reporting = report.ReportCommand.ExecuteAsync();
-        await MapsAndFishingDataTests.Until(() => Dialog.LastShown is AlertDialog { IsShowing: true });
+        await MapsAndFishingDataTests.Until(() => Dialog.LastShown is AlertDialog { IsShowing: true } shown && shown != before);
         ((AlertDialog)Dialog.LastShown).Click(-1);
         await reporting;
         Assert.Contains("Behind the farm", app.Api.Get("/api/missingreports/bodiesofwater"));

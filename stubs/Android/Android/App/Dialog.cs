@@ -23,7 +23,14 @@ public class Dialog : Java.Lang.Object, IDialogInterface
 
     public Context Context { get; }
 
-    public bool IsShowing { get; private set; }
+    private bool _isShowing;
+
+    /// <summary>Whether the dialog is shown; one on an activity of a process that has ended is gone with it.</summary>
+    public bool IsShowing
+    {
+        get => _isShowing && !(Context is Activity activity && ActivityHost.HasEnded(activity));
+        private set => _isShowing = value;
+    }
 
     public bool Cancelable { get; private set; } = true;
 
