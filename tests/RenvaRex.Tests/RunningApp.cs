@@ -101,6 +101,17 @@ public sealed class RunningApp : IDisposable
 
     public T Resolve<T>() where T : class => Mvx.IoCProvider.Resolve<T>();
 
+    /// <summary>
+    /// Waits, looking every 10 ms for up to <paramref name="seconds"/>, for the program to reach a
+    /// condition, then asserts it; a failure lists the requests the API stand-in got.
+    /// </summary>
+    public async Task Until(Func<bool> condition, int seconds = 5)
+    {
+        for (var i = 0; i < seconds * 100 && !condition(); i++)
+            await Task.Delay(10);
+        Assert.True(condition(), string.Join("\n", Api.Requests));
+    }
+
     /// <summary>Opens a screen through the program's navigation and returns its view model.</summary>
     public async Task<TViewModel> Open<TViewModel>() where TViewModel : IMvxViewModel
     {

@@ -265,8 +265,7 @@ public class AccountTests
         var profile = app.Screen;
         await ((IMvxAsyncCommand)about.GoToNotificationSettingsCommand).ExecuteAsync();
         var settings = (NotificationSettingViewModel)app.Screen;
-        for (var i = 0; i < 500 && settings.Items.Count == 0; i++)
-            await Task.Delay(20);
+        await app.Until(() => settings.Items.Count > 0, 10);
         var likes = (NotificationSettingsEditListItem)settings.Items.Single();
 
         likes.PushToggleCommand.Execute(likes);

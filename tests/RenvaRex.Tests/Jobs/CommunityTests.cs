@@ -30,13 +30,6 @@ public class CommunityTests
         await run;
     }
 
-    private static async Task Until(Func<bool> condition)
-    {
-        for (var i = 0; i < 500 && !condition(); i++)
-            await Task.Delay(10);
-        Assert.True(condition());
-    }
-
     private static IEnumerable<string> Titles(IEnumerable<IFAItem> items) => items.OfType<FAListDataItem>().Select(i => i.CleanTitle);
 
     [Fact(Timeout = 60000)]
@@ -97,10 +90,10 @@ public class CommunityTests
         var find = await app.Open<FindAnglersViewModel>();
         var suggested = Assert.IsType<SuggestedAnglersViewModel>(find.Pages[0].ViewModel);
         suggested.ViewAppeared();
-        await Until(() => Titles(suggested.Items).Contains("Sam Cast"));
+        await app.Until(() => Titles(suggested.Items).Contains("Sam Cast"));
 
         find.SearchCommand.Execute("ann");
-        await Until(() => Titles(find.SearchItems).Any());
+        await app.Until(() => Titles(find.SearchItems).Any());
         Assert.Contains("Ann Reel", Titles(find.SearchItems));
     }
 
@@ -113,7 +106,7 @@ public class CommunityTests
         var find = await app.Open<FindAnglersViewModel>();
         var contacts = Assert.IsType<ContactsAnglersViewModel>(find.Pages[1].ViewModel);
         contacts.ViewAppeared();
-        await Until(() => contacts.MainButtonCommand != null);
+        await app.Until(() => contacts.MainButtonCommand != null);
         Assert.True(contacts.ShowMessage);
         Assert.Equal(string.Format(Strings.Permissions_ContactsOnAppTitle, "Find"), contacts.Title);
         await ((IMvxAsyncCommand)contacts.MainButtonCommand).ExecuteAsync();
@@ -146,10 +139,10 @@ public class CommunityTests
         var details = Assert.IsType<GroupDetailsViewModel>(app.Screen);
         Assert.Equal(MembershipState.NonMember, details.Membership);
         await details.MainActionCommand.ExecuteAsync();
-        await Until(() => details.Membership == MembershipState.Member);
+        await app.Until(() => details.Membership == MembershipState.Member);
         Assert.Equal("8", details.MembersCount);
         await Confirm(() => details.LeaveCommand.ExecuteAsync());
-        await Until(() => details.Membership == MembershipState.NonMember);
+        await app.Until(() => details.Membership == MembershipState.NonMember);
         Assert.Equal(new[] { "POST /api/groups/g1/members/me", "DELETE /api/groups/g1/members/me" }, app.Api.Requests.Where(r => r.Contains("/members/me")));
     }
 
@@ -210,9 +203,9 @@ public class CommunityTests
         await details.ShowMembersCommand.ExecuteAsync();
         var people = Assert.IsType<GroupPeopleViewModel>(app.Screen);
         var members = (GroupMembersViewModel)people.Pages[0].ViewModel;
-        await Until(() => Titles(members.Items).Contains("Ann Reel"));
+        await app.Until(() => Titles(members.Items).Contains("Ann Reel"));
         var requests = (GroupDetailsRequestsViewModel)people.Pages[2].ViewModel;
-        await Until(() => Titles(requests.Items).Contains("Sam Cast"));
+        await app.Until(() => Titles(requests.Items).Contains("Sam Cast"));
 
         await requests.ApproveAllCommand.ExecuteAsync();
         Assert.Contains("PUT /api/groups/g2/members/pending/accept", app.Api.Requests);
@@ -246,11 +239,11 @@ public class CommunityTests
         await app.SignInAsync();
 
         var pages = await app.Open<FAPagesViewModel>();
-        await Until(() => Titles(pages.Items).Contains("Lakeside Tackle"));
+        await app.Until(() => Titles(pages.Items).Contains("Lakeside Tackle"));
         await pages.ItemSelectedCommand.ExecuteAsync(pages.Items.OfType<FAListDataItem>().First());
         var details = Assert.IsType<FAPageDetailsViewModel>(app.Screen);
         var about = (FAPageDetailAboutViewModel)details.Pages.First(p => p.ViewModelType == typeof(FAPageDetailAboutViewModel)).ViewModel;
-        await Until(() => about.OpenHours != null);
+        await app.Until(() => about.OpenHours != null);
         Assert.Equal("Always Open", about.OpenHours);
 
         var model = new FAPage { Id = "p1", Membership = MembershipState.Owner, Owner = new FAPageAdminMember { Id = "u1" }, TypeOfBusinessHours = TypeOfBusinessHours.AlwaysOpen };
@@ -259,7 +252,7 @@ public class CommunityTests
         Assert.NotNull(model.CustomBusinessHours);
 
         var admins = await app.Open<FAPageMembersViewModel, FAPageMembersViewModel.Parameters>(new FAPageMembersViewModel.Parameters { FAPage = model });
-        await Until(() => Titles(admins.Items).Contains("Ann Reel"));
+        await app.Until(() => Titles(admins.Items).Contains("Ann Reel"));
     }
 
     [Fact(Timeout = 60000)]
@@ -365,7 +358,7 @@ public class CommunityTests
         var suggestions = ((FAPageCreateDetailsViewModel)app.Screen).SuggestionsViewModelComponent;
 
         suggestions.SearchCommand.Execute("ann");
-        await Until(() => suggestions.Suggestions.OfType<UserSuggestionListItem>().Any(s => s.Id == "a2"));
+        await app.Until(() => suggestions.Suggestions.OfType<UserSuggestionListItem>().Any(s => s.Id == "a2"));
         var angler = suggestions.Suggestions.OfType<UserSuggestionListItem>().Single(s => s.Id == "a2");
         Assert.Equal("Ann Reel", angler.Name.ToString());
         Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/suggestions/search?searchText=ann"));

@@ -88,7 +88,7 @@ public class FeedTests
         await app.SignInAsync();
 
         var discover = await app.Open<DiscoveryRandomCatchesViewModel>();
-        await WaitUntil(() => discover.Items != null);
+        await app.Until(() => discover.Items != null, 2);
         Assert.Equal(new[] { "c1", "c2" }, discover.Items.Select(c => c.Id));
 
         app.Api.SeedJson("""{ "/api/v1/catch/random?numberOfItems=102": { "status": 0, "result": [ { "id": "c3" } ] } }""");
@@ -145,17 +145,10 @@ public class FeedTests
         await app.SignInAsync();
 
         var shown = app.Resolve<IGlobalAnnouncementsManager>().ShowPendingAnnouncementIfConditionsAreMet(CancellationToken.None);
-        await WaitUntil(() => Dialog.LastShown is AlertDialog { IsShowing: true, Message: "Season opens" });
+        await app.Until(() => Dialog.LastShown is AlertDialog { IsShowing: true, Message: "Season opens" }, 2);
         ((AlertDialog)Dialog.LastShown).Click(button);
 
         Assert.True(await shown);
         Assert.Contains($"POST /api/announcement/an1?response={action}", app.Api.Requests);
-    }
-
-    private static async Task WaitUntil(Func<bool> condition)
-    {
-        for (var i = 0; i < 100 && !condition(); i++)
-            await Task.Delay(20);
-        Assert.True(condition());
     }
 }

@@ -46,7 +46,7 @@ public class ForecastTests
         var map = await MapsAndFishingDataTests.OpenMapAsync(app);
         map.MapViewModelComponent.MoveTo(new RenvaRex.Core.Models.Coordinate(59.5, 10.5));
         _ = map.ShowForecastCommand.ExecuteAsync();
-        await MapsAndFishingDataTests.Until(() => app.Screen is ForecastQuickViewModel q && q.Cards.Any());
+        await app.Until(() => app.Screen is ForecastQuickViewModel q && q.Cards.Any());
         return (ForecastQuickViewModel)app.Screen;
     }
 

@@ -15,13 +15,6 @@ namespace RenvaRex.Tests.Jobs;
 
 public class GalleryTests
 {
-    private static async Task Until(Func<bool> condition)
-    {
-        for (var i = 0; i < 300 && !condition(); i++)
-            await Task.Delay(50);
-        Assert.True(condition());
-    }
-
     [Fact]
     public async Task A_waters_tabs_open_and_its_catches_gallery_pages_by_month()
     {
@@ -36,15 +29,15 @@ public class GalleryTests
         var home = (HomeViewModel)await app.SignInAsync();
         app.Resolve<IPreferences>().FishingRegion = new RenvaRex.Core.Models.Locations.FishingRegionModel { Latitude = 59.5, Longitude = 10.5, Radius = 50 };
         var more = (MoreViewModel)home.Pages.Single(p => p.Tag == HomeTab.More.ToString()).ViewModel;
-        await Until(() => more.MoreItems?.Any() == true);
+        await app.Until(() => more.MoreItems?.Any() == true, 15);
         await ((MvvmCross.Commands.IMvxAsyncCommand<MoreDataModel>)more.ItemSelectedCommand).ExecuteAsync(more.MoreItems.First(i => i.ViewModelType == typeof(BodyOfWaterListViewModel)));
         var waters = (BodyOfWaterListViewModel)app.Screen;
-        await Until(() => waters.Items.OfType<FAListDataItem>().Any());
+        await app.Until(() => waters.Items.OfType<FAListDataItem>().Any(), 15);
         await waters.ShowDetailCommand.ExecuteAsync(waters.Items.OfType<FAListDataItem>().First());
         var water = (PagedBodyOfWaterDetailViewModel)app.Screen;
 
         var catches = (GalleryViewModel)water.Pages.Single(p => p.Tag == EntityType.Catch.ToString()).ViewModel;
-        await Until(() => catches.Items.OfType<GalleryListItem>().Count() == 2 && !catches.IsLoading);
+        await app.Until(() => catches.Items.OfType<GalleryListItem>().Count() == 2 && !catches.IsLoading, 15);
         Assert.Equal("Catches", catches.ViewName);
         Assert.Equal(new[] { "June 2024", "c1", "c2", "loading" }, catches.Items.Select(Shown));
 
@@ -53,7 +46,7 @@ public class GalleryTests
 
         // The water's other post types have no listing call: their tabs open empty.
         var spots = (GalleryViewModel)water.Pages.Single(p => p.Tag == EntityType.Location.ToString()).ViewModel;
-        await Until(() => spots.IsEmpty);
+        await app.Until(() => spots.IsEmpty, 15);
         Assert.Equal("Fishing spots", spots.ViewName);
     }
 
@@ -64,7 +57,7 @@ public class GalleryTests
         await app.SignInAsync();
 
         var profile = await app.Open<AnglerProfileViewModel, AnglerProfileViewModel.Parameters>(new() { AnglerProfile = new AnglerDetailModel { Id = "u1" } });
-        await Until(() => profile.Pages?.Any() == true);
+        await app.Until(() => profile.Pages?.Any() == true, 15);
         var waypoints = (GalleryViewModel)profile.Pages.Single(p => p.Tag == "Waypoints").ViewModel;
 
         await waypoints.InitializeTask.TaskCompleted;

@@ -26,13 +26,6 @@ namespace RenvaRex.Tests.Jobs;
 
 public class GearAndMembershipTests
 {
-    private static async Task Until(RunningApp app, Func<bool> condition)
-    {
-        for (var i = 0; i < 500 && !condition(); i++)
-            await Task.Delay(10);
-        Assert.True(condition(), string.Join("\n", app.Api.Requests));
-    }
-
     /// <summary>Runs a command that shows a dialog and taps its positive button; returns the dialog.</summary>
     private static async Task<AlertDialog> Answer(Func<Task> command)
     {
@@ -56,7 +49,7 @@ public class GearAndMembershipTests
 
         var brands = await app.Open<BrandsSearchListViewModel, BrandsSearchListViewModel.Parameters>(
             new BrandsSearchListViewModel.Parameters { BrandType = BrandType.Sponsors, EntityId = "p1", EntityType = EntityType.Page });
-        await Until(app, () => brands.Items.OfType<FAListDataItem>().Any(i => i.CleanTitle == "Reel Co"));
+        await app.Until(() => brands.Items.OfType<FAListDataItem>().Any(i => i.CleanTitle == "Reel Co"));
 
         await brands.ReportMissingCommand.ExecuteAsync();
         var report = Assert.IsType<BrandReportMissingViewModel>(app.Screen);
@@ -80,15 +73,15 @@ public class GearAndMembershipTests
         var product = await app.Open<TackleGearOverviewViewModel, TackleGearOverviewViewModel.Parameters>(
             new TackleGearOverviewViewModel.Parameters { Product = new TackleGearProduct { Id = "t1" } });
         var list = product.ReviewsListViewModelComponent;
-        await Until(app, () => list.Items.OfType<UserReviewItemViewModel>().Any(r => r.Text == "Casts a mile and never tangles."));
+        await app.Until(() => list.Items.OfType<UserReviewItemViewModel>().Any(r => r.Text == "Casts a mile and never tangles."));
 
         list.SeeAllReviewsCommand.Execute();
-        await Until(app, () => app.Screen is EntityReviewsViewModel);
+        await app.Until(() => app.Screen is EntityReviewsViewModel);
         var all = ((EntityReviewsViewModel)app.Screen).ReviewsListViewModelComponent;
-        await Until(app, () => all.Items.OfType<UserReviewItemViewModel>().Any());
+        await app.Until(() => all.Items.OfType<UserReviewItemViewModel>().Any());
 
         var writing = list.CreateReviewCommand.ExecuteAsync(4);
-        await Until(app, () => app.Screen is CreateReviewViewModel);
+        await app.Until(() => app.Screen is CreateReviewViewModel);
         var create = (CreateReviewViewModel)app.Screen;
         create.ReviewText.Value = "Great spinner for summer bass, holds up well.";
         create.PostReviewCommand.Execute();
@@ -107,7 +100,7 @@ public class GearAndMembershipTests
         var profile = await app.Open<RenvaRex.Core.ViewModels.Anglers.AnglerProfileViewModel, RenvaRex.Core.ViewModels.Anglers.AnglerProfileViewModel.Parameters>(
             new RenvaRex.Core.ViewModels.Anglers.AnglerProfileViewModel.Parameters { AnglerProfile = new RenvaRex.Core.Models.Angler.AnglerDetailModel { Id = "u1" } });
         var box = (TackleBoxViewModel)profile.Pages.Single(p => p.ViewModelType == typeof(TackleBoxViewModel)).ViewModel;
-        await Until(app, () => box.Items.OfType<GearSummaryItemViewModel>().Any());
+        await app.Until(() => box.Items.OfType<GearSummaryItemViewModel>().Any());
         Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/v1/tackleGear?UserId=u1"));
     }
 
@@ -124,12 +117,12 @@ public class GearAndMembershipTests
             """);
         var home = (HomeViewModel)await app.SignInAsync();
         var more = (MoreViewModel)home.Pages.Single(p => p.Tag == "More").ViewModel;
-        await Until(app, () => more.MoreItems?.Any(i => i.Name == Strings.IndustryDiscounts) == true);
+        await app.Until(() => more.MoreItems?.Any(i => i.Name == Strings.IndustryDiscounts) == true);
         await ((IMvxAsyncCommand<MoreDataModel>)more.ItemSelectedCommand).ExecuteAsync(more.MoreItems.Single(i => i.Name == Strings.IndustryDiscounts));
 
         var discounts = (DiscountsViewModel)app.Screen;
         var offers = (DiscountsListViewModel)discounts.Pages[0].ViewModel;
-        await Until(app, () => offers.Items.OfType<IDiscountListItem>().Any());
+        await app.Until(() => offers.Items.OfType<IDiscountListItem>().Any());
         await offers.ItemSelectedCommand.ExecuteAsync(offers.Items.OfType<IDiscountListItem>().First());
         var details = Assert.IsType<DiscountDetailsViewModel>(app.Screen);
         Assert.Equal("20% off reels", details.Discount.Title);
@@ -214,9 +207,9 @@ public class GearAndMembershipTests
             new FAPageDetailsViewModel.Parameters { FAPage = new RenvaRex.Core.Models.FAPages.FAPage { Id = "p1" } });
         Assert.True(details.ShowInsightsButton);
         details.ShowInsightsCommand.Execute();
-        await Until(app, () => app.Screen is InsightsViewModel);
+        await app.Until(() => app.Screen is InsightsViewModel);
         var insights = (InsightsViewModel)app.Screen;
-        await Until(app, () => insights.Items.OfType<InsightsListItem>().Any(i => i.Value == 4242.ToString("N0")));
+        await app.Until(() => insights.Items.OfType<InsightsListItem>().Any(i => i.Value == 4242.ToString("N0")));
     }
 
     [Fact(Timeout = 60000)]
@@ -229,11 +222,11 @@ public class GearAndMembershipTests
 
         var gear = await app.Open<TackleGearCategoriesViewModel, RenvaRex.Core.ViewModels.TackleGear.Parameters>(new RenvaRex.Core.ViewModels.TackleGear.Parameters());
         gear.SearchMediator.SearchCommand.Execute("spinner");
-        await Until(app, () => gear.TackleSearchMediator.SearchItems.OfType<GearSummaryItemViewModel>().Any(i => i.GearSummary.Id == "t1"));
+        await app.Until(() => gear.TackleSearchMediator.SearchItems.OfType<GearSummaryItemViewModel>().Any(i => i.GearSummary.Id == "t1"));
         Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /tgproducts/search?searchText=spinner&userId=u1"));
 
         gear.TackleSearchMediator.SearchItemSelectedCommand.Execute(gear.TackleSearchMediator.SearchItems.OfType<GearSummaryItemViewModel>().First());
-        await Until(app, () => app.Screen is TackleGearOverviewViewModel);
+        await app.Until(() => app.Screen is TackleGearOverviewViewModel);
         Assert.Equal("t1", ((TackleGearOverviewViewModel)app.Screen).Product.Id);
     }
     [Fact(Timeout = 60000)]

@@ -31,19 +31,11 @@ public class MapsAndFishingDataTests
     }
     """;
 
-    /// <summary>Waits for work the screen started without awaiting (debounced searches, delayed pushes).</summary>
-    internal static async Task Until(Func<bool> condition)
-    {
-        for (var i = 0; i < 100 && !condition(); i++)
-            await Task.Delay(50);
-        Assert.True(condition());
-    }
-
     internal static async Task<DiscoverMapViewModel> OpenMapAsync(RunningApp app)
     {
         var home = (HomeViewModel)await app.SignInAsync();
         var map = (DiscoverMapViewModel)home.Pages.Single(p => p.Tag == HomeTab.Map.ToString()).ViewModel;
-        await Until(() => map.MapModesSettings.ActiveMapMode?.Id == "m1");
+        await app.Until(() => map.MapModesSettings.ActiveMapMode?.Id == "m1");
         return map;
     }
 
@@ -56,10 +48,10 @@ public class MapsAndFishingDataTests
 
         // The map view reports the settled camera and the tiles it draws.
         mapView.MapMovedCommand.Execute(new MapMovement { MapRegion = new MapRegion { Lat1 = 59, Long1 = 10, Lat2 = 60, Long2 = 11 }, Zoom = 8 });
-        await Until(() => mapView.NewMapItems.Any());
+        await app.Until(() => mapView.NewMapItems.Any());
         Assert.Equal("b1", mapView.NewMapItems.Single().Id);
         mapView.LoadTilesPointsCommand.Execute(new MapTilesCoordinates { X = 135, Y = 74, Z = 8 });
-        await Until(() => app.Api.Requests.Contains("GET /api/map/tiles/8/135/74?"));
+        await app.Until(() => app.Api.Requests.Contains("GET /api/map/tiles/8/135/74?"));
         await Task.Delay(100);
         mapView.MapClickedCommand.Execute(new MapClick { Coordinates = new Coordinate(59.51, 10.51), TouchAreaRadio = 5, Zoom = 8 });
         Assert.Equal(10, mapView.MapPosition.Zoom);
@@ -67,7 +59,7 @@ public class MapsAndFishingDataTests
         var searching = map.ShowSearchCommand.ExecuteAsync();
         var search = (LocationSearchViewModel)app.Screen;
         await search.SearchCommand.ExecuteAsync("lake");
-        await Until(() => search.SearchViewModelComponent.Items.OfType<FAListDataItem>().Any());
+        await app.Until(() => search.SearchViewModelComponent.Items.OfType<FAListDataItem>().Any());
         await search.SearchViewModelComponent.ItemSelectedCommand.ExecuteAsync(search.SearchViewModelComponent.Items.OfType<FAListDataItem>().Single());
         await searching;
         Assert.Equal(61, mapView.MapPosition.Coordinates.Latitude);
@@ -75,11 +67,11 @@ public class MapsAndFishingDataTests
 
         var timeline = map.WeatherTimelineViewModelComponent;
         timeline.ShowTimelineCommand.Execute(null);
-        await Until(() => timeline.ShowTimelineControl);
+        await app.Until(() => timeline.ShowTimelineControl);
         var radar = timeline.SelectedLayers.Single(l => l.Id == "weather_Radar");
         Assert.True(radar.Selected);
         radar.SelectCommand.Execute(null);
-        await Until(() => !map.MapDataSettings.WeatherLayers.Any());
+        await app.Until(() => !map.MapDataSettings.WeatherLayers.Any());
 
         var editingLayers = map.ShowSettingsCommand.ExecuteAsync();
         var layers = (MapLayersAndFiltersViewModel)app.Screen;
@@ -137,10 +129,10 @@ public class MapModesTests
         var map = await MapsAndFishingDataTests.OpenMapAsync(app);
 
         _ = map.ShowMapModesCommand.ExecuteAsync();
-        await MapsAndFishingDataTests.Until(() => app.Screen is MapModesViewModel modes && modes.DiscoverMapModes.Count == 2);
+        await app.Until(() => app.Screen is MapModesViewModel modes && modes.DiscoverMapModes.Count == 2);
         var modes = (MapModesViewModel)app.Screen;
         await modes.MapModeClickCommand.ExecuteAsync(modes.DiscoverMapModes.Single(m => m.Id == "charts"));
-        await MapsAndFishingDataTests.Until(() => map.MapModesSettings.ActiveMapMode.Id == "charts");
+        await app.Until(() => map.MapModesSettings.ActiveMapMode.Id == "charts");
         Assert.Equal(new[] { MapLayerType.NauticalCharts }, map.MapViewModelComponent.Layers);
         Assert.DoesNotContain(app.Api.Requests, r => r.StartsWith("POST /api/mapmodes"));
     }
@@ -192,7 +184,7 @@ public class CatchStatsTests
         var bundle = new CatchStatsEntityStrategyBundle { DataEntityType = EntityType.Catch, ParentEntityType = EntityType.User, EntityId = "u1" };
         var intel = await app.Open<CatchIntelViewModel, CatchIntelViewModel.Parameters>(new() { CatchStatsStrategyBundle = bundle });
         var stats = intel.CatchStatsViewModelComponent;
-        await MapsAndFishingDataTests.Until(() => stats.Items.Count == 2 && !stats.IsLoadingOverview);
+        await app.Until(() => stats.Items.Count == 2 && !stats.IsLoadingOverview);
         Assert.Equal(("3", "7", "2"), (stats.DaysFished, stats.TotalFishCaught, stats.UniqueByDimension));
 
         await stats.ItemSelectedCommand.ExecuteAsync(stats.Items.OfType<ICatchStatsListItem>().First() as IListItem);
@@ -204,7 +196,7 @@ public class CatchStatsTests
         await filters.DoneCommand.ExecuteAsync();
         await filtering;
         Assert.True(intel.HasFiltersApplied);
-        await MapsAndFishingDataTests.Until(() => app.Api.Requests.Contains("GET /api/anglers/u1/catchstats?dimension=1&orderBy=1&isTrophyCatch=true&highlightFishSpeciesId=pike"));
+        await app.Until(() => app.Api.Requests.Contains("GET /api/anglers/u1/catchstats?dimension=1&orderBy=1&isTrophyCatch=true&highlightFishSpeciesId=pike"));
         Assert.Contains("GET /api/anglers/u1/catchstats/overview?dimension=1&isTrophyCatch=true", app.Api.Requests);
     }
 }
@@ -244,7 +236,7 @@ public class RecordsTests
         """);
         var home = (HomeViewModel)await app.SignInAsync();
         var more = (RenvaRex.Core.ViewModels.Home.More.MoreViewModel)home.Pages.Single(p => p.Tag == HomeTab.More.ToString()).ViewModel;
-        await MapsAndFishingDataTests.Until(() => more.MoreItems?.Any(i => i.Name == "All Fishing Records") == true);
+        await app.Until(() => more.MoreItems?.Any(i => i.Name == "All Fishing Records") == true);
 
         await ((MvvmCross.Commands.IMvxAsyncCommand<RenvaRex.Core.ViewModels.Home.More.MoreDataModel>)more.ItemSelectedCommand)
             .ExecuteAsync(more.MoreItems.Single(i => i.Name == "All Fishing Records"));
@@ -279,7 +271,7 @@ public class LocationsTests
         var picking = search.SearchViewModelComponent.ShowFavoritesCommand.ExecuteAsync();
         var favorites = (RenvaRex.Core.ViewModels.Favorites.FavoritesViewModel)app.Screen;
         var waters = (RenvaRex.Core.ViewModels.Favorites.FavoritesListViewModel)favorites.Pages.Single(p => p.Tag == EntityType.BodyOfWater.ToString()).ViewModel;
-        await MapsAndFishingDataTests.Until(() => waters.Items.OfType<FAListDataItem>().Any());
+        await app.Until(() => waters.Items.OfType<FAListDataItem>().Any());
         await waters.ItemSelectedCommand.ExecuteAsync(waters.Items.OfType<FAListDataItem>().Single());
         await picking;
         await searching;
@@ -329,7 +321,7 @@ public class FishSpeciesAndWatersTests
         var home = (HomeViewModel)await app.SignInAsync();
         app.Resolve<IPreferences>().FishingRegion = new RenvaRex.Core.Models.Locations.FishingRegionModel { Latitude = 59.5, Longitude = 10.5, Radius = 50 };
         var more = (RenvaRex.Core.ViewModels.Home.More.MoreViewModel)home.Pages.Single(p => p.Tag == HomeTab.More.ToString()).ViewModel;
-        await MapsAndFishingDataTests.Until(() => more.MoreItems?.Any() == true);
+        await app.Until(() => more.MoreItems?.Any() == true);
         await ((MvvmCross.Commands.IMvxAsyncCommand<RenvaRex.Core.ViewModels.Home.More.MoreDataModel>)more.ItemSelectedCommand)
             .ExecuteAsync(more.MoreItems.First(i => i.ViewModelType == typeof(TViewModel)));
         return (TViewModel)(object)app.Screen;
@@ -353,7 +345,7 @@ public class FishSpeciesAndWatersTests
         Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/v1/FishSpeciesByUserLocation?") && r.Contains("latitude=59.5&longitude=10.5"));
         await list.ShowDetailCommand.ExecuteAsync(pike);
         var detail = (RenvaRex.Core.ViewModels.FishSpecies.PagedFishSpeciesDetailViewModel)app.Screen;
-        await MapsAndFishingDataTests.Until(() => detail.Profile != null);
+        await app.Until(() => detail.Profile != null);
     }
 
     [Fact]
@@ -364,12 +356,12 @@ public class FishSpeciesAndWatersTests
 
         await list.ShowDetailCommand.ExecuteAsync(await FirstItemAsync(list.Items));
         var detail = (RenvaRex.Core.ViewModels.BodyofWater.PagedBodyOfWaterDetailViewModel)app.Screen;
-        await MapsAndFishingDataTests.Until(() => detail.Profile != null);
+        await app.Until(() => detail.Profile != null);
         var species = (RenvaRex.Core.ViewModels.BodyofWater.BodyOfWaterSpeciesViewModel)detail.Pages.Single(p => p.Tag == "Species").ViewModel;
         Assert.Equal("pike", (await FirstItemAsync(species.Items)).Id);
 
         _ = list.ReportMissingCommand.ExecuteAsync();
-        await MapsAndFishingDataTests.Until(() => app.Screen is RenvaRex.Core.ViewModels.BodyofWater.ReportMissingBodyOfWaterViewModel);
+        await app.Until(() => app.Screen is RenvaRex.Core.ViewModels.BodyofWater.ReportMissingBodyOfWaterViewModel);
         var report = (RenvaRex.Core.ViewModels.BodyofWater.ReportMissingBodyOfWaterViewModel)app.Screen;
         for (var i = 0; i < 300 && !report.IsBowNameLoaded; i++)
             await Task.Delay(100);
@@ -377,7 +369,7 @@ public class FishSpeciesAndWatersTests
         report.Notes = "Behind the farm";
         var before = Dialog.LastShown;
         var reporting = report.ReportCommand.ExecuteAsync();
-        await MapsAndFishingDataTests.Until(() => Dialog.LastShown is AlertDialog { IsShowing: true } shown && shown != before);
+        await app.Until(() => Dialog.LastShown is AlertDialog { IsShowing: true } shown && shown != before);
         ((AlertDialog)Dialog.LastShown).Click(-1);
         await reporting;
         Assert.Contains("Behind the farm", app.Api.Get("/api/missingreports/bodiesofwater"));

@@ -46,8 +46,7 @@ public class SearchAndHelpTests
         var search = await app.Open<LocationSearchViewModel, LocationSearchViewModel.Parameters>(new());
 
         await search.ForceSearchCommand.ExecuteAsync("loch");
-        for (var i = 0; i < 500 && !search.SearchViewModelComponent.Items.OfType<FAListDataItem>().Any(); i++)
-            await Task.Delay(20);
+        await app.Until(() => search.SearchViewModelComponent.Items.OfType<FAListDataItem>().Any(), 10);
         var found = search.SearchViewModelComponent.Items.OfType<FAListDataItem>().Single();
         Assert.Equal("Loch Ness", found.CleanTitle);
 

@@ -28,9 +28,11 @@ public class Dialog : Java.Lang.Object, IDialogInterface
     /// <summary>Whether the dialog is shown; one on an activity of a process that has ended is gone with it.</summary>
     public bool IsShowing
     {
-        get => _isShowing && !(Context is Activity activity && ActivityHost.HasEnded(activity));
+        get => _isShowing && !OnEndedProcess;
         private set => _isShowing = value;
     }
+
+    private bool OnEndedProcess => Context is Activity activity && ActivityHost.HasEnded(activity);
 
     public bool Cancelable { get; private set; } = true;
 
@@ -75,7 +77,7 @@ public class Dialog : Java.Lang.Object, IDialogInterface
     /// <summary>A dialog on an activity of a process that has ended is not shown.</summary>
     public virtual void Show()
     {
-        if (Context is Activity activity && ActivityHost.HasEnded(activity))
+        if (OnEndedProcess)
             return;
         IsShowing = true;
         LastShown = this;
