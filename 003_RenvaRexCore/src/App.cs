@@ -73,11 +73,14 @@ namespace RenvaRex.Core
         }
 
         /// <summary>
-        /// Starts the parts that listen for the session and the app's messages from the first screen
-        /// on.
+        /// Gives the installation its id, then starts the parts that listen for the session and the
+        /// app's messages from the first screen on.
         /// </summary>
         public override Task Startup()
         {
+            // The installation's id (the token requests' client id) is made on its first start and kept.
+            var preferences = Mvx.IoCProvider.Resolve<IPreferences>();
+            preferences.DeviceInstallationId ??= GuidHelpers.ToStringID(Guid.NewGuid());
             InitializeIfRegistered<ISessionTracker>(t => t.Initialize());
             InitializeIfRegistered<IGlobalCommunicationsCoordinator>(c => c.Initialize());
             InitializeIfRegistered<IOnboardingSessionListener>(l => l.Initialize());

@@ -1,3 +1,4 @@
+using RenvaRex.Core.Services;
 using RenvaRex.Core.ViewModels.FishingRegion;
 using RenvaRex.Core.ViewModels.Home;
 
@@ -7,14 +8,17 @@ namespace RenvaRex.Tests;
 public class SessionTests
 {
     [Fact]
-    public async Task Signed_in_session_survives_a_restart_and_opens_home()
+    public async Task Signed_in_session_and_installation_id_survive_a_restart_and_open_home()
     {
         using var app = RunningApp.Start();
         await app.SignInAsync();
+        var clientId = System.Web.HttpUtility.ParseQueryString(app.Api.Get("/api/token"))["client_id"];
+        Assert.False(string.IsNullOrEmpty(clientId));
 
         app.Restart();
 
         Assert.IsType<HomeViewModel>(app.Screen);
+        Assert.Equal(clientId, app.Resolve<IPreferences>().DeviceInstallationId);
     }
 
     [Fact]

@@ -6445,7 +6445,7 @@ namespace RenvaRex.Core.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Results for {0} in y {1}.
+        ///   Looks up a localized string similar to Results for {0} in {1}.
         /// </summary>
         public static string ResultsForXInY {
             get {

@@ -296,18 +296,20 @@ public class AccountTests
     public async Task OnboardingAsksTheServersStepsAndEndsOnProcessing()
     {
         using var app = RunningApp.Start("""
-            {"/api/account/onboarding": {"totalSteps": 1, "nextStep": {"id": "interest_selection", "type": 1, "title": "What do you like?", "minSelection": 1, "maxSelection": 2,
-                "items": [{"id": "bass", "title": "Bass"}, {"id": "trout", "title": "Trout"}]}},
+            {"/api/account/onboarding": {"totalSteps": 1, "nextStep": {"id": "interest_selection", "type": 1, "title": "What do you like?", "minSelection": 1, "maxSelection": 1,
+                "items": [{"id": "bass", "title": "Bass"}, {"id": "trout", "title": "Trout"}, {"id": "pike", "title": "Pike"}]}},
              "POST /api/account/onboarding": {"totalSteps": 1, "nextStep": null}}
             """);
         await app.SignInAsync();
         var intro = await app.Open<UserOnboardingIntroViewModel, UserOnboardingIntroViewModel.UserOnboardingIntroParameters>(new());
         await ((IMvxAsyncCommand)intro.NextCommand).ExecuteAsync();
         var interests = (UserOnboardingInterestsViewModel)app.Screen;
-        Assert.Equal(new[] { "Bass", "Trout" }, interests.Items.Select(i => i.Title));
+        Assert.Equal(new[] { "Bass", "Trout", "Pike" }, interests.Items.Select(i => i.Title));
         Assert.False(interests.NextCommand.CanExecute(null));
 
         await ((IMvxAsyncCommand)interests.Items[1].ToggleSelectCommand).ExecuteAsync();
+        // At the limit every option left unpicked greys out.
+        Assert.Equal(new[] { false, true, false }, interests.Items.Select(i => i.IsEnabled));
         await ((IMvxAsyncCommand)interests.NextCommand).ExecuteAsync();
 
         Assert.IsType<UserOnboardingProcessingViewModel>(app.Screen);

@@ -9,6 +9,7 @@ using RenvaRex.Core.Services;
 using RenvaRex.Core.ViewModels.AccountVerification;
 using RenvaRex.Core.ViewModels.Admin;
 using RenvaRex.Core.ViewModels.Admin.Utils;
+using RenvaRex.Core.ViewModels.CatchStats;
 using RenvaRex.Core.ViewModels.Comments.Data;
 using RenvaRex.Core.ViewModels.FAPages;
 using RenvaRex.Core.ViewModels.Groups;
@@ -95,6 +96,7 @@ public class CommunityTests
         find.SearchCommand.Execute("ann");
         await app.Until(() => Titles(find.SearchItems).Any());
         Assert.Contains("Ann Reel", Titles(find.SearchItems));
+        Assert.Equal($"Results for ann in {app.Resolve<IBrandableCore>().AppName}", find.SearchItems.OfType<FAListHeaderItem>().First().Title);
     }
 
     [Fact(Timeout = 60000)]
@@ -183,6 +185,30 @@ public class CommunityTests
         Assert.Contains("Pike Hunters", app.Api.Get("/api/groups"));
         var invite = Assert.IsType<FindAnglersViewModel>(app.Screen);
         Assert.True(invite.ShowDone);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task AGroupWithCatchesOpensItsCatchIntelWithItsFilters()
+    {
+        using var app = RunningApp.Start("""
+            {
+              "/api/groups/g4": { "id": "g4", "name": "Pike Pals", "visibility": 1, "joinPolicy": 1, "membership": 1 },
+              "/api/groups/g4/catchstats/overview": { "daysFished": 2, "totalFishCaught": 5, "totalUniqueByDimension": 1 },
+              "/api/groups/g4/catches/filteroptions": { "fishSpecies": [ { "id": "pike", "name": "Pike", "total": 5 } ] }
+            }
+            """);
+        await app.SignInAsync();
+
+        var details = await app.Open<GroupDetailsViewModel, GroupDetailsViewModel.Parameters>(new GroupDetailsViewModel.Parameters { Group = new Group { Id = "g4" } });
+        var about = (GroupDetailsAboutViewModel)details.Pages[0].ViewModel;
+        Assert.True(about.ShowCatchStatsButton);
+        await about.ShowCatchStatsCommand.ExecuteAsync();
+        var intel = Assert.IsType<CatchIntelViewModel>(app.Screen);
+        await app.Until(() => intel.CatchStatsViewModelComponent.TotalFishCaught == "5");
+
+        _ = intel.ChangeFiltersCommand.ExecuteAsync();
+        var filters = Assert.IsType<CatchFiltersViewModel>(app.Screen);
+        await app.Until(() => filters.ShowSpeciesPicker);
     }
 
     [Fact(Timeout = 60000)]

@@ -77,7 +77,7 @@ public class ForecastTests
     }
 
     [Fact]
-    public async Task AForecastMissingFromTheSummaryShowsAnErrorCardThatStaysOnTheOverview()
+    public async Task AMissingForecastOrAFailedDayShowsErrorCardsWhoseRetryAsksAgain()
     {
         using var app = RunningApp.Start(ForecastSeed(missingSeries: "FishForecast"));
         var quick = await OpenQuickForecastAsync(app);
@@ -86,5 +86,14 @@ public class ForecastTests
         Assert.Equal(ForecastType.FishForecast, error.Type);
         await quick.CardClickCommand.ExecuteAsync(error);
         Assert.Same(quick, app.Screen);
+
+        // The next day fails on the server: every card is an error, and Retry asks the server again.
+        var tomorrow = $"/api/forecast?latitude=59.5&longitude=10.5&date={DateTime.Today.AddDays(1):yyyy-MM-dd}";
+        app.Api.SeedJson($$"""{ "{{tomorrow}}": { "$status": 500, "$body": {} } }""");
+        await quick.NextDayCommand.ExecuteAsync();
+        Assert.All(quick.Cards, c => Assert.IsType<ForecastCardErrorItemViewModel>(c));
+        Assert.Equal(Enum.GetValues<ForecastType>().Length, quick.Cards.Count);
+        await quick.CardClickCommand.ExecuteAsync(quick.Cards.First());
+        Assert.Equal(2, app.Api.Requests.Count(r => r == "GET " + tomorrow));
     }
 }

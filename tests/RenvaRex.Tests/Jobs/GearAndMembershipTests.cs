@@ -43,9 +43,19 @@ public class GearAndMembershipTests
     public async Task BrandsAreListedAndAMissingBrandIsReported()
     {
         using var app = RunningApp.Start("""
-            { "/api/brands/promoted": [ { "id": "b1", "name": "Reel Co" } ], "POST /api/missingreports/brands": "r1" }
+            {
+              "/api/brands/promoted": [ { "id": "b1", "name": "Reel Co" } ], "POST /api/missingreports/brands": "r1",
+              "/api/pages/p1/brands": { "sponsors": [
+                  { "id": "b1", "name": "Reel Co", "websiteUrl": "https://reel.example", "photo": { "mediaUri": "https://img.example/reel.png" } } ] }
+            }
             """);
         await app.SignInAsync();
+
+        // A page's brands show each brand's name and logo.
+        var pageBrands = await app.Open<EntityProfileBrandsViewModel, EntityProfileBrandsViewModel.Parameters>(new() { EntityId = "p1", EntityType = EntityType.Page });
+        await app.Until(() => pageBrands.Items.OfType<FAListDataItem>().Any());
+        var row = pageBrands.Items.OfType<FAListDataItem>().Single();
+        Assert.Equal(("Reel Co", "https://img.example/reel.png"), (row.CleanTitle, row.PrimaryImage?.Image.MediaUri));
 
         var brands = await app.Open<BrandsSearchListViewModel, BrandsSearchListViewModel.Parameters>(
             new BrandsSearchListViewModel.Parameters { BrandType = BrandType.Sponsors, EntityId = "p1", EntityType = EntityType.Page });
@@ -216,7 +226,11 @@ public class GearAndMembershipTests
     public async Task TackleGearProductsAreSearchedAndOneIsOpened()
     {
         using var app = RunningApp.Start("""
-            { "/tgproducts/search": { "status": 0, "result": { "items": [ { "id": "t1", "title": "Bass Spinner", "category": { "id": 1, "description": "Lures" }, "manufacturer": { "id": "m1", "description": "Reel Co" } } ] } } }
+            {
+              "/tgproducts/search": { "status": 0, "result": { "items": [ { "id": "t1", "title": "Bass Spinner", "category": { "id": 1, "description": "Lures" }, "manufacturer": { "id": "m1", "description": "Reel Co" } } ] } },
+              "/api/v1/tackleGearProduct/t1": { "status": 0, "result": { "id": "t1", "category": { "id": 1, "description": "Lures" },
+                  "manufacturer": { "id": "m1", "description": "Reel Co" }, "productGroup": { "id": "g1", "description": "Spinners" }, "product": { "id": "t1", "description": "Bass Spinner" } } }
+            }
             """);
         await app.SignInAsync();
 
@@ -227,7 +241,9 @@ public class GearAndMembershipTests
 
         gear.TackleSearchMediator.SearchItemSelectedCommand.Execute(gear.TackleSearchMediator.SearchItems.OfType<GearSummaryItemViewModel>().First());
         await app.Until(() => app.Screen is TackleGearOverviewViewModel);
-        Assert.Equal("t1", ((TackleGearOverviewViewModel)app.Screen).Product.Id);
+        var overview = (TackleGearOverviewViewModel)app.Screen;
+        Assert.Equal(("t1", "Reel Co", "Lures"), (overview.Product.Id, overview.Product.Manufacturer.Description, overview.Product.Category.Description));
+        Assert.Equal("Spinners", overview.ViewName);
     }
     [Fact(Timeout = 60000)]
     public async Task CustomTackleIsAddedFromTheGearSearchWithItsBrandAndModel()

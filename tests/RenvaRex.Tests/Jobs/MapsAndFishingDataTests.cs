@@ -14,6 +14,8 @@ using RenvaRex.Core.Lists.Items.Common;
 using RenvaRex.Core.ViewModels.Home;
 using RenvaRex.Core.ViewModels.Maps;
 using RenvaRex.Core.ViewModels.Maps.Utils;
+using RenvaRex.Core.ViewModels.Maps.Data;
+using MvvmCross.Commands;
 using RenvaRex.Core.ViewModels.Searches;
 
 namespace RenvaRex.Tests.Jobs;
@@ -123,10 +125,14 @@ public class MapModesTests
         {
           "/api/mapmodes/": [
             { "id": "m1", "name": "Fishing", "isFree": true, "identityId": "other" },
-            { "id": "charts", "name": "Charts", "isFree": true, "identityId": "other", "dataSettings": { "layers": [1] } } ]
+            { "id": "charts", "name": "Charts", "isFree": true, "identityId": "other", "dataSettings": { "layers": [1] },
+              "toolsSettings": { "showIntelButton": true, "quickActions": [30012] } } ]
         }
         """);
         var map = await MapsAndFishingDataTests.OpenMapAsync(app);
+        var toolbars = map.QuickActionsViewModelComponent;
+        await app.Until(() => toolbars.LeftToolbarItems != null);
+        Assert.Equal(new[] { "search", "layers" }, toolbars.LeftToolbarItems.Select(i => i.Id));
 
         _ = map.ShowMapModesCommand.ExecuteAsync();
         await app.Until(() => app.Screen is MapModesViewModel modes && modes.DiscoverMapModes.Count == 2);
@@ -135,6 +141,12 @@ public class MapModesTests
         await app.Until(() => map.MapModesSettings.ActiveMapMode.Id == "charts");
         Assert.Equal(new[] { MapLayerType.NauticalCharts }, map.MapViewModelComponent.Layers);
         Assert.DoesNotContain(app.Api.Requests, r => r.StartsWith("POST /api/mapmodes"));
+
+        // The picked mode's toolbars hold its intel button and quick actions; a pin toggle there shows the pins.
+        Assert.NotNull(toolbars.ToolbarBy(MapQuickMenuOption.FeatureIntelFixed));
+        await ((IMvxAsyncCommand)toolbars.ToolbarBy(MapQuickMenuOption.ToggleGauges).Command).ExecuteAsync();
+        Assert.Contains(EntityType.Gauge, map.MapDataSettings.Pins);
+        Assert.True(toolbars.ToolbarBy(MapQuickMenuOption.ToggleGauges).Appearance.Style.ShowRedIndicator);
     }
 
     [Fact]
@@ -305,6 +317,7 @@ public class FishSpeciesAndWatersTests
     {
       "/api/v1/FishSpeciesByUserLocation": { "status": 0, "result": [ { "id": "pike", "title": "Pike" } ] },
       "/api/v1/FishSpecies/pike": { "status": 0, "result": { "id": "pike", "title": "Pike" } },
+      "/api/fishSpecies/search": { "status": 0, "result": [ { "id": "perch", "title": "Perch" } ] },
       "/api/v1/bodyofwater/search": { "status": 0, "result": [ { "id": "bow1", "waterName": "Mjosa" } ] },
       "/api/v1/bodyofwater/bow1": { "status": 0, "result": { "id": "bow1", "name": "Mjosa" } },
       "/api/v1/bodyofwater/bow1/fishspecies": { "status": 0, "result": [ { "id": "pike", "title": "Pike" } ] },
@@ -335,14 +348,20 @@ public class FishSpeciesAndWatersTests
     }
 
     [Fact]
-    public async Task FishSpeciesLookupListsTheRegionsSpeciesAndOpensOne()
+    public async Task FishSpeciesLookupListsTheRegionsSpeciesSearchesAndOpensOne()
     {
         using var app = RunningApp.Start(Seed);
         var list = await OpenFromMoreAsync<RenvaRex.Core.ViewModels.FishSpecies.FishSpeciesListViewModel>(app);
 
-        var pike = await FirstItemAsync(list.Items);
-        Assert.Equal("pike", pike.Id);
+        Assert.Equal("pike", (await FirstItemAsync(list.Items)).Id);
         Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/v1/FishSpeciesByUserLocation?") && r.Contains("latitude=59.5&longitude=10.5"));
+
+        // A search lists its hits; clearing it lists the region's species again.
+        await list.SearchAsync("perch");
+        await app.Until(() => list.Items.OfType<FAListDataItem>().Any(i => i.Id == "perch"));
+        await list.SearchTextCleared();
+        var pike = list.Items.OfType<FAListDataItem>().Single();
+        Assert.Equal("pike", pike.Id);
         await list.ShowDetailCommand.ExecuteAsync(pike);
         var detail = (RenvaRex.Core.ViewModels.FishSpecies.PagedFishSpeciesDetailViewModel)app.Screen;
         await app.Until(() => detail.Profile != null);

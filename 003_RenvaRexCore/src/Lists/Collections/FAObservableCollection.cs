@@ -182,7 +182,8 @@ public class FAObservableCollection<T> : ObservableCollection<T>, INotifyBatchUp
 
     /// <summary>
     /// Makes the flat list hold <paramref name="final"/> by applying the results in order, each with
-    /// its notice: Add, Remove, Replace (Refresh too, with the item shown again) and Move. The items
+    /// its notice: Add, Remove, Replace and Move; a Refresh changes no item and notifies a Replace of
+    /// the items by themselves, so a loop over the list may refresh its items. The items
     /// an Add or a Replace brings in are found first by playing the results on placeholders: the
     /// places they end at in the final list hold them. When the results do not lead to the final
     /// list, the list is set to it with one Reset notice.
@@ -207,7 +208,9 @@ public class FAObservableCollection<T> : ObservableCollection<T>, INotifyBatchUp
                 case OperationType.Remove when start >= 0 && start + count <= slots.Count:
                     slots.RemoveRange(start, count);
                     break;
-                case OperationType.Replace or OperationType.Refresh when start >= 0 && start + count <= slots.Count:
+                case OperationType.Refresh when start >= 0 && start + count <= slots.Count:
+                    break;
+                case OperationType.Replace when start >= 0 && start + count <= slots.Count:
                     for (int i = 0; i < count; i++)
                     {
                         var slot = new Slot(default, true);
@@ -290,8 +293,11 @@ public class FAObservableCollection<T> : ObservableCollection<T>, INotifyBatchUp
                     OnCountChanged();
                     OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, removed, start));
                     break;
-                case OperationType.Replace:
                 case OperationType.Refresh:
+                    var refreshed = Items.Skip(start).Take(result.Count).ToList();
+                    OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, refreshed, refreshed, start));
+                    break;
+                case OperationType.Replace:
                     if (newItems.Count == 0)
                     {
                         break;

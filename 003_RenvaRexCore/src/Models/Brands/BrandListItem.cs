@@ -1,3 +1,5 @@
+using RenvaRex.Core.Models.Imaging;
+
 namespace RenvaRex.Core.Models.Brands
 {
     /// <summary>
@@ -6,6 +8,8 @@ namespace RenvaRex.Core.Models.Brands
     public record BrandListItem
     {
         public string Id { get; init; }
+        public string Name { get; init; }
+        public Media Photo { get; init; }
         public string WebsiteUrl { get; init; }
         public int Position { get; init; }
         public BrandType BrandType { get; init; }

@@ -28,11 +28,13 @@ public class DetailsNavigationService : IDetailsNavigationService
 {
     private readonly IMvxNavigationService _navigationService;
     private readonly ILog _log;
+    private readonly ITackleGearServiceNew _tackleGearService;
 
-    public DetailsNavigationService(IMvxNavigationService navigationService, ILog log)
+    public DetailsNavigationService(IMvxNavigationService navigationService, ILog log, ITackleGearServiceNew tackleGearService)
     {
         _navigationService = navigationService;
         _log = log;
+        _tackleGearService = tackleGearService;
     }
 
     public Task ShowDetailsAsync(IIdentifiableEntityType entity, DetailsPreferences? preferences = null)
@@ -78,10 +80,7 @@ public class DetailsNavigationService : IDetailsNavigationService
                     new PagedFishSpeciesDetailViewModel.Parameters(entity.Id, name, null));
             case EntityType.TackleGear:
             case EntityType.TackleGearProduct:
-                return _navigationService.Navigate<TackleGearOverviewViewModel, TackleGearOverviewViewModel.Parameters>(new TackleGearOverviewViewModel.Parameters
-                {
-                    Product = new TackleGearProduct { Id = entity.Id }
-                });
+                return ShowTackleGearAsync(entity.Id);
             case var postType when postType.IsPost():
                 return _navigationService.Navigate<PostDetailViewModel, PostDetailViewModel.Parameters>(new PostDetailViewModel.Parameters
                 {
@@ -92,5 +91,17 @@ public class DetailsNavigationService : IDetailsNavigationService
                 var place = entity as Location ?? new Location { Id = entity.Id, Type = entity.Type, Name = name };
                 return _navigationService.Navigate<LocationDetailViewModel, Location>(place);
         }
+    }
+
+    /// <summary>
+    /// The overview shows the product as the catalogue holds it: its model, category and brand.
+    /// </summary>
+    private async Task ShowTackleGearAsync(string productId)
+    {
+        var product = await _tackleGearService.GetTackleGearDetail(productId, CancellationToken.None);
+        await _navigationService.Navigate<TackleGearOverviewViewModel, TackleGearOverviewViewModel.Parameters>(new TackleGearOverviewViewModel.Parameters
+        {
+            Product = product
+        });
     }
 }

@@ -116,8 +116,14 @@ namespace RenvaRex.Core.ViewModels.FishSpecies
         public override Task SearchAsync(string searchText) =>
             SearchViewModelComponent.SearchNow(new SearchArgs { SearchTerm = searchText }, _cancellationTokenSource.Token);
 
-        public override Task SearchTextCleared() =>
-            SearchViewModelComponent.ClearAsync(_cancellationTokenSource.Token);
+        /// <summary>
+        /// The search shares Items with the region's species, so a cleared search lists them again.
+        /// </summary>
+        public override Task SearchTextCleared() => ExecuteProtected(async () =>
+        {
+            await SearchViewModelComponent.ClearAsync(_cancellationTokenSource.Token);
+            await LoadCommonInRegionAsync(_cancellationTokenSource.Token);
+        });
 
         /// <summary>
         /// Replaces the picked species with the given ones (none clears the selection) and marks

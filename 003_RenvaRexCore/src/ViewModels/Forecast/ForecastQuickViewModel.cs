@@ -107,7 +107,15 @@ namespace RenvaRex.Core.ViewModels.Forecast
             var summary = _forecastCache.GetData(date, locationId);
             if (summary == null)
             {
-                summary = await _forecastService.GetForecastSummaryAsync(_coordinates, date, AliveToken);
+                try
+                {
+                    summary = await _forecastService.GetForecastSummaryAsync(_coordinates, date, AliveToken);
+                }
+                catch (Exception ex) when (ex is not OperationCanceledException)
+                {
+                    // A day that failed to load shows its error cards below; their Retry asks again.
+                }
+
                 if (summary != null)
                 {
                     _forecastCache.CacheData(summary, date, locationId);

@@ -5,6 +5,7 @@ using RenvaRex.Core.Models.Common;
 using RenvaRex.Core.Models.Groups;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Services;
+using RenvaRex.Core.Services.CatchStats;
 using RenvaRex.Core.Utilities.Groups;
 using RenvaRex.Core.Utilities.Tabs;
 using RenvaRex.Core.ViewModels.CatchStats.Strategies;
@@ -27,6 +28,7 @@ namespace RenvaRex.Core.ViewModels.Groups
         private readonly IGroupsService _groupsService;
         private readonly IGroupBusinessRulesService _groupBusinessRules;
         private readonly IGroupActionsHelper _groupActionsHelper;
+        private readonly ICatchStatsService _catchStatsService;
         private readonly MvxSubscriptionToken _groupChanged;
         private readonly MvxSubscriptionToken _membershipChanged;
 
@@ -89,12 +91,14 @@ namespace RenvaRex.Core.ViewModels.Groups
             ICoreServices coreServices,
             IGroupsService groupsService,
             IGroupBusinessRulesService groupBusinessRules,
-            IGroupActionsHelper groupActionsHelper)
+            IGroupActionsHelper groupActionsHelper,
+            ICatchStatsService catchStatsService)
             : base(coreServices)
         {
             _groupsService = groupsService;
             _groupBusinessRules = groupBusinessRules;
             _groupActionsHelper = groupActionsHelper;
+            _catchStatsService = catchStatsService;
 
             MainActionCommand = new FAMvxAsyncCommand(() => ExecuteProtected(() => _groupActionsHelper.ExecuteMainActionToChangeMembershipAsync(_group, AliveToken)));
             InviteCommand = new FAMvxAsyncCommand(() => ExecuteProtected(() => _groupActionsHelper.InviteGroupAsync(_group)));
@@ -124,14 +128,31 @@ namespace RenvaRex.Core.ViewModels.Groups
             {
                 var group = await _groupsService.GetGroupAsync(_parameters.Group.Id, AliveToken);
                 Group = group;
-                CreatePages();
+                CreatePages(await HasAnyCatchPostsAsync());
             });
+        }
+
+        /// <summary>
+        /// Whether the group's catch stats count any fish, so its about page offers the catch intel;
+        /// stats the server does not give count none.
+        /// </summary>
+        private async Task<bool> HasAnyCatchPostsAsync()
+        {
+            try
+            {
+                var overview = await _catchStatsService.GetOverview(EntityType.Group, _group.Id, CatchStatsDimension.Species, new CatchStatsFilter(), AliveToken);
+                return overview?.IsEmpty == false;
+            }
+            catch (ApiServiceException)
+            {
+                return false;
+            }
         }
 
         /// <summary>
         /// The post galleries are offered only when the membership may see the group's posts.
         /// </summary>
-        private void CreatePages()
+        private void CreatePages(bool hasAnyCatchPosts)
         {
             var pages = new List<Page>
             {
@@ -144,6 +165,7 @@ namespace RenvaRex.Core.ViewModels.Groups
                         CancellationToken = AliveToken,
                         Group = _group,
                         DataStatus = DataStatus.FreshData,
+                        HasAnyCatchPosts = hasAnyCatchPosts,
                     })
             };
 

@@ -138,6 +138,7 @@ public class DiscoverMapViewModel : BaseViewModel
             DiscoveryViewModelComponent.OnZoomInToDiscoveryLevel = () => MapActionInteraction.Raise(MapQuickMenuOption.ZoomIn);
 
             QuickActionsViewModelComponent.Initialize(this);
+            QuickActionsViewModelComponent.CreateToolbars();
             await WeatherTimelineViewModelComponent.InitializeAsync(this);
             await RaiseAllPropertiesChanged();
         });
@@ -152,6 +153,7 @@ public class DiscoverMapViewModel : BaseViewModel
     private async Task OnMapModeSelectedAsync()
     {
         MapModesSettings = await _mapModesManager.GetMapModesSettings(AliveToken);
+        QuickActionsViewModelComponent.CreateToolbars();
         await RaiseAllPropertiesChanged();
         await MapViewModelComponent.ReloadMapItemsAsync();
     }
@@ -266,6 +268,7 @@ public class DiscoverMapViewModel : BaseViewModel
     private async Task TrackMapModeChangesAsync()
     {
         await _mapModesManager.TrackActiveMapModeChanges(MapModesSettings, true, AliveToken);
+        QuickActionsViewModelComponent.CreateToolbars();
         await RaisePropertyChanged(nameof(MapDataSettings));
         await RaisePropertyChanged(nameof(MapToolsSettings));
         await RaisePropertyChanged(nameof(HasAnyFilterApplied));

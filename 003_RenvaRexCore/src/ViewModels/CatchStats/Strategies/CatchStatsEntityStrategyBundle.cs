@@ -4,11 +4,12 @@ namespace RenvaRex.Core.ViewModels.CatchStats.Strategies;
 
 /// <summary>
 /// Catch stats of one entity (a user, group, page, water or species): which entity, and which
-/// kind of data (catches, waypoints...) the stats are about. The Id names that combination.
+/// kind of data (catches, waypoints...) the stats are about, catches unless named. The Id names that
+/// combination.
 /// </summary>
 public class CatchStatsEntityStrategyBundle : ICatchStatsStrategyBundle
 {
-    public EntityType DataEntityType { get; set; }
+    public EntityType DataEntityType { get; set; } = EntityType.Catch;
 
     public EntityType ParentEntityType { get; set; }
 

@@ -236,7 +236,7 @@ namespace RenvaRex.Core.ViewModels.FAList.Utils
         public FAListDataItem BuildDataItem(BrandListItem brand, bool isSelf, Func<BrandListItem, Task> menuAction, Func<BrandListItem, Task> showWebsite, int listItemId)
         {
             var item = new FAListDataItem(listItemId);
-            Fill(item, brand.Id, brand.WebsiteUrl, null, null, ImageStyle.Square);
+            Fill(item, brand.Id, brand.Name, null, brand.Photo, ImageStyle.Square);
             if (!string.IsNullOrEmpty(brand.WebsiteUrl) && showWebsite != null)
             {
                 SetAction(item, new MvxAsyncCommand<FAListDataItem>(_ => showWebsite(brand)), false);
