@@ -1,3 +1,4 @@
+using System.Reflection;
 using Android.Content;
 using MvvmCross;
 using MvvmCross.Base;
@@ -8,6 +9,7 @@ using RenvaRex.ApiServer;
 using MvvmCross.Commands;
 using RenvaRex.Core.Configuration;
 using RenvaRex.Core.Models.Locations;
+using RenvaRex.Core.Utilities.Announcements;
 using RenvaRex.Core.ViewModels.Entry;
 using RenvaRex.Core.ViewModels.Login;
 using RenvaRex.Droid;
@@ -51,6 +53,8 @@ public sealed class RunningApp : IDisposable
 
     private void Launch(bool regionPicked = false)
     {
+        // A new process starts with the program's statics unset: the onboarding intro shows once a process.
+        typeof(OnboardingSessionListener).GetField("_hasAlreadyShown", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, false);
         ApiUrls.Override = new Uri(Api.BaseAddress);
         Android.App.Application.DataDirectory = DataDirectory;
         var application = new RenvaRex.Droid.Application();

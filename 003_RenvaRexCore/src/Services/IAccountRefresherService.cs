@@ -16,4 +16,9 @@ public interface IAccountRefresherService
     /// Tells the backend of every registered subscription.
     /// </summary>
     void TryToNotifyPendingSubscriptions();
+
+    /// <summary>
+    /// Loads the signed-in angler's own data and sets the membership levels it carries.
+    /// </summary>
+    Task RefreshAccountAsync(CancellationToken cancellationToken);
 }

@@ -3,6 +3,7 @@ using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.SignUp;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
+using RenvaRex.Core.Utilities.SessionManagement;
 using RenvaRex.Core.ViewModels.AccountVerification;
 using RenvaRex.Core.ViewModels.Home.Activity;
 using RenvaRex.Core.ViewModels.Home.Activity.Items;
@@ -60,7 +61,7 @@ public class AccountTests
     public async Task ChangingThePasswordPostsOldAndNewAndCloses()
     {
         using var app = RunningApp.Start(Profile);
-        var about = await OpenEditProfileAsync(app);
+        var (about, _) = await OpenEditProfileAsync(app);
         var profile = app.Screen;
         await ((IMvxAsyncCommand)about.ChangePasswordCommand).ExecuteAsync();
         var password = (PasswordViewModel)app.Screen;
@@ -226,21 +227,21 @@ public class AccountTests
             "region": {"latitude": 59.33, "longitude": 18.07, "radius": 50}}}
         """;
 
-    private static async Task<EditProfileTabViewModel> OpenEditProfileAsync(RunningApp app)
+    private static async Task<(EditProfileTabViewModel About, MoreViewModel More)> OpenEditProfileAsync(RunningApp app)
     {
         var home = (HomeViewModel)await app.SignInAsync();
         var more = (MoreViewModel)home.Pages.Single(p => p.Tag == "More").ViewModel;
         await ((IMvxAsyncCommand)more.ProfileEditClickCommand).ExecuteAsync();
         var about = (EditProfileTabViewModel)((MyProfileHomeViewModel)app.Screen).Pages.Single(p => p.Tag == "about").ViewModel;
         await about.Validate(); // loads the profile as the screen's first showing does, awaited
-        return about;
+        return (about, more);
     }
 
     [Fact]
     public async Task EditProfileLoadsTheProfileAndSavesTheEditedNames()
     {
         using var app = RunningApp.Start(Profile);
-        var about = await OpenEditProfileAsync(app);
+        var (about, more) = await OpenEditProfileAsync(app);
         Assert.Equal("ann@gmail.com", about.Email);
 
         about.FirstName.Value = "Anna";
@@ -249,6 +250,7 @@ public class AccountTests
 
         Assert.Contains("Anna", app.Api.Get("/api/account/profile"));
         Assert.Equal("Anna", app.Resolve<IPreferences>().FirstName);
+        Assert.Equal("Anna Gler", more.Username.ToString());
     }
 
     private const string NotificationSettings = """
@@ -261,7 +263,7 @@ public class AccountTests
     {
         using var app = RunningApp.Start(NotificationSettings);
         app.Api.SeedJson(Profile);
-        var about = await OpenEditProfileAsync(app);
+        var (about, _) = await OpenEditProfileAsync(app);
         var profile = app.Screen;
         await ((IMvxAsyncCommand)about.GoToNotificationSettingsCommand).ExecuteAsync();
         var settings = (NotificationSettingViewModel)app.Screen;
@@ -293,15 +295,23 @@ public class AccountTests
     }
 
     [Fact]
-    public async Task OnboardingAsksTheServersStepsAndEndsOnProcessing()
+    public async Task ANewSessionOpensTheOnboardingWhichAsksTheServersStepsAndEndsOnProcessing()
     {
         using var app = RunningApp.Start("""
-            {"/api/account/onboarding": {"totalSteps": 1, "nextStep": {"id": "interest_selection", "type": 1, "title": "What do you like?", "minSelection": 1, "maxSelection": 2,
+            {"/api/anglers/u1/profile": {"id": "u1"},
+             "/api/account/onboarding": {"totalSteps": 1, "nextStep": {"id": "interest_selection", "type": 1, "title": "What do you like?", "minSelection": 1, "maxSelection": 2,
                 "items": [{"id": "bass", "title": "Bass"}, {"id": "trout", "title": "Trout"}]}},
              "POST /api/account/onboarding": {"totalSteps": 1, "nextStep": null}}
             """);
         await app.SignInAsync();
-        var intro = await app.Open<UserOnboardingIntroViewModel, UserOnboardingIntroViewModel.UserOnboardingIntroParameters>(new());
+
+        // The signed-in user leaves the app and comes back after the session has expired.
+        app.Resolve<ISessionTracker>().SessionExpiration = 0;
+        Android.App.ActivityHost.Top.PerformPause();
+        Android.App.ActivityHost.Top.PerformResume();
+
+        await app.Until(() => app.Screen is UserOnboardingIntroViewModel, 15);
+        var intro = (UserOnboardingIntroViewModel)app.Screen;
         await ((IMvxAsyncCommand)intro.NextCommand).ExecuteAsync();
         var interests = (UserOnboardingInterestsViewModel)app.Screen;
         Assert.Equal(new[] { "Bass", "Trout" }, interests.Items.Select(i => i.Title));

@@ -3,6 +3,7 @@ using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Maps;
 using RenvaRex.Core.Services;
+using RenvaRex.Core.Services.Memberships;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Maps;
 using RenvaRex.Core.ViewModels.CatchStats;
@@ -204,22 +205,33 @@ public class CatchStatsTests
 public class WaypointsTests
 {
     [Fact]
-    public async Task WaypointsListIsLockedForAnUnpaidUser()
+    public async Task WaypointsListIsLockedForAFreeAccountAndOpensForOneTheServerSaysIsVip()
     {
-        using var app = RunningApp.Start("""{ "/api/waypoints": [ { "id": "w1", "name": "Rock" } ] }""");
+        using var app = RunningApp.Start("""{ "/api/anglers/u1/profile": { "id": "u1", "accountLevel": { "isVIP": false } }, "/api/v1/waypoints": { "status": 0, "result": { "items": [ { "id": "w1", "name": "Rock" } ] } } }""");
         await app.SignInAsync();
 
-        var list = await app.Open<RenvaRex.Core.ViewModels.Waypoints.WaypointsListViewModel, RenvaRex.Core.ViewModels.Waypoints.WaypointsListViewModel.Parameters>(new()
-        {
-            CatchStatsStrategyBundle = new CatchStatsEntityStrategyBundle { DataEntityType = EntityType.Waypoint, ParentEntityType = EntityType.User, EntityId = "u1" },
-        });
-        var waypoints = list.WaypointsViewModelComponent;
+        var waypoints = (await OpenWaypointsAsync(app)).WaypointsViewModelComponent;
 
         Assert.True(waypoints.ShowVIPOverlay);
         Assert.False(waypoints.ShowImportButton);
         Assert.Empty(waypoints.Items);
         Assert.DoesNotContain(app.Api.Requests, r => r.Contains("waypoints"));
+
+        // The account's own data now says VIP: the next start loads it.
+        app.Api.SeedJson("""{ "/api/anglers/u1/profile": { "id": "u1", "accountLevel": { "isVIP": true } } }""");
+        app.Restart();
+        await app.Until(() => app.Resolve<IMembershipLevelService>().IsEnabled(Feature.Waypoints));
+        waypoints = (await OpenWaypointsAsync(app)).WaypointsViewModelComponent;
+
+        Assert.False(waypoints.ShowVIPOverlay);
+        await app.Until(() => waypoints.Items.Any());
     }
+
+    private static Task<RenvaRex.Core.ViewModels.Waypoints.WaypointsListViewModel> OpenWaypointsAsync(RunningApp app) =>
+        app.Open<RenvaRex.Core.ViewModels.Waypoints.WaypointsListViewModel, RenvaRex.Core.ViewModels.Waypoints.WaypointsListViewModel.Parameters>(new()
+        {
+            CatchStatsStrategyBundle = new CatchStatsEntityStrategyBundle { DataEntityType = EntityType.Waypoint, ParentEntityType = EntityType.User, EntityId = "u1" },
+        });
 }
 
 public class RecordsTests

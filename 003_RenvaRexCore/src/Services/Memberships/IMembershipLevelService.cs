@@ -11,6 +11,12 @@ public interface IMembershipLevelService
 {
     MembershipLevels Levels { get; }
 
+    /// <summary>
+    /// Takes the levels of the signed-in account's own data (none when it carries none) and
+    /// publishes MembershipLevelsChangedMessage.
+    /// </summary>
+    void SetLevels(MembershipLevels levels);
+
     MembershipVipSubscription VipSubscription { get; }
 
     MembershipFeatureParameters FeatureParameters { get; }

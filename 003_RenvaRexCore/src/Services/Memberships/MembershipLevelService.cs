@@ -8,9 +8,9 @@ namespace RenvaRex.Core.Services.Memberships;
 
 /// <summary>
 /// Membership checks of the signed-in user. Every gated feature needs VIP, except viewing any
-/// post's insights, which is for ambassadors. The levels are those granted to the account (none
-/// until granted); the subscription is the one the device's store reports, and a store that has
-/// sold nothing reports none. The upgrade overview is tracked with its placement and sells the VIP
+/// post's insights, which is for ambassadors. The levels are those the account's own angler data
+/// carries (none until it is loaded); the subscription is the one the device's store reports, and a
+/// store that has sold nothing reports none. The upgrade overview is tracked with its placement and sells the VIP
 /// subscription of the brand through the device's store; a store that cannot sell tells the user
 /// so. A purchase does not change the levels: VIP comes with the account's grant.
 /// </summary>
@@ -24,18 +24,26 @@ public class MembershipLevelService : IMembershipLevelService
     private readonly ILog _log;
     private readonly IPlatformStoreService _storeService;
     private readonly IBrandableCore _brandableCore;
+    private readonly IFAMvxMessenger _messenger;
 
     public MembershipLevelService(IDeviceMembershipVipSubscriptionGetter deviceSubscription, IUserInteraction userInteraction, ILog log,
-        IPlatformStoreService storeService, IBrandableCore brandableCore)
+        IPlatformStoreService storeService, IBrandableCore brandableCore, IFAMvxMessenger messenger)
     {
         _deviceSubscription = deviceSubscription;
         _userInteraction = userInteraction;
         _log = log;
         _storeService = storeService;
         _brandableCore = brandableCore;
+        _messenger = messenger;
     }
 
-    public MembershipLevels Levels { get; } = new MembershipLevels();
+    public MembershipLevels Levels { get; private set; } = new MembershipLevels();
+
+    public void SetLevels(MembershipLevels levels)
+    {
+        Levels = levels ?? new MembershipLevels();
+        _messenger.Publish(new MembershipLevelsChangedMessage(this));
+    }
 
     public MembershipVipSubscription VipSubscription => _deviceSubscription.GetSubscription();
 

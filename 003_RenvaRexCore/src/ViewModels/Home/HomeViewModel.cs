@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities;
+using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.Utilities.Tabs;
 using RenvaRex.Core.ViewModels.Home.Feed;
 using RenvaRex.Core.ViewModels.Home.More;
@@ -11,16 +12,19 @@ namespace RenvaRex.Core.ViewModels.Home
 {
     /// <summary>
     /// The main screen after sign-in: the feeds, the map and the more menu as tabs, tagged with
-    /// their HomeTab names. It opens on the feeds.
+    /// their HomeTab names. It opens on the feeds and refreshes the own account (its membership
+    /// levels) in the background, after a sign-in as after a signed-in start.
     /// </summary>
     public class HomeViewModel : BaseViewModel, IPageViewModel
     {
         private IReadOnlyList<Page> _pages;
         private int _pageIndex;
+        private readonly IAccountRefresherService _accountRefresherService;
 
-        public HomeViewModel(ICoreServices coreServices)
+        public HomeViewModel(ICoreServices coreServices, IAccountRefresherService accountRefresherService)
             : base(coreServices)
         {
+            _accountRefresherService = accountRefresherService;
         }
 
         public IReadOnlyList<Page> Pages
@@ -45,6 +49,7 @@ namespace RenvaRex.Core.ViewModels.Home
                 new Page<DiscoverMapViewModel>("Map", HomeTab.Map.ToString(), AliveToken),
                 new Page<MoreViewModel>("More", HomeTab.More.ToString(), AliveToken),
             };
+            _accountRefresherService.RefreshAccountAsync(AliveToken).FireAndForget();
         }
     }
 }

@@ -17,6 +17,7 @@ using RenvaRex.Core.Services.MediaUploader;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.Utilities.Menu;
+using RenvaRex.Core.Utilities.Messages;
 using RenvaRex.Core.Utilities.Validation;
 using RenvaRex.Core.Utilities.Validation.Rules;
 using RenvaRex.Core.ViewModels.Anglers;
@@ -801,7 +802,8 @@ namespace RenvaRex.Core.ViewModels.MyProfile
         /// Each image step resets its status to Unchanged as soon as it finishes. If a later step
         /// throws, a repeated Save does not upload or delete that image again. Images are handled
         /// before the post, so the posted model already carries the new cover and profile media.
-        /// Save itself does not call Validate.
+        /// Save itself does not call Validate. The saved profile, with the account's levels, is then
+        /// announced (MyProfileChangedMessage) to the screens that show the own name.
         /// </summary>
         public async Task Save(CancellationToken cancellationToken)
         {
@@ -855,6 +857,10 @@ namespace RenvaRex.Core.ViewModels.MyProfile
 
             //Update the Preferences            
             UpdatePreferencesInstance(UserProfile);
+
+            var myProfile = UserProfile.GetAnglerDetailModel();
+            myProfile.AccountLevel = MembershipService.Levels;
+            Messenger.Publish(new MyProfileChangedMessage(this, myProfile));
         }
 
         /// <summary>
