@@ -49,7 +49,7 @@ public sealed class RunningApp : IDisposable
         return app;
     }
 
-    private void Launch(bool regionPicked = false)
+    private void Launch(bool regionPicked = false, Intent launchIntent = null)
     {
         ApiUrls.Override = new Uri(Api.BaseAddress);
         Android.App.Application.DataDirectory = DataDirectory;
@@ -57,7 +57,7 @@ public sealed class RunningApp : IDisposable
         application.OnCreate();
         if (regionPicked)
             new PlatformPreferences().FishingRegion = new FishingRegionModel { Latitude = 59.33, Longitude = 18.07, Radius = 50 };
-        Android.App.ActivityHost.Start(application, new Intent(application, typeof(SplashScreen)), -1);
+        Android.App.ActivityHost.Start(application, launchIntent ?? new Intent(application, typeof(SplashScreen)), -1);
     }
 
     /// <summary>
@@ -87,11 +87,12 @@ public sealed class RunningApp : IDisposable
         return Screen;
     }
 
-    /// <summary>Ends the program as a process ends, then starts it again on the same data.</summary>
-    public void Restart()
+    /// <summary>Ends the program as a process ends, then starts it again on the same data, with the
+    /// launcher's intent or <paramref name="launchIntent"/> (a link, a tapped notification).</summary>
+    public void Restart(Intent launchIntent = null)
     {
         Stop();
-        Launch();
+        Launch(launchIntent: launchIntent);
     }
 
     private static MvxAndroidViewPresenter Presenter => (MvxAndroidViewPresenter)Mvx.IoCProvider.Resolve<IMvxAndroidViewPresenter>();

@@ -142,11 +142,19 @@ namespace RenvaRex.Droid.PushNotifications
             Listener?.OnLocalMessageOpened(ToDictionary(bundle));
         }
 
+        /// <summary>
+        /// A notification message is shown with its data, so that a tap opens what the data names.
+        /// </summary>
         public Task OnMessageReceived(RemoteMessage message)
         {
             try
             {
                 Listener?.OnMessageReceived(message?.Data ?? new Dictionary<string, string>());
+                var notification = message?.GetNotification();
+                if (notification != null)
+                {
+                    ShowNotification(notification.Title, notification.Body, message.Data);
+                }
             }
             catch (Exception e)
             {

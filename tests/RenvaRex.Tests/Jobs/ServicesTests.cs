@@ -1,8 +1,11 @@
+using Android.App;
+using Android.Content;
 using RenvaRex.Core.Services;
 using RenvaRex.Core.Utilities.DeepLinking;
 using RenvaRex.Core.ViewModels.AccountVerification;
 using RenvaRex.Core.ViewModels.Anglers;
 using RenvaRex.Core.ViewModels.Entry;
+using RenvaRex.Core.ViewModels.FishSpecies;
 
 namespace RenvaRex.Tests.Jobs;
 
@@ -63,24 +66,32 @@ public class ServicesTests
         }
     }
 
+    /// <summary>
+    /// Links come as Android hands them over (a VIEW intent with the link): on a cold start over the
+    /// first screen, and while the app runs; a link the app does not know leaves the screen as it is.
+    /// </summary>
     [Fact]
     public async Task A_link_handed_to_the_signed_in_app_opens_the_screen_it_names()
     {
         using var app = RunningApp.Start();
         await app.SignInAsync();
+        static Intent Link(string link) => new(Intent.ActionView, Android.Net.Uri.Parse(link));
+
+        app.Restart(Link("renvarex://fishspecies"));
+        await app.Until(() => app.Screen is FishSpeciesListViewModel);
+
         app.Api.SeedJson("""
         {
           "/api/links/bigbass [Authorization=Bearer token-u1]": { "id": "u7", "entityType": "User" },
           "/api/anglers/u7/profile": { "id": "u7", "userName": "bigbass" }
         }
         """);
-        var navigator = app.Resolve<IDeepLinkingNavigator>();
-        const string link = "https://renvarex.com/l/bigbass";
+        ActivityHost.Start(Application.Context, Link("https://renvarex.com/l/bigbass"), -1);
+        await app.Until(() => (app.Screen as AnglerProfileViewModel)?.UserName == "@bigbass");
 
-        Assert.True(navigator.ShouldHandle(link));
-        await navigator.Navigate(link);
-
-        await WaitFor(() => (app.Screen as AnglerProfileViewModel)?.UserName == "@bigbass");
+        var profile = app.Screen;
+        ActivityHost.Start(Application.Context, Link("renvarex://nowhere"), -1);
+        Assert.Same(profile, app.Screen);
     }
 
     [Fact]

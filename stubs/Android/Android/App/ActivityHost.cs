@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android (no Android workload here): the activity manager of the stand-in host. It makes the activity an intent names, runs its lifecycle (pausing and stopping the one below), keeps the back stack, and hands a finished activity's result to the activity that started it for a result. A host starts the launcher activity with Start(Application.Context, new Intent(Application.Context, launcherType), -1).
+// Stand-in for Mono.Android (no Android workload here): the activity manager of the stand-in host. It makes the activity an intent names (or whose intent filter takes it), runs its lifecycle (pausing and stopping the one below), keeps the back stack, and hands a finished activity's result to the activity that started it for a result. A host starts the launcher activity with Start(Application.Context, new Intent(Application.Context, launcherType), -1).
 using System.Reflection;
 using Android.Content;
 
@@ -23,14 +23,15 @@ public static class ActivityHost
     }
 
     /// <summary>
-    /// Starts the activity class the intent names; requestCode >= 0 asks for its result. Intents that name no
-    /// activity class (viewing a link, sharing, taking a photo) find no app here and start nothing.
+    /// Starts the activity class the intent names, or else the app's activity whose [IntentFilter] takes it
+    /// (an app's link, a shared file); requestCode >= 0 asks for its result. Other intents (viewing a web
+    /// page, sharing, taking a photo) find no app here and start nothing.
     /// ClearTask ends every other activity, ClearTop ends an earlier instance of the class and those above it,
     /// and an activity declared NoHistory ends once another is started over it.
     /// </summary>
     public static Activity Start(Context caller, Intent intent, int requestCode)
     {
-        var type = intent?.Component?.Type;
+        var type = intent == null ? null : intent.Component?.Type ?? IntentFilterAttribute.Resolve(intent, typeof(Activity));
         if (type == null || !typeof(Activity).IsAssignableFrom(type))
             return null;
 

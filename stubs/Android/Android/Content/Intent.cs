@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android (no Android workload here): Android.Content.Intent, an action or an activity class plus extras. An intent that names an activity class of this program is started by the stand-in host (Android.App.ActivityHost); other intents (viewing, sharing, picking) find no other app here.
+// Stand-in for Mono.Android (no Android workload here): Android.Content.Intent, an action or an activity class plus extras. An intent that names an activity class of this program, or that one of its activities' intent filters takes, is started by the stand-in host (Android.App.ActivityHost); other intents (viewing, sharing, picking) find no other app here.
 using Android.OS;
 
 namespace Android.Content;
@@ -12,6 +12,8 @@ public class Intent : Java.Lang.Object, IParcelable
     public const string ActionOpenDocument = "android.intent.action.OPEN_DOCUMENT";
     public const string ActionChooser = "android.intent.action.CHOOSER";
     public const string CategoryOpenable = "android.intent.category.OPENABLE";
+    public const string CategoryDefault = "android.intent.category.DEFAULT";
+    public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
     public const string ExtraText = "android.intent.extra.TEXT";
     public const string ExtraStream = "android.intent.extra.STREAM";
     public const string ExtraSubject = "android.intent.extra.SUBJECT";
