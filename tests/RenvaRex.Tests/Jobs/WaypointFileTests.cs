@@ -3,6 +3,7 @@ using Android.Content;
 using MvvmCross.Commands;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Resources;
+using RenvaRex.Core.Services.Memberships;
 using RenvaRex.Core.ViewModels.CatchStats.Strategies;
 using RenvaRex.Core.ViewModels.Waypoints;
 
@@ -16,11 +17,12 @@ public class WaypointFileTests
     /// </summary>
     [Theory]
     [InlineData(false)]
-    [InlineData(true, Skip = "An account seeded as VIP reads as free until issue 18 loads the membership levels")]
+    [InlineData(true)]
     public async Task A_waypoint_file_opened_with_the_app_reaches_the_import(bool vip)
     {
         using var app = RunningApp.Start(vip ? """{ "/api/anglers/u1/profile": { "id": "u1", "userName": "angler", "accountLevel": { "isVIP": true } } }""" : null);
         await app.SignInAsync();
+        await app.Until(() => app.Resolve<IMembershipLevelService>().IsEnabled(Feature.Waypoints) == vip);
         var file = Path.Combine(app.DataDirectory, "spots.gpx");
         File.WriteAllText(file, """<gpx><wpt lat="59.3" lon="18.1"><name>Rock</name></wpt></gpx>""");
 
