@@ -135,6 +135,9 @@ public sealed class RunningApp : IDisposable
     {
         Stop();
         ApiUrls.Override = null;
+        Android.Provider.MediaProvider.Folder = null;
+        Android.App.Activity.PermissionPromptAnswer = null;
+        Android.Gms.Location.FusedLocationProviderClient.FixedPosition = null;
         Api.Dispose();
         Directory.Delete(DataDirectory, true);
     }

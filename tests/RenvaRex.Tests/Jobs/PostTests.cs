@@ -150,17 +150,18 @@ public class PostTests
     }
 
     [Fact]
-    public async Task PhotoPostIsCreatedWithItsPhotoAndSharedPubliclyThenEdited()
+    public async Task PhotoPostIsCreatedWithItsPickedPhotoUploadedAndSharedPubliclyThenEdited()
     {
-        var photo = Path.Combine(Path.GetTempPath(), $"renvarex-{Guid.NewGuid():N}.jpg");
-        File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
         using var app = RunningApp.Start();
+        DevicePhotos.Add(app, 2);
         await app.SignInAsync();
         var flow = app.Resolve<IPostCreationFlowService>();
 
         await flow.StartNewPost(AddPostTypes.Generic);
         var picker = Assert.IsType<MediaPickerViewModel>(app.Screen);
-        picker.SelectedMediaItems.Add(new Media { Id = "m1", Type = MediaTypes.Photo, LocalImageItem = new LocalMedia { IdOrPath = "file://" + photo, MimeType = "image/jpeg" } });
+        await app.Until(() => picker.AvailableMediaItems?.Count == 2);
+        Assert.Equal("Camera", picker.AlbumName);
+        picker.SelectedMediaItems.Add(picker.AvailableMediaItems[0]);
         await ((MvvmCross.Commands.IMvxAsyncCommand)picker.ContinueCommand).ExecuteAsync();
         var details = Assert.IsType<PostShareCreateDetailsViewModel>(app.Screen);
         Assert.Equal(RenvaRex.Core.Resources.Strings.PublicFeed, details.VisibilityText);
@@ -169,7 +170,8 @@ public class PostTests
 
         var created = app.Api.Get("/api/posts");
         Assert.Contains("\"First pike\"", created);
-        Assert.Contains("\"m1\"", created);
+        var id = System.Text.Json.JsonDocument.Parse(created).RootElement.GetProperty("Id").GetString();
+        await app.Until(() => app.Api.Requests.Contains($"POST /api/blobs/posts/{id}"));
         Assert.IsType<RenvaRex.Core.ViewModels.Home.Feed.FeedsHomeViewModel>(app.Screen);
 
         await flow.EditPost(AddPostTypes.Generic, app.Resolve<IPostCreationState>().Post);
@@ -179,7 +181,6 @@ public class PostTests
         await edit.DoneCommand.ExecuteAsync();
         Assert.Contains("PUT /api/posts", app.Api.Requests);
         Assert.Contains("\"First pike, 80 cm\"", app.Api.Get("/api/posts"));
-        File.Delete(photo);
     }
 
     [Fact]

@@ -13,4 +13,5 @@ public enum BlobContainers
     FAPageCover = 6,
     TackleGear = 7,
     Group = 8,
+    Post = 9,
 }

@@ -16,6 +16,7 @@ public class MediaBlobNameHelper : IMediaBlobNameResolver
         BlobContainers.FAPageCover => "pagecovers",
         BlobContainers.TackleGear => "tacklegear",
         BlobContainers.Group => "groups",
+        BlobContainers.Post => "posts",
         _ => throw new ArgumentOutOfRangeException(nameof(addPostType), addPostType, null)
     };
 }

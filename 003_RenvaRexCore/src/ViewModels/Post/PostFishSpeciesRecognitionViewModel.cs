@@ -2,6 +2,7 @@ using RenvaRex.Core.CustomMvx;
 using RenvaRex.Core.CustomMvx.ViewModels;
 using RenvaRex.Core.Lists.Collections;
 using RenvaRex.Core.Lists.Items.Common;
+using RenvaRex.Core.Models.Fishial;
 using RenvaRex.Core.Models.FishSpecies;
 using RenvaRex.Core.Models.Post;
 using RenvaRex.Core.Resources;
@@ -65,7 +66,8 @@ namespace RenvaRex.Core.ViewModels.Post
         }
 
         /// <summary>
-        /// A species whose details cannot be loaded is left out rather than shown without a name.
+        /// A species whose details cannot be loaded is left out rather than shown without a name;
+        /// a failed recognition suggests none, so the list ends with the full species list.
         /// </summary>
         private async Task DetectSpeciesAsync()
         {
@@ -75,7 +77,16 @@ namespace RenvaRex.Core.ViewModels.Post
             var photo = PostState.Post?.Media?.FirstOrDefault();
             if (photo != null)
             {
-                var result = await _fishRecognizer.GetFishSpeciesInPhoto(photo, CloseCancelationToken);
+                FishSpeciesRecognitionResult result = null;
+                try
+                {
+                    result = await _fishRecognizer.GetFishSpeciesInPhoto(photo, CloseCancelationToken);
+                }
+                catch (Exception ex) when (ex is not OperationCanceledException)
+                {
+                    Log.Exception(ex);
+                }
+
                 var recognized = _postCreationHelper.GetUniqueRecognizedSpecies(result)?.Take(MaxSuggestions).ToList() ?? new();
 
                 foreach (var species in recognized)

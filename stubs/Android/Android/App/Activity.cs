@@ -124,6 +124,25 @@ public class Activity : ContextThemeWrapper
 
     public virtual void OnBackPressed() => Finish();
 
+    /// <summary>
+    /// The user's answer at the device's permission prompt, a permission at a time: true allows it.
+    /// None (null) refuses every permission.
+    /// </summary>
+    public static Func<string, bool> PermissionPromptAnswer { get; set; }
+
+    /// <summary>
+    /// Prompts for the permissions: each is granted or refused by the user's answer, which the
+    /// device keeps (Context.CheckSelfPermission reports it), then the activity gets the results.
+    /// </summary>
+    public void RequestPermissions(string[] permissions, int requestCode)
+    {
+        var grants = SharedPreferences.Get(RuntimePermissions).Edit();
+        foreach (var permission in permissions)
+            grants.PutBoolean(permission, PermissionPromptAnswer?.Invoke(permission) == true);
+        grants.Commit();
+        OnRequestPermissionsResult(requestCode, permissions, permissions.Select(CheckSelfPermission).ToArray());
+    }
+
     public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
     {
     }

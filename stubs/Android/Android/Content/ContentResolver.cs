@@ -1,6 +1,7 @@
-// Stand-in for Mono.Android (no Android workload here): Android.Content.ContentResolver. No content provider runs here: queries find no rows (an empty cursor), inserts are refused (null), and only file:// uris open (as real files).
+// Stand-in for Mono.Android (no Android workload here): Android.Content.ContentResolver. Only the media provider's images are here (Android.Provider.MediaProvider, a folder that a run names): other queries find no rows (an empty cursor), inserts are refused (null), and file:// uris and the images' content uris open (as real files).
 using Android.Database;
 using Android.OS;
+using Android.Provider;
 
 namespace Android.Content;
 
@@ -10,14 +11,14 @@ public class ContentResolver : Java.Lang.Object
     {
     }
 
-    public ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => new EmptyCursor(projection);
+    public ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => MediaProvider.Query(uri, projection, selection, selectionArgs, sortOrder) ?? new EmptyCursor(projection);
 
     public Android.Net.Uri Insert(Android.Net.Uri url, ContentValues values) => null;
 
     /// <summary>The MIME type of a content uri; no provider knows it here.</summary>
     public string GetType(Android.Net.Uri url) => null;
 
-    public Stream OpenInputStream(Android.Net.Uri uri) => IsFile(uri) ? File.OpenRead(uri.Path) : null;
+    public Stream OpenInputStream(Android.Net.Uri uri) => IsFile(uri) ? File.OpenRead(uri.Path) : MediaProvider.PathOf(uri) is { } path ? File.OpenRead(path) : null;
 
     public ParcelFileDescriptor OpenFileDescriptor(Android.Net.Uri uri, string mode)
         => IsFile(uri) ? new ParcelFileDescriptor(mode.Contains('w') ? File.Open(uri.Path, FileMode.OpenOrCreate, FileAccess.ReadWrite) : File.OpenRead(uri.Path)) : null;

@@ -108,7 +108,11 @@ public abstract class Context : Java.Lang.Object
     {
     }
 
-    public virtual Permission CheckSelfPermission(string permission) => Permission.Denied;
+    /// <summary>The shared preferences in which the device keeps the app's answered permission prompts (see Activity.RequestPermissions).</summary>
+    internal const string RuntimePermissions = "runtime-permissions";
+
+    /// <summary>Granted once allowed at a prompt; denied before and when refused.</summary>
+    public virtual Permission CheckSelfPermission(string permission) => SharedPreferences.Get(RuntimePermissions).GetBoolean(permission, false) ? Permission.Granted : Permission.Denied;
 
     public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Get(name);
 

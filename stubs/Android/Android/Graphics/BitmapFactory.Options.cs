@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android (no Android workload here): Android.Graphics.BitmapFactory.Options; OutWidth and OutHeight stay 0 as nothing decodes here.
+// Stand-in for Mono.Android (no Android workload here): Android.Graphics.BitmapFactory.Options; a decode fills OutWidth and OutHeight.
 
 namespace Android.Graphics;
 
@@ -22,8 +22,8 @@ public partial class BitmapFactory
 
         public Bitmap InBitmap { get; set; }
 
-        public int OutWidth { get; }
+        public int OutWidth { get; internal set; }
 
-        public int OutHeight { get; }
+        public int OutHeight { get; internal set; }
     }
 }

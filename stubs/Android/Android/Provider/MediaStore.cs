@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android (no Android workload here): Android.Provider.MediaStore; there is no media provider here (queries through it find nothing).
+// Stand-in for Mono.Android (no Android workload here): Android.Provider.MediaStore; its images uris are answered by the stand-in media provider (Android.Provider.MediaProvider).
 namespace Android.Provider;
 
 public sealed partial class MediaStore : Java.Lang.Object

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using RenvaRex.Core.Models.Post;
 using RenvaRex.Core.Services;
+using RenvaRex.Core.Services.MediaUploader;
 using RenvaRex.Core.Utilities.Extensions;
 using RenvaRex.Core.Utilities.Messages.Post;
 using MvvmCross.Plugin.Messenger;
@@ -13,18 +14,21 @@ namespace RenvaRex.Core.ViewModels.Post.Utils;
 
 /// <summary>
 /// Saves the post of the creation flow through the post service: a new post (or, for a multi
-/// post, each of its posts) is added with its own id and creation date; an edited post is updated
-/// and announced, so screens showing it refresh.
+/// post, each of its posts) is added with its own id and creation date, and its photos and videos
+/// picked on the device go to the media outbox, which uploads them for the post; an edited post is
+/// updated and announced, so screens showing it refresh.
 /// </summary>
 public class PostCrudService : IPostCrudService
 {
     private readonly IPostService _postService;
     private readonly IMvxMessenger _messenger;
+    private readonly IMediaOutbox _mediaOutbox;
 
-    public PostCrudService(IPostService postService, IMvxMessenger messenger)
+    public PostCrudService(IPostService postService, IMvxMessenger messenger, IMediaOutbox mediaOutbox)
     {
         _postService = postService;
         _messenger = messenger;
+        _mediaOutbox = mediaOutbox;
     }
 
     public async Task SaveNewPost(IPostCreationState postState)
@@ -50,6 +54,8 @@ public class PostCrudService : IPostCrudService
             {
                 post.Id = id;
             }
+
+            await _mediaOutbox.SubmitForUpload(post.Media?.Where(m => m.IsUnpublished), BlobContainers.Post, post.Title, post.Type, post.Id);
         }
     }
 

@@ -276,6 +276,7 @@ namespace RenvaRex.Droid.Services.MediaUploader.Helpers
                     mimeType = imageCursor.GetString(mimeIndex);
                     media = new Core.Models.Imaging.Media
                     {
+                        Id = imageCursor.GetLong(idIndex).ToString(),
                         Type = MediaTypes.Photo,
                         LocalImageItem = new LocalMedia
                         {

@@ -1,4 +1,4 @@
-// Stand-in for the AndroidX bindings (no Android workload here): AndroidX.Core.App.ActivityCompat; no permission dialog is ever shown here, so no rationale is due and a request is answered at once, through the activity's OnRequestPermissionsResult, with the permissions as they stand (Context.CheckSelfPermission).
+// Stand-in for the AndroidX bindings (no Android workload here): AndroidX.Core.App.ActivityCompat; no rationale is due, and a request goes to the activity's prompt (Activity.RequestPermissions), answered at once.
 using Android.App;
 
 namespace AndroidX.Core.App;
@@ -9,6 +9,6 @@ public class ActivityCompat : AndroidX.Core.Content.ContextCompat
 
     public static void RequestPermissions(global::Android.App.Activity activity, string[] permissions, int requestCode)
     {
-        activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(activity.CheckSelfPermission).ToArray());
+        activity.RequestPermissions(permissions, requestCode);
     }
 }
