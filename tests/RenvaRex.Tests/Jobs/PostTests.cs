@@ -8,6 +8,7 @@ using RenvaRex.Core.ViewModels.Comments.Data;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.Likes;
 using RenvaRex.Core.ViewModels.Medias;
+using RenvaRex.Core.ViewModels.Medias.Helpers;
 using RenvaRex.Core.ViewModels.Post;
 using RenvaRex.Core.ViewModels.Post.Utils;
 
@@ -113,21 +114,23 @@ public class PostTests
     }
 
     [Fact]
-    public async Task CommentPhotoIsUploadedThroughTheMediaOutbox()
+    public async Task CommentPhotoPickedFromTheDeviceIsUploadedThroughTheMediaOutbox()
     {
-        var photo = Path.Combine(Path.GetTempPath(), $"renvarex-{Guid.NewGuid():N}.jpg");
-        File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
         using var app = RunningApp.Start(Seed(("/api/catches/p1", Catch), ("/api/v1/comment", Comments), ("POST /api/v1/comment", """{"status":0,"result":"c2"}""")));
+        DevicePhotos.Add(app, 2);
         var comments = await OpenCommentsAsync(app);
 
-        comments.Media = new Media { Id = "m1", Type = MediaTypes.Photo, LocalImageItem = new LocalMedia { IdOrPath = "file://" + photo, MimeType = "image/jpeg" } };
+        comments.PickMediaCommand.Execute();
+        var selector = await WaitForAsync(() => app.Screen as MediaSelectorViewModel);
+        var photo = await WaitForAsync(() => selector.AvailableMediaItems.OfType<IMediaPickerItem>().LastOrDefault());
+        await selector.AvailableItemSelectedCommand.ExecuteAsync(photo);
+        Assert.Equal("content://media/external/images/media/1", (await WaitForAsync(() => comments.Media)).LocalImageItem.IdOrPath);
         await comments.PostTextCommand.ExecuteAsync(new RichText { Text = "My photo" });
 
         var posted = comments.CommentsListItems.Last();
         Assert.True(await WaitForAsync(() => !posted.MediaUploadInProgress));
         Assert.False(posted.FailedImageUpload);
         Assert.Contains("POST /api/blobs/comments/p1_c2", app.Api.Requests);
-        File.Delete(photo);
     }
 
     [Fact]
