@@ -39,6 +39,20 @@ public class SearchAndHelpTests
     }
 
     [Fact]
+    public async Task GlobalSearchForATypedCoordinateListsItsDistanceFromTheDevice()
+    {
+        using var app = RunningApp.Start(Lakes);
+        Android.Gms.Location.FusedLocationProviderClient.FixedPosition = (57.3, -4.45);
+        await app.SignInAsync();
+        var search = await app.Open<GlobalSearchViewModel, GlobalSearchViewModel.Parameters>(new());
+
+        await search.SearchCommand.ExecuteAsync("57.4, -4.45");
+
+        var coordinate = search.ListViewModelComponent.Items.OfType<GlobalSearchListItemViewModel>().First(i => i.Id == "57.4+-4.45");
+        Assert.Equal("11.1 km away", coordinate.Subtitle.ToString());
+    }
+
+    [Fact]
     public async Task LocationSearchFindsAPlaceAndPickingItCloses()
     {
         using var app = RunningApp.Start(Lakes);

@@ -5,6 +5,7 @@ using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.Locations;
 using RenvaRex.Core.Models.Maps;
 using RenvaRex.Core.Services;
+using RenvaRex.Core.Services.Locations;
 using RenvaRex.Core.Services.Navigations;
 using RenvaRex.Core.Services.Timers.Debouncer;
 using RenvaRex.Core.ViewModels.GlobalSearch.Components;
@@ -23,6 +24,7 @@ namespace RenvaRex.Core.ViewModels.GlobalSearch
     public class GlobalSearchViewModel : BaseViewModel, IMvxViewModel<GlobalSearchViewModel.Parameters, GlobalSearchViewModel.Result>
     {
         private readonly IDetailsNavigationService _detailsNavigationService;
+        private readonly ILocationService _locationService;
 
         private Parameters _parameters;
         private string _searchTerm;
@@ -33,9 +35,11 @@ namespace RenvaRex.Core.ViewModels.GlobalSearch
             ICoreServices coreServices,
             IGlobalSearchLandingViewModelComponent landingViewModelComponent,
             IGlobalSearchListViewModelComponent listViewModelComponent,
-            IDetailsNavigationService detailsNavigationService)
+            IDetailsNavigationService detailsNavigationService,
+            ILocationService locationService)
             : base(coreServices)
         {
+            _locationService = locationService;
             LandingViewModelComponent = landingViewModelComponent;
             ListViewModelComponent = listViewModelComponent;
             _detailsNavigationService = detailsNavigationService;
@@ -116,7 +120,7 @@ namespace RenvaRex.Core.ViewModels.GlobalSearch
                             SearchTerm = searchText.Trim(),
                             Tag = _tag,
                             MapRegion = _parameters?.MapRegion,
-                            MyLocation = _parameters?.MyLocation,
+                            MyLocation = _parameters?.MyLocation ?? _locationService.GetLastKnownLocation(null),
                         },
                         executionTime,
                         AliveToken);
@@ -173,7 +177,8 @@ namespace RenvaRex.Core.ViewModels.GlobalSearch
             public MapRegion MapRegion { get; set; }
 
             /// <summary>
-            /// The device position, for distances and typed coordinates.
+            /// The device position, for distances and typed coordinates; without it, the device's
+            /// last known position (as the landing's nearby places found it) is used.
             /// </summary>
             public Coordinate MyLocation { get; set; }
         }
