@@ -53,4 +53,21 @@ public class PhotosAndLocationTests
         Assert.Equal(-4.45, coordinates.GetProperty("Longitude").GetDouble(), 4);
         await app.Until(() => app.Api.Requests.Contains("POST /api/blobs/posts/" + posted.GetProperty("Id").GetString()));
     }
+
+    [Fact(Timeout = 60000)]
+    public async Task SpeciesStepOffersTheFullSpeciesListWhenThePhotoIsNotRecognized()
+    {
+        using var app = RunningApp.Start();
+        DevicePhotos.Add(app, 1);
+        await app.SignInAsync();
+        await app.Resolve<IPostCreationFlowService>().StartNewPost(AddPostTypes.Catch);
+        var picker = Assert.IsType<MediaPickerViewModel>(app.Screen);
+        await app.Until(() => picker.AvailableMediaItems?.Count == 1);
+        app.Resolve<IPostCreationState>().Post.Media = picker.AvailableMediaItems.ToList();
+
+        var species = await app.Open<PostFishSpeciesRecognitionViewModel, PostCreationParameters>(new());
+
+        Assert.IsType<FishSpeciesRecognitionFooterListItem>(Assert.Single(species.Items));
+        Assert.Contains("POST /v1/auth/token", app.Api.Requests);
+    }
 }
