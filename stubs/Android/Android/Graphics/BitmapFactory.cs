@@ -30,7 +30,7 @@ public partial class BitmapFactory : Java.Lang.Object
         if (opts?.InJustDecodeBounds == true)
             return null;
         using var decoded = SKBitmap.Decode(codec);
-        return Bitmap.From(decoded.Resize(new SKImageInfo(width, height), new SKSamplingOptions(SKFilterMode.Linear)), opts?.InMutable == true);
+        return Bitmap.From(decoded?.Resize(new SKImageInfo(width, height), new SKSamplingOptions(SKFilterMode.Linear)), opts?.InMutable == true);
     }
 
     public static Task<Bitmap> DecodeStreamAsync(Stream @is) => DecodeStreamAsync(@is, null, null);
