@@ -9,6 +9,7 @@ using MvvmCross.Platforms.Android;
 using MvvmCross.Platforms.Android.Core;
 using MvvmCross.Platforms.Android.Presenters;
 using MvvmCross.Platforms.Android.Views;
+using MvvmCross.Presenters;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
 using RenvaRex.Core;
@@ -55,7 +56,7 @@ using RenvaRex.Droid.Utilities.Threading;
 namespace RenvaRex.Droid
 {
     /// <summary>
-    /// MvvmCross setup of <see cref="App"/> on Android: the app's own views container, lifetime monitor,
+    /// MvvmCross setup of <see cref="App"/> on Android: the app's own presenter, views container, lifetime monitor,
     /// dispatcher and binding builder, the custom target bindings, and the platform services that
     /// Core's services and view models resolve.
     /// </summary>
@@ -101,6 +102,8 @@ namespace RenvaRex.Droid
 
         protected override IMvxAndroidCurrentTopActivity CreateAndroidCurrentTopActivity()
             => new FALifecycleMonitorCurrentTopActivity(Mvx.IoCProvider.Resolve<IMvxAndroidActivityLifetimeListener>());
+
+        protected override IMvxViewPresenter CreateViewPresenter() => new CustomMvxAndroidViewPresenter();
 
         protected override IMvxViewDispatcher CreateViewDispatcher()
             => new FAMvxMainThreadAsyncDispatcher(Presenter as IMvxAndroidViewPresenter);
@@ -154,6 +157,10 @@ namespace RenvaRex.Droid
             iocProvider.RegisterType<ICompass, PlatformCompass>();
             iocProvider.RegisterType<IPlatformAdsLoader, PlatformAdsLoader>();
             iocProvider.RegisterSingleton(() => iocProvider.Resolve<IHttpClientFactory>().CreateManagedHttpClient());
+
+            // Remote configuration answers its in-app defaults until a fetch brings newer values.
+            var remoteConfiguration = iocProvider.Resolve<IRemoteConfigurationService>();
+            remoteConfiguration.SetDefaultValues().ContinueWith(_ => remoteConfiguration.FetchAndApplyRemoteValuesAsync());
         }
     }
 }

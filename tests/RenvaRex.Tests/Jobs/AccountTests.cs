@@ -1,4 +1,6 @@
 using MvvmCross.Commands;
+using MvvmCross.Navigation;
+using RenvaRex.Core.CustomMvx;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.SignUp;
 using RenvaRex.Core.Services;
@@ -293,15 +295,17 @@ public class AccountTests
     }
 
     [Fact]
-    public async Task OnboardingAsksTheServersStepsAndEndsOnProcessing()
+    public async Task OnboardingAsksTheServersStepsAndClosesAfterProcessing()
     {
         using var app = RunningApp.Start("""
             {"/api/account/onboarding": {"totalSteps": 1, "nextStep": {"id": "interest_selection", "type": 1, "title": "What do you like?", "minSelection": 1, "maxSelection": 2,
                 "items": [{"id": "bass", "title": "Bass"}, {"id": "trout", "title": "Trout"}]}},
              "POST /api/account/onboarding": {"totalSteps": 1, "nextStep": null}}
             """);
-        await app.SignInAsync();
-        var intro = await app.Open<UserOnboardingIntroViewModel, UserOnboardingIntroViewModel.UserOnboardingIntroParameters>(new());
+        var home = await app.SignInAsync();
+        // Opened as the onboarding listener opens it, as a sheet.
+        await app.Resolve<IMvxNavigationService>().Navigate<UserOnboardingIntroViewModel, UserOnboardingIntroViewModel.UserOnboardingIntroParameters>(new(), PresentationValueKeys.FullscreenBottomSheetBundle);
+        var intro = (UserOnboardingIntroViewModel)app.Screen;
         await ((IMvxAsyncCommand)intro.NextCommand).ExecuteAsync();
         var interests = (UserOnboardingInterestsViewModel)app.Screen;
         Assert.Equal(new[] { "Bass", "Trout" }, interests.Items.Select(i => i.Title));
@@ -310,8 +314,15 @@ public class AccountTests
         await ((IMvxAsyncCommand)interests.Items[1].ToggleSelectCommand).ExecuteAsync();
         await ((IMvxAsyncCommand)interests.NextCommand).ExecuteAsync();
 
-        Assert.IsType<UserOnboardingProcessingViewModel>(app.Screen);
+        var processing = Assert.IsType<UserOnboardingProcessingViewModel>(app.Screen);
         Assert.Contains("trout", app.Api.Get("/api/account/onboarding"));
         Assert.True(app.Resolve<IPreferences>().HasCompletedOnboarding);
+
+        // At its end the not-yet member is offered membership, which this device cannot buy: the alert is dismissed.
+        var closing = processing.LoopCompletedCommand.ExecuteAsync();
+        await app.Until(() => Android.App.Dialog.LastShown is Android.App.AlertDialog { IsShowing: true });
+        ((Android.App.AlertDialog)Android.App.Dialog.LastShown).Click(-1);
+        await closing.WaitAsync(TimeSpan.FromSeconds(5));
+        Assert.Same(home, app.Screen);
     }
 }

@@ -1,4 +1,5 @@
 using MvvmCross.Commands;
+using MvvmCross.ViewModels;
 using RenvaRex.Core.Models.CommunityFeedback;
 using RenvaRex.Core.Models.Help;
 using RenvaRex.Core.ViewModels.CommunityFeedback;
@@ -55,12 +56,26 @@ public class SearchAndHelpTests
         Assert.Same(home, app.Screen);
     }
 
-    private static async Task<HelpViewModel> OpenHelpAsync(RunningApp app)
+    /// <summary>Signs in and picks the item of the More menu, as the user does; returns the screen that opened.</summary>
+    private static async Task<IMvxViewModel> OpenFromMoreAsync(RunningApp app, Func<MoreDataModel, bool> item)
     {
         var home = (HomeViewModel)await app.SignInAsync();
         var more = (MoreViewModel)home.Pages.Single(p => p.Tag == "More").ViewModel;
-        await ((IMvxAsyncCommand<MoreDataModel>)more.ItemSelectedCommand).ExecuteAsync(more.MoreItems.Single(i => i.ViewModelType == typeof(HelpViewModel)));
-        return (HelpViewModel)app.Screen;
+        await ((IMvxAsyncCommand<MoreDataModel>)more.ItemSelectedCommand).ExecuteAsync(more.MoreItems.Single(item));
+        return app.Screen;
+    }
+
+    private static async Task<HelpViewModel> OpenHelpAsync(RunningApp app)
+        => (HelpViewModel)await OpenFromMoreAsync(app, i => i.ViewModelType == typeof(HelpViewModel));
+
+    [Fact]
+    public async Task IgfaRulesOpenTheirAddressInTheInAppBrowser()
+    {
+        using var app = RunningApp.Start();
+
+        var browser = (InAppBrowserViewModel)await OpenFromMoreAsync(app, i => i.Name == "IGFA™ Rules");
+
+        Assert.StartsWith("https://igfa.org/international-angling-rules/", browser.LaunchUrl);
     }
 
     [Fact]

@@ -24,10 +24,13 @@ namespace MvvmCross.Platforms.Android.Presenters;
 /// A view model whose view is not in this build (the app's Android part holds only some of its
 /// views) is shown without one: it goes through its view lifecycle (created, appearing, appeared;
 /// on Close disappearing, disappeared, destroyed) and CurrentViewType is null.
+/// ChangePresentation hands a hint to the handler added for its type (AddPresentationHintHandler)
+/// and answers false to any other hint.
 /// </summary>
 public class MvxAndroidViewPresenter : IMvxAndroidViewPresenter
 {
     private readonly List<(IMvxViewModel ViewModel, Type ViewType, Java.Lang.Object View)> _shown = new();
+    private readonly Dictionary<Type, Func<MvxPresentationHint, Task<bool>>> _hintHandlers = new();
 
     public MvxAndroidViewPresenter()
     {
@@ -203,7 +206,15 @@ public class MvxAndroidViewPresenter : IMvxAndroidViewPresenter
         return Task.FromResult(true);
     }
 
-    public virtual Task<bool> ChangePresentation(MvxPresentationHint hint) => Task.FromResult(false);
+    public virtual Task<bool> ChangePresentation(MvxPresentationHint hint)
+        => _hintHandlers.TryGetValue(hint.GetType(), out var handler) ? handler(hint) : Task.FromResult(false);
+
+    /// <summary>
+    /// Lets the app handle hints of a type of its own.
+    /// </summary>
+    public void AddPresentationHintHandler<THint>(Func<THint, Task<bool>> action)
+        where THint : MvxPresentationHint
+        => _hintHandlers[typeof(THint)] = hint => action((THint)hint);
 
     /// <summary>
     /// The request's view model instance, or a new one from IMvxViewModelLoader.
