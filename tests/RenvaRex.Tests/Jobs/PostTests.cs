@@ -1,4 +1,6 @@
 using Android.App;
+using Android.Views;
+using Android.Widget;
 using RenvaRex.Core.Enums;
 using RenvaRex.Core.Models.Imaging;
 using RenvaRex.Core.Models.Text;
@@ -25,6 +27,8 @@ public class PostTests
          "pagination":{"hasMoreOlderResults":false,"hasMoreNewerResults":false}}
         """;
 
+    private const string Likes = """{"status":0,"result":[{"id":"u3","fullName":"Ann Reel"},{"id":"u4","fullName":"Bob Cast"}]}""";
+
     private static string Seed(params (string Path, string Json)[] answers) =>
         "{" + string.Join(",", answers.Select(a => $"\"{a.Path}\":{a.Json}")) + "}";
 
@@ -35,6 +39,26 @@ public class PostTests
             await Task.Delay(20);
         Assert.True(((AlertDialog)Dialog.LastShown).Click(button));
     }
+
+    /// <summary>
+    /// Waits for the program's wheel dialog, turns its wheels (by their order) to the rows given, as far as they go,
+    /// each telling the dialog's view as a turned wheel does, and taps Done.
+    /// </summary>
+    private static async Task TurnWheelsAsync(params (int Wheel, int Row)[] turns)
+    {
+        var dialog = await WaitForAsync(() => Dialog.LastShown is AlertDialog { IsShowing: true, View: NumberPicker.IOnValueChangeListener } d ? d : null);
+        var wheels = Wheels(dialog.View).ToList();
+        foreach (var (wheel, row) in turns)
+        {
+            var old = wheels[wheel].Value;
+            wheels[wheel].Value = row;
+            ((NumberPicker.IOnValueChangeListener)dialog.View).OnValueChange(wheels[wheel], old, wheels[wheel].Value);
+        }
+        Assert.True(dialog.Click(-1));
+    }
+
+    private static IEnumerable<NumberPicker> Wheels(View view) => view is NumberPicker wheel ? new[] { wheel }
+        : view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Wheels(group.GetChildAt(i))) : Enumerable.Empty<NumberPicker>();
 
     private static async Task<T> WaitForAsync<T>(Func<T> read)
     {
@@ -56,7 +80,7 @@ public class PostTests
     public async Task PostDetailIsLikedReportedSharedAndDeletedByItsAuthor()
     {
         var own = Catch.Replace("\"p1\"", "\"p2\"").Replace("\"u2\"", "\"u1\"");
-        using var app = RunningApp.Start(Seed(("/api/catches/p1", Catch), ("/api/catches/p2", own), ("POST /api/catches/p1/like", "true"), ("POST /api/catches/p1/report", "\"r1\"")));
+        using var app = RunningApp.Start(Seed(("/api/catches/p1", Catch), ("/api/catches/p2", own), ("POST /api/catches/p1/like", "true"), ("POST /api/catches/p1/report", "\"r1\""), ("/api/v1/likes", Likes)));
         await app.SignInAsync();
 
         var detail = await app.Open<PostDetailViewModel, PostDetailViewModel.Parameters>(new() { PostId = "p1", PostType = EntityType.Catch });
@@ -64,13 +88,18 @@ public class PostTests
         Assert.True(detail.Post.Liked);
         Assert.True(detail.Post.ShowLikesCount);
         Assert.Contains("POST /api/catches/p1/like", app.Api.Requests);
+        await detail.ShowLikesCommand.ExecuteAsync();
+        await Assert.IsType<LikesListViewModel>(app.Screen).BackCommand.ExecuteAsync();
 
         await detail.ReportCommand.ExecuteAsync();
         var report = Assert.IsType<ReportIssueViewModel>(app.Screen);
-        report.ReasonType = 1;
+        // The reason wheel flung to its last reason, Other.
+        var choosing = report.ChooseReportReasonCommand.ExecuteAsync();
+        await TurnWheelsAsync((0, 99));
+        await choosing.WaitAsync(TimeSpan.FromSeconds(5));
         report.Reason = "spam";
         await report.SubmitCommand.ExecuteAsync();
-        Assert.Contains("spam", app.Api.Get("/api/catches/p1/report"));
+        Assert.Equal("""{"ReportType":3,"Text":"spam"}""", app.Api.Get("/api/catches/p1/report"));
 
         await detail.ShareCommand.ExecuteAsync();
         await Assert.IsType<PostShareTypeSelectionViewModel>(app.Screen).ShareToFeedCommand.ExecuteAsync();
@@ -88,7 +117,7 @@ public class PostTests
     [Fact]
     public async Task LikesListShowsWhoLikedThePost()
     {
-        using var app = RunningApp.Start(Seed(("/api/v1/likes", """{"status":0,"result":[{"id":"u3","fullName":"Ann Reel"},{"id":"u4","fullName":"Bob Cast"}]}""")));
+        using var app = RunningApp.Start(Seed(("/api/v1/likes", Likes)));
         await app.SignInAsync();
 
         var likes = await app.Open<LikesListViewModel, LikesListViewModel.Parameters>(new() { PostId = "p1", PostType = EntityType.Catch });
@@ -180,6 +209,23 @@ public class PostTests
         Assert.Contains("PUT /api/posts", app.Api.Requests);
         Assert.Contains("\"First pike, 80 cm\"", app.Api.Get("/api/posts"));
         File.Delete(photo);
+    }
+
+    [Fact]
+    public async Task CatchGetsItsWeightAndLengthFromTheWheels()
+    {
+        using var app = RunningApp.Start();
+        await app.SignInAsync();
+        await app.Resolve<IPostCreationFlowService>().StartNewPost(AddPostTypes.Catch);
+        var measurements = await app.Open<PostWeightLengthViewModel, PostCreationParameters>(new());
+
+        var picking = measurements.ChangeWeightCommand.ExecuteAsync();
+        await TurnWheelsAsync((0, 5));
+        await TurnWheelsAsync((1, 80));
+        await picking.WaitAsync(TimeSpan.FromSeconds(5));
+
+        var fish = (RenvaRex.Core.Models.Post.Catch)app.Resolve<IPostCreationState>().Post;
+        Assert.Equal((5000, 80), (fish.Weight, fish.Length));
     }
 
     [Fact]

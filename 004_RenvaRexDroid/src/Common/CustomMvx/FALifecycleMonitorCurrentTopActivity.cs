@@ -3,14 +3,15 @@ using Android.Runtime;
 using MvvmCross.Platforms.Android;
 using MvvmCross.Platforms.Android.Core;
 using MvvmCross.Platforms.Android.Views;
+using RenvaRex.Droid.Utilities.Helpers;
 
 namespace RenvaRex.Droid.Common.CustomMvx
 {
     public class FALifecycleMonitorCurrentTopActivity : IMvxAndroidCurrentTopActivity
     {
         /// <summary>
-        /// Null before any event. A Created event sets it to true, letting the next qualifying
-        /// event claim the top slot once.
+        /// Null before any event. A Created or Paused event sets it to true, letting the next
+        /// qualifying event claim the top slot once.
         /// </summary>
         private bool? _canChangeActivity;
 
@@ -32,16 +33,18 @@ namespace RenvaRex.Droid.Common.CustomMvx
                 case MvxActivityState.Resumed:
                 case MvxActivityState.SaveInstanceState:
                 case MvxActivityState.ConfigurationChanged:
-                    // Only the first event, or the first after a Created, sets Activity. Later
-                    // resumes of an older activity leave it unchanged.
+                    // Only the first event, or the first after a Created or Paused, sets Activity:
+                    // the activity that comes up next (a new one, or the one below when the top
+                    // one closes) is the top, and later events of an older activity leave it.
                     if (_canChangeActivity == null ||
                         _canChangeActivity == true)
                     {
-                        Activity = e.Activity;
+                        Activity = AppServices.TopLevelActivity = e.Activity;
                         _canChangeActivity = false;
                     }
                     break;
                 case MvxActivityState.Paused:
+                    _canChangeActivity = true;
                     break;
                 case MvxActivityState.Stopped:
                     break;
@@ -50,7 +53,7 @@ namespace RenvaRex.Droid.Common.CustomMvx
                     // background activity keeps the top.
                     if (e.Activity == Activity)
                     {
-                        Activity = null;
+                        Activity = AppServices.TopLevelActivity = null;
                     }
                     break;
             }

@@ -5,8 +5,8 @@ namespace RenvaRex.Droid.Utilities.Helpers
 	public static class AppServices
 	{
 		/// <summary>
-		/// Set from outside this class; the pickers build their dialogs on it, so it must hold a
-		/// live activity first.
+		/// The activity on top, which FALifecycleMonitorCurrentTopActivity sets as it follows the
+		/// activities' lifecycle; the pickers build their dialogs on it.
 		/// </summary>
 		public static Activity TopLevelActivity { get; set; }
 	}
