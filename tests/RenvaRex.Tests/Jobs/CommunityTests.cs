@@ -95,6 +95,7 @@ public class CommunityTests
         find.SearchCommand.Execute("ann");
         await app.Until(() => Titles(find.SearchItems).Any());
         Assert.Contains("Ann Reel", Titles(find.SearchItems));
+        Assert.Contains(find.SearchItems.OfType<FAListHeaderItem>(), h => h.Title == string.Format(Strings.ResultsForXInY, "ann", "RenvaRex"));
     }
 
     [Fact(Timeout = 60000)]
