@@ -44,8 +44,9 @@ public class UserProfileBackdoorHelper
 
     public string RemoveBrand(string brandId)
     {
-        // Returns the string form of whatever RemoveAsync returns, not a success flag; the brand
-        // is always removed as a Gear brand.
-        return this.userService.RemoveAsync(this.preferences.UserId, brandId, RenvaRex.Core.Models.Brands.BrandType.Gear).ToString();
+        // The brand is always removed as a Gear brand.
+        this.userService.RemoveAsync(this.preferences.UserId, brandId, RenvaRex.Core.Models.Brands.BrandType.Gear);
+
+        return true.ToString();
     }
 }

@@ -2,6 +2,7 @@ using System.Reflection;
 using System.Text.Json;
 using Java.Interop;
 using MvvmCross.Platforms.Android.Views;
+using RenvaRex.Core.Models.Brands;
 using RenvaRex.Core.ViewModels.Home;
 using RenvaRex.Core.ViewModels.Home.Feed;
 
@@ -30,6 +31,17 @@ public class BackdoorTests
         Assert.Equal(("ad0", 1, "Shop"), (internalAd.GetProperty("Id").GetString(), internalAd.GetProperty("Position").GetInt32(), internalAd.GetProperty("OwnerName").GetString()));
         // The external ad slot stays a placeholder: the ad network has no ad here.
         Assert.Equal(JsonValueKind.Null, summary.RootElement.GetProperty("FirstExternalAd").ValueKind);
+    }
+
+    [Fact]
+    public async Task TheRemoveBrandBackDoorRemovesAGearBrandOfTheSignedInAngler()
+    {
+        using var app = RunningApp.Start();
+        await app.SignInAsync();
+
+        Assert.Equal("True", Invoke("RemoveBrand", "b1"));
+
+        await app.Until(() => app.Api.Requests.Contains($"DELETE /api/users/u1/brands/{(int)BrandType.Gear}/b1"));
     }
 
     /// <summary>Calls a back door of the running application by its exported name, as a UI test does.</summary>
