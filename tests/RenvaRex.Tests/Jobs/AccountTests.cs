@@ -1,4 +1,6 @@
 using MvvmCross.Commands;
+using MvvmCross.Navigation;
+using RenvaRex.Core.CustomMvx;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.SignUp;
 using RenvaRex.Core.Services;
@@ -295,7 +297,7 @@ public class AccountTests
     }
 
     [Fact]
-    public async Task ANewSessionOpensTheOnboardingWhichAsksTheServersStepsAndEndsOnProcessing()
+    public async Task ANewSessionOpensTheOnboardingWhichRunsToItsEndAndClosesItsScreens()
     {
         using var app = RunningApp.Start("""
             {"/api/anglers/u1/profile": {"id": "u1"},
@@ -303,7 +305,7 @@ public class AccountTests
                 "items": [{"id": "bass", "title": "Bass"}, {"id": "trout", "title": "Trout"}, {"id": "pike", "title": "Pike"}]}},
              "POST /api/account/onboarding": {"totalSteps": 1, "nextStep": null}}
             """);
-        await app.SignInAsync();
+        var home = await app.SignInAsync();
 
         // The signed-in user leaves the app and comes back after the session has expired.
         app.Resolve<ISessionTracker>().SessionExpiration = 0;
@@ -322,8 +324,15 @@ public class AccountTests
         Assert.Equal(new[] { false, true, false }, interests.Items.Select(i => i.IsEnabled));
         await ((IMvxAsyncCommand)interests.NextCommand).ExecuteAsync();
 
-        Assert.IsType<UserOnboardingProcessingViewModel>(app.Screen);
+        var processing = Assert.IsType<UserOnboardingProcessingViewModel>(app.Screen);
         Assert.Contains("trout", app.Api.Get("/api/account/onboarding"));
         Assert.True(app.Resolve<IPreferences>().HasCompletedOnboarding);
+
+        // At its end the not-yet member is offered membership, which this device cannot buy: the alert is dismissed.
+        var closing = processing.LoopCompletedCommand.ExecuteAsync();
+        await app.Until(() => Android.App.Dialog.LastShown is Android.App.AlertDialog { IsShowing: true });
+        ((Android.App.AlertDialog)Android.App.Dialog.LastShown).Click(-1);
+        await closing.WaitAsync(TimeSpan.FromSeconds(5));
+        Assert.Same(home, app.Screen);
     }
 }

@@ -96,7 +96,7 @@ public class CommunityTests
         find.SearchCommand.Execute("ann");
         await app.Until(() => Titles(find.SearchItems).Any());
         Assert.Contains("Ann Reel", Titles(find.SearchItems));
-        Assert.Equal($"Results for ann in {app.Resolve<IBrandableCore>().AppName}", find.SearchItems.OfType<FAListHeaderItem>().First().Title);
+        Assert.Equal("Results for ann in RenvaRex", find.SearchItems.OfType<FAListHeaderItem>().First().Title);
     }
 
     [Fact(Timeout = 60000)]
