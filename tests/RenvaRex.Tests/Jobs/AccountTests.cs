@@ -1,6 +1,4 @@
 using MvvmCross.Commands;
-using MvvmCross.Navigation;
-using RenvaRex.Core.CustomMvx;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.SignUp;
 using RenvaRex.Core.Services;
