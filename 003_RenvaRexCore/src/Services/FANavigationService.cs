@@ -53,7 +53,7 @@ namespace RenvaRex.Core.Services
 
         public async Task<TResult> Navigate<TViewModel, TResult>(IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default(CancellationToken)) where TViewModel : IMvxViewModelResult<TResult> where TResult : class
         {
-            TResult actionResult = await GetResultForNavigation<TResult>(async () =>
+            TResult actionResult = await GetResultForNavigation<TViewModel, TResult>(async () =>
             {
                 return await Navigate<TViewModel>(presentationBundle, cancellationToken);
             });
@@ -63,7 +63,7 @@ namespace RenvaRex.Core.Services
 
         public async Task<TResult> Navigate<TViewModel, TParameter, TResult>(TParameter param, IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default(CancellationToken)) where TViewModel : IMvxViewModel<TParameter>, IMvxViewModelResult<TResult> where TResult : class
         {
-            TResult result = await GetResultForNavigation<TResult>(async () =>
+            TResult result = await GetResultForNavigation<TViewModel, TResult>(async () =>
             {
                 return await Navigate<TViewModel, TParameter>(param, presentationBundle, cancellationToken);
             });
@@ -76,7 +76,7 @@ namespace RenvaRex.Core.Services
         /// The handler must be attached before navigating so WillNavigate catches the new view
         /// model.
         /// </summary>
-        private async Task<TResult> GetResultForNavigation<TResult>(Func<Task<bool>> navigate) where TResult : class
+        private async Task<TResult> GetResultForNavigation<TViewModel, TResult>(Func<Task<bool>> navigate) where TViewModel : IMvxViewModelResult<TResult> where TResult : class
         {
             TResult actionResult;
             try
@@ -90,21 +90,17 @@ namespace RenvaRex.Core.Services
                     {
                         try
                         {
-                            if (args?.ViewModel is IMvxViewModelResult<TResult> vm)
+                            // A screen that the new view model opens while it loads raises
+                            // WillNavigate first; the handler waits for its own view model.
+                            if (args?.ViewModel is TViewModel vm)
                             {
+                                WillNavigate -= handler;
                                 vm.CloseCompletionSource = tcs;
                             }
                         }
                         catch (Exception ex)
                         {
                             _log.Exception(ex);
-                        }
-                        finally
-                        {
-                            // Detaches after the first WillNavigate, even if that view model had a
-                            // different result type. In that case the source is never attached and
-                            // the wait below does not end.
-                            WillNavigate -= handler;
                         }
                     };
                 

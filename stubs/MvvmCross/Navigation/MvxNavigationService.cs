@@ -13,9 +13,15 @@ namespace MvvmCross.Navigation;
 /// MvxViewModelInstanceRequest to the view dispatcher, waits for Initialize and raises
 /// DidNavigate. Close hands an MvxClosePresentationHint to the dispatcher between WillClose
 /// and DidClose. Without a dispatcher the view counts as shown or closed.
+/// A navigation begun while another view model loads (in its Prepare, or its Initialize before
+/// that first waits) is shown after that view model's view, so it shows on top of it, as on a
+/// device, where the view of the first request is started before the second's.
 /// </summary>
 public class MvxNavigationService : IMvxNavigationService
 {
+    private static readonly AsyncLocal<Task> _showAfter = new();
+    private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<MvxViewModelRequest, TaskCompletionSource> _shows = new();
+
     public MvxNavigationService(IMvxViewModelLoader viewModelLoader, IMvxViewDispatcher viewDispatcher, IMvxIoCProvider iocProvider)
     {
         ViewModelLoader = viewModelLoader;
@@ -40,21 +46,21 @@ public class MvxNavigationService : IMvxNavigationService
     public virtual Task<bool> Navigate(IMvxViewModel viewModel, IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default)
     {
         var request = new MvxViewModelInstanceRequest(viewModel);
-        ViewModelLoader.ReloadViewModel(viewModel, request, null);
+        Loading(request, () => ViewModelLoader.ReloadViewModel(viewModel, request, null));
         return Navigate(request, viewModel, presentationBundle, cancellationToken);
     }
 
     public virtual Task<bool> Navigate<TParameter>(IMvxViewModel<TParameter> viewModel, TParameter param, IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default)
     {
         var request = new MvxViewModelInstanceRequest(viewModel);
-        ViewModelLoader.ReloadViewModel(viewModel, param, request, null);
+        Loading(request, () => ViewModelLoader.ReloadViewModel(viewModel, param, request, null));
         return Navigate(request, viewModel, presentationBundle, cancellationToken);
     }
 
     public virtual Task<bool> Navigate(Type viewModelType, IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default)
     {
         var request = new MvxViewModelInstanceRequest(viewModelType);
-        var viewModel = ViewModelLoader.LoadViewModel(request, null);
+        var viewModel = Loading(request, () => ViewModelLoader.LoadViewModel(request, null));
         request.ViewModelInstance = viewModel;
         return Navigate(request, viewModel, presentationBundle, cancellationToken);
     }
@@ -62,7 +68,7 @@ public class MvxNavigationService : IMvxNavigationService
     public virtual Task<bool> Navigate<TParameter>(Type viewModelType, TParameter param, IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default)
     {
         var request = new MvxViewModelInstanceRequest(viewModelType);
-        var viewModel = ViewModelLoader.LoadViewModel(request, param, null);
+        var viewModel = Loading(request, () => ViewModelLoader.LoadViewModel(request, param, null));
         request.ViewModelInstance = viewModel;
         return Navigate(request, viewModel, presentationBundle, cancellationToken);
     }
@@ -79,21 +85,61 @@ public class MvxNavigationService : IMvxNavigationService
         return Navigate(typeof(TViewModel), param, presentationBundle, cancellationToken);
     }
 
+    /// <summary>
+    /// Runs the load of the request's view model; what it navigates to waits for this request's show.
+    /// </summary>
+    private static T Loading<T>(MvxViewModelRequest request, Func<T> load)
+    {
+        var outer = _showAfter.Value;
+        var shown = _shows.GetValue(request, _ => new TaskCompletionSource());
+        _showAfter.Value = shown.Task;
+        try
+        {
+            return load();
+        }
+        catch
+        {
+            shown.TrySetResult();
+            throw;
+        }
+        finally
+        {
+            _showAfter.Value = outer;
+        }
+    }
+
     protected virtual async Task<bool> Navigate(MvxViewModelRequest request, IMvxViewModel viewModel, IMvxBundle presentationBundle, CancellationToken cancellationToken)
     {
         var args = new MvxNavigateEventArgs(viewModel, NavigationMode.Show, cancellationToken);
-        WillNavigate?.Invoke(this, args);
-        if (args.Cancel || cancellationToken.IsCancellationRequested)
+        bool shown;
+        try
         {
-            return false;
+            WillNavigate?.Invoke(this, args);
+            if (args.Cancel || cancellationToken.IsCancellationRequested)
+            {
+                return false;
+            }
+
+            if (presentationBundle != null)
+            {
+                request.PresentationValues = presentationBundle.Data;
+            }
+
+            if (_showAfter.Value is { } earlier)
+            {
+                await earlier.ConfigureAwait(false);
+            }
+
+            shown = ViewDispatcher == null || await ViewDispatcher.ShowViewModel(request).ConfigureAwait(false);
+        }
+        finally
+        {
+            if (_shows.TryGetValue(request, out var done))
+            {
+                done.TrySetResult();
+            }
         }
 
-        if (presentationBundle != null)
-        {
-            request.PresentationValues = presentationBundle.Data;
-        }
-
-        var shown = ViewDispatcher == null || await ViewDispatcher.ShowViewModel(request).ConfigureAwait(false);
         if (!shown)
         {
             return false;

@@ -1,4 +1,6 @@
 using Android.Gms.Location;
+using MvvmCross.Platforms.Android.Presenters;
+using RenvaRex.Core.ViewModels.FishingRegion;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.Medias;
 using RenvaRex.Core.ViewModels.Post;
@@ -29,9 +31,15 @@ public class PhotosAndLocationTests
         picker.SelectedMediaItems.Add(picker.AvailableMediaItems.Last());
         await ((MvvmCross.Commands.IMvxAsyncCommand)picker.ContinueCommand).ExecuteAsync();
         _ = Assert.IsType<PostDateTimeViewModel>(app.Screen).ContinueCommand.ExecuteAsync();
-        await app.Until(() => app.Screen is PostBodyOfWaterSelectionViewModel);
-        var waters = (PostBodyOfWaterSelectionViewModel)app.Screen;
+        // The device's location is on but not yet allowed: the nearby waters ask for it on top of the list.
+        await app.Until(() => app.Screen is SetRegionLocationPermissionViewModel);
+        var permission = (SetRegionLocationPermissionViewModel)app.Screen;
+        var shown = ((MvxAndroidViewPresenter)app.Resolve<IMvxAndroidViewPresenter>()).ShownViews;
+        var waters = Assert.IsType<PostBodyOfWaterSelectionViewModel>(shown[^2].ViewModel);
+        await permission.AllowCommand.ExecuteAsync();
+        Assert.Same(waters, app.Screen);
         await app.Until(() => waters.Items.OfType<FAListDataItem>().Any());
+        Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/v1/bodyofwater/search") && r.Contains("57.31"));
         _ = waters.ItemSelectedCommand.ExecuteAsync(waters.Items.OfType<FAListDataItem>().First());
         await app.Until(() => app.Screen is PostFishSpeciesRecognitionViewModel);
         var species = (PostFishSpeciesRecognitionViewModel)app.Screen;

@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android (no Android workload here): Android.Locations.LocationManager; this machine has no location providers, so none is enabled.
+// Stand-in for Mono.Android (no Android workload here): Android.Locations.LocationManager; the device's location (and each provider) is on while the device has a position (FusedLocationProviderClient.FixedPosition), and off without one.
 namespace Android.Locations;
 
 public class LocationManager : Java.Lang.Object
@@ -11,7 +11,7 @@ public class LocationManager : Java.Lang.Object
     {
     }
 
-    public bool IsLocationEnabled => false;
+    public bool IsLocationEnabled => Android.Gms.Location.FusedLocationProviderClient.FixedPosition != null;
 
-    public bool IsProviderEnabled(string provider) => false;
+    public bool IsProviderEnabled(string provider) => IsLocationEnabled;
 }

@@ -355,7 +355,7 @@ public partial class View : Java.Lang.Object
 
     public static int GenerateViewId() => Interlocked.Increment(ref _nextGeneratedId);
 
-    /// <summary>The view with this id and type among this view and the views below it (added or looked up before); else a view of type T made now, kept for the id and hung below this view.</summary>
+    /// <summary>The view with this id and type among this view and the views below it (added or looked up before); else a view of type T made now, kept for the id and hung below this view with the layout parameters an inflated child has (wrap content, no margins).</summary>
     public T FindViewById<T>(int id) where T : View => FindViewById(id, typeof(T)) as T;
 
     public View FindViewById(int id) => FindViewById(id, typeof(View));
@@ -369,6 +369,7 @@ public partial class View : Java.Lang.Object
             return null;
         made.Id = id;
         made.Parent = this as IViewParent;
+        made.LayoutParameters ??= new ViewGroup.MarginLayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
         _lookedUp[id] = made;
         return made;
     }
