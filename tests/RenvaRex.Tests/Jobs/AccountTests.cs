@@ -2,9 +2,11 @@ using MvvmCross.Commands;
 using RenvaRex.Core.Models;
 using RenvaRex.Core.Models.SignUp;
 using RenvaRex.Core.Services;
+using RenvaRex.Core.Services.Locations;
 using RenvaRex.Core.Utilities;
 using RenvaRex.Core.Utilities.SessionManagement;
 using RenvaRex.Core.ViewModels.AccountVerification;
+using RenvaRex.Core.ViewModels.FishingRegion;
 using RenvaRex.Core.ViewModels.Home.Activity;
 using RenvaRex.Core.ViewModels.Home.Activity.Items;
 using RenvaRex.Core.ViewModels.Home.More;
@@ -251,6 +253,27 @@ public class AccountTests
         Assert.Contains("Anna", app.Api.Get("/api/account/profile"));
         Assert.Equal("Anna", app.Resolve<IPreferences>().FirstName);
         Assert.Equal("Anna Gler", more.Username.ToString());
+    }
+
+    [Fact]
+    public async Task FishingRegionAsksForTheDevicesLocationUntilItIsAllowedThenOpensOnTheSavedRegion()
+    {
+        using var app = RunningApp.Start(Profile);
+        Android.Gms.Location.FusedLocationProviderClient.FixedPosition = (60.1699, 24.9384);
+        Android.App.Activity.PermissionPromptAnswer = _ => true;
+        var (about, _) = await OpenEditProfileAsync(app);
+
+        await ((IMvxAsyncCommand)about.ChangeFishingRegionCommand).ExecuteAsync();
+        await app.Until(() => Android.App.Dialog.LastShown is Android.App.AlertDialog { IsShowing: true } d && d.Message == "We'll determine your fishing region to personalize your experience");
+        var asked = (Android.App.AlertDialog)Android.App.Dialog.LastShown;
+        asked.Click(-1);
+        await app.Until(() => app.Resolve<INativeLocationAuthorizationService>().IsEnabledAndGranted);
+        await app.Resolve<MvvmCross.Navigation.IMvxNavigationService>().Close(app.Screen);
+
+        await ((IMvxAsyncCommand)about.ChangeFishingRegionCommand).ExecuteAsync();
+        var region = ((SetRegionViewModel)app.Screen).SetRegionViewModelComponent;
+        await app.Until(() => region.Coordinate.Latitude == 59.33);
+        Assert.Same(asked, Android.App.Dialog.LastShown);
     }
 
     private const string NotificationSettings = """

@@ -193,6 +193,10 @@ public class PostTests
         var picker = Assert.IsType<MediaPickerViewModel>(app.Screen);
         await app.Until(() => picker.AvailableMediaItems?.Count == 2);
         Assert.Equal("Camera", picker.AlbumName);
+        // The photos are allowed and there: the picker's message is folded away.
+        var view = ((RenvaRex.Droid.Views.Medias.MediaPickerView)((MvvmCross.Platforms.Android.Presenters.MvxAndroidViewPresenter)app.Resolve<MvvmCross.Platforms.Android.Presenters.IMvxAndroidViewPresenter>()).CurrentView).View;
+        var message = view.FindViewById<LinearLayout>(RenvaRex.Droid.Resource.Id.content_container);
+        await app.Until(() => message.LayoutParameters.Height == 0);
         picker.SelectedMediaItems.Add(picker.AvailableMediaItems[0]);
         await ((MvvmCross.Commands.IMvxAsyncCommand)picker.ContinueCommand).ExecuteAsync();
         var details = Assert.IsType<PostShareCreateDetailsViewModel>(app.Screen);

@@ -4,6 +4,7 @@ using RenvaRex.Core.Models.CommunityFeedback;
 using RenvaRex.Core.Models.Help;
 using RenvaRex.Core.ViewModels.CommunityFeedback;
 using RenvaRex.Core.Services;
+using RenvaRex.Core.Services.Locations;
 using RenvaRex.Core.Services.Memberships;
 using RenvaRex.Core.ViewModels.FAList;
 using RenvaRex.Core.ViewModels.Help;
@@ -57,13 +58,19 @@ public class SearchAndHelpTests
     public async Task LocationSearchFindsAPlaceAndPickingItCloses()
     {
         using var app = RunningApp.Start(Lakes);
+        Android.Gms.Location.FusedLocationProviderClient.FixedPosition = (60.1699, 24.9384);
+        Android.App.Activity.PermissionPromptAnswer = _ => true;
         var home = await app.SignInAsync();
+        await app.Resolve<INativeLocationAuthorizationService>().EnableLocationServicesAsync();
         var search = await app.Open<LocationSearchViewModel, LocationSearchViewModel.Parameters>(new());
+        var args = new RenvaRex.Core.ViewModels.Searches.Data.MapSearchArgs();
+        await app.Until(() => { search.ModifySearchArgs(args); return args.MyLocation?.Latitude == 60.1699; }); // the device's fix follows the region's
 
         await search.ForceSearchCommand.ExecuteAsync("loch");
         await app.Until(() => search.SearchViewModelComponent.Items.OfType<FAListDataItem>().Any(), 10);
         var found = search.SearchViewModelComponent.Items.OfType<FAListDataItem>().Single();
         Assert.Equal("Loch Ness", found.CleanTitle);
+        Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/location/search?searchText=loch") && r.EndsWith("&latitude=60.1699&longitude=24.9384"));
 
         await search.SearchViewModelComponent.ItemSelectedCommand.ExecuteAsync(found);
 
