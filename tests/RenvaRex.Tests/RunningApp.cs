@@ -117,6 +117,18 @@ public sealed class RunningApp : IDisposable
         Assert.True(condition(), string.Join("\n", Api.Requests));
     }
 
+    /// <summary>
+    /// Waits for the program to show an alert dialog (one that <paramref name="which"/> takes, when given),
+    /// taps its positive (-1) or negative (-2) button and returns it.
+    /// </summary>
+    public async Task<Android.App.AlertDialog> AnswerDialogAsync(int button, Func<Android.App.AlertDialog, bool> which = null, int seconds = 5)
+    {
+        await Until(() => Android.App.Dialog.LastShown is Android.App.AlertDialog { IsShowing: true } dialog && (which == null || which(dialog)), seconds);
+        var shown = (Android.App.AlertDialog)Android.App.Dialog.LastShown;
+        Assert.True(shown.Click(button));
+        return shown;
+    }
+
     /// <summary>Opens a screen through the program's navigation and returns its view model.</summary>
     public async Task<TViewModel> Open<TViewModel>() where TViewModel : IMvxViewModel
     {

@@ -264,9 +264,7 @@ public class AccountTests
         var (about, _) = await OpenEditProfileAsync(app);
 
         await ((IMvxAsyncCommand)about.ChangeFishingRegionCommand).ExecuteAsync();
-        await app.Until(() => Android.App.Dialog.LastShown is Android.App.AlertDialog { IsShowing: true } d && d.Message == "We'll determine your fishing region to personalize your experience");
-        var asked = (Android.App.AlertDialog)Android.App.Dialog.LastShown;
-        asked.Click(-1);
+        var asked = await app.AnswerDialogAsync(-1, d => d.Message == "We'll determine your fishing region to personalize your experience");
         await app.Until(() => app.Resolve<INativeLocationAuthorizationService>().IsEnabledAndGranted);
         await app.Resolve<MvvmCross.Navigation.IMvxNavigationService>().Close(app.Screen);
 
@@ -351,8 +349,7 @@ public class AccountTests
 
         // At its end the not-yet member is offered membership, which this device cannot buy: the alert is dismissed.
         var closing = processing.LoopCompletedCommand.ExecuteAsync();
-        await app.Until(() => Android.App.Dialog.LastShown is Android.App.AlertDialog { IsShowing: true });
-        ((Android.App.AlertDialog)Android.App.Dialog.LastShown).Click(-1);
+        await app.AnswerDialogAsync(-1);
         await closing.WaitAsync(TimeSpan.FromSeconds(5));
         Assert.Same(home, app.Screen);
     }

@@ -1,4 +1,3 @@
-using Android.App;
 using RenvaRex.Core.Models.Marketing;
 using RenvaRex.Core.Resources;
 using RenvaRex.Core.Utilities;
@@ -145,8 +144,7 @@ public class FeedTests
         await app.SignInAsync();
 
         var shown = app.Resolve<IGlobalAnnouncementsManager>().ShowPendingAnnouncementIfConditionsAreMet(CancellationToken.None);
-        await app.Until(() => Dialog.LastShown is AlertDialog { IsShowing: true, Message: "Season opens" }, 2);
-        ((AlertDialog)Dialog.LastShown).Click(button);
+        await app.AnswerDialogAsync(button, d => d.Message == "Season opens", 2);
 
         Assert.True(await shown);
         Assert.Contains($"POST /api/announcement/an1?response={action}", app.Api.Requests);

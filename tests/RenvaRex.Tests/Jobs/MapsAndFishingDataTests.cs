@@ -400,8 +400,7 @@ public class FishSpeciesAndWatersTests
         report.Notes = "Behind the farm";
         var before = Dialog.LastShown;
         var reporting = report.ReportCommand.ExecuteAsync();
-        await app.Until(() => Dialog.LastShown is AlertDialog { IsShowing: true } shown && shown != before);
-        ((AlertDialog)Dialog.LastShown).Click(-1);
+        await app.AnswerDialogAsync(-1, shown => shown != before);
         await reporting;
         Assert.Contains("Behind the farm", app.Api.Get("/api/missingreports/bodiesofwater"));
     }

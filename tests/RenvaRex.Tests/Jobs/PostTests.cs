@@ -33,14 +33,6 @@ public class PostTests
     private static string Seed(params (string Path, string Json)[] answers) =>
         "{" + string.Join(",", answers.Select(a => $"\"{a.Path}\":{a.Json}")) + "}";
 
-    /// <summary>Waits for the program to show a dialog and taps its positive (-1) or negative (-2) button.</summary>
-    private static async Task AnswerDialogAsync(int button)
-    {
-        for (var i = 0; i < 200 && (Dialog.LastShown as AlertDialog)?.IsShowing != true; i++)
-            await Task.Delay(20);
-        Assert.True(((AlertDialog)Dialog.LastShown).Click(button));
-    }
-
     /// <summary>
     /// Waits for the program's wheel dialog, turns its wheels (by their order) to the rows given, as far as they go,
     /// each telling the dialog's view as a turned wheel does, and taps Done.
@@ -109,7 +101,7 @@ public class PostTests
 
         var mine = await app.Open<PostDetailViewModel, PostDetailViewModel.Parameters>(new() { PostId = "p2", PostType = EntityType.Catch });
         var deleting = mine.DeleteCommand.ExecuteAsync();
-        await AnswerDialogAsync(-1);
+        await app.AnswerDialogAsync(-1);
         await deleting;
         Assert.Contains("DELETE /api/catches/p2", app.Api.Requests);
         Assert.NotSame(mine, app.Screen);

@@ -42,8 +42,7 @@ public class WaypointFileTests
         }
 
         var run = waypoints.ShowVipCommand.ExecuteAsync();
-        await app.Until(() => Dialog.LastShown is AlertDialog { IsShowing: true } alert && alert.Message == Strings.PurchaseNotSupportedDescription);
-        ((AlertDialog)Dialog.LastShown).Click(-1);
+        await app.AnswerDialogAsync(-1, alert => alert.Message == Strings.PurchaseNotSupportedDescription);
         await run;
         Assert.DoesNotContain(app.Api.Requests, r => r.Contains("waypoints/import"));
     }
