@@ -183,7 +183,7 @@ public class SubitemAirPressureConverter : ISubViewItemConverter<double?>
         // filled.
         if(PropertyChanged != null)
         {
-            PropertyChanged(this, new PropertyChangedEventArgs("CurrentSeletionTitle"));
+            PropertyChanged(this, new PropertyChangedEventArgs("CurrentSelectionTitle"));
         }
     }
 
@@ -266,7 +266,7 @@ public class SubitemAirPressureConverter : ISubViewItemConverter<double?>
             }
             if(PropertyChanged != null)
             {
-                PropertyChanged(this, new PropertyChangedEventArgs("CurrentSeletionTitle"));
+                PropertyChanged(this, new PropertyChangedEventArgs("CurrentSelectionTitle"));
             }
 
         }
