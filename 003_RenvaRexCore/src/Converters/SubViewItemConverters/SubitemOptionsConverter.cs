@@ -281,7 +281,7 @@ public class SubitemOptionsConverter : ISubViewItemConverter<int?>
 
                         case PostMetaData.ModelPropertyTypes.IdDescriptionString:
                         {
-                            if (_item.Options[_selectedOption.Value].Min.HasValue)
+                            if (_item.Options[_selectedOption.Value].StrId != null)
                             {
                                 _item.SetValue(new IdDescription<string>()
                                 {
