@@ -248,7 +248,7 @@ public class SubitemSizeConverter : ISubViewItemConverter<double?>
 
         if (PropertyChanged != null)
         {
-            PropertyChanged(this, new PropertyChangedEventArgs("CurrentSeletionTitle"));
+            PropertyChanged(this, new PropertyChangedEventArgs("CurrentSelectionTitle"));
         }
     }
     
@@ -355,7 +355,7 @@ public class SubitemSizeConverter : ISubViewItemConverter<double?>
             }
             if (PropertyChanged != null)
             {
-                PropertyChanged(this, new PropertyChangedEventArgs("CurrentSeletionTitle"));
+                PropertyChanged(this, new PropertyChangedEventArgs("CurrentSelectionTitle"));
             }
             return;
         }
