@@ -200,7 +200,7 @@ public class SubitemSlowSpeedConverter : ISubViewItemConverter<double?>
         }
         if (PropertyChanged != null)
         {
-            PropertyChanged(this, new PropertyChangedEventArgs("CurrentSeletionTitle"));
+            PropertyChanged(this, new PropertyChangedEventArgs("CurrentSelectionTitle"));
         }
     }
 
@@ -327,7 +327,7 @@ public class SubitemSlowSpeedConverter : ISubViewItemConverter<double?>
             }
             if (PropertyChanged != null)
             {
-                PropertyChanged(this, new PropertyChangedEventArgs("CurrentSeletionTitle"));
+                PropertyChanged(this, new PropertyChangedEventArgs(nameof(CurrentSelectionTitle)));
             }
             return;
         }
