@@ -52,13 +52,13 @@ public class SubitemTemperatureConverter : ISubViewItemConverter<double?>
         _options.Add(celsiusListData);
         _options.Add(decimalListData);
 
-        // The whole row is the largest value not above the rounded reading, or row 0 when the
+        // The whole row is the largest value not above the reading rounded down, or row 0 when the
         // reading is below every row. The half column is set when the fractional part is at least
         // 0.5.
         if (_currentScale == TemperatureUnit.Celsius)
         {
             var value = _currentCelsuisTemperature % 1;
-            var celsiusOrderedParameters = celsiusListData.OrderByDescending(itm => itm.Value).Where(itm => itm.Value <= Math.Round(_currentCelsuisTemperature));
+            var celsiusOrderedParameters = celsiusListData.OrderByDescending(itm => itm.Value).Where(itm => itm.Value <= Math.Floor(_currentCelsuisTemperature));
             _selectedIndices.Add((celsiusOrderedParameters.FirstOrDefault()?.Index) ?? 0);
             _selectedIndices.Add(value >= 0.5 ? 1 : 0);
         }
@@ -66,13 +66,13 @@ public class SubitemTemperatureConverter : ISubViewItemConverter<double?>
         {
             var values = _temperatureConverter.CelsiusToFahrenheit(_currentCelsuisTemperature);
             var value = values % 1;
-            var celsiusOrderedParameters = celsiusListData.OrderByDescending(itm => itm.Value).Where(itm => itm.Value <= Math.Round(values));
+            var celsiusOrderedParameters = celsiusListData.OrderByDescending(itm => itm.Value).Where(itm => itm.Value <= Math.Floor(values));
             _selectedIndices.Add((celsiusOrderedParameters.FirstOrDefault()?.Index) ?? 0);
             _selectedIndices.Add(value >= 0.5 ? 1 : 0);
         }
 
         if (PropertyChanged != null)
-            PropertyChanged(this, new PropertyChangedEventArgs("CurrentSeletionTitle"));
+            PropertyChanged(this, new PropertyChangedEventArgs("CurrentSelectionTitle"));
     }
 
     public SubitemTemperatureConverter(SubViewItem item, IPreferencesModel model, ITemperatureConverter temperatureConverter)
@@ -155,7 +155,7 @@ public class SubitemTemperatureConverter : ISubViewItemConverter<double?>
             }
 
             if (PropertyChanged != null)
-                PropertyChanged(this, new PropertyChangedEventArgs("CurrentSeletionTitle"));
+                PropertyChanged(this, new PropertyChangedEventArgs("CurrentSelectionTitle"));
         }
         else
         {
@@ -163,7 +163,7 @@ public class SubitemTemperatureConverter : ISubViewItemConverter<double?>
             Enum.TryParse((row + 1).ToString(), out TemperatureUnit scale);
             PopulateListValues(scale);
 
-            UnitsChanged.Invoke(this, null);
+            UnitsChanged?.Invoke(this, null);
         }
     }
 
