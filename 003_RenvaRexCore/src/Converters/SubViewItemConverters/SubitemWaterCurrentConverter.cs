@@ -142,7 +142,7 @@ public class SubitemWaterCurrentConverter : ISubViewItemConverter<double?>
         }
 
         if (PropertyChanged != null)
-            PropertyChanged(this, new PropertyChangedEventArgs("CurrentSeletionTitle"));
+            PropertyChanged(this, new PropertyChangedEventArgs("CurrentSelectionTitle"));
     }
 
     public List<List<OptionRowData>> _options = new();
@@ -246,7 +246,7 @@ public class SubitemWaterCurrentConverter : ISubViewItemConverter<double?>
             }
 
             if (PropertyChanged != null)
-                PropertyChanged(this, new PropertyChangedEventArgs("CurrentSeletionTitle"));
+                PropertyChanged(this, new PropertyChangedEventArgs("CurrentSelectionTitle"));
         }
         else
         {
@@ -255,7 +255,7 @@ public class SubitemWaterCurrentConverter : ISubViewItemConverter<double?>
             Enum.TryParse((row + 1).ToString(), out scale);
             PopulateListValues(scale);
  
-            UnitsChanged.Invoke(this, null);
+            UnitsChanged?.Invoke(this, null);
         }
     }
 
