@@ -13,11 +13,11 @@ namespace RenvaRex.Core.Enums
         Calm = 0,
 
         /// <summary>
-        /// The LightAir range ends at 5 while LightBreeze starts at 6, so a value between 5 and 6
-        /// falls in neither range.
+        /// The LightAir range ends at 6 where LightBreeze starts, so a value between 5 and 6
+        /// falls in LightAir.
         /// </summary>
         [EnumDisplay(Display = "WindSpeed_LightAir")]
-        [EnumRange(Default = 2f, Min = 2f, Max = 5f)]
+        [EnumRange(Default = 2f, Min = 2f, Max = 6f)]
         LightAir,
 
         [EnumDisplay(Display = "WindSpeed_LightBreeze")]
