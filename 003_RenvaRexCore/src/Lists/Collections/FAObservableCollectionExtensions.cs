@@ -221,7 +221,7 @@ public static class FAObservableCollectionExtensions
     /// <param name="cancellationToken"></param>
     /// <typeparam name="T"></typeparam>
     public static async Task InsertAfterLastAsync<T>(this FAObservableCollection<T> collection, Predicate<T> afterWhere, IEnumerable<T> itemsToInsert, CancellationToken cancellationToken) => await collection.BatchUpdate()
-            .Add(ListPosition<T>.Last(afterWhere), itemsToInsert)
+            .Add(ListPosition<T>.Last(afterWhere).Next(), itemsToInsert)
             .ApplyAsync(cancellationToken);
 
     /// <summary>
