@@ -163,7 +163,8 @@ public static partial class ListChangerCore
                         // Two removals count as adjacent when the next starts at the same index or
                         // one lower.
                         case OperationType.Remove when lastResult.StartIndex == nextResult.StartIndex || lastResult.StartIndex - 1 == nextResult.StartIndex:
-                            nextResult.Count += lastResult.Count;
+                            lastResult.OffsetBy(nextResult.StartIndex - lastResult.StartIndex);
+                            lastResult.Count += nextResult.Count;
                             continue;
                         default:
                             canPerform = CanPerformBulkOperation.No;
@@ -293,6 +294,10 @@ public static partial class ListChangerCore
                 countCheck -= 1;
                 
                 resultsIfBatched.Add(new OperationResult(OperationType.Remove, setIndex + startIndex, 1));
+                if (countCheck <= 0)
+                {
+                    break;
+                }
                 continue;
             }
             
