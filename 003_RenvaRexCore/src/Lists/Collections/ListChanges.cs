@@ -205,6 +205,10 @@ public class ListChanges<T> : IChangesBuiderMixed<T>, IChangesBuilderReplaces<T>
             {
                 (int index, int count) = range.FindStartCount(list);
                 // The range is found against the list as it is when the action runs.
+                if (index < 0 || count < 0)
+                {
+                    return [];
+                }
                 list.RemoveRange(index, count);
                 return [ListChangerCore.ResultFor(OperationType.Remove, index, count)];
             }));
@@ -240,6 +244,10 @@ public class ListChanges<T> : IChangesBuiderMixed<T>, IChangesBuilderReplaces<T>
                 // Both indices are found before the item is taken out, so toIndex refers to
                 // positions before the removal.
                 int toIndex = to.FindIndex(list);
+                if (fromIndex < 0 || toIndex < 0)
+                {
+                    return [];
+                }
 
                 T item = list[fromIndex];
                 list.RemoveAt(fromIndex);
