@@ -210,10 +210,10 @@ namespace RenvaRex.Core.Lists.Collections
         /// <returns></returns>
         public ListRange<T> Take(int count)
         {
-            // The end is this position plus count, and the range treats it as inclusive. For
-            // example, a start at 2 with Take(3) gives end 5. Past the append slot, the end falls
-            // back to Bottom.
-            return ListRange<T>.Positions(this, new OffsetPosition(this, count).WithFallback(Bottom()));
+            // The end is the item before this position plus count, and the range treats it as
+            // inclusive. For example, a start at 2 with Take(3) gives end 4. Past the list's end,
+            // the end falls back to Bottom.
+            return ListRange<T>.Positions(this, new OffsetPosition(this, count).Previous().WithFallback(Bottom()));
         }
 
         /// <summary>
