@@ -168,6 +168,15 @@ namespace RenvaRex.Core.Models.Forecast
             NextTideDirection = null;
             PrevTideDirection = null;
             TideOcillations = null;
+            MinorActivityFirstStart = null;
+            MinorActivityFirstEnd = null;
+            MinorActivitySecondStart = null;
+            MinorActivitySecondEnd = null;
+            MajorActivityFirstStart = null;
+            MajorActivityFirstEnd = null;
+            MajorActivitySecondStart = null;
+            MajorActivitySecondEnd = null;
+            CurrentTydePhaseDirection = null;
         }
     }
 }
