@@ -52,6 +52,7 @@ public class WaterFlowForecast : ForecastCondition, IForecastConditionCopiable
     DateTime = forecastCopyFrom.DateTime;
     FloodStageLow = (forecastCopyFrom as WaterFlowForecast)!.FloodStageLow;
     FloodStageAction = (forecastCopyFrom as WaterFlowForecast)!.FloodStageAction;
+    UnitOfMeasureAcronym = (forecastCopyFrom as WaterFlowForecast)!.UnitOfMeasureAcronym;
   }
 
   public override void Clear()
