@@ -658,6 +658,8 @@ public class Catch : PostBase
             LikeFlag = LikeFlag,
             LikesCount = LikesCount,
             CommentsCount = CommentsCount,
+            DisallowComments = DisallowComments,
+            DisallowLikes = DisallowLikes,
             LocationInfo = LocationInfo?.Clone(),
             FishSpecies = FishSpecies,
             CaptureDateTime = CaptureDateTime,
