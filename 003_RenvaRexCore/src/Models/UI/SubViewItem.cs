@@ -213,6 +213,11 @@ public class SubViewItem
     var hour = 12;
     var minute = 0;
 
+    if (hhmm.Length < 5)
+    {
+      return TimeSpan.FromMinutes((hour * 60) + minute);
+    }
+
     // TryParse always runs, but the error check stops a second log line for the same input.
     if (!Int32.TryParse(hhmm.Substring(0, 2), out hour) && !error)
     {
