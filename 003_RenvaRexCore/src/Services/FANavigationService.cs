@@ -107,7 +107,11 @@ namespace RenvaRex.Core.Services
                 WillNavigate += handler;
 
                 var navTask = navigate();
-                await navTask;
+                if (!await navTask)
+                {
+                    WillNavigate -= handler;
+                    return default(TResult);
+                }
 
                 // Completes only when Close<TResult> is called on the view model that was opened.
                 var closeResult = await tcs.Task;
