@@ -56,7 +56,8 @@ namespace RenvaRex.Core.Services.FAPages
             var endpoint = $"{Constants.Endpoints.Feed}api/feed/page/{pageId}";
             var response = await _restApiService.GetPaginated<IList<FeedItem>>(endpoint, numberOfItems, (int)direction, paginationToken, null, true, cancellationToken);
             // Stamps every feed item with the response id from the headers before returning.
-            FillResponseId(response.Item1, response.Item2);
+            if (response.Item1 != null)
+                FillResponseId(response.Item1, response.Item2);
             // Only an explicit false for PaginationMoreOlder clears the token. A null token tells
             // callers there are no older feed items to fetch.
             return (response.Item1, response.Item2.PaginationMoreOlder == false ? null : response.Item2.PaginationToken);
