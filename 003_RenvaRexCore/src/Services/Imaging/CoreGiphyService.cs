@@ -20,21 +20,27 @@ namespace RenvaRex.Core.Services.Imaging
 
         public string? GetCache(string url)
         {
-            if (!_cache.ContainsKey(url))
-                return null;
+            lock (_lock)
+            {
+                if (!_cache.ContainsKey(url))
+                    return null;
 
-            var (lastTime, result) = _cache[url];
-            // Uses local time. An entry exactly 10 seconds old still counts, because the
-            // comparison is strictly greater.
-            if (DateTime.Now - lastTime > _duration)
-                return null;
+                var (lastTime, result) = _cache[url];
+                // Uses local time. An entry exactly 10 seconds old still counts, because the
+                // comparison is strictly greater.
+                if (DateTime.Now - lastTime > _duration)
+                    return null;
 
-            return result;
+                return result;
+            }
         }
 
         public void Add(string url, string value)
         {
-            _cache[url] = (DateTime.Now, value);
+            lock (_lock)
+            {
+                _cache[url] = (DateTime.Now, value);
+            }
         }
     }
 
