@@ -251,9 +251,9 @@ namespace RenvaRex.Core.Services.Imaging
 
                 default:
                     var first = medias.First();
-                    var top = GetUrl(medias.First(), first.Size.Height > first.Size.Width);
+                    var top = GetUrl(medias.First(), first?.Size != null && first.Size.Height > first.Size.Width);
                     var left = GetUrl(medias.ElementAt(1), true);
-                    var right = GetUrl(medias.Last(), true);
+                    var right = GetUrl(medias.ElementAt(2), true);
                     return new[] { top, left, right };
             }
 
