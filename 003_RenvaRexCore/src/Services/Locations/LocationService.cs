@@ -112,9 +112,9 @@ namespace RenvaRex.Core.Services.Locations
 				//if locaton from cache...if it's good enough, and it's not region..then we stop, no point in going GPS
 				bool stop = _nonCurrentService.IsLastRequestEnough(request.GPSSettings) && fallback.Type != ResponseType.Region;
 
-				// IsRunning on the first callback is false only when the cached result is enough
+				// IsRunning on the first callback is true only when the cached result is not enough
 				// and GPS is accessible.
-				bool didntNeedGps = !stop || !CanAccessGPS(request);
+				bool didntNeedGps = !stop && CanAccessGPS(request);
 
 				callback?.Invoke(fallback.WithRunning(didntNeedGps));
 
