@@ -34,10 +34,10 @@ public class DiscoveryService(
 		CancellationToken cancellationToken)
 	{
 		var queryString = _mapHelper.GetSettingsQueryString(mapRegion, null, mapDataSettings);
-		// Joins the extra arguments with '&' only when the settings query already holds more than
-		// one argument. A single-argument query gets no separator, and the exclusion arguments are
+		// Joins the extra arguments with '&' whenever the settings query holds at least one
+		// argument. An empty settings query gets no separator, and the exclusion arguments are
 		// then appended directly.
-		var extraQueryArgDivision = queryString.Contains('&') ? "&" : string.Empty;
+		var extraQueryArgDivision = string.IsNullOrEmpty(queryString) ? string.Empty : "&";
 		// Each pin is kept only if it is of the matching kind and not listed in that kind's
 		// exclusion set. The Contains calls run once per pin, so large exclusion sets cost a lot.
 		var localExclusions = GetLocalLocalTypesQueryString(
