@@ -98,7 +98,7 @@ public class RecordsServices : BaseRestApiService, IRecordsServices
 
         // The second tuple item is the next-page token from the response headers. Pass it back as
         // pagination to continue.
-        return await Paginate<FishingRecordFilterModel>(url, 20, pagination, cancellationToken);
+        return await Paginate<FishingRecordFilterModel>(url, pageSize, pagination, cancellationToken);
     }
 
     #endregion
