@@ -42,6 +42,7 @@ public class RetryableActionService : IRetryableActionService
 
                 if (alertCreationDeferred)
                 {
+                    alert?.Close();
                     alert = _userInteraction.CreateBootAlert(BootAlertMode.Retryable);
                 }
 
