@@ -82,7 +82,7 @@ namespace RenvaRex.Core.Services
             // sent.
             if (manufacturerId == null && manufacturerName == null)
                 throw new System.ArgumentNullException("manufacturerId and manufacturerName can't both be null");
-            var sb = new StringBuilder($"tackleGearProductGroup?categoryId={categoryId}&searchTerm={WebUtility.UrlEncode(searchTerm)}");
+            var sb = new StringBuilder($"tackleGearProductGroup?categoryId={categoryId}");
             if (!string.IsNullOrWhiteSpace(searchTerm))
             {
                 sb.Append("&searchTerm=" + WebUtility.UrlEncode(searchTerm));
