@@ -301,8 +301,8 @@ namespace RenvaRex.Core.Services
         }
 
         /// <summary>
-        /// Only ErrorCode "500" or "502" keeps the stored sign-in. Any other code, or none at all,
-        /// clears it and redirects to log out. Throws in every case.
+        /// Only ErrorCode "500" or "502", or a Canceled status, keeps the stored sign-in. Any other
+        /// code, or none at all, clears it and redirects to log out. Throws in every case.
         /// </summary>
         private async Task HandleFailedResponse(JResponse<string> accessTokenResponse)
         {
@@ -312,7 +312,7 @@ namespace RenvaRex.Core.Services
                 HttpStatusCode.BadGateway.GetHashCode().ToString(),
             };
 
-            if (accessTokenResponse != null && !errorCodeThatClearPreferences.Contains(accessTokenResponse.ErrorCode))
+            if (accessTokenResponse != null && accessTokenResponse.Status != ResponseStatus.Canceled && !errorCodeThatClearPreferences.Contains(accessTokenResponse.ErrorCode))
             {
                 await SaveEmptyPreferencesAndRedirectToLogOut();
             }
