@@ -28,7 +28,7 @@ namespace RenvaRex.Core.Utilities.Announcements
 
         protected override int NewSessionHandlerPriority => 4;
         protected override bool ShouldHonorOneCommunicationPerSession => false;
-        protected override string Id => "SetRegion";
+        protected override string Id => "Onboarding";
         
 
         public OnboardingSessionListener(ISessionTracker sessionTracker, IGlobalCommunicationsCoordinator globalCommunicationsCoordinator, IPreferences preferences, IServiceLocator serviceLocator, IMvxNavigationService navigationService, ITaskRunner taskRunner, ILog log) : base(sessionTracker, globalCommunicationsCoordinator, preferences, serviceLocator)
