@@ -46,10 +46,9 @@ public class LazyItemLoader<TParameter, TData>
     
     internal readonly Configuration _configuration;
     /// <summary>
-    /// Static, so every loader with the same TData shares one cache and equal keys collide across
-    /// loaders.
+    /// Owned by this loader, so equal keys in different loaders do not collide.
     /// </summary>
-    private static LazyItemCache<string, TData> _cache = new LazyItemCache<string, TData>();
+    private readonly LazyItemCache<string, TData> _cache = new LazyItemCache<string, TData>();
     private readonly SemaphoreSlim _semaphore;
 
     private LazyItemLoader(Configuration configuration)
