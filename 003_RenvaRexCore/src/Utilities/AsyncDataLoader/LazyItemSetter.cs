@@ -80,11 +80,17 @@ public class LazyItemSetter<T>
         Mvx.IoCProvider!.Resolve<IMvxMainThreadAsyncDispatcher>();
     
     /// <summary>
-    /// A null item or one with data already present is applied straight away, without touching
-    /// _item or cancelling a running load.
+    /// A null item or one with data already present is applied straight away, after cancelling a
+    /// running load.
     /// </summary>
     private void SetItem(ILazyItem<T> item)
     {
+        if (item == null || item.LoadedData != null)
+        {
+            _cancellationTokenSource.Renew(_configuration.CancellationToken);
+            _item = item;
+        }
+
         if (item == null)
         {
             _configuration.OnLoadingEnded?.Invoke();
@@ -113,8 +119,8 @@ public class LazyItemSetter<T>
         // Renewing cancels the token of the previous load, so only the latest item's data reaches
         // ApplyData.
         var token = _cancellationTokenSource.Renew(_configuration.CancellationToken);
-        // Fire-and-forget: cancellation is swallowed and other failures are only logged, so
-        // OnLoadingEnded is not raised when a load fails.
+        // Fire-and-forget: cancellation is swallowed and other failures are logged, then
+        // OnLoadingEnded is raised and the item can be assigned again.
         _ = Task.Run(async () =>
         {
             try
@@ -127,6 +133,14 @@ public class LazyItemSetter<T>
             catch (Exception e)
             {
                 RenvaRexLogger.Instance.Exception(e);
+                if (token.IsCancellationRequested)
+                    return;
+                await RunOnMainThread(token, () =>
+                {
+                    if (item.Equals(_item))
+                        _item = null;
+                    _configuration.OnLoadingEnded?.Invoke();
+                });
             }
         });
     }
