@@ -292,41 +292,41 @@ namespace RenvaRex.Core.Utilities.DeepLinking
                 else if (deepLink?.View == DeepLinkingView.GlobalAnnouncement)
                 {
                     // Global announcements are not required to be the first link. Later branches
-                    // pass the head hint, not deepLink, so a chained hint's own Entity and
-                    // ViewParameters are ignored in those branches.
-                    NavigateToGlobalAnnouncement(hint);
+                    // pass deepLink, so a chained hint's own Entity and
+                    // ViewParameters are used in those branches.
+                    NavigateToGlobalAnnouncement(deepLink);
                 }
                 else if (deepLink?.View == DeepLinkingView.BodyOfWater && loggedIn)
                 {
-                    NavigateToBodyOfWater(hint);
+                    NavigateToBodyOfWater(deepLink);
                 }
                 else if (deepLink?.View == DeepLinkingView.SetFishingRegion && loggedIn)
                 {
-                    NavigateToSetFishingRegion(hint);
+                    NavigateToSetFishingRegion(deepLink);
                 }
                 else if (deepLink?.View == DeepLinkingView.Discover && loggedIn)
                 {
-                    NavigateToDiscover(hint);
+                    NavigateToDiscover(deepLink);
                 }
                 else if (deepLink?.View == DeepLinkingView.Feeds && loggedIn)
                 {
-                    NavigateToFeeds(hint);
+                    NavigateToFeeds(deepLink);
                 }
                 else if (deepLink?.View == DeepLinkingView.MoreMenu && loggedIn)
                 {
-                    NavigateToMoreMenu(hint);
+                    NavigateToMoreMenu(deepLink);
                 }
                 else if (deepLink?.View == DeepLinkingView.CreateEntity && loggedIn)
                 {
-                    NavigateToCreateEntity(hint);
+                    NavigateToCreateEntity(deepLink);
                 }
                 else if (deepLink?.View == DeepLinkingView.UserProfileEdit && loggedIn)
                 {
-                    NavigateToEditProfile(hint);
+                    NavigateToEditProfile(deepLink);
                 }
                 else if (deepLink?.View == DeepLinkingView.CatchStats && loggedIn)
                 {
-                    NavigateToCatchStats(hint);
+                    NavigateToCatchStats(deepLink);
                 }
                 else if (deepLink?.View == DeepLinkingView.CreatePostPopUp && loggedIn)
                 {
