@@ -14,9 +14,9 @@ namespace RenvaRex.Core.Utilities.Extensions
                 return true;
             }
 
-            if (first == 0 || second == 0 || delta < double.MinValue)
+            if (first == 0 || second == 0 || delta < double.Epsilon)
             {
-                return delta < epsilon * double.MinValue;
+                return delta < epsilon;
             }
 
             // The relative test for 1.0 against 1.000001 gives 1e-6 / 2.000001 ≈ 5e-7, which is
