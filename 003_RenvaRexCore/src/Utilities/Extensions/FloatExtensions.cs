@@ -14,9 +14,9 @@ namespace RenvaRex.Core.Utilities.Extensions
                 return true;
             }
 
-            if (first == 0 || second == 0 || delta < float.MinValue)
+            if (first == 0 || second == 0 || delta < float.Epsilon)
             {
-                return delta < epsilon * float.MinValue;
+                return delta < epsilon;
             }
 
             return (delta / (absFirst + absSecond)) < epsilon;
