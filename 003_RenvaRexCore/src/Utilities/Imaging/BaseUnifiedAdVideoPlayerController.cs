@@ -80,7 +80,7 @@ public abstract class BaseUnifiedAdVideoPlayerController<TMedia> : IVideoRemoteC
         _currentMediaContent = mediaContent;
         PlayerStatus = VideoPlayerStatus.NoVideo;
 
-        if (HasVideo(mediaContent))
+        if (!HasVideo(mediaContent))
         {
             TriggerUpdateControls();
             return;
