@@ -122,6 +122,8 @@ namespace RenvaRex.Core.Utilities.Imaging
             catch (Exception ex)
             {
                 RenvaRexLogger.Instance.Exception(ex);
+                _taskCompletionSource?.TrySetResult(_duration ?? TimeSpan.Zero);
+                _taskCompletionSource = null;
             }
             finally
             {
