@@ -386,8 +386,8 @@ namespace RenvaRex.Core.Utilities.Imaging
         }
 
         /// <summary>
-        /// Reports the span from StartTime to the native position. Example: StartTime 2s with the
-        /// native player at 9s reports 2–9s.
+        /// Reports the span from StartTime to CurrentTime. Example: StartTime 2s with CurrentTime
+        /// at 9s reports 2–9s.
         /// </summary>
         private void TriggerPlaybackInterrupted()
         {
@@ -400,17 +400,17 @@ namespace RenvaRex.Core.Utilities.Imaging
 
             // Nothing is sent when nothing was played, when both times sit at the end, or when the
             // span does not move forward.
-            if (StartTime == TimeSpan.Zero && NativePlayer.CurrentTime == TimeSpan.Zero)
+            if (StartTime == TimeSpan.Zero && CurrentTime == TimeSpan.Zero)
                 return;
 
-            if (StartTime == (Video as INativeVideo)?.Duration?.AsTimeSpan && NativePlayer.CurrentTime == (Video as INativeVideo)?.Duration?.AsTimeSpan)
+            if (StartTime == (Video as INativeVideo)?.Duration?.AsTimeSpan && CurrentTime == (Video as INativeVideo)?.Duration?.AsTimeSpan)
                 return;
 
-            if (StartTime >= NativePlayer.CurrentTime)
+            if (StartTime >= CurrentTime)
                 return;
 
             _lastEventSent = _tDateTime.Value.UtcNow;
-            _marketingTracker.Value.TrackVideoPlayback(Video.Id, StartTime, NativePlayer.CurrentTime, Video.Duration?.AsTimeSpan ?? TimeSpan.Zero, _videoTrackingData.EntityId, _videoTrackingData.EntityType, _videoTrackingData.ResponseId, GetType().Name);
+            _marketingTracker.Value.TrackVideoPlayback(Video.Id, StartTime, CurrentTime, Video.Duration?.AsTimeSpan ?? TimeSpan.Zero, _videoTrackingData.EntityId, _videoTrackingData.EntityType, _videoTrackingData.ResponseId, GetType().Name);
         }
     }
 }
