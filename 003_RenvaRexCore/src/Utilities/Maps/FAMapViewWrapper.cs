@@ -176,7 +176,7 @@ public class FAMapViewWrapper : IMvxBindingContextOwner, IDisposable
             _faMapView.SetTilesSettings(_tilesSettings);
 
             // Picks up layers that were held back because tile settings had not arrived yet.
-            if (_needsToAddLayersWhenMapCreated)
+            if (_needsToAddLayersWhenMapCreated && _faMapView.WasMapCreated)
             {
                 _needsToAddLayersWhenMapCreated = false;
                 AddLayers(_layers);
@@ -233,8 +233,8 @@ public class FAMapViewWrapper : IMvxBindingContextOwner, IDisposable
 
             if (_rootPosition.IsMyCurrentLocation)
             {
-                if (_faMapView.MyLocationMarker?.Coordinates == null || _faMapView.MyLocationMarker.IsVisible ||
-                    _faMapView.IsCoordinateVisible(_rootPosition.Coordinates))
+                if (_faMapView.MyLocationMarker != null && (_faMapView.MyLocationMarker.Coordinates == null || _faMapView.MyLocationMarker.IsVisible ||
+                    _faMapView.IsCoordinateVisible(_rootPosition.Coordinates)))
                     _faMapView.MyLocationMarker.Coordinates = _rootPosition.Coordinates;
             }
             else
@@ -243,7 +243,7 @@ public class FAMapViewWrapper : IMvxBindingContextOwner, IDisposable
                     _rootLocationMarker.Remove();
 
                 var markerDefinition = new PinMarkerDefinition { Position = _rootPosition.Coordinates };
-                _faMapView.AddMarker(markerDefinition);
+                _rootLocationMarker = _faMapView.AddMarker(markerDefinition);
             }
         }
     }
@@ -266,7 +266,7 @@ public class FAMapViewWrapper : IMvxBindingContextOwner, IDisposable
     }
 
     /// <summary>
-    /// GEBCO removes the drawn overlays. Every map type change then adds the current Layers again.
+    /// Every map type change removes the drawn overlays and then adds the current Layers again.
     /// </summary>
     public MapType MapType
     {
@@ -275,10 +275,8 @@ public class FAMapViewWrapper : IMvxBindingContextOwner, IDisposable
         {
             _mapType = value;
             
-            if (_mapType == MapType.GEBCO)
-            {
-                _layerOverlays?.ToList()?.ForEach(l => l.Remove());
-            }
+            _layerOverlays?.ToList()?.ForEach(l => l.Remove());
+            _layerOverlays?.Clear();
 
             _faMapView.SetMapType(_mapType);
             AddLayers(_layers);
@@ -1361,8 +1359,10 @@ public class FAMapViewWrapper : IMvxBindingContextOwner, IDisposable
             _faMapView.Dispose();
             _faMapView = null!;
 
-            _clearMapInteraction!.Requested -= OnClearMapInteraction;
-            _changeMapTypeInteraction!.Requested -= OnChangeMapTypeInteraction;
+            if (_clearMapInteraction != null)
+                _clearMapInteraction.Requested -= OnClearMapInteraction;
+            if (_changeMapTypeInteraction != null)
+                _changeMapTypeInteraction.Requested -= OnChangeMapTypeInteraction;
         }
     }
 
