@@ -549,7 +549,7 @@ namespace RenvaRex.Core.Utilities.Maps
             if (invalidPins != null && invalidPins.Any())
             {
                 // Materialized with ToArray before RemoveAllPins clears the source it reads from.
-                var validPins = mapMode.DataSettings.Pins.Where(p => Enum.IsDefined(typeof(EntityType), p));
+                var validPins = mapMode.DataSettings.Pins.Where(p => Enum.IsDefined(typeof(EntityType), p)).ToArray();
                 mapMode.DataSettings.RemoveAllPins();
                 mapMode.DataSettings.AddPins(validPins.ToArray());
             }
