@@ -39,13 +39,13 @@ namespace RenvaRex.Core.Utilities.Posts
 
         public Task<FishSpeciesRecognitionResult> GetFishSpeciesInPhoto(Media photo, CancellationToken cancellationToken)
         {
-            if (_tcsDictionary.TryGetValue(photo.Id, out var result))
+            if (_tcsDictionary.TryGetValue(photo.Id, out var result) && !result.Task.IsFaulted && !result.Task.IsCanceled)
             {
                 return result.Task;
             }
 
             var tcs = new TaskCompletionSource<FishSpeciesRecognitionResult>();
-            _tcsDictionary.Add(photo.Id, tcs);
+            _tcsDictionary[photo.Id] = tcs;
             Task.Run(async () =>
             {
                 try
