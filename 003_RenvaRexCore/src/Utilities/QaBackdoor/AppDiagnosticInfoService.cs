@@ -109,14 +109,14 @@ public class AppDiagnosticInfoService : IAppDiagnosticInfoService
         _sb.AppendLine("");
     }
 
-    private async void PushNotifications()
+    private void PushNotifications()
     {
         _sb.AppendLine("Push Notifications");
         _sb.AppendLine($"OS Enabled: {_platformPushNotifications.ArePushNotificationsEnabled}");
-        _sb.AppendLine($"Platform PN initialized: {await _platformPushNotifications.IsInitialized()}");
+        _sb.AppendLine($"Platform PN initialized: {Task.Run(_platformPushNotifications.IsInitialized).GetAwaiter().GetResult()}");
         _sb.AppendLine($"InstalltionID: {_preferences.DeviceInstallationId}");
         _sb.AppendLine($"Preferences PN Token: {_preferences.PushNotificationToken}");
-        _sb.AppendLine($"Current platform PN Token: {await _platformPushNotifications.GetToken()}");
+        _sb.AppendLine($"Current platform PN Token: {Task.Run(_platformPushNotifications.GetToken).GetAwaiter().GetResult()}");
         _sb.AppendLine($"Notifications popup shown: {_preferences.NotificationPopUpShown}");
         _sb.AppendLine("\n---------------------------\n");
         _sb.AppendLine("");
