@@ -195,14 +195,25 @@ namespace RenvaRex.Core.ViewModels.ActionList
         {
             MessageViewModelComponent.ShowMessage = false;
 
+            var cancellationToken = _cancellationTokenSource.Token;
+
             // A null pagination token requests the first page.
-            var page = await _actionListViewModelComponent.GetPageAsync(_paginationToken, _cancellationTokenSource.Token);
+            IDataPage page;
+            try
+            {
+                page = await _actionListViewModelComponent.GetPageAsync(_paginationToken, cancellationToken);
+            }
+            catch (Exception) when (cancellationToken.IsCancellationRequested)
+            {
+                // A load superseded by a reload ends quietly instead of showing an error.
+                return;
+            }
+
+            // The token and the page's items are dropped once the linked source reports
+            // cancellation.
+            if (cancellationToken.IsCancellationRequested) return;
 
             _paginationToken = page.PaginationToken;
-
-            // The token is stored before this check, but the page's items are dropped once the
-            // linked source reports cancellation.
-            if (_cancellationTokenSource.IsCancellationRequested) return;
 
             // A null or empty token from the service means no further pages exist.
             ReachedDataEnd = string.IsNullOrEmpty(_paginationToken);
@@ -236,7 +247,7 @@ namespace RenvaRex.Core.ViewModels.ActionList
                     newItems.Add(new FAListPlaceholderItem());
                 }
 
-                await Items.AddRangeAsync(newItems, _cancellationTokenSource.Token,
+                await Items.AddRangeAsync(newItems, cancellationToken,
                     i => i is FAListPlaceholderItem);
             }
         }
@@ -246,6 +257,9 @@ namespace RenvaRex.Core.ViewModels.ActionList
             // Clearing the token makes the next load a first page again, so the header and empty
             // message are re-evaluated.
             _paginationToken = null;
+
+            _cancellationTokenSource?.Cancel();
+            _cancellationTokenSource?.Dispose();
 
             // A fresh source, linked to AliveToken, is used for the reloaded list.
             _cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
