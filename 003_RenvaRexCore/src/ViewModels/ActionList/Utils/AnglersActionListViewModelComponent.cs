@@ -39,6 +39,8 @@ namespace RenvaRex.Core.ViewModels.ActionList.Utils
             // Profile data comes from the already loaded model, so the profile opens with the
             // name, image and account level shown in the list.
             var angler = _modelList?.FirstOrDefault(m => m.Id == id);
+            if (angler == null)
+                return;
 
             await this._coreServices.NavigationService.Navigate<AnglerProfileViewModel,
                 AnglerProfileViewModel.Parameters>(
