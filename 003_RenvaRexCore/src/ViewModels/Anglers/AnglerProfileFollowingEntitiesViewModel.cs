@@ -314,8 +314,8 @@ public class AnglerProfileFollowingEntitiesViewModel : FAListSearchViewModel<Fol
             }
 
             item.Action.IsActionExecuted = isFollowing;
-            // A followed entity's action is disabled, and an unfollowed one is re-enabled.
-            item.Action.IsActionEnabled = !isFollowing;
+            // The action stays enabled, so the entity can be followed or unfollowed from here.
+            item.Action.IsActionEnabled = true;
         }
         else if (isFollowing && _followingEntities?.Any() != true && _anglerProfile.Id ==  Preferences.UserId)
         {
