@@ -144,7 +144,7 @@ namespace RenvaRex.Core.ViewModels.Anglers
                 await base.Initialize();
                 _cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
                 // A single placeholder row is shown first; LoadDataIfNotLoadedAsync later replaces
-                // it through the predicate given to AddRangeAsync.
+                // it by switching the whole list to the loaded rows.
                 await Items.SwitchToAsync(new List<IFAItem> { new FAListPlaceholderItem() }, _cancellationTokenSource.Token);
             }
             catch (Exception e)
@@ -309,10 +309,7 @@ namespace RenvaRex.Core.ViewModels.Anglers
                 });
             }
 
-            await Items.AddRangeAsync(items, _cancellationTokenSource.Token, i =>
-            {
-                return i is FAListPlaceholderItem;
-            });
+            await Items.SwitchToAsync(items.ToList(), _cancellationTokenSource.Token);
         }
 
         private async Task AskForPermissionsOnFacebookAsync()
