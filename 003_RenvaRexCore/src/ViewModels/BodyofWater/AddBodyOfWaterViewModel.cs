@@ -184,11 +184,13 @@ namespace RenvaRex.Core.ViewModels.BodyofWater
             try
             {
                 base.ViewAppeared();
-                // _point is set only by a completed pick, and stays set, so each later appearance
-                // repeats the lookup and prompt.
-                if (_point != null)
+                // _point is set only by a completed pick and is consumed here, so the lookup and
+                // prompt run once per pick.
+                var point = _point;
+                _point = null;
+                if (point != null)
                 {
-                    await CheckForExistingBowRecord(_point);
+                    await CheckForExistingBowRecord(point);
                 }
                 IsBowNameLoaded = true;
             }
