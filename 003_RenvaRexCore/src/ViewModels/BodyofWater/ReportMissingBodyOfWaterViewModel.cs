@@ -247,6 +247,8 @@ namespace RenvaRex.Core.ViewModels.BodyofWater
                 await _retryableService.ExecuteApiAsync(async () =>
                     await _adminLogService.AdminBodyOfWaterReport(model));
 
+                LoadingService.HideLoading();
+
                 await UserInteraction.ShowAlertSingleOptionAsync(
                     Strings.SubmissionSent.ToUpper(),
                     Strings.BodyOfWaterReportedMessage,
