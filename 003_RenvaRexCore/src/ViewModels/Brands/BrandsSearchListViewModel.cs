@@ -95,8 +95,8 @@ namespace RenvaRex.Core.ViewModels.Brands
             _brandType = parameter.BrandType;
             EntityId = parameter.EntityId;
             EntityType = parameter.EntityType;
-            // This is the only place the entity service is set. It is chosen by EntityType, so
-            // adding or removing a brand relies on Prepare having run.
+            // The entity service is set here or when EntityType is restored. It is chosen by
+            // EntityType, so adding or removing a brand relies on one of those having run.
             _brandableEntityService = _brandableEntityServiceFactory.Create(EntityType);
         }
         
@@ -297,6 +297,7 @@ namespace RenvaRex.Core.ViewModels.Brands
             else if (bundleKey == BundleKeyEntityType)
             {
                 EntityType = (EntityType)int.Parse(serializedParameter);
+                _brandableEntityService = _brandableEntityServiceFactory.Create(EntityType);
             }
             else if (bundleKey == BundleKeyBrandType)
             {
