@@ -651,6 +651,7 @@ namespace RenvaRex.Core.ViewModels.CatchStats
                 await RaisePropertyChanged(() => SpeciesSelectedCountText);
                 await RaisePropertyChanged(() => WatersSelectedCountText);
                 await RaisePropertyChanged(() => GearSelectedCountText);
+                await RaisePropertyChanged(() => WaypointTypesSelectedCountText);
                 await RaisePropertyChanged(() => TechniquesSelectedCountText);
                 await RaisePropertyChanged(() => HasCustomDatesFilter);
                 await RaisePropertyChanged(() => HasMonthFilter);
@@ -890,7 +891,7 @@ namespace RenvaRex.Core.ViewModels.CatchStats
         /// An id with no matching option resolves to a null model. It is excluded once a category
         /// is chosen and kept while none is.
         /// </summary>
-        private bool IncludeGearItem(string id) => IncludeGearItem(_filtersOptions.TackleGearProducts?.FirstOrDefault(m => m.Id == id));
+        private bool IncludeGearItem(string id) => IncludeGearItem(_filtersOptions.TackleGearProducts?.FirstOrDefault(m => string.Equals(m.Id, id, StringComparison.InvariantCultureIgnoreCase)));
         private bool IncludeGearItem(TackleGearCatchStatsModel model)
         {
             // No chosen category means every product passes. That is the state right after load,
@@ -917,8 +918,8 @@ namespace RenvaRex.Core.ViewModels.CatchStats
         private int GetMaxItemsToShow(List<ICatchStatsListItem> listItems, List<string> selectedOptions)
         {
             // Only selected ids that match a built item count, so stale selections missing from
-            // the options don't widen the collapsed list. The Id comparison here is exact.
-            var selectedListItemsCount = selectedOptions?.Where(id => listItems.Any(i => i.Id == id)).Count() ?? 0;
+            // the options don't widen the collapsed list. The Id comparison here ignores case.
+            var selectedListItemsCount = selectedOptions?.Where(id => listItems.Any(i => string.Equals(i.Id, id, StringComparison.InvariantCultureIgnoreCase))).Count() ?? 0;
             var listItemsToShowLength = Math.Max(DEFAULT_DISPLAY_ITEMS_ROW, selectedListItemsCount);
             return listItemsToShowLength;
         }
