@@ -134,10 +134,10 @@ namespace RenvaRex.Core.ViewModels.CatchStats
                 { CompactView = true }
                 : null;
 
-        public string DaysFished => _overviewData.DaysFished.ToString();
-        public string TotalFishCaught => _overviewData.TotalFishCaught.ToString();
-        public string UniqueByDimension => _overviewData.TotalUniqueByDimension.ToString();
-        public Coordinate Location => _overviewData.Location;
+        public string DaysFished => _overviewData?.DaysFished.ToString();
+        public string TotalFishCaught => _overviewData?.TotalFishCaught.ToString();
+        public string UniqueByDimension => _overviewData?.TotalUniqueByDimension.ToString();
+        public Coordinate Location => _overviewData is null ? default : _overviewData.Location;
 
         public CatchStatsOrderBy ListOrder => _queryParameters.ListOrderBy;
 
