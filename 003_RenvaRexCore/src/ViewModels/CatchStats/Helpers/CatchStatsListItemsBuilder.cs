@@ -82,7 +82,7 @@ public class CatchStatsListItemsBuilder : ICatchStatsListItemsBuilder
     public ICatchStatsListItem BuildListItem(CatchStatsModel model, bool isSelectionEnabled)
     {
         var viewModel = BuildListItem(model);
-        viewModel.IsSelectionEnabled = true;
+        viewModel.IsSelectionEnabled = isSelectionEnabled;
 
         return viewModel;
     }
