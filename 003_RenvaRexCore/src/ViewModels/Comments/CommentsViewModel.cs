@@ -173,9 +173,9 @@ public class CommentsViewModel : BaseViewModel, IMvxViewModel<CommentsViewModel.
 		await base.Initialize();
 		MessageViewModelComponent.Initialize(this);
 		// The list component is initialized first because the operations service is given it.
-		await _listDataComponent.Initialize(_postData.PostId, _postData.PostLocation, AliveToken).ConfigureAwait(false);
+		await _listDataComponent.Initialize(_postData.PostId, _postData.PostLocation, AliveToken);
 		// CloseAsync is passed so the operations service can close this screen.
-		await _commentOperationsService.Initialize(_listDataComponent, _postData.PostType, _postData.PostId, CloseAsync, AliveToken).ConfigureAwait(false);
+		await _commentOperationsService.Initialize(_listDataComponent, _postData.PostType, _postData.PostId, CloseAsync, AliveToken);
 		await FullLoadAsync();
 	}
 
@@ -283,6 +283,7 @@ public class CommentsViewModel : BaseViewModel, IMvxViewModel<CommentsViewModel.
 			{
 				if (_shouldTriggerReplyOnInit)
 				{
+					_selectedCommentRequested = null;
 					Reply(comment);
 				}
 				else
