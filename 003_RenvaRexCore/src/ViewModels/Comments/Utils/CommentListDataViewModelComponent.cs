@@ -116,9 +116,12 @@ public class CommentListDataViewModelComponent : ICommentListDataViewModelCompon
         else
         {
             var parent = _comments.LastOrDefault(c => c.Id == parentId);
-            parent.RepliesCount += 1;
-            parent.Replies ??= [];
-            parent.Replies.Add(model);
+            if (parent != null)
+            {
+                parent.RepliesCount += 1;
+                parent.Replies ??= [];
+                parent.Replies.Add(model);
+            }
         }
 
         return Task.FromResult(model);
@@ -182,6 +185,8 @@ public class CommentListDataViewModelComponent : ICommentListDataViewModelCompon
         using (var isLoadingReplies = IsLoadingReplies(commentListItem))
         {
             var replies = await _commentsService.GetReplies(_postId, commentListItem.Id, null, cancellationToken);
+            if (cancellationToken.IsCancellationRequested)
+                return;
             // The server list replaces the model's replies, so RepliesCount is not changed here.
             _comments
                 .FirstOrDefault(c => c.Id == commentListItem.Id)!
