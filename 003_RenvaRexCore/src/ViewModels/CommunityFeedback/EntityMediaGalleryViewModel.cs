@@ -298,6 +298,7 @@ namespace RenvaRex.Core.ViewModels.CommunityFeedback
                 state.PaginationToken,
                 cancellationToken);
             var firstEmpty = false;
+            cancellationToken.ThrowIfCancellationRequested();
             // Also taken on later pages while every earlier page was empty. Switch replaces the
             // top section, so the action bar is not duplicated.
             if (_mediaModelList == null || !_mediaModelList.Any())
