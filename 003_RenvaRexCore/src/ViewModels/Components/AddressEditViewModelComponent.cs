@@ -117,8 +117,7 @@ namespace RenvaRex.Core.ViewModels.Components
 
         /// <summary>
         /// These flags raise no change notification, so changes after binding are not announced.
-        /// ShowCountry and ShowState also decide whether state and area picking insist on a parent
-        /// selection.
+        /// ShowCountry also decides whether area picking insists on a country selection.
         /// </summary>
         public bool ShowCountry { get; set; } = true;
         public bool ShowState { get; set; } = true;
@@ -169,6 +168,7 @@ namespace RenvaRex.Core.ViewModels.Components
             if (oldModel?.Country?.Id != model.Country?.Id)
             {
                 RaisePropertyChanged(nameof(Country));
+                RaisePropertyChanged(nameof(CountryName));
             }
 
             if (oldModel?.State?.Id != model.State?.Id)
@@ -178,12 +178,13 @@ namespace RenvaRex.Core.ViewModels.Components
 
             if (oldModel?.State?.Id != model.State?.Id)
             {
-                RaisePropertyChanged(nameof(State));
+                RaisePropertyChanged(nameof(StateName));
             }
 
             if (oldModel?.Area?.Id != model.Area?.Id)
             {
                 RaisePropertyChanged(nameof(Area));
+                RaisePropertyChanged(nameof(AreaName));
             }
 
             if (oldModel?.CityName != model.CityName)
@@ -226,8 +227,8 @@ namespace RenvaRex.Core.ViewModels.Components
 
         private async Task StateSelectAsync()
         {
-            // A country is required before states are listed only when the country field is shown.
-            if (Country == null && ShowCountry)
+            // A country is required before states are listed.
+            if (Country == null)
             {
                 await _userInteraction.ShowAlertSingleOptionAsync("", Strings.Profile_Country_Missed, "OK", "");
                 return;
@@ -265,7 +266,7 @@ namespace RenvaRex.Core.ViewModels.Components
 
         private async Task AreaSelectAsync()
         {
-            // Areas need a country and a state, but each is enforced only while its field is
+            // Areas need a country and a state; the country is enforced only while its field is
             // shown.
             if (Country == null && ShowCountry)
             {
@@ -273,7 +274,7 @@ namespace RenvaRex.Core.ViewModels.Components
                 return;
             }
 
-            if (State == null && ShowState)
+            if (State == null)
             {
                 await _userInteraction.ShowAlertSingleOptionAsync("", Strings.Profile_State_Missed, "OK", "");
                 return;
