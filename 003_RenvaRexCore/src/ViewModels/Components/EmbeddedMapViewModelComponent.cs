@@ -49,7 +49,7 @@ namespace RenvaRex.Core.ViewModels.Components
             _viewModel = viewModel;
             // The default location comes from a region-level lookup rather than a precise
             // position.
-            _viewModel.DefaultLocation = (await _locationService.GetLocationAsync(LocationRequest.Region)).Coordinates?.ToPoint();
+            _viewModel.DefaultLocation = (await _locationService.GetLocationAsync(LocationRequest.Region))?.Coordinates?.ToPoint();
            
             _title = title;
         }
