@@ -128,10 +128,28 @@ namespace RenvaRex.Core.ViewModels.Components.Map
                     }
 
                     // Exponential moving average: each fix moves the course 20% toward the
-                    // reported value. Example: previous 100, reported 200 gives 0.2*200 + 0.8*100
-                    // = 120. The average is linear, so a wrap from 350 to 10 pulls it through 180
-                    // rather than across north.
-                    Course = LOCATION_EMA_ALPHA * (float)locationResponse.Course + (1 - LOCATION_EMA_ALPHA) * Course;
+                    // reported value. Example: previous 100, reported 200 gives 100 + 0.2*100
+                    // = 120. The step is taken along the shorter arc, so a wrap from 350 to 10
+                    // crosses north rather than passing through 180.
+                    float delta = ((float)locationResponse.Course - Course) % 360f;
+
+                    if (delta > 180f)
+                    {
+                        delta -= 360f;
+                    }
+                    else if (delta < -180f)
+                    {
+                        delta += 360f;
+                    }
+
+                    float course = (Course + LOCATION_EMA_ALPHA * delta) % 360f;
+
+                    if (course < 0f)
+                    {
+                        course += 360f;
+                    }
+
+                    Course = course;
                 }
                 catch (Exception e)
                 {
