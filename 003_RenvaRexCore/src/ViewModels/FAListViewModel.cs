@@ -142,7 +142,7 @@ namespace RenvaRex.Core.ViewModels
 						article.IsSelected = newSelectionValue;
 					}
 
-					foreach (var article in SearchItems?.Where(i => IsEqual((i as FAListDataItem), faDataListItem)).Select(i => i as FAListDataItem))
+					foreach (var article in SearchItems?.Where(i => IsEqual((i as FAListDataItem), faDataListItem)).Select(i => i as FAListDataItem) ?? Enumerable.Empty<FAListDataItem>())
 					{
 						article.IsSelected = newSelectionValue;
 					}
