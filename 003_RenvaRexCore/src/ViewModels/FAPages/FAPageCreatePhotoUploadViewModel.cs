@@ -131,8 +131,8 @@ namespace RenvaRex.Core.ViewModels.FAPages
                 return await _retryable.ExecuteApiAsync(async () =>
                 {
                     var faPageId = await _faPagesService.CreateFAPage(_faPage, AliveToken);
-                    // The id returned by the server is kept in LocalUri on the shared page object.
-                    _faPage.LocalUri = faPageId;
+                    // The id returned by the server is kept on the shared page object.
+                    _faPage.Id = faPageId;
                     return true;
                 });
             }
