@@ -130,7 +130,7 @@ namespace RenvaRex.Core.ViewModels.FAPages
             get => _faPage;
             set
             {
-                _pageId = _faPage?.Id;
+                _pageId = value?.Id ?? _pageId;
                 _faPage = value;
 
                 RaisePropertyChanged(nameof(ProfileImage));
