@@ -310,6 +310,7 @@ namespace RenvaRex.Core.ViewModels.FAPages
 
         private void OnFAPageMessage(FAPageMessage message)
         {
+            if (message.Page?.Id != _faPage?.Id) return;
             // If membership is lost, the screen closes the next time it appears rather than
             // immediately.
             if (message.UpdateAction == FAPageMessageUpdateAction.ChangedMembershipOrFollow
@@ -323,6 +324,10 @@ namespace RenvaRex.Core.ViewModels.FAPages
                     && message.Page.Membership == MembershipState.Admin))
             {
                 _faPage = message.Page.Clone();
+                AddressEditViewModelComponent.Initialize(_faPage);
+                LinksViewModelComponent.Initialize(_faPage, null);
+                CoverPhotoEditViewModelComponent.Initialize(_faPage, EntityType.Page, Services.MediaUploader.BlobContainers.FAPageCover);
+                ProfilePhotoEditViewModelComponent.Initialize(_faPage, EntityType.Page, Services.MediaUploader.BlobContainers.FAPage);
                 RaisePropertyChanged(nameof(ShowDelete));
             }
         }
