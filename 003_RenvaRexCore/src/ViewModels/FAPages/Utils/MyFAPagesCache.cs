@@ -98,7 +98,7 @@ namespace RenvaRex.Core.ViewModels.FAPages.Utils
             else if (message.Action == FAPageMessageAction.Deleted)
             {
                 var currentList = _preferences.FAPages ?? new List<FAPageSummary>();
-                currentList.RemoveSingle(p => p.Id == message.Page.Id);
+                currentList.RemoveSingleOrDefault(p => p.Id == message.Page.Id);
                 _preferences.FAPages = currentList;
 
                 _messenger.Publish(new MyFAPagesCacheChangedMessage(this));
