@@ -116,7 +116,7 @@ namespace RenvaRex.Core.ViewModels.Favorites.Utils
             {
                 // Only categories that are already cached are updated; otherwise the call does
                 // nothing.
-                if (_favoritesCacheList.TryGetValue(favoriteModel.Type, out List<FavoriteModel> value))
+                if (_favoritesCacheList.TryGetValue(favoriteModel.Type.GetParentType() ?? favoriteModel.Type, out List<FavoriteModel> value))
                 {
                     if (value == null)
                         return;
@@ -130,7 +130,7 @@ namespace RenvaRex.Core.ViewModels.Favorites.Utils
         {
             lock (_lockObject)
             {
-                if (_favoritesCacheList.TryGetValue(favoriteModel.Type, out List<FavoriteModel> value))
+                if (_favoritesCacheList.TryGetValue(favoriteModel.Type.GetParentType() ?? favoriteModel.Type, out List<FavoriteModel> value))
                 {
                     if (value == null)
                         return;
