@@ -188,10 +188,9 @@ namespace RenvaRex.Core.ViewModels.FishSpecies
                         var state = debounce.State;
                         state.Args = args;
 
-                        // The page is requested with the state's current pagination token, which
-                        // the debouncer turn carries over, so this call and later Paginate calls
-                        // continue from the same cursor.
-                        var (itemsPage, token) = await LoadSearchPage(state.Args.SearchTerm, state.PaginationToken);
+                        // The first page of a new search is requested without a pagination token,
+                        // and the token it returns is what later Paginate calls continue from.
+                        var (itemsPage, token) = await LoadSearchPage(state.Args.SearchTerm, null);
                         
                         // Checked again after the network call so a result for a term the user has
                         // already replaced never reaches the list.
