@@ -33,6 +33,8 @@ namespace RenvaRex.Core.ViewModels.FishSpecies.Utils
         bool _includeFreshWater = true;
         bool _includeBrackishWater = true;
         bool _onlyGameFish = true;
+        bool _includeFollowStatus;
+        string _bodyOfWaterId;
         IList<FishSpeciesSummaryModel> _commonInRegion;
 
         public const string CACHE_KEY = "FishSpeciesList";
@@ -75,8 +77,17 @@ namespace RenvaRex.Core.ViewModels.FishSpecies.Utils
             bool searchParametersChanged = _includeSaltWater != includeSaltWater ||
                  _includeFreshWater != includeFreshWater ||
                  _includeBrackishWater != includeBrackishWater ||
-                 _onlyGameFish != onlyGameFish;
+                 _onlyGameFish != onlyGameFish ||
+                 _includeFollowStatus != includeFollowStatus ||
+                 _bodyOfWaterId != bodyOfWaterId;
 
+            if (searchParametersChanged)
+            {
+                _commonInRegion = null;
+            }
+
+            _includeFollowStatus = includeFollowStatus;
+            _bodyOfWaterId = bodyOfWaterId;
             _includeSaltWater = includeSaltWater;
             _includeFreshWater = includeFreshWater;
             _includeBrackishWater = includeBrackishWater;
@@ -154,6 +165,16 @@ namespace RenvaRex.Core.ViewModels.FishSpecies.Utils
                 throw new NoNetworkConnectionException(Strings.Common_NoNetwork);
             }
             _searchTerm = searchTerm;
+            // The filters stored here are the ones GetMostCommonInRegion compares with, so the
+            // region list cached under other filters is dropped.
+            if (_includeSaltWater != includeSaltWater ||
+                _includeFreshWater != includeFreshWater ||
+                _includeBrackishWater != includeBrackishWater ||
+                _onlyGameFish != onlyGameFish)
+            {
+                _commonInRegion = null;
+            }
+
             _includeSaltWater = includeSaltWater;
             _includeFreshWater = includeFreshWater;
             _includeBrackishWater = includeBrackishWater;
