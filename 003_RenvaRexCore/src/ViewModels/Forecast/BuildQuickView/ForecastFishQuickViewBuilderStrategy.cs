@@ -31,7 +31,7 @@ public class ForecastFishQuickViewBuilderStrategy : IForecastQuickViewBuilderStr
         // stay unset.
         if (forecast.DataStatus != ForecastDataStatus.Error)
         {
-            var forecasts = dto.Data[dataSourceName];
+            var forecasts = dto.Data.ContainsKey(dataSourceName) ? dto.Data[dataSourceName] : null;
             var minorActivityForecasts = forecasts?.Where(m => m.Description == "MinorActivity");
             var majorActivityForecasts = forecasts?.Where(m => m.Description == "MajorActivity");
 
