@@ -22,11 +22,10 @@ public class GlobalSearchArgs : SearchArgs
         if (other is null)
             return false;
 
-        // Each field must be non-null and equal. Two args that share a null field are unequal, so
-        // an instance with any null field is not even equal to itself.
-        return other.SearchTerm?.Equals(this.SearchTerm) == true
-               && other.Tag?.Equals(this.Tag) == true
-               && other.MapRegion?.Equals(this.MapRegion) == true
-               && other.MyLocation?.Equals(this.MyLocation) == true; 
+        // Each field must be equal. Two args that share a null field are equal on that field.
+        return object.Equals(other.SearchTerm, this.SearchTerm)
+               && object.Equals(other.Tag, this.Tag)
+               && object.Equals(other.MapRegion, this.MapRegion)
+               && object.Equals(other.MyLocation, this.MyLocation); 
     }
 }
