@@ -72,10 +72,15 @@ public class GlobalSearchLandingListViewModelComponent : IGlobalSearchLandingLis
         };
 
         // Both loads run at the same time and each fills its own section, so whichever finishes
-        // first shows first. If either one throws, the indicator is never cleared.
-        await Task.WhenAll(tasks);
-
-        await Items.BatchUpdate(_loadingSection).Clear().ApplyAsync(cancellationToken);
+        // first shows first. The indicator is cleared even if either one throws.
+        try
+        {
+            await Task.WhenAll(tasks);
+        }
+        finally
+        {
+            await Items.BatchUpdate(_loadingSection).Clear().ApplyAsync(CancellationToken.None);
+        }
     }
 
     private async Task LoadNearby(CancellationToken cancellationToken)
