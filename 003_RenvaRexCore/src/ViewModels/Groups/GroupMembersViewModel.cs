@@ -263,7 +263,14 @@ namespace RenvaRex.Core.ViewModels.Groups
         /// </summary>
         protected override Task RequestMoreData(CancellationToken cancellationToken)
         {
-            return ExecuteProtected(async () => { await LoadData(); });
+            return ExecuteProtected(async () =>
+            {
+                if (_cancellationTokenSource.IsCancellationRequested)
+                {
+                    _cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
+                }
+                await LoadData();
+            });
         }
 
         /// <summary>
