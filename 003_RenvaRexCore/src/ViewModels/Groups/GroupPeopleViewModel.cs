@@ -187,8 +187,8 @@ namespace RenvaRex.Core.ViewModels.Groups
             _groupId = parameter.GroupId;
             Group = parameter.Group;
 
-            // The enum values are used directly as tab positions, so the enum order must match the
-            // order pages are added in Initialize.
+            // The enum values are used as tab positions, adjusted in Initialize when the Requests
+            // tab is absent, so the enum order must match the order pages are added in Initialize.
             PageIndex = (int)parameter.LandingPage;
         }
 
@@ -283,6 +283,11 @@ namespace RenvaRex.Core.ViewModels.Groups
 
                     p.Add(new Page<GroupBlockedViewModel, GroupBlockedViewModel.Parameters>("Blocked", null,
                         AliveToken, blockedParameters));
+                }
+
+                if (!showRequests && PageIndex == (int)PageTypes.Blocked)
+                {
+                    PageIndex = (int)PageTypes.Requests;
                 }
 
                 // The list is assigned only once it is complete, so bindings receive the final set
