@@ -20,13 +20,13 @@ namespace RenvaRex.Core.ViewModels.Groups.Utils
         public readonly Task<bool> IsConfirmed;
         
         /// <summary>
-        /// +1 when a non-member or invitee becomes a member, -1 for any move to NonMember, else 0.
+        /// +1 when a non-member or invitee becomes a member, -1 for any move to NonMember except from Invited, else 0.
         /// </summary>
         private int MembersCountChange => From != To
             ? ((From == MembershipState.NonMember ||
                 From == MembershipState.Invited) && To == MembershipState.Member
                 ? 1
-                : (To == MembershipState.NonMember ? -1 : 0))
+                : (To == MembershipState.NonMember && From != MembershipState.Invited ? -1 : 0))
             : 0;
         
         public MembershipChangedMessage(
