@@ -90,11 +90,11 @@ namespace RenvaRex.Core.ViewModels.Home.Activity
                 {
                     // The "global" setting in the "global" section is a blanket switch. Its dirty
                     // email or push value is copied to every community setting.
-                    var currentNotificationSettings = _parameters.CurrentNotificationSettingsModel.Sections.SingleOrDefault(s => s.Code.ToLower() == "global").Settings.SingleOrDefault(s => s.Code.ToLower() == "global");
+                    var currentNotificationSettings = _parameters.CurrentNotificationSettingsModel?.Sections.SingleOrDefault(s => s.Code.ToLower() == "global")?.Settings.SingleOrDefault(s => s.Code.ToLower() == "global");
 
                     // Email and push are checked separately, so a change to one channel never
                     // overwrites the other.
-                    if (currentNotificationSettings.IsEmailDirty)
+                    if (currentNotificationSettings?.IsEmailDirty == true)
                     {
                         foreach (var setting in _communitySettings.Sections.SelectMany(s => s.Settings))
                         {
@@ -102,7 +102,7 @@ namespace RenvaRex.Core.ViewModels.Home.Activity
                         }
                     }
 
-                    if (currentNotificationSettings.IsMobileDirty)
+                    if (currentNotificationSettings?.IsMobileDirty == true)
                     {
                         foreach (var setting in _communitySettings.Sections.SelectMany(s => s.Settings))
                         {
@@ -112,9 +112,9 @@ namespace RenvaRex.Core.ViewModels.Home.Activity
 
                     // These community-level overrides run after the blanket copy, so "post" and
                     // "admin" end up with the more specific global value when both are dirty.
-                    var groupPostCommunity = _parameters.CurrentNotificationSettingsModel.Sections.SingleOrDefault(s => s.Code.ToLower() == "communities")?.Settings.SingleOrDefault(s => s.Code.ToLower() == "globalpostcommunity");
+                    var groupPostCommunity = _parameters.CurrentNotificationSettingsModel?.Sections.SingleOrDefault(s => s.Code.ToLower() == "communities")?.Settings.SingleOrDefault(s => s.Code.ToLower() == "globalpostcommunity");
 
-                    if (groupPostCommunity.IsEmailDirty)
+                    if (groupPostCommunity?.IsEmailDirty == true)
                     {
                         var communityPost = _communitySettings.Sections.SelectMany(s => s.Settings).FirstOrDefault(s => s.Code.ToLower() == "post");
 
@@ -124,7 +124,7 @@ namespace RenvaRex.Core.ViewModels.Home.Activity
                         }
                     }
 
-                    if (groupPostCommunity.IsMobileDirty)
+                    if (groupPostCommunity?.IsMobileDirty == true)
                     {
                         var communityPost = _communitySettings.Sections.SelectMany(s => s.Settings).FirstOrDefault(s => s.Code.ToLower() == "post");
 
@@ -133,8 +133,8 @@ namespace RenvaRex.Core.ViewModels.Home.Activity
                             communityPost.MobileFlag = groupPostCommunity.MobileFlag;
                         }
                     }
-                    var globalAdminCommunity = _parameters.CurrentNotificationSettingsModel.Sections.SingleOrDefault(s => s.Code.ToLower() == "communities")?.Settings.SingleOrDefault(s => s.Code.ToLower() == "globaladmincommunity");
-                    if (globalAdminCommunity.IsEmailDirty)
+                    var globalAdminCommunity = _parameters.CurrentNotificationSettingsModel?.Sections.SingleOrDefault(s => s.Code.ToLower() == "communities")?.Settings.SingleOrDefault(s => s.Code.ToLower() == "globaladmincommunity");
+                    if (globalAdminCommunity?.IsEmailDirty == true)
                     {
                         var admin = _communitySettings.Sections.SelectMany(s => s.Settings).FirstOrDefault(s => s.Code.ToLower() == "admin");
 
@@ -144,7 +144,7 @@ namespace RenvaRex.Core.ViewModels.Home.Activity
                         }
                     }
 
-                    if (globalAdminCommunity.IsMobileDirty)
+                    if (globalAdminCommunity?.IsMobileDirty == true)
                     {
                         var admin = _communitySettings.Sections.SelectMany(s => s.Settings).FirstOrDefault(s => s.Code.ToLower() == "admin");
 
