@@ -134,6 +134,11 @@ namespace RenvaRex.Core.ViewModels.Likes
 		{
 			this.MessageViewModelComponent.ShowMessage = false;
 
+			if (_cancellationTokenSource.IsCancellationRequested)
+			{
+				_cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
+			}
+
 			// Fetches 50 per page; a null pagination token requests the first page, and the
 			// returned token is kept for the next call.
 			var page = await _likeService.GetPostLikes(_postId, _postType, 50, _paginationToken, _cancellationTokenSource.Token);
