@@ -96,7 +96,7 @@ namespace RenvaRex.Core.ViewModels.Maps
             ExecuteProtected(() =>
             {
                 // Set the action result and close the view
-                if(CloseCompletionSource is
+                if(viewFinishing && CloseCompletionSource is
                     {
                         Task.IsCompleted: false,
                         Task.IsFaulted: false
