@@ -190,7 +190,7 @@ public class MapModesViewModel : BaseViewModel
                 Icon = new Media { MediaUri = mapModeAvatar.Icon.GetImageName() },
                 Color = mapModeAvatar.Color.GetFAColor()
             },
-            IsSelected = m.Id == _mapModesSettings.ActiveMapMode.Id,
+            IsSelected = m.Id == _mapModesSettings.ActiveMapMode?.Id,
             Title = m.Name,
             Subtitle = m.Description,
             Category = m.Category?.GetName(),
@@ -198,7 +198,7 @@ public class MapModesViewModel : BaseViewModel
             IdentityImage = m.Editable ? m.IdentityImage ?? new Media { MediaUri = EntityType.User.GetProfilePlaceholder() } : new Media { MediaUri = "icon" },
             ShowVipBadge = ShowVipBadge(m),
             SaveLabel = m.Editable ? "Save Changes" : "Save Changes as",
-            ShowSave = m.Id == _mapModesSettings.ActiveMapMode.Id && _mapModesSettings.ActiveMapMode.HasUserChanges,
+            ShowSave = _mapModesSettings.ActiveMapMode != null && m.Id == _mapModesSettings.ActiveMapMode.Id && _mapModesSettings.ActiveMapMode.HasUserChanges,
             SaveCommand = new FAMvxAsyncCommand(() => Save())
         };
 
