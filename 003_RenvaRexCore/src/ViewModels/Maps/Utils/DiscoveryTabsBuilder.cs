@@ -115,7 +115,7 @@ public class DiscoveryTabsBuilder : IDiscoveryTabsBuilder
         // The count is left off when the area is too big or the tab is disabled; an enabled tab
         // with 4 posts reads "Posts (4)".
         return "Posts"
-               + (isAreaSizeTooBig || !IsPostEnabled(mapDataSettings) ? "" : $" ({counts.Posts})");
+               + (isAreaSizeTooBig || !IsPostEnabled(mapDataSettings) ? "" : $" ({counts?.Posts ?? 0})");
     }
 
     private string GetTitle(
