@@ -387,7 +387,8 @@ public class WeatherLayerDetailsViewModel : BaseViewModel,
                 "Visible satellite imagery shows reflected sunlight from clouds, land, and water surfaces. " +
                 "Brighter areas indicate thicker clouds or reflective surfaces, while darker areas show clear skies or water.",
             WeatherLayerType.DewPoint =>
-                "Enhance your moisture analysis by combining Dew Points with these temperature and atmospheric layers for comprehensive comfort and visibility planning.",
+                "Dew points appear as color-coded areas showing the temperature at which the air becomes saturated. Higher values indicate " +
+                "more moisture in the air, and areas where the dew point approaches the air temperature are prone to fog and condensation.",
             WeatherLayerType.SwellDirection =>
                 "Animated particles flow in the direction swells are traveling. Particle movement shows how long-period waves approach " +
                 "coastlines and interact with underwater topography.",
@@ -406,8 +407,8 @@ public class WeatherLayerDetailsViewModel : BaseViewModel,
                 "Wave height appears as color-coded areas showing significant wave height in feet or meters. " +
                 "This represents the average of the highest one-third of waves, not the maximum wave height.",
             WeatherLayerType.WavePeriods =>
-                "Visibility appears as color-coded areas showing atmospheric clarity in miles or kilometers. " +
-                "Darker areas indicate reduced visibility while lighter areas show clear conditions.",
+                "Wave periods appear as color-coded areas showing the time between successive wave crests in seconds. " +
+                "Longer periods indicate mature swells from distant storms, while shorter periods indicate choppy, locally generated wind waves.",
             WeatherLayerType.SwellHeight =>
                 "Swell height appears as color-coded areas showing the height of organized wave systems from distant storms. " +
                 "Unlike wind waves, swells maintain their energy over long distances and provide more predictable conditions.",
@@ -1199,9 +1200,9 @@ public class WeatherLayerDetailsViewModel : BaseViewModel,
 
             WeatherLayerType.SeaSurfaceTemperature =>
             [
-                (WeatherLayerType.Lightning, "Critical safety layer showing electrical activity. Lightning often accompanies heavy precipitation shown on radar."),
-                (WeatherLayerType.WindSpeed, "Precipitation systems bring wind changes. Combine with radar to understand complete storm impacts on fishing conditions"),
-                (WeatherLayerType.AirPressure, "Pressure systems drive precipitation patterns. Essential for predicting storm development and movement.")
+                (WeatherLayerType.OceanCurrentsSpeed, "Currents transport warm and cold water masses. Combine to find thermal breaks and upwelling zones that concentrate fish."),
+                (WeatherLayerType.OceanCurrentsDirection, "Shows where thermal waters are moving. Essential for predicting how temperature boundaries shift over time."),
+                (WeatherLayerType.SurfaceTemperatures, "Compare air and water temperatures to understand thermal dynamics affecting fish metabolism and feeding activity.")
             ],
 
             WeatherLayerType.SatelliteVisible =>
