@@ -27,7 +27,7 @@ public class AspectRatio
     public float? PortraitRatio => (float?)PortraitX / PortraitY;
     public float? LandscapeRatio => (float?)LandscapeX / LandscapeY;
 
-    public bool IsRange => PortraitX != LandscapeX && PortraitY != LandscapeY;
+    public bool IsRange => PortraitX != LandscapeX || PortraitY != LandscapeY;
     public bool IsZero => X == 0 && Y == 0;
 
     public AspectRatio AspectFor(MediaSize mediaSize)
