@@ -174,8 +174,9 @@ public class GiphyMediaPickerViewModel : BaseViewModel, IMvxViewModelResult<Medi
 
     public override void ViewDestroy(bool viewFinishing = true)
     {
-        // Cancels a waiting caller only while the source is still pending.
-        if (CloseCompletionSource is not null
+        // Cancels a waiting caller only when the view is finishing and the source is still pending.
+        if (viewFinishing
+            && CloseCompletionSource is not null
             && !CloseCompletionSource.Task.IsCompleted
             && !CloseCompletionSource.Task.IsFaulted)
             CloseCompletionSource?.TrySetCanceled();
