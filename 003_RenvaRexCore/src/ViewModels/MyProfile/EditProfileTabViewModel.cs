@@ -638,6 +638,7 @@ namespace RenvaRex.Core.ViewModels.MyProfile
         {
             // ensure that the model has been initialized
             await EnsureInitialized(false);
+            if (UserProfile == null) return false;
             UserProfile.EnsureSocialHandlesInitialized();
 
             // validate website
@@ -809,6 +810,7 @@ namespace RenvaRex.Core.ViewModels.MyProfile
         {
             // ensure that the model has been initialized
             await EnsureInitialized(false);
+            if (UserProfile == null) throw new InvalidOperationException("The profile could not be loaded.");
 
             // Update cover image
             if (_coverImageStatus == ImageEditStatus.Changed)
