@@ -114,7 +114,7 @@ namespace RenvaRex.Core.ViewModels.MyProfile
         public override void ViewDestroy(bool viewFinishing = true)
         {
             // Completes the caller's task only once, with the dirty flag as the result.
-            if (CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
+            if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
             {
                 // set the complete with the data result (or use SetCanceled())
                 CloseCompletionSource?.TrySetResult(_isDirty);
