@@ -83,7 +83,7 @@ public class MultiCatchListItemBuilder : IMultiCatchListItemBuilder
         // The time is relabelled Local without shifting the clock time. Title-casing afterwards
         // capitalises month abbreviations in cultures that lower-case them.
         var dateText = post.CaptureDateTime.ToDateTime()?.ToKindWithoutConversion(System.DateTimeKind.Local).ToString("MMM d, yyyy • h:mm tt");
-        multiCatchListItem.DateText = CultureInfo.CurrentUICulture.TextInfo.ToTitleCase(dateText);
+        multiCatchListItem.DateText = dateText == null ? null : CultureInfo.CurrentUICulture.TextInfo.ToTitleCase(dateText);
     }
 
     /// <summary>
