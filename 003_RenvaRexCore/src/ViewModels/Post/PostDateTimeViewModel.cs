@@ -56,8 +56,9 @@ public class PostDateTimeViewModel : PostBaseCreationViewModel
 		get => (PostState.Post as Catch)?.CaptureDateTime.ToDateTime() ?? _initialDateTime;
 		set
 		{
-			// Precondition: the post is a Catch. Writing to any other post type dereferences null.
-			var catchModel = (PostState.Post as Catch)!;
+			// A post that is not a Catch has no capture time to write, so the value is not stored.
+			if (PostState.Post is not Catch catchModel)
+				return;
 			// Weather is only re-requested when the epoch actually changes, so writing the same
 			// time again leaves the flag alone.
 			if (catchModel.CaptureDateTime != value.Epoch())
