@@ -132,9 +132,9 @@ namespace RenvaRex.Core.ViewModels.Post
 		public override void ViewAppeared()
 		{
 			base.ViewAppeared();
-			// Only the first appearance can start a load, and only if nothing is loaded yet.
+			// Only the first appearance can start a load, and only if nothing is loaded or loading yet.
 			// Returning to the screen later never reloads.
-			if (PostAnalytics == null && !_alreadyDisplayed)
+			if (PostAnalytics == null && !_alreadyDisplayed && !IsLoading)
 			{
 				LoadAnalytics().FireAndForget();
 			}
