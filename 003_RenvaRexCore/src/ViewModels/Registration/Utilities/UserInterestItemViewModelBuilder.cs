@@ -28,9 +28,9 @@ public class UserInterestItemViewModelBuilder : IUserInterestItemViewModelBuilde
             BuildUserInterestItemViewModel(
                 model,
                 toggleSelectAction,
-                optionSelectionStepGet.Selection?.Contains(model.Id) == true, // Is selected
+                optionSelectionStepPost.Selection?.Contains(model.Id) == true, // Is selected
                 (optionSelectionStepPost.Selection.Count() < optionSelectionStepGet.MaxSelection ||
-                 optionSelectionStepGet.Selection?.Contains(model.Id) == true), // Is enabled
+                 optionSelectionStepPost.Selection?.Contains(model.Id) == true), // Is enabled
                 imagePlaceholder));
     }
 
