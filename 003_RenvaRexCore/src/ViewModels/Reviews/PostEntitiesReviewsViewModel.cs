@@ -69,7 +69,10 @@ public class PostEntitiesReviewsViewModel : BaseViewModel, IMvxViewModel<PostEnt
         base.ViewDestroy(viewFinishing);
 
         // Unsubscribing releases the subscription taken in the constructor.
-        Messenger.Unsubscribe<ReviewMessage>(_reviewMessageToken);
+        if (viewFinishing)
+        {
+            Messenger.Unsubscribe<ReviewMessage>(_reviewMessageToken);
+        }
     }
 
     private Task CreateReview((int Rating, string EntityId) reviewCreationPayload)
