@@ -385,7 +385,7 @@ namespace RenvaRex.Core.ViewModels.Reviews.Utilities
         /// </summary>
         private void UpdateBodyOfWater(ActionEntityReviewItemViewModel reviewViewModel, IReadOnlyPostEntity postEntity)
         {
-            reviewViewModel.Subtitle = postEntity.Location.ToString(
+            reviewViewModel.Subtitle = postEntity.Location?.ToString(
                 LocationInfo.CountryFormat.Flag,
                 LocationInfo.StateFormat.FullName);
         }
