@@ -236,7 +236,7 @@ namespace RenvaRex.Core.ViewModels.Searches.Utils
                     _lastMinimalSearchTermWithNoResults = null;
                     _lastSearchTerm = null;
                 }
-                else if (_searchTerm != searchText)
+                else if (_lastSearchTerm != searchText)
                     await SearchFlow(searchText);
             }
             catch (Exception ex)
@@ -294,8 +294,8 @@ namespace RenvaRex.Core.ViewModels.Searches.Utils
         private bool CanDoSearchDelayed(string searchTerm)
         {
             // Example: "ab" found nothing, so "abc" is skipped, while "ab c" and "xy" still
-            // search. Order matters: the length check guards the index used in
-            // SearchTermEndsWithASeparatorCharacter.
+            // search. Order matters: SearchTermEndsWithASeparatorCharacter relies on the stored
+            // term being contained in searchTerm.
             return _lastMinimalSearchTermWithNoResults == null
                 || !LastMinimalSearchTermWithNoResultsIsTheStartOf(searchTerm)
                 || (SearchTermMinimumLengthIsValid(searchTerm) && SearchTermEndsWithASeparatorCharacter(searchTerm));
@@ -314,9 +314,10 @@ namespace RenvaRex.Core.ViewModels.Searches.Utils
 
         private bool SearchTermEndsWithASeparatorCharacter(string searchTerm)
         {
-            // Checks the second-to-last character; for "ab c" that is ' '. Input from SearchAsync
-            // is trimmed, so a trailing space never ends it.
-            return SeparatorCharacters.Contains(searchTerm[searchTerm.Length - 2]);
+            // Checks the characters after the stored term; for "ab c" that includes ' '. Input from
+            // SearchAsync is trimmed, so a trailing space never ends it.
+            int end = searchTerm.IndexOf(_lastMinimalSearchTermWithNoResults, StringComparison.InvariantCulture) + _lastMinimalSearchTermWithNoResults.Length;
+            return searchTerm.IndexOfAny(SeparatorCharacters, end) >= 0;
         }
 
         protected virtual void UpdateEmptyMessageWithNewSearchTerm(string searchTerm)
