@@ -420,6 +420,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
 
                     if (!string.IsNullOrWhiteSpace(newProductId))
                     {
+                        Product.Product.Id = newProductId;
                         await SubmitImageToUpload();
 
                         // This is set before publishing so listeners, and the caller that receives
