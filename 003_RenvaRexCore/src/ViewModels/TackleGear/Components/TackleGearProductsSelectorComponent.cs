@@ -170,6 +170,13 @@ public class TackleGearProductsSelectorComponent : BaseViewModelComponent, ITack
             // Materialised once so the visual toggle and the batch operation see the same items.
             var itemsToToggeSelectionFor = item.GearItemsToToggleSelection.ToList();
 
+            // Keep only gear not yet in the state the toggle aims for, once per gear, so the batch does not add or flip gear already in the target state.
+            var isRemoving = item.IsAllSelected;
+            itemsToToggeSelectionFor = itemsToToggeSelectionFor
+                .Where(g => _selectableViewModel.SelectedItems.Any(s => s.Id == g.GearSummary.Id) == isRemoving)
+                .DistinctBy(g => g.GearSummary.Id)
+                .ToList();
+
             // Make sure setups visual state sync
             foreach (var itemToToggleSelectionFor in itemsToToggeSelectionFor)
             {
