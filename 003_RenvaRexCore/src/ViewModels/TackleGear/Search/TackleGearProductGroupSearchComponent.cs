@@ -12,6 +12,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear.Search;
 public class TackleGearProductGroupSearchComponent : SearchViewModelComponent<TackleGearProductGroupViewModel, TackleGearSearchArgs>, ITackleGearProductGroupSearchComponent
 {
     private List<TackleProductGroup> _tackleGearGroups;
+    private IList<TackleProductGroup> _tackleGearGroupsLastPage;
     private int _listItemId;
 
     public TackleGearProductGroupSearchComponent(ICoreServices coreServices,
@@ -64,6 +65,7 @@ public class TackleGearProductGroupSearchComponent : SearchViewModelComponent<Ta
             return;
 
         _paginationToken = response.PaginationToken;
+        _tackleGearGroupsLastPage = newTackleGearGroups;
 
         if (_tackleGearGroups?.Any() == true)
         {
@@ -82,9 +84,10 @@ public class TackleGearProductGroupSearchComponent : SearchViewModelComponent<Ta
             _args.ManufacturerId, _args.SearchTerm, cancellationToken);
 
     /// <summary>
-    /// The whole accumulated list is rebuilt, with ids continuing from the previous build.
+    /// Only the last loaded page is built, so a further page appends just its own groups, with ids
+    /// continuing from the previous build.
     /// </summary>
-    protected override IList<IFAItem> BuildListItems() => _tackleGearGroups
+    protected override IList<IFAItem> BuildListItems() => _tackleGearGroupsLastPage
         .Select(x => ListItemBuilder.BuildDataItem(x, _listItemId++)).Cast<IFAItem>()
         .ToList();
 
