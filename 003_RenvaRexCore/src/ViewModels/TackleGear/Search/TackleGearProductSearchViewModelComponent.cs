@@ -75,6 +75,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear.Search
             if (string.IsNullOrEmpty(_paginationToken))
             {
                 _tackleGearSearchResults = null;
+                _tackleGearSearchResultsLastPage = null;
             }
 
             var (results, paginationToken) = await SearchAsync(cancellationToken);
@@ -189,7 +190,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear.Search
         protected override IList<ISearchResultItem> BuildListItems()
         {
             var listItems = new List<ISearchResultItem>();
-            listItems.AddRange(_tackleGearSearchResultsLastPage?.Select(_viewModel.BuildSearchResultItem));
+            listItems.AddRange(_tackleGearSearchResultsLastPage?.Select(_viewModel.BuildSearchResultItem) ?? Enumerable.Empty<ISearchResultItem>());
 
             return listItems;
         }
