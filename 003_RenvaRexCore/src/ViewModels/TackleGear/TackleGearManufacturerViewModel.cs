@@ -200,13 +200,13 @@ namespace RenvaRex.Core.ViewModels.TackleGear
 
         public override void ViewDestroy(bool viewFinishing = true)
         {
-            // The view model stops reacting to search and product messages first. Pending loads
-            // are cancelled only when the view is finishing.
-            SearchMediator?.Dispose();
-            _itemCreatedOrDeletedToken?.Dispose();
+            // Only when the view is finishing does the view model stop reacting to search and
+            // product messages and cancel pending loads.
             base.ViewDestroy(viewFinishing);
             if (viewFinishing)
             {
+                SearchMediator?.Dispose();
+                _itemCreatedOrDeletedToken?.Dispose();
                 _cancellationTokenSource?.Cancel();
             }
         }
@@ -345,6 +345,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
             // Hides any message left from an earlier error before the reload starts.
             MessageViewModelComponent.ShowMessage = false;
             _paginationToken = null;
+            _cancellationTokenSource?.Cancel();
             _cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
 
             await Items.SwitchToAsync(new List<IFAItem> { new FAListPlaceholderItem() }, _cancellationTokenSource.Token);
