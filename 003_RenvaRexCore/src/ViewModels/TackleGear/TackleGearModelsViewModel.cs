@@ -217,6 +217,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
             ReachedDataEnd = true;
             _cancellationTokenSource?.Cancel();
             _cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
+            _paginationToken = null;
             await Items.SwitchToAsync(new List<ITackleGearItemViewModel>
             {
                 new TackleGearHeaderItemViewModel(_breadCrumb)
