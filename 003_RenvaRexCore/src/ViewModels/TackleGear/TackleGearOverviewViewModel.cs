@@ -66,7 +66,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
                 // IsCustomItem is derived from Product, so bindings must be told it changed too.
                 RaisePropertyChanged(nameof(IsCustomItem));
 
-                ReviewsListViewModelComponent.Entity = Product.Copy();
+                ReviewsListViewModelComponent.Entity = Product?.Copy();
                 // The title falls back to the custom gear label when there is no product group
                 // description.
                 ViewName = (AttributedText)(Product?.ProductGroup?.Description ?? Strings.CustomGear);
@@ -177,7 +177,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
 
             // Community features load only for catalog items, and unlike the lists above they are
             // awaited.
-            if (!IsCustomItem)
+            if (_parameters.Product != null && !IsCustomItem)
             {
                 await EntityFeaturesViewModelComponent.Initialize(_parameters.Product!.Id,
                                                                   EntityType.TackleGearProduct,
