@@ -111,7 +111,10 @@ namespace RenvaRex.Core.ViewModels.TackleGear.Utils
             private set
             {
                 SetProperty(ref _isRecentlyUsed, value);
-                Action = GearItemAction.Remove;
+                if (value)
+                    Action = GearItemAction.Remove;
+                else if (_action == GearItemAction.Remove)
+                    Action = GearItemAction.None;
             }
         }
 
