@@ -32,6 +32,7 @@ namespace RenvaRex.Core.ViewModels.Waypoints.Components
                 {
                     var oldValue = _displayMode;
                     SetProperty(ref _displayMode, value);
+                    RaisePropertyChanged(nameof(IsVisible));
                     // Runs after SetProperty, so a listener reading DisplayMode already sees the
                     // new mode; oldValue is captured first because SetProperty overwrites the
                     // field.
