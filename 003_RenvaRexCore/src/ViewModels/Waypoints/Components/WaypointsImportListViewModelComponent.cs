@@ -94,7 +94,7 @@ public class WaypointsImportListViewModelComponent : IWaypointsImportListViewMod
 
     public async Task ToggleSelectionAllFiltered()
     {
-        foreach (var selectableItem in Items.OfType<ISelectableListItem>())
+        foreach (var selectableItem in Items.OfType<ISelectableListItem>().Where(c => c.IsSelectionEnabled))
         {
             selectableItem.IsSelected = !HasSelectedAll;
         }
