@@ -25,7 +25,7 @@ namespace RenvaRex.Droid.Animations
         protected override void ApplyTransformation(float interpolatedTime, Transformation t)
         {
             base.ApplyTransformation(interpolatedTime, t);
-            int amount = Convert.ToInt32(_start + _end * interpolatedTime);
+            int amount = Convert.ToInt32(_start + (_end - _start) * interpolatedTime);
             _view.LayoutParameters.Height = amount;
             // Changing LayoutParameters does not re-lay out the view by itself, so a layout pass
             // is requested each frame.
