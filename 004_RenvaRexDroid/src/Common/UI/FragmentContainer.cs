@@ -32,6 +32,10 @@ namespace RenvaRex.Droid.Common.UI
         TViewModel _rootViewModel;
         Context _context;
 
+        public FragmentContainer()
+        {
+        }
+
         public FragmentContainer(Context context, TViewModel rootViewModel)
         {
             _context = context;
@@ -40,7 +44,7 @@ namespace RenvaRex.Droid.Common.UI
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            LinearLayout baseView = new LinearLayout(_context)
+            LinearLayout baseView = new LinearLayout(_context ?? inflater.Context)
             {
                 LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent)
             };
