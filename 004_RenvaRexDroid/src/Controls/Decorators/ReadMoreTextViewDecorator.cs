@@ -58,7 +58,7 @@ namespace RenvaRex.Droid.Controls.Decorators
                     // Takes over the view's own line limit: the view is set to 0 max lines and the
                     // old limit is kept in _maxLines for the trimming logic.
                     _maxLines = _textView.MaxLines;
-                    SetMaxLines(0);
+                    _textView.SetMaxLines(0);
                 }
                 else if (_maxLines > 0 && _textView.MaxLines == 0)
                 {
