@@ -103,12 +103,12 @@ namespace RenvaRex.Droid.Controls.Decorators
                 _textView.Post(new Java.Lang.Runnable(() =>
                 {
                     // This runs after layout so LineCount is known. The result is cut at the end
-                    // of the fifth line (index 4), then 3 chars are dropped and "..." is appended.
+                    // of the last allowed line (index MaxLines - 1), then 3 chars are dropped and "..." is appended.
                     // The mentions are re-applied through the same method, which can post again
                     // until the text fits.
                     if (_textView.LineCount > _textView.MaxLines)
                     {
-                        var lastChrOfLine = _textView.Layout.GetLineEnd(4);
+                        var lastChrOfLine = _textView.Layout.GetLineEnd(_textView.MaxLines - 1);
                         var spannableStringBuilder = new SpannableStringBuilder();
                         spannableStringBuilder.Append(TextFormatted.SubSequenceFormatted(0, lastChrOfLine - 3));
                         spannableStringBuilder.Append("...");
