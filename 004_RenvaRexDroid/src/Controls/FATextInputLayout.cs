@@ -51,8 +51,7 @@ namespace RenvaRex.Droid.Controls
 
         /// <summary>
         /// Depth-first search for the first CheckableImageButton, which is taken as the reveal
-        /// toggle. Only the first child ViewGroup is searched; its result is returned even when
-        /// null, so later siblings are not looked at.
+        /// toggle. Child ViewGroups are searched in turn until a button is found.
         /// </summary>
         private CheckableImageButton GetCheckableImageButton(ViewGroup viewGroup)
         {
@@ -63,7 +62,9 @@ namespace RenvaRex.Droid.Controls
                     return (CheckableImageButton) view;
                 if (view is ViewGroup)
                 {
-                    return GetCheckableImageButton((ViewGroup) view);
+                    CheckableImageButton found = GetCheckableImageButton((ViewGroup) view);
+                    if (found != null)
+                        return found;
                 }
             }
             return null;
