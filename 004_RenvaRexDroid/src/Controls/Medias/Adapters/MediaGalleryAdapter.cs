@@ -38,9 +38,9 @@ namespace RenvaRex.Droid.Controls.Medias.Adapters
                 if (value != null && value != _media)
                 {
                     _media = value;
-                    // The length comes from Count at this moment, so it covers the closing page
-                    // only if LastStep is already set.
-                    FragmentList = new Fragment[Count];
+                    // One slot is always reserved for the closing page, so LastStep may be set
+                    // before or after the media list.
+                    FragmentList = new Fragment[_media.Count + 1];
                     NotifyDataSetChanged();
                 }
             }
