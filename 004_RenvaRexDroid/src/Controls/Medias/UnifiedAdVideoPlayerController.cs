@@ -15,7 +15,7 @@ namespace RenvaRex.Droid.Controls.Medias
 
         protected override bool HasVideo(IMediaContent mediaContent)
         {
-            return mediaContent?.HasVideoContent != true || mediaContent?.VideoController == null;
+            return mediaContent?.HasVideoContent == true && mediaContent?.VideoController != null;
         }
 
         protected override void SubscribeToEvents(IMediaContent media)
