@@ -60,7 +60,7 @@ namespace RenvaRex.Droid.Controls.RichEditor
                 if (_isExpandable)
                 {
                     _maxLines = MaxLines;
-                    SetMaxLines(0);
+                    base.SetMaxLines(0);
                 }
                 else if (_maxLines > 0 && MaxLines == 0)
                 {
