@@ -159,6 +159,11 @@ namespace RenvaRex.Droid.Controls.RichEditor
             _richEditor.SuggestionQuery += RichEditor_SuggestionQuery;
             _richEditor.SuggestionQueryEnd += RichEditor_SuggestionQueryEnd;
             _suggestionsView.SuggestionSelected += SuggestionsView_SuggestionSelected;
+            if (_suggestionsViewModelComponent != null)
+            {
+                _suggestionsViewModelComponent.OnPossibleMentionWillBeIgnored -= SuggestionsViewModelComponent_OnPossibleMentionWillBeIgnored;
+                _suggestionsViewModelComponent.OnPossibleMentionWillBeIgnored += SuggestionsViewModelComponent_OnPossibleMentionWillBeIgnored;
+            }
         }
 
         public void RemoveEventHandlers()
@@ -166,6 +171,10 @@ namespace RenvaRex.Droid.Controls.RichEditor
             _richEditor.SuggestionQuery -= RichEditor_SuggestionQuery;
             _richEditor.SuggestionQueryEnd -= RichEditor_SuggestionQueryEnd;
             _suggestionsView.SuggestionSelected -= SuggestionsView_SuggestionSelected;
+            if (_suggestionsViewModelComponent != null)
+            {
+                _suggestionsViewModelComponent.OnPossibleMentionWillBeIgnored -= SuggestionsViewModelComponent_OnPossibleMentionWillBeIgnored;
+            }
         }
 
         public class VisibilityEventArgs
