@@ -38,8 +38,8 @@ namespace RenvaRex.Droid.Controls
         {
             _completedTCS = new TaskCompletionSource<bool>();
 
-            // The converter events are subscribed on each show and never removed here, so the
-            // picker view keeps following later value and unit changes.
+            // The converter events are subscribed on each show and removed when the dialog
+            // closes, so the picker view follows value and unit changes while it is shown.
             _item.SubViewConverter.UnitsChanged += SubViewConverter_UnitsChanged;
             _item.SubViewConverter.PropertyChanged += SubViewConverter_PropertyChanged;
 
@@ -57,6 +57,7 @@ namespace RenvaRex.Droid.Controls
                 // completion on the same source would throw.
                 lock(this)
                 {
+                    UnsubscribeConverterEvents();
                     _completedTCS.SetResult(false);
                     _completedTCS = null;
                 }
@@ -66,6 +67,7 @@ namespace RenvaRex.Droid.Controls
             {
                 lock (this)
                 {
+                    UnsubscribeConverterEvents();
                     _completedTCS.SetResult(true);
                     _completedTCS = null;
                 }
@@ -84,6 +86,12 @@ namespace RenvaRex.Droid.Controls
         void SubViewConverter_UnitsChanged(object sender, EventArgs e)
         {
             _pickerView.UnitsChanged();
+        }
+
+        private void UnsubscribeConverterEvents()
+        {
+            _item.SubViewConverter.UnitsChanged -= SubViewConverter_UnitsChanged;
+            _item.SubViewConverter.PropertyChanged -= SubViewConverter_PropertyChanged;
         }
     }
 }
