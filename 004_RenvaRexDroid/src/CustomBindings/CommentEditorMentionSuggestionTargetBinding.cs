@@ -68,13 +68,13 @@ namespace RenvaRex.Droid.CustomBindings
 
         private void View_OnSuggestionQuery(object sender, SuggestionQueryEventArgs e)
         {
-            // Assumes a component has been bound before the editor starts a query.
-            _value.SearchCommand.Execute(e.Query);
+            // Does nothing when no component has been bound yet.
+            _value?.SearchCommand.Execute(e.Query);
         }
 
         private void View_OnSuggestionQueryEnd(object sender, EventArgs e)
         {
-            _value.SearchCancelCommand.Execute();
+            _value?.SearchCancelCommand.Execute();
         }
 
         protected override void Dispose(bool isDisposing)
