@@ -87,6 +87,8 @@ namespace RenvaRex.Droid.CustomBindings
             {
                 _canExecuteSubscription = MvxWeakSubscriptionExtensions.WeakSubscribe(_command, _canExecuteEventHandler);
             }
+
+            RefreshEnabledState();
         }
 
         private void RefreshEnabledState()
