@@ -44,13 +44,12 @@ namespace DorsaRo.Droid.Controls
             set
             {
                 // Enabling saves the real line limit in _maxLines and sets the TextView's own
-                // limit to 0 through the override, so the limit is kept for trimming while the
-                // base limit stays unchanged.
+                // limit to 0 on the base directly, so the saved limit is kept for trimming.
                 _isExpandable = value;
                 if (_isExpandable)
                 {
                     _maxLines = MaxLines;
-                    SetMaxLines(0);
+                    base.SetMaxLines(0);
                 }
                 else if (_maxLines > 0 && MaxLines == 0)
                 {
