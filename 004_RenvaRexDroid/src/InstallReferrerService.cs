@@ -8,10 +8,10 @@ using RenvaRex.Core;
 using RenvaRex.Core.Utilities;
 
 /// <summary>
-/// Receives the Play Store install-referrer broadcast; not exported, so only broadcasts the system
-/// can deliver to this app reach it.
+/// Receives the Play Store install-referrer broadcast; exported, so the store app can deliver it
+/// to this app.
 /// </summary>
-[BroadcastReceiver(Exported = false)]
+[BroadcastReceiver(Exported = true)]
 [IntentFilter(new[] { "com.android.vending.INSTALL_REFERRER" })]
 public class InstallReferrerService : BroadcastReceiver
 {
