@@ -82,10 +82,14 @@ namespace RenvaRex.Droid.Services.Facebook
             else if (_accessTokenTimeStamp.HasValue) // use a cache time
             {
                 // Example: a stamp set 299 s ago still counts as cached, one set 301 s ago does
-                // not. The stamp is never cleared, so after the window this returns false without
-                // checking again.
+                // not. After the window the stamp is cleared and the token is checked again.
                 if (((DateTime.UtcNow - _accessTokenTimeStamp.Value).TotalSeconds <= 300))
                     hasCachedToken = true;
+                else
+                {
+                    _accessTokenTimeStamp = null;
+                    return await HasCachedTokenAsync();
+                }
             }
 
             return hasCachedToken;
