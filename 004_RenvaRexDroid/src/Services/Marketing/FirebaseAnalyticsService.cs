@@ -69,10 +69,10 @@ namespace RenvaRex.Droid.Services.Marketing
         void AddParameterToBundle(string parameterName, object parameterValue, AndroidBundle parameters)
         {
             // A float is boxed as float, so unboxing it straight to double would throw an
-            // InvalidCastException; this cast only works for a boxed double.
+            // InvalidCastException; the value is converted instead.
             if (parameterValue is float || parameterValue is double) //Doubles
             {
-                parameters.PutDouble(parameterName, (double)parameterValue);
+                parameters.PutDouble(parameterName, System.Convert.ToDouble(parameterValue));
             }
             else if (parameterValue != null) // String
             {
