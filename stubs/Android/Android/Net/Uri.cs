@@ -6,6 +6,8 @@ public abstract class Uri : Java.Lang.Object, Android.OS.IParcelable
 {
     public static Uri Parse(string uriString) => new StringUri(uriString);
 
+    public static string Decode(string s) => s == null ? null : System.Uri.UnescapeDataString(s);
+
     public static Uri FromFile(Java.IO.File file) => new StringUri("file://" + file.AbsolutePath);
 
     public static Uri WithAppendedPath(Uri baseUri, string pathSegment)

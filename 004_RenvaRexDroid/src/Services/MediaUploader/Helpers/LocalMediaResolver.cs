@@ -36,17 +36,18 @@ namespace RenvaRex.Droid.Services.MediaUploader.Helpers
                     .OpenInputStream(uri);
             }
 
-            return new FileStream(uri.ToString().Replace("file://", ""), System.IO.FileMode.Open);
+            return new FileStream(Android.Net.Uri.Decode(uri.ToString().Replace("file://", "")), System.IO.FileMode.Open, System.IO.FileAccess.Read);
         }
 
         public static Task<Bitmap> GetThumbnail(string path, TimeSpan offset)
         {
             return Task.Run(() =>
             {
+                MediaMetadataRetriever retriever = null;
                 try
                 {
                     var uri = Android.Net.Uri.Parse(path);
-                    var retriever = new MediaMetadataRetriever();
+                    retriever = new MediaMetadataRetriever();
                     retriever.SetDataSource(AppApplication.Context, uri);
                     // GetFrameAtTime takes microseconds, so 1.5 s becomes 1,500,000. Failures are
                     // logged and give a null bitmap.
@@ -56,6 +57,10 @@ namespace RenvaRex.Droid.Services.MediaUploader.Helpers
                 {
                     RenvaRexLogger.Instance.Exception(e);
                     return null;
+                }
+                finally
+                {
+                    retriever?.Release();
                 }
             });
         }
