@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android (no Android workload here): Android.Content.ContentResolver. Only the media provider's images are here (Android.Provider.MediaProvider, a folder that a run names): other queries find no rows (an empty cursor), inserts are refused (null), and file:// uris and the images' content uris open (as real files).
+// Stand-in for Mono.Android (no Android workload here): Android.Content.ContentResolver. Only the media provider's images are here (Android.Provider.MediaProvider, a folder that a run names): other queries find no rows (an empty cursor), inserts are refused (null) and updates change no row, and file:// uris and the images' content uris open (as real files).
 using Android.Database;
 using Android.OS;
 using Android.Provider;
@@ -14,6 +14,9 @@ public class ContentResolver : Java.Lang.Object
     public ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => MediaProvider.Query(uri, projection, selection, selectionArgs, sortOrder) ?? new EmptyCursor(projection);
 
     public Android.Net.Uri Insert(Android.Net.Uri url, ContentValues values) => null;
+
+    /// <summary>No provider holds rows that can be changed here, so no row is updated.</summary>
+    public int Update(Android.Net.Uri uri, ContentValues values, string where, string[] selectionArgs) => 0;
 
     /// <summary>The MIME type of a content uri; no provider knows it here.</summary>
     public string GetType(Android.Net.Uri url) => null;

@@ -48,9 +48,8 @@ namespace RenvaRex.Droid.Services.MediaUploader.Helpers
             else
             {
                 contentValues.Put(MediaColumns.IsPending, 1);
-                // The new row is made from an empty set of values, so the values prepared above
-                // are not applied to it.
-                uri = CreateMediaUri(mediaType);
+                // The new row is made from the values prepared above.
+                uri = CreateMediaUri(mediaType, contentValues);
 
                 if (uri != null)
                 {
@@ -65,16 +64,19 @@ namespace RenvaRex.Droid.Services.MediaUploader.Helpers
                         while ((len = inputStream.Read(buf)) > 0)
                             outputStream.Write(buf, 0, len);
                     }
+
+                    var publishValues = new ContentValues();
+                    publishValues.Put(MediaColumns.IsPending, 0);
+                    AppApplication.Context.ContentResolver.Update(uri, publishValues, null, null);
                 }
             }
 
             return uri;
         }
 
-        private static MediaUri CreateMediaUri(MediaTypes type)
+        private static MediaUri CreateMediaUri(MediaTypes type, ContentValues contentValues)
         {
             var resolver = AppApplication.Context.ContentResolver;
-            var contentValues = new ContentValues();
             var mediaUri = type == MediaTypes.Photo ? MediaStore.Images.Media.ExternalContentUri : MediaStore.Video.Media.ExternalContentUri;
             return resolver.Insert(mediaUri, contentValues);
         }
