@@ -109,6 +109,8 @@ namespace RenvaRex.Droid.Services.MediaUploader.Helpers
 
                 using var listener = new TransformListener(tcs, progressCallback, cancellationRegistration);
                 transformer.Transform(requestId, uri, dstPath, videoTrack, audioTrack, listener, options.Build());
+                if (cancellationToken.IsCancellationRequested)
+                    transformer.Cancel(requestId);
                 // The transformer, registration and listener are disposed as soon as the task
                 // settles, so any LiTr callback must arrive before then to be observed.
                 return await tcs.Task;
