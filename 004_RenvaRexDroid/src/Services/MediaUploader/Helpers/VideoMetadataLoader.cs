@@ -26,9 +26,9 @@ namespace RenvaRex.Droid.Services.MediaUploader.Helpers
             {
                 _lazyMetadata = new Lazy<VideoMetadata>(metadataProducer);
 
-                Size = new MediaSize(() => _lazyMetadata.Value.Size);
-                Created = new Lazy<DateTime?>(() => _lazyMetadata.Value.Created);
-                Location = new Lazy<Coordinate>(() => _lazyMetadata.Value.Location);
+                Size = new MediaSize(() => _lazyMetadata.Value?.Size ?? new MediaSize());
+                Created = new Lazy<DateTime?>(() => _lazyMetadata.Value?.Created);
+                Location = new Lazy<Coordinate>(() => _lazyMetadata.Value?.Location);
                 // When the metadata could not be read, the producer yields null, so the duration
                 // is reported as zero instead of throwing.
                 Duration = new MediaDuration((setTime) =>
