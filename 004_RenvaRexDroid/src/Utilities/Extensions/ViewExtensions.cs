@@ -54,8 +54,8 @@ namespace RenvaRex.Droid.Utilities.Extensions
         {
             // Measures the natural height before the view is shrunk to 1 px, so the animation has
             // a target to grow towards.
-            view.Measure(ViewGroup.LayoutParams.MatchParent,
-                ViewGroup.LayoutParams.WrapContent);
+            view.Measure(View.MeasureSpec.MakeMeasureSpec(((View)view.Parent).Width, MeasureSpecMode.Exactly),
+                View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
 
             int initialHeight = view.MeasuredHeight;
 

@@ -192,7 +192,7 @@ public partial class View : Java.Lang.Object
     {
     }
 
-    /// <summary>No layout engine: the measured size is the size the spec carries (0 for MatchParent or WrapContent).</summary>
+    /// <summary>No layout engine: the measured size is the size the spec carries (0 when unspecified or at most, or for MatchParent or WrapContent).</summary>
     public void Measure(int widthMeasureSpec, int heightMeasureSpec)
     {
         OnMeasure(widthMeasureSpec, heightMeasureSpec);
