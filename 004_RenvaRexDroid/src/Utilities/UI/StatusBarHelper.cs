@@ -22,10 +22,9 @@ namespace RenvaRex.Droid.Utilities.UI
                     _statusBarDefaultColor = new Color(context.Window.StatusBarColor);
 
                     int systemUiVisibilityFlags = (int)context.Window.DecorView.SystemUiVisibility;
-                    // XOR flips these bits rather than setting them; if a flag is already on, this
-                    // turns it off.
-                    systemUiVisibilityFlags = systemUiVisibilityFlags ^ (int)SystemUiFlags.LayoutStable;
-                    systemUiVisibilityFlags = systemUiVisibilityFlags ^ (int)SystemUiFlags.LayoutFullscreen;
+                    // OR sets these bits; if a flag is already on, it stays on.
+                    systemUiVisibilityFlags = systemUiVisibilityFlags | (int)SystemUiFlags.LayoutStable;
+                    systemUiVisibilityFlags = systemUiVisibilityFlags | (int)SystemUiFlags.LayoutFullscreen;
                     context.Window.DecorView.SystemUiVisibility = (StatusBarVisibility)systemUiVisibilityFlags;
                     context.Window.SetStatusBarColor(Color.Transparent);
                 }
