@@ -51,8 +51,9 @@ namespace RenvaRex.Droid.Views.Forecast.Controls
 
                 if (_floodStageAction != FloodStageRegister.Default)
                 {
-                    // The earlier line is not removed, so each non-default assignment adds one
-                    // more line to the left axis.
+                    // The earlier line is removed before the new one is added to the left axis.
+                    if (_limitLineAction != null)
+                        _chart.AxisLeft.RemoveLimitLine(_limitLineAction);
                     _limitLineAction = CreateStyledLimitLine((float)_floodStageAction.Value, $"Action: {_floodStageAction.Value:0.##} {_floodStageAction.UnitOfMeasure}", withColor: Color.Yellow);
                     _chart.AxisLeft.AddLimitLine(_limitLineAction);
                 }
@@ -67,6 +68,8 @@ namespace RenvaRex.Droid.Views.Forecast.Controls
 
                 if (_floodStageLow != FloodStageRegister.Default)
                 {
+                    if (_limitLineLow != null)
+                        _chart.AxisLeft.RemoveLimitLine(_limitLineLow);
                     _limitLineLow = CreateStyledLimitLine((float)_floodStageLow.Value, $"Low: {_floodStageLow.Value:0.##} {_floodStageLow.UnitOfMeasure}", withColor: Color.Brown);
                     _chart.AxisLeft.AddLimitLine(_limitLineLow);
                 }
