@@ -177,8 +177,8 @@ namespace RenvaRex.Droid.Views.Forecast.Controls
                 // are null.
                 double? average = _data.Average(f => f.ConditionValue);
                 //Range
-                double maxLeft = minMaxNormalAndFloodValues.Max() + 0.1 * (minMaxNormalAndFloodValues.Max() - minMaxNormalAndFloodValues.Min());
-                double minLeft = minMaxNormalAndFloodValues.Min() - 0.1 * (minMaxNormalAndFloodValues.Max() - minMaxNormalAndFloodValues.Min());
+                double maxLeft = minMaxNormalAndFloodValues.DefaultIfEmpty().Max() + 0.1 * (minMaxNormalAndFloodValues.DefaultIfEmpty().Max() - minMaxNormalAndFloodValues.DefaultIfEmpty().Min());
+                double minLeft = minMaxNormalAndFloodValues.DefaultIfEmpty().Min() - 0.1 * (minMaxNormalAndFloodValues.DefaultIfEmpty().Max() - minMaxNormalAndFloodValues.DefaultIfEmpty().Min());
 
                 // With a zero span (one distinct value, no other lines) the axis range is left as
                 // before, avoiding a zero-height axis.
@@ -190,7 +190,7 @@ namespace RenvaRex.Droid.Views.Forecast.Controls
 
                 // Labels of lines above the average sit below the line and the others above, which
                 // keeps labels inside the data area; a null average always gives LeftTop.
-                if (_normalLevel.HasValue)
+                if (_normalLevel.HasValue && _limitLineWaterNormalLevel != null)
                     _limitLineWaterNormalLevel.LabelPosition = _normalLevel.Value > average.GetValueOrDefault() && average.HasValue ? LimitLine.LimitLabelPosition.LeftBottom : LimitLine.LimitLabelPosition.LeftTop;
 
                 if (FloodStageLow != FloodStageRegister.Default)
@@ -206,16 +206,17 @@ namespace RenvaRex.Droid.Views.Forecast.Controls
         }
 
         /// <summary>
-        /// Returns the data maximum and minimum plus every reference value that is set, so the
+        /// Returns the data maximum and minimum, when any value is present, plus every reference value that is set, so the
         /// padded range always shows all lines.
         /// </summary>
         private List<double> MinMaxNormalAndFloodValues()
         {
-            List<double> _minMaxNormalAndFloodValues = new List<double>
+            List<double> _minMaxNormalAndFloodValues = new List<double>();
+            if (_data.Any(f => f.ConditionValue.HasValue))
             {
-                _data.Where(f => f.ConditionValue.HasValue).Max(f => f.ConditionValue.Value),
-                _data.Where(f => f.ConditionValue.HasValue).Min(f => f.ConditionValue.Value)
-            };
+                _minMaxNormalAndFloodValues.Add(_data.Where(f => f.ConditionValue.HasValue).Max(f => f.ConditionValue.Value));
+                _minMaxNormalAndFloodValues.Add(_data.Where(f => f.ConditionValue.HasValue).Min(f => f.ConditionValue.Value));
+            }
 
             if (_normalLevel.HasValue)
                 _minMaxNormalAndFloodValues.Add(_normalLevel.Value);
