@@ -21,8 +21,11 @@ namespace RenvaRex.Droid.Views.Forecast.Controls.Renderers
             var yOffsetStep = 14;
             var xOffsetHeader = xOffset + 12;
             
-            // Unlike the weather and wind headers, Data is read directly here, so it must be set
-            // before drawing.
+            // Unlike the weather and wind headers, Data is read directly here, so nothing is drawn
+            // until it has been set.
+            if (Data == null)
+                return;
+
             if (Data.Any(i => !string.IsNullOrEmpty(i.WavesDirection)))
             {
                 canvas.DrawText("DIR", xOffsetHeader.ToDIP(context.Resources), yOffset+1.ToDIP(context.Resources),
