@@ -36,11 +36,15 @@ namespace RenvaRex.Droid.Views.Home.ViewHolders
         {
             if (Item == null)
                 return;
-            // A null list leaves the previous items in place, so a recycled holder can still show
-            // another card's items.
+            // A null list clears the adapter, so a recycled holder shows no items from another
+            // card.
             if (Item.Items != null)
             {
                 _adapter.ItemsSource = Item.Items;
+            }
+            else
+            {
+                _adapter.ItemsSource = null;
             }
         }
 
