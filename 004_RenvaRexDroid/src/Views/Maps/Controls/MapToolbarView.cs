@@ -245,9 +245,9 @@ namespace RenvaRex.Droid.Views.Maps.Controls
                             button.SetGrouping(true, true);
                             // Labels slide out away from the edge: to the right of x when the
                             // toolbar runs left to right, and to the left of the button otherwise,
-                            // always LabelPadding away from x.
+                            // always LabelPadding away from the button.
                             if (Direction == MapToolbarDirection.LeftToRight)
-                                label.Layout(x + LabelPadding, y, x + LabelPadding + LabelWidth, y + IconSize);
+                                label.Layout(x + IconSize + LabelPadding, y, x + IconSize + LabelPadding + LabelWidth, y + IconSize);
                             else
                                 label.Layout(x - LabelWidth - LabelPadding, y, x - LabelPadding, y + IconSize);
 
