@@ -98,8 +98,8 @@ namespace RenvaRex.Droid.Views.Maps
         }
 
         /// <summary>
-        /// Bound from the view model. When true, the "false" button gets the violet-on-white
-        /// selected look and the "true" button is greyed; when false, the styles are swapped.
+        /// Bound from the view model. When true, the "true" button gets the violet-on-white
+        /// selected look and the "false" button is greyed; when false, the styles are swapped.
         /// </summary>
         public bool MyPostsOnly
         {
@@ -107,7 +107,7 @@ namespace RenvaRex.Droid.Views.Maps
             set
             {
                 _myPostsOnly = value;
-                if (_myPostsOnly)
+                if (!_myPostsOnly)
                 {
                     _myPostingOnlyFalseButton.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.bright_violet));
                     _myPostingOnlyFalseButton.SetBackgroundColor(Resource.Color.white.GetResourceColor(Context));
