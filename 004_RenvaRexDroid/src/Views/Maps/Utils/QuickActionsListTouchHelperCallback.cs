@@ -36,7 +36,7 @@ namespace RenvaRex.Droid.Views.Maps.Utils
         {
             // Checked again on each move so a dragged item cannot pass into a locked position;
             // returning false leaves both items in place.
-            if (!CanDragFrom (viewHolder.BindingAdapterPosition))
+            if (!CanDragFrom (viewHolder.BindingAdapterPosition) || !CanDragFrom (target.BindingAdapterPosition))
             {
                 return false;
             }
