@@ -210,6 +210,11 @@ namespace RenvaRex.Droid.Views.Medias
                 requestCode != (int)UCrop.RequestCrop &&
                 requestCode != 70))
             {
+                if (requestCode == (int)UCrop.RequestCrop || requestCode == 70)
+                {
+                    _editingMedia = null;
+                }
+
                 if (requestCode == (int)UCrop.RequestCrop && data != null)
                 {
                     Exception exception = new Exception(UCrop.GetError(data).Message);
@@ -425,8 +430,8 @@ namespace RenvaRex.Droid.Views.Medias
                 Media media = ViewModel.SelectedMediaItems[position];
                 Action viewMedia = () => Mvx.IoCProvider.Resolve<IMvxNavigationService>().Navigate<ImageViewerViewModel, Media>(media);
                 // Replacing marks the item as being edited; SelectMedia later removes it when the
-                // cropped or trimmed result is added. If the user backs out, _editingMedia stays
-                // set until the next successful selection.
+                // cropped or trimmed result is added. If the user backs out, _editingMedia is
+                // cleared when the cancelled result comes back.
                 Action replaceMedia = async () => {
                     _editingMedia = media;
                     if (media.Type == MediaTypes.Photo)
@@ -451,7 +456,7 @@ namespace RenvaRex.Droid.Views.Medias
         public async Task SelectMedia(Media media, int position)
         {
             // Check if it's multiple mode and the amount of selected items is bigger than the limit
-            if (ViewModel.MaxPhotos > 0 && ViewModel.SelectedMediaItems.Count >= ViewModel.MaxPhotos)
+            if (ViewModel.MaxPhotos > 0 && ViewModel.SelectedMediaItems.Count - (_editingMedia != null && ViewModel.SelectedMediaItems.Contains(_editingMedia) ? 1 : 0) >= ViewModel.MaxPhotos)
             {
                 Toast.MakeText(Context, $"You can select only {ViewModel.MaxPhotos} item{(ViewModel.MaxPhotos > 1 ? "s" : "")}", ToastLength.Short).Show();
             }
@@ -575,9 +580,9 @@ namespace RenvaRex.Droid.Views.Medias
 
                 if (isSelected == null)
                 {
-                    // With editing enabled, the gallery item becomes the edited item, so the
+                    // With editing enabled, a gallery photo becomes the edited item, so the
                     // cropped copy replaces nothing in the list and is simply added.
-                    if (ViewModel.EditPhotoAfterSelect)
+                    if (ViewModel.EditPhotoAfterSelect && selectedItem.Type == MediaTypes.Photo)
                     {
                         _editingMedia = selectedItem;
                         await TriggerImageCrop(selectedItem, ViewModel.AspectRatio);
@@ -601,13 +606,23 @@ namespace RenvaRex.Droid.Views.Medias
             }
         }
 
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            var savedUri = savedInstanceState?.GetString(NEW_MEDIA_FILE_PATH);
+            if (savedUri != null)
+            {
+                _newMediaFileContentUri = AndroidUri.Parse(savedUri);
+            }
+        }
+
         public override void OnSaveInstanceState(Bundle outState)
         {
             if (_newMediaFileContentUri != null)
             {
-                // Only the Uri path is saved. Nothing in this class reads NEW_MEDIA_FILE_PATH
-                // back, so after recreation the photo Uri is null.
-                outState.PutString(NEW_MEDIA_FILE_PATH, _newMediaFileContentUri.Path);
+                // The full Uri is saved and read back in OnCreate after recreation.
+                outState.PutString(NEW_MEDIA_FILE_PATH, _newMediaFileContentUri.ToString());
             }
 
             base.OnSaveInstanceState(outState);
