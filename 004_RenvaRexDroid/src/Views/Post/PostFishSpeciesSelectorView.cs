@@ -122,7 +122,7 @@ namespace RenvaRex.Droid.Views.Post
         {
             base.OnSearchViewShown();
             _isSearchMode = true;
-            (_list.GetLayoutManager() as LinearLayoutManager).ScrollToPositionWithOffset(1, 0);
+            (_list.GetLayoutManager() as LinearLayoutManager).ScrollToPositionWithOffset(PostFishSpeciesSelectorAdapter != null ? 1 : 0, 0);
         }
 
         public override bool OnQueryTextChange(string p0)
@@ -165,7 +165,7 @@ namespace RenvaRex.Droid.Views.Post
                 {
                     _shouldScrollToTop = false;
                 }
-                (_list.GetLayoutManager() as LinearLayoutManager).ScrollToPositionWithOffset(_isSearchMode ? 1 : 0, 0);
+                (_list.GetLayoutManager() as LinearLayoutManager).ScrollToPositionWithOffset(_isSearchMode && PostFishSpeciesSelectorAdapter != null ? 1 : 0, 0);
             }
         }
 
