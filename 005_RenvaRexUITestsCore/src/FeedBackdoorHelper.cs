@@ -77,7 +77,10 @@ public class FeedBackdoorHelper
                     UITestFeedItemModel? item = UITestFeedItemModel.Convert(faItemFeed[i], i);
 
                     if (item is null)
+                    {
                         Console.WriteLine("NULL");
+                        continue;
+                    }
 
                     uiTestFeedItems.Add(item);
                 }
