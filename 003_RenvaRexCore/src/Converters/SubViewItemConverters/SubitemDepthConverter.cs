@@ -206,7 +206,7 @@ public class SubitemDepthConverter : ISubViewItemConverter<double?>
 
         if (PropertyChanged != null)
         {
-            PropertyChanged(this, new PropertyChangedEventArgs("CurrentSeletionTitle"));
+            PropertyChanged(this, new PropertyChangedEventArgs("CurrentSelectionTitle"));
         }
     }
 
@@ -302,7 +302,7 @@ public class SubitemDepthConverter : ISubViewItemConverter<double?>
             }
             if (PropertyChanged != null)
             {
-                PropertyChanged(this, new PropertyChangedEventArgs("CurrentSeletionTitle"));
+                PropertyChanged(this, new PropertyChangedEventArgs("CurrentSelectionTitle"));
             }
 
         }
