@@ -224,7 +224,10 @@ public class GroupsService : BaseRestApiService, IGroupsService
             await _restApiService.GetPaginated<IList<FeedItem>>(url, numberOfItems, (int)direction, paginationToken, null, true, cancellationToken);
 
         // Every item is stamped with the ResponseId of the page it arrived in.
-        FillResponseId(feedItemList, responseHeaders);
+        if (feedItemList != null)
+        {
+            FillResponseId(feedItemList, responseHeaders);
+        }
 
         // Same rule as recommended groups: a null token means there are no older feed items.
         return (feedItemList, responseHeaders.PaginationMoreOlder == false ? null : responseHeaders.PaginationToken);
