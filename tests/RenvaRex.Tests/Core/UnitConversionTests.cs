@@ -53,6 +53,20 @@ public class UnitConversionTests
         Assert.Equal(rows, Enumerable.Range(0, rows.Length).Select(reopened.GetDefaultSelected));
     }
 
+    [Fact]
+    public void Temperature_picker_opens_on_the_whole_degree_below_the_stored_reading_and_its_half()
+    {
+        var preferences = new UnitPreferences { TemperatureUnit = new IdDescription<TemperatureUnit> { Id = TemperatureUnit.Celsius } };
+        var fish = new Catch { WaterTemperature = 22.7 };
+
+        var row = Row(preferences, fish, nameof(Catch.WaterTemperature), PostMetaData.EntryTypes.TemperaturePicker);
+        row.Min = -5;
+        row.Max = 40;
+        var picker = row.SubViewConverter;
+
+        Assert.Equal(("22", ".5"), (picker.GetDisplayValueForComponentRow(0, picker.GetDefaultSelected(0)), picker.GetDisplayValueForComponentRow(1, picker.GetDefaultSelected(1))));
+    }
+
     private static SubViewItem Row(UnitPreferences preferences, Catch fish, string property, PostMetaData.EntryTypes entryType) =>
         new(preferences, fish, typeof(Catch).GetProperty(property), null) { EntryType = entryType };
 
@@ -66,7 +80,7 @@ public class UnitConversionTests
         public IdDescription<DepthUnit> DepthUnit => null;
         public IdDescription<DistanceUnit> DistanceUnit => null;
         public IdDescription<SpeedUnit> SpeedUnit => null;
-        public IdDescription<TemperatureUnit> TemperatureUnit => null;
+        public IdDescription<TemperatureUnit> TemperatureUnit { get; set; }
         public IdDescription<WaterCurrentUnit> WaterCurrentUnit => null;
         public IdDescription<DateFormat> DateFormat => null;
         public IdDescription<TimeFormat> TimeFormat => null;
