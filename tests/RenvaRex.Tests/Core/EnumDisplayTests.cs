@@ -39,6 +39,7 @@ public class EnumDisplayTests
     [InlineData(nameof(Weather.CloudCover), 45f, CloudCover.PartlyCloudy)]
     [InlineData(nameof(Weather.Precipitation), 0f, Precipitation.None)]
     [InlineData(nameof(Weather.WindSpeed), 4f, WindSpeed.LightAir)]
+    [InlineData(nameof(Weather.WindSpeed), 5.5f, WindSpeed.LightAir)]
     [InlineData(nameof(Weather.WindDirection), 90f, WindDir.E)]
     [InlineData(nameof(Weather.WindDirection), 355f, WindDir.N)]
     public void Weather_reading_fills_the_catch_with_the_option_whose_range_holds_it(string reading, float value, Enum expected)
