@@ -35,6 +35,18 @@ public class ListBatchTests
     }
 
     [Fact]
+    public async Task Items_inserted_after_the_last_match_land_after_it_and_before_the_rest()
+    {
+        var list = new FAObservableCollection<string>(["selected", "s1", "s2", "available", "a1"]);
+        var recorder = new BatchRecorder<string>(list);
+
+        await list.InsertAfterLastAsync(i => i.StartsWith("s"), ["s3"], CancellationToken.None);
+
+        Assert.Equal(["selected", "s1", "s2", "s3", "available", "a1"], list);
+        Assert.Equal(list, recorder.Replayed);
+    }
+
+    [Fact]
     public async Task Switch_keeps_matching_rows_replaces_changed_ones_and_adds_and_removes_the_rest()
     {
         var one = new Row("1", "one");
