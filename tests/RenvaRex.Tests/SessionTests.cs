@@ -32,4 +32,20 @@ public class SessionTests
 
         Assert.IsType<SetRegionHomeViewModel>(app.Screen);
     }
+
+    [Fact]
+    public async Task Canceled_token_renewal_keeps_the_sign_in()
+    {
+        using var app = RunningApp.Start();
+        await app.SignInAsync();
+        var preferences = app.Resolve<IPreferences>();
+        var token = preferences.AccessToken;
+        using var canceled = new CancellationTokenSource();
+        canceled.Cancel();
+
+        await Assert.ThrowsAsync<RefreshTokenException>(() => app.Resolve<ITokenService>().RefreshTokenRequest(token, canceled.Token));
+
+        Assert.Equal(token, preferences.AccessToken);
+        Assert.IsType<HomeViewModel>(app.Screen);
+    }
 }
