@@ -13,6 +13,7 @@ using RenvaRex.Core.ViewModels.CatchStats;
 using RenvaRex.Core.ViewModels.Comments.Data;
 using RenvaRex.Core.ViewModels.FAPages;
 using RenvaRex.Core.ViewModels.Groups;
+using RenvaRex.Core.ViewModels.Groups.Utils;
 using RenvaRex.Core.ViewModels.Anglers;
 using RenvaRex.Core.ViewModels.FAList;
 
@@ -250,6 +251,32 @@ public class CommunityTests
 
         Assert.Contains("Carp Crew North", app.Api.Get("/api/groups"));
         Assert.Equal(3, group.Version);
+    }
+
+    [Fact]
+    public void AnInviteeWhoDeclinesLeavesTheMemberCountAsItWas()
+    {
+        var group = new Group { Id = "g2", MembersCount = 5 };
+
+        Assert.Equal(5, new MembershipChangedMessage(this, group, MembershipState.Invited, MembershipState.NonMember, new GroupMember()).Group.MembersCount);
+        Assert.Equal(6, new MembershipChangedMessage(this, group, MembershipState.Invited, MembershipState.Member, new GroupMember()).Group.MembersCount);
+        Assert.Equal(4, new MembershipChangedMessage(this, group, MembershipState.Member, MembershipState.NonMember, new GroupMember()).Group.MembersCount);
+    }
+
+    [Fact(Timeout = 60000)]
+    public async Task APageOpenedByItsIdListsItsOwnFollowers()
+    {
+        using var app = RunningApp.Start("""
+            { "/api/pages/p1": { "id": "p1", "name": "Lakeside Tackle", "membership": 1 }, "/api/pages/p1/followers": [ { "id": "a2", "fullName": "Ann Reel" } ] }
+            """);
+        await app.SignInAsync();
+
+        var details = await app.Open<FAPageDetailsViewModel, FAPageDetailsViewModel.Parameters>(new FAPageDetailsViewModel.Parameters { Id = "p1" });
+        await app.Until(() => details.IsModelFullyLoaded);
+        details.ShowFollowersCommand.Execute();
+
+        await app.Until(() => app.Api.Requests.Any(r => r.StartsWith("GET /api/pages/") && r.Contains("/followers")));
+        Assert.Contains(app.Api.Requests, r => r.StartsWith("GET /api/pages/p1/followers"));
     }
 
     [Fact(Timeout = 60000)]
