@@ -203,7 +203,7 @@ namespace RenvaRex.Core.ViewModels.Anglers
         {
             // If the view goes away while a caller still awaits a result, the caller's task is
             // cancelled instead of being left pending forever.
-            if (CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
+            if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
             {
                 CloseCompletionSource?.TrySetCanceled();
             }
