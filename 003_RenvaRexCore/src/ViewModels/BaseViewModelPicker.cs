@@ -41,7 +41,7 @@ namespace RenvaRex.Core.ViewModels
 		{
 			// If the view is torn down before a result is set, the pending close task is cancelled
 			// so anything awaiting it can finish.
-			if(CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted) {
+			if(viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted) {
 				CloseCompletionSource?.TrySetCanceled();
 			}
 
