@@ -189,7 +189,7 @@ namespace RenvaRex.Core.ViewModels.CatchStats
         {
             // Cancels a caller still awaiting this screen when the view goes away, so it is not
             // left waiting on a result that will never come.
-            if (CloseCompletionSource.IsInProgress())
+            if (viewFinishing && CloseCompletionSource.IsInProgress())
             {
                 CloseCompletionSource?.TrySetCanceled();
             }
