@@ -86,7 +86,7 @@ public class FavoritesViewModel : BasePagedViewModel, IMvxViewModel<FavoritesVie
     {
         // Cancels a caller still waiting on this screen. A task that already finished is left
         // alone.
-        if (CloseCompletionSource?.Task.IsCompleted != true && CloseCompletionSource?.Task.IsFaulted != true)
+        if (viewFinishing && CloseCompletionSource?.Task.IsCompleted != true && CloseCompletionSource?.Task.IsFaulted != true)
         {
             CloseCompletionSource?.TrySetCanceled();
         }
