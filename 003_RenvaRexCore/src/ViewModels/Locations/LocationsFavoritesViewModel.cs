@@ -92,7 +92,7 @@ namespace RenvaRex.Core.ViewModels.Locations
         {
             // Cancels a pending waiter on teardown so it does not wait forever when the view goes
             // away without a result.
-            if (CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
+            if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
                 CloseCompletionSource?.TrySetCanceled();
             base.ViewDestroy(viewFinishing);
         }
