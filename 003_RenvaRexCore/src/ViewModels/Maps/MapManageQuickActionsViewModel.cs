@@ -44,7 +44,7 @@ public class MapManageQuickActionsViewModel : BaseViewModel,
     public override void ViewDestroy(bool viewFinishing = true)
     {
         // Releases a caller still awaiting the result when the sheet goes away without Done.
-        if (CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
+        if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
         {
             CloseCompletionSource.TrySetCanceled();
         }
