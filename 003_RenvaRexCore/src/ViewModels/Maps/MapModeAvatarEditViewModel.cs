@@ -26,7 +26,7 @@ namespace RenvaRex.Core.ViewModels.Maps
 		{
 			// A caller may be awaiting this source. Cancelling it when the view goes away keeps
 			// that caller from waiting forever. A source that has already finished is left alone.
-			if (CloseCompletionSource != null &&
+			if (viewFinishing && CloseCompletionSource != null &&
 				!CloseCompletionSource.Task.IsCompleted &&
 				!CloseCompletionSource.Task.IsFaulted)
 			{
