@@ -59,7 +59,7 @@ public class MapModeCategoryEditViewModel : BaseViewModel, IMvxViewModel<MapMode
     {
         // Cancels only a pending completion source, so a caller still awaiting it is released when
         // the view goes away.
-        if (CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted &&
+        if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted &&
             !CloseCompletionSource.Task.IsFaulted)
         {
             CloseCompletionSource?.TrySetCanceled();
