@@ -149,7 +149,7 @@ public class MapModeCreateOrEditViewModel : BaseViewModel,
 	{
 		// Cancels a caller still awaiting the result when the view is torn down without a result,
 		// so that await does not hang; already completed or faulted tasks are left alone.
-		if (CloseCompletionSource != null 
+		if (viewFinishing && CloseCompletionSource != null 
 		    && !CloseCompletionSource.Task.IsCompleted  
 		    && !CloseCompletionSource.Task.IsFaulted)
 		{
