@@ -159,7 +159,7 @@ namespace RenvaRex.Core.ViewModels.Maps
         {
             // Cancels a pending waiter only if the screen is torn down before any result was set,
             // so an awaiting caller is not left hanging.
-            if (CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
+            if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
             {
                 CloseCompletionSource?.TrySetCanceled();
             }
