@@ -85,7 +85,7 @@ namespace RenvaRex.Core.ViewModels.Maps
 
         public override void ViewDestroy(bool viewFinishing = true)
         {
-            if (CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
+            if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
             {
                 CloseCompletionSource?.TrySetCanceled();
             }
