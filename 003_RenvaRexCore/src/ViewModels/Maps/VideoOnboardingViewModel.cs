@@ -128,7 +128,7 @@ namespace RenvaRex.Core.ViewModels.Maps
         {
             // The flag checks skip a source that is already finished. TrySetCanceled would also
             // leave a completed source unchanged.
-            if (CloseCompletionSource != null &&
+            if (viewFinishing && CloseCompletionSource != null &&
                 !CloseCompletionSource.Task.IsCompleted &&
                 !CloseCompletionSource.Task.IsFaulted)
             {
