@@ -71,7 +71,7 @@ namespace RenvaRex.Core.ViewModels.Medias
         {
             // If the view goes away before a result is set, pending awaiters see cancellation.
             // TrySetCanceled does nothing on an already finished task.
-            if (CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
+            if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
                 CloseCompletionSource?.TrySetCanceled();
 
             base.ViewDestroy(viewFinishing);
