@@ -115,7 +115,7 @@ public abstract class PostBaseCreationViewModel
 	{
 		// Awaiters still pending when the view is destroyed get a cancellation instead of waiting
 		// forever.
-		if (CloseCompletionSource is not null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
+		if (viewFinishing && CloseCompletionSource is not null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
 		{
 			CloseCompletionSource?.TrySetCanceled();
 		}
