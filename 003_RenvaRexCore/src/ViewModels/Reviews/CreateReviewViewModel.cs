@@ -243,7 +243,7 @@ namespace RenvaRex.Core.ViewModels.Reviews
         {
             // A caller still awaiting the close is cancelled rather than left waiting when the
             // view goes away.
-            if (this.CloseCompletionSource != null
+            if (viewFinishing && this.CloseCompletionSource != null
                 && !this.CloseCompletionSource.Task.IsCompleted
                 && !this.CloseCompletionSource.Task.IsFaulted)
             {
