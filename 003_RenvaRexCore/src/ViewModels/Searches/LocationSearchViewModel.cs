@@ -199,7 +199,7 @@ public class LocationSearchViewModel : BaseViewModel, ILocationSearchViewModelLi
     {
         // Cancels a caller still awaiting this source so it does not wait forever; already
         // finished sources are left alone.
-        if (CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
+        if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
             CloseCompletionSource?.TrySetCanceled();
         base.ViewDestroy(viewFinishing);
     }
