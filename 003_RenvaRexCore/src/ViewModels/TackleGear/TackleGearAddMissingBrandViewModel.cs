@@ -138,7 +138,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
         {
             // If the view is destroyed while a caller still awaits the result, that task is
             // cancelled instead of left pending.
-            if (CloseCompletionSource.IsInProgress())
+            if (viewFinishing && CloseCompletionSource.IsInProgress())
             {
                 CloseCompletionSource?.TrySetCanceled();
             }
