@@ -170,6 +170,10 @@ public class GroupBlockedViewModel : FAListViewModel, IMvxViewModel<GroupBlocked
 	{
 		return ExecuteProtected(async delegate
 		{
+			if (_cancellationTokenSource.IsCancellationRequested)
+			{
+				_cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
+			}
 			await LoadBlockedMembers();
 		});
 	}
