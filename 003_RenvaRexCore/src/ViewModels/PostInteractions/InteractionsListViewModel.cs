@@ -194,6 +194,10 @@ public abstract class InteractionsListViewModel : FAListViewModel, IMvxViewModel
 	{
 		return ExecuteProtected(async () =>
 		{
+			if (_cancellationTokenSource.IsCancellationRequested)
+			{
+				_cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
+			}
 			await LoadDataAsync();
 		});
 	}
