@@ -46,4 +46,26 @@ public class WaypointFileTests
         await run;
         Assert.DoesNotContain(app.Api.Requests, r => r.Contains("waypoints/import"));
     }
+
+    /// <summary>
+    /// A file whose name has a space comes as Android hands it over, its path encoded ("my%20spots.gpx").
+    /// </summary>
+    [Fact]
+    public async Task A_waypoint_file_whose_name_has_a_space_reaches_the_import()
+    {
+        using var app = RunningApp.Start("""{ "/api/anglers/u1/profile": { "id": "u1", "userName": "angler", "accountLevel": { "isVIP": true } } }""");
+        await app.SignInAsync();
+        await app.Until(() => app.Resolve<IMembershipLevelService>().IsEnabled(Feature.Waypoints));
+        var file = Path.Combine(app.DataDirectory, "my spots.gpx");
+        File.WriteAllText(file, """<gpx><wpt lat="59.3" lon="18.1"><name>Rock</name></wpt></gpx>""");
+
+        ActivityHost.Start(Application.Context, new Intent(Intent.ActionView).SetDataAndType(Android.Net.Uri.Parse("file://" + file.Replace(" ", "%20")), "application/gpx+xml"), -1);
+        var list = await app.Open<WaypointsListViewModel, WaypointsListViewModel.Parameters>(new()
+        {
+            CatchStatsStrategyBundle = new CatchStatsEntityStrategyBundle { DataEntityType = EntityType.Waypoint, ParentEntityType = EntityType.User, EntityId = "u1" },
+        });
+
+        await list.WaypointsViewModelComponent.ImportCommand.ExecuteAsync();
+        await app.Until(() => app.Api.Get("/api/v1/waypoints/import")?.Contains("Rock") == true);
+    }
 }
