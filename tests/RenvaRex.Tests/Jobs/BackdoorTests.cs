@@ -34,6 +34,27 @@ public class BackdoorTests
     }
 
     [Fact]
+    public async Task TheFeedSummaryBackDoorSkipsFeedCardsThatAreNoPosts()
+    {
+        using var app = RunningApp.Start("""
+            { "/api/feed/global": [
+                { "id": "r1", "type": 26, "reviewables": [ { "id": "g1", "type": 1, "description": "Reel" } ] },
+                { "id": "ad0", "type": 18, "advertisementType": 0, "title": "Reels", "identityName": "Shop" } ] }
+            """);
+        var home = (HomeViewModel)await app.SignInAsync();
+        var feeds = (FeedsHomeViewModel)home.Pages[home.PageIndex].ViewModel;
+        await feeds.InitializeTask.Task;
+        var feed = (NewGlobalFeedViewModel)feeds.Pages[feeds.PageIndex].ViewModel;
+        await feed.InitializeTask.Task;
+        Assert.Contains(feed.Items, i => i.GetType().Name == "FeedReviewPromptItem");
+
+        var json = Invoke("GetUITestFeedSummaryAsJson");
+
+        using var summary = JsonDocument.Parse(json);
+        Assert.Equal("ad0", summary.RootElement.GetProperty("FirstInternalAd").GetProperty("Id").GetString());
+    }
+
+    [Fact]
     public async Task TheRemoveBrandBackDoorRemovesAGearBrandOfTheSignedInAngler()
     {
         using var app = RunningApp.Start();
