@@ -246,6 +246,21 @@ public class GearAndMembershipTests
         Assert.Equal("Spinners", overview.ViewName);
     }
     [Fact(Timeout = 60000)]
+    public async Task GearSearchRunsANewWordTypedAfterATermThatFoundNothing()
+    {
+        using var app = RunningApp.Start("""{ "/tgproducts/search": { "status": 0, "result": { "items": [] } } }""");
+        await app.SignInAsync();
+        var gear = await app.Open<TackleGearCategoriesViewModel, RenvaRex.Core.ViewModels.TackleGear.Parameters>(new RenvaRex.Core.ViewModels.TackleGear.Parameters());
+
+        gear.SearchMediator.SearchCommand.Execute("bass");
+        await app.Until(() => app.Api.Requests.Any(r => r.StartsWith("GET /tgproducts/search?searchText=bass&")));
+        await Task.Delay(500); // the empty answer is taken in
+        gear.SearchMediator.SearchCommand.Execute("bass jig");
+
+        await app.Until(() => app.Api.Requests.Any(r => r.StartsWith("GET /tgproducts/search?searchText=bass+jig")), 10);
+    }
+
+    [Fact(Timeout = 60000)]
     public async Task CustomTackleIsAddedFromTheGearSearchWithItsBrandAndModel()
     {
         using var app = RunningApp.Start("""{ "POST /api/v1/tackleGear": { "status": 0, "result": "t9" } }""");
