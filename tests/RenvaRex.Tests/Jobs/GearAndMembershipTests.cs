@@ -282,4 +282,24 @@ public class GearAndMembershipTests
         Assert.Contains("Bass Spinner 3", app.Api.Get("/api/v1/tackleGear"));
         Assert.NotSame(add, app.Screen);
     }
+
+    [Fact(Timeout = 60000)]
+    public async Task CustomTackleCarriesTheIdTheServerGaveIt()
+    {
+        using var app = RunningApp.Start("""{ "POST /api/v1/tackleGear": { "status": 0, "result": "t9" } }""");
+        await app.SignInAsync(verified: true);
+        var created = new List<TackleGearProduct>();
+        using var token = app.Resolve<MvvmCross.Plugin.Messenger.IMvxMessenger>().Subscribe<RenvaRex.Core.Messages.TackleGear.TackleGearProductMessage>(m => created.Add(m.TackleGear), MvvmCross.Plugin.Messenger.MvxReference.Strong);
+        var gear = await app.Open<TackleGearCategoriesViewModel, RenvaRex.Core.ViewModels.TackleGear.Parameters>(new RenvaRex.Core.ViewModels.TackleGear.Parameters());
+
+        await gear.TackleSearchMediator.AddCustomTackleGearCommand.ExecuteAsync();
+        var add = Assert.IsType<AddCustomTackleViewModel>(app.Screen);
+        add.Category = new RenvaRex.Core.Models.Common.IdDescription<int> { Id = 1, Description = "Lures" };
+        add.Brand = new RenvaRex.Core.Models.FishSpecies.IdDescriptionWithPhoto<string> { Id = "m1", Description = "Reel Co" };
+        add.ProductLine.Value = "Spinners";
+        add.ModelName.Value = "Bass Spinner 3";
+        await add.SaveCommand.ExecuteAsync();
+
+        Assert.Equal("t9", Assert.Single(created).Product.Id);
+    }
 }
