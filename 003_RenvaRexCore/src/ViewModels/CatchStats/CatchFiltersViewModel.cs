@@ -354,7 +354,7 @@ namespace RenvaRex.Core.ViewModels.CatchStats
             {
                 // A close that is still pending is cancelled so that whoever awaits
                 // CloseCompletionSource is released when the view goes away without closing.
-                if (CloseCompletionSource.IsInProgress())
+                if (viewFinishing && CloseCompletionSource.IsInProgress())
                 {
                     CloseCompletionSource?.TrySetCanceled();
                 }
