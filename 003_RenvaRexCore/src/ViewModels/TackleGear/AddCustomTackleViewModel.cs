@@ -331,7 +331,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
         {
             // This cancels the caller's pending result when the view goes away without closing
             // through Save, so an awaiting caller is not left waiting.
-            if (CloseCompletionSource.IsInProgress())
+            if (viewFinishing && CloseCompletionSource.IsInProgress())
             {
                 CloseCompletionSource?.TrySetCanceled();
             }
