@@ -1315,7 +1315,7 @@ public class WeatherLayerDetailsViewModel : BaseViewModel,
     {
         base.ExecuteProtected(() =>
         {
-            if (CloseCompletionSource.IsInProgress())
+            if (viewFinishing && CloseCompletionSource.IsInProgress())
             {
                 CloseCompletionSource?.TrySetCanceled();
             }
