@@ -198,7 +198,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
             _itemCreatedOrDeletedToken?.Dispose();
             _reviewMessageToken?.Dispose();
             // Cancels a close that is still pending so whoever awaits it is released.
-            if (CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
+            if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
                 CloseCompletionSource?.TrySetCanceled();
             base.ViewDestroy(viewFinishing);
             // The product group is cleared only when the view is finishing, so a recreated view
