@@ -221,7 +221,7 @@ namespace RenvaRex.Core.ViewModels
 		public override void ViewDestroy(bool viewFinishing = true)
 		{
 			// Cancels a pending close task when the view goes away without a result.
-			if(CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted) {
+			if(viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted) {
 				CloseCompletionSource?.TrySetCanceled();
 			}
 
