@@ -127,7 +127,7 @@ namespace RenvaRex.Core.ViewModels.FishSpecies
             {
                 // Only a pending completion source is cancelled when the view is torn down, so a
                 // caller still awaiting it is released instead of waiting forever.
-                if (CloseCompletionSource != null
+                if (viewFinishing && CloseCompletionSource != null
                     && !CloseCompletionSource.Task.IsCompleted
                     && !CloseCompletionSource.Task.IsFaulted)
                 {
