@@ -126,8 +126,8 @@ namespace RenvaRex.Droid.Views.Forecast.Controls
                 var minMaxNormalAndFloodValues = MinMaxNormalAndFloodValues();
                 double? average = _data.Average(f => f.ConditionValue);
                 //Range
-                double maxLeft = minMaxNormalAndFloodValues.Max() + 0.1 * (minMaxNormalAndFloodValues.Max() - minMaxNormalAndFloodValues.Min());
-                double minLeft = minMaxNormalAndFloodValues.Min() - 0.1 * (minMaxNormalAndFloodValues.Max() - minMaxNormalAndFloodValues.Min());
+                double maxLeft = minMaxNormalAndFloodValues.DefaultIfEmpty().Max() + 0.1 * (minMaxNormalAndFloodValues.DefaultIfEmpty().Max() - minMaxNormalAndFloodValues.DefaultIfEmpty().Min());
+                double minLeft = minMaxNormalAndFloodValues.DefaultIfEmpty().Min() - 0.1 * (minMaxNormalAndFloodValues.DefaultIfEmpty().Max() - minMaxNormalAndFloodValues.DefaultIfEmpty().Min());
 
                 // A zero span keeps the previous axis range instead of collapsing it.
                 if (maxLeft != minLeft)
@@ -145,16 +145,16 @@ namespace RenvaRex.Droid.Views.Forecast.Controls
         }
 
         /// <summary>
-        /// Data maximum and minimum plus each flood stage that is set; Max and Min throw when every
-        /// ConditionValue is null.
+        /// Data maximum and minimum, when any value is present, plus each flood stage that is set.
         /// </summary>
         private List<double> MinMaxNormalAndFloodValues()
         {
-            List<double> _minMaxNormalAndFloodValues = new List<double>
+            List<double> _minMaxNormalAndFloodValues = new List<double>();
+            if (_data.Any(f => f.ConditionValue.HasValue))
             {
-                _data.Where(f => f.ConditionValue.HasValue).Max(f => f.ConditionValue.Value),
-                _data.Where(f => f.ConditionValue.HasValue).Min(f => f.ConditionValue.Value)
-            };
+                _minMaxNormalAndFloodValues.Add(_data.Where(f => f.ConditionValue.HasValue).Max(f => f.ConditionValue.Value));
+                _minMaxNormalAndFloodValues.Add(_data.Where(f => f.ConditionValue.HasValue).Min(f => f.ConditionValue.Value));
+            }
 
             if (FloodStageLow != FloodStageRegister.Default)
                 _minMaxNormalAndFloodValues.Add(FloodStageLow.Value);
