@@ -214,7 +214,7 @@ namespace RenvaRex.Core.ViewModels.Records
             /// <summary>
             /// The IGFA world records, starting from the species.
             /// </summary>
-            public static Parameters StartIDGA() => new Parameters { Step = RecordFilterStep.StartIGFA };
+            public static Parameters StartIGFA() => new Parameters { Step = RecordFilterStep.StartIGFA };
         }
     }
 }

@@ -679,7 +679,7 @@ public class MoreViewModel : BaseViewModel, IMoreItemsViewModel
             Image = new Media { MediaUri = "igfa_world_records_icon" },
             ViewModelType = typeof(RecordsFiltersViewModel),
             Parent = sectionHeader,
-            LaunchArgs = RecordsFiltersViewModel.Parameters.StartIDGA()
+            LaunchArgs = RecordsFiltersViewModel.Parameters.StartIGFA()
         };
         sections.Add(globalRecord);
 
