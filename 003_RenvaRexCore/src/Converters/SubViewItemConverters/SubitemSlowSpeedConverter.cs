@@ -262,8 +262,7 @@ public class SubitemSlowSpeedConverter : ISubViewItemConverter<double?>
     {
         get
         {
-            var title = ResolveDisplay(_slowSpeedScale, _slowSpeed);
-            return title;
+            return ResolveDisplay(_slowSpeedScale, _slowSpeed);
         }
 
         set

@@ -27,8 +27,7 @@ namespace RenvaRex.Core.Utilities.Forecast
                 var timelineTime = base.GetFormattedValue(value);
 
                 // Gust speed keeps at most one decimal, so 12.34 shows as 12.3 and 12.0 as 12.
-                var result = $"{selectedIndex.WindDirection}\n{selectedIndex.GustSpeed:0.#}\n{timelineTime}";
-                return result;
+                return $"{selectedIndex.WindDirection}\n{selectedIndex.GustSpeed:0.#}\n{timelineTime}";
             }
             catch (Exception ex)
             {

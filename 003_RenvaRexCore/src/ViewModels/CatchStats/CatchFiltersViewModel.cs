@@ -920,14 +920,12 @@ namespace RenvaRex.Core.ViewModels.CatchStats
             // Only selected ids that match a built item count, so stale selections missing from
             // the options don't widen the collapsed list. The Id comparison here ignores case.
             var selectedListItemsCount = selectedOptions?.Where(id => listItems.Any(i => string.Equals(i.Id, id, StringComparison.InvariantCultureIgnoreCase))).Count() ?? 0;
-            var listItemsToShowLength = Math.Max(DEFAULT_DISPLAY_ITEMS_ROW, selectedListItemsCount);
-            return listItemsToShowLength;
+            return Math.Max(DEFAULT_DISPLAY_ITEMS_ROW, selectedListItemsCount);
         }
 
         private int GetMaxItemsToShow(int selectedCount)
         {
-            var listItemsToShowLength = Math.Max(DEFAULT_DISPLAY_ITEMS_ROW, selectedCount);
-            return listItemsToShowLength;
+            return Math.Max(DEFAULT_DISPLAY_ITEMS_ROW, selectedCount);
         }
 
         private async Task DoneAsync()

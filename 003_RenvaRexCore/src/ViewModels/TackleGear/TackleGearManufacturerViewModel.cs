@@ -357,8 +357,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
         {
             // Ids keep counting across pages, so no two items in the list share one. Example: the
             // special entry is 0, the first page is 1–50, and the second page is 51–100.
-            var dataItems = tackleGearManufacturers.Select(x => _listItemBuilder.BuildDataItem(x, _listItemId++)).ToList<IFAItem>();
-            return dataItems;
+            return tackleGearManufacturers.Select(x => _listItemBuilder.BuildDataItem(x, _listItemId++)).ToList<IFAItem>();
         }
 
         protected override async Task ItemSelected(IFAItem item) => await ExecuteProtected(async () =>

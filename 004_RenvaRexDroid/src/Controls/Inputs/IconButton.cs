@@ -54,8 +54,7 @@ namespace RenvaRex.Droid.Controls.Inputs
             // Measures the transformed text so a transformation such as all caps is counted at the
             // width it draws.
             var textWidth = Paint!.MeasureText(formattedText, 0, formattedText.Length());
-            var testDim = TotalPaddingLeft + textWidth + TotalPaddingRight;
-            return testDim;
+            return TotalPaddingLeft + textWidth + TotalPaddingRight;
         }
 
         private int GetSizeForIconOnly()

@@ -105,8 +105,7 @@ namespace RenvaRex.Droid.Controls.Post
 
         protected FeedMediaItemOnTouchListener CreateFeedMediaItemOnTouchListener(int imageIndex)
         {
-            var postMediaElementTouchListener = new FeedMediaItemOnTouchListener(imageIndex, _feedMediaItemGestureDetector, _feedMediaItemGestureDetectorListener);
-            return postMediaElementTouchListener;
+            return new FeedMediaItemOnTouchListener(imageIndex, _feedMediaItemGestureDetector, _feedMediaItemGestureDetectorListener);
         }
     }
 

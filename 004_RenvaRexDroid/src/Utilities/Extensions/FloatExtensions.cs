@@ -13,15 +13,13 @@ namespace RenvaRex.Droid.Utilities.Extensions
         public static float PixelsToSp(this float value, Resources resources)
         {
             float scaledDensity = resources.DisplayMetrics.ScaledDensity;
-            float sp = value / scaledDensity;
-            return sp;
+            return value / scaledDensity;
         }
 
         public static float SpToPixels(this float value, Resources resources)
         {
             float scaledDensity = resources.DisplayMetrics.ScaledDensity;
-            float pixels = value * scaledDensity;
-            return pixels;
+            return value * scaledDensity;
         }
 
         #endregion

@@ -164,8 +164,7 @@ public class CommentListDataViewModelComponent : ICommentListDataViewModelCompon
         _paginationTokenPrevious = null;
         _comments.Clear();
 
-        var cancellationToken = _cancellationTokenSource.Token;
-        return cancellationToken;
+        return _cancellationTokenSource.Token;
     }
 
     public async Task LoadRepliesAsync(string parentId)

@@ -204,8 +204,7 @@ namespace RenvaRex.Core.ViewModels.Home.Activity.Utils
         /// </summary>
         private AdActivity CreateAdActivity(ActivitySummaryModel activity)
         {
-            var adActivity = CreateActivity<AdActivity>(activity);
-            return adActivity;
+            return CreateActivity<AdActivity>(activity);
         }
 
         /// <summary>
