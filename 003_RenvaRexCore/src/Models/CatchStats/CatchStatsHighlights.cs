@@ -45,7 +45,7 @@ namespace RenvaRex.Core.Models.CatchStats
             SetSelectionPerDimension(dimension, new Highlight
             {
                 Id = id,
-                Name = name is null ? null : (string)name,
+                Name = name,
                 MonthCounts = monthCounts,
                 HighlightMonthCounts = highlightMonthCounts
             });

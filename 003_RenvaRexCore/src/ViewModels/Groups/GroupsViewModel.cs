@@ -151,7 +151,7 @@ namespace RenvaRex.Core.ViewModels.Groups
         {
             var group = _groups.TryGetValue(item.Id, out var known)
                 ? known
-                : new Group { Id = item.Id, Name = (string)item.Title };
+                : new Group { Id = item.Id, Name = item.Title };
 
             await NavigationService.Navigate<GroupDetailsViewModel, GroupDetailsViewModel.Parameters>(new GroupDetailsViewModel.Parameters
             {

@@ -16,7 +16,7 @@ public sealed class Float : Number
 
     public override long LongValue() => (long)_value;
 
-    public override float FloatValue() => (float)_value;
+    public override float FloatValue() => _value;
 
     public override double DoubleValue() => _value;
 

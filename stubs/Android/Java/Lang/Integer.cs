@@ -12,11 +12,11 @@ public sealed class Integer : Number
         _value = value;
     }
 
-    public override int IntValue() => (int)_value;
+    public override int IntValue() => _value;
 
-    public override long LongValue() => (long)_value;
+    public override long LongValue() => _value;
 
-    public override float FloatValue() => (float)_value;
+    public override float FloatValue() => _value;
 
     public override double DoubleValue() => _value;
 

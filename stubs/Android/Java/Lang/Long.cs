@@ -14,9 +14,9 @@ public sealed class Long : Number
 
     public override int IntValue() => (int)_value;
 
-    public override long LongValue() => (long)_value;
+    public override long LongValue() => _value;
 
-    public override float FloatValue() => (float)_value;
+    public override float FloatValue() => _value;
 
     public override double DoubleValue() => _value;
 

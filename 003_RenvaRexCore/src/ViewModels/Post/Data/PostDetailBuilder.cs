@@ -292,7 +292,7 @@ public class PostDetailBuilder : PostItemBuilder, IPostDetailBuilder
 	{
 		var preferences = _preferences.UserPreferences;
 
-		postItem.BodyOfWater = (string)catchModel.LocationInfo?.BodyOfWater?.Name;
+		postItem.BodyOfWater = catchModel.LocationInfo?.BodyOfWater?.Name;
 		postItem.CatchIsTrophy = catchModel.IsTrophyCatch;
 		postItem.ShowBodyOfWater = !string.IsNullOrWhiteSpace(postItem.BodyOfWater);
 
