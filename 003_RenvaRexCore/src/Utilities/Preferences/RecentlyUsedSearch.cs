@@ -120,7 +120,7 @@ namespace RenvaRex.Core.Utilities.Preferences
         /// <summary>
         /// Unknown search types return null. max trims a copy; the stored list is untouched.
         /// </summary>
-        public IList<RecentlyUsedSearch<TModel>> Get<TModel>(SearchType type, int max = 30)
+        public IList<RecentlyUsedSearch<TModel>> Get<TModel>(SearchType type, int max = MAX_LENGTH)
             where TModel:class
         {
             switch (type)

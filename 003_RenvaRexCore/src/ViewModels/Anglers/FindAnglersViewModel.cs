@@ -321,7 +321,7 @@ namespace RenvaRex.Core.ViewModels.Anglers
             // every mode.
             if (menuItem.Id == "contacts")
             {
-                PageIndex = 1;
+                PageIndex = (int)TabTypes.Contacts;
             }
         }
 
