@@ -16,7 +16,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Core.Content;
-using Com.Google.Android.ExoPlayer2.Offline;
+using Com.Google.Android.Exoplayer2.Offline;
 using Com.Pellavex.Ucrop;
 using RenvaRex.Core;
 using RenvaRex.Core.Models.Imaging;

@@ -1,7 +1,0 @@
-// Stand-in for ExoPlayer (no Android workload here): Com.Google.Android.ExoPlayer2.Offline.DownloadRequest; nothing is downloaded for offline play here.
-
-namespace Com.Google.Android.ExoPlayer2.Offline;
-
-public sealed class DownloadRequest : Java.Lang.Object
-{
-}
