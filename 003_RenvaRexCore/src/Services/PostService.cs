@@ -200,27 +200,27 @@ public class PostService : BaseRestApiService, IPostService
         var resource = $"{HttpConstants.FA_GENERAL_API_URL}api/posts/{postId}/tacklegear";
 
         // The ad placement values come from the response headers, not from the body.
-        var (item1, responseHeaders) = await RestApiService.Get<IList<TackleGearProduct>>(resource, ignoreNoAuth: true, cancellationToken: cancellationToken);
+        var (products, responseHeaders) = await RestApiService.Get<IList<TackleGearProduct>>(resource, ignoreNoAuth: true, cancellationToken: cancellationToken);
         
-        return (item1, new AdResponseHeaders(responseHeaders.ResponseId, responseHeaders.AdsPlacementIndex));
+        return (products, new AdResponseHeaders(responseHeaders.ResponseId, responseHeaders.AdsPlacementIndex));
     }
     
     public async Task<(IList<FishSpeciesSummaryModel> result, AdResponseHeaders adHeaders)> GetSpeciesByPost(string postId, CancellationToken cancellationToken)
     {
         var resource = $"{HttpConstants.FA_GENERAL_API_URL}api/posts/{postId}/fishspecies";
                 
-        var (item1, responseHeaders) = await RestApiService.Get<IList<FishSpeciesSummaryModel>>(resource, ignoreNoAuth: true, cancellationToken: cancellationToken);
+        var (species, responseHeaders) = await RestApiService.Get<IList<FishSpeciesSummaryModel>>(resource, ignoreNoAuth: true, cancellationToken: cancellationToken);
         
-        return (item1, new AdResponseHeaders(responseHeaders.ResponseId, responseHeaders.AdsPlacementIndex));
+        return (species, new AdResponseHeaders(responseHeaders.ResponseId, responseHeaders.AdsPlacementIndex));
     }
 
     public async Task<IList<PostEntity>> GeEntitiesToReviewAsync(string postId, EntityType entityType, CancellationToken cancellationToken)
     {
         var resource = $"{HttpConstants.FA_GENERAL_API_URL}api/{entityType.ToPluralRouteString()}/{postId}/reviewable-entities";
 
-        var (item1, _) = await RestApiService.Get<IList<PostEntity>>(resource, ignoreNoAuth: true, cancellationToken: cancellationToken);
+        var (entities, _) = await RestApiService.Get<IList<PostEntity>>(resource, ignoreNoAuth: true, cancellationToken: cancellationToken);
 
-        return item1;
+        return entities;
     }
     
     public async Task<(IList<AnglerSummaryModel> result, string? pToken)> GetPostLikes(string postId, EntityType postType, int numberOfItems, string? token, CancellationToken cancellationToken)
@@ -229,17 +229,17 @@ public class PostService : BaseRestApiService, IPostService
     
         // Paging moves forward by token: pass the returned token back in to fetch the next page.
         // The numeric argument is held at 0 on every call.
-        var (item1, responseHeaders) = await RestApiService.GetPaginated<IList<AnglerSummaryModel>>(resource, numberOfItems, 0, token, ignoreNoAuth: true, cancellationToken: cancellationToken);
+        var (likers, responseHeaders) = await RestApiService.GetPaginated<IList<AnglerSummaryModel>>(resource, numberOfItems, 0, token, ignoreNoAuth: true, cancellationToken: cancellationToken);
         
-        return (item1, responseHeaders.PaginationToken);
+        return (likers, responseHeaders.PaginationToken);
     }
 
     public async Task<(IList<AnglerSummaryModel> result, string? pToken)> GetPostShares(string postId, EntityType postType, int numberOfItems, string? token, CancellationToken cancellationToken)
     {
         var resource = $"{HttpConstants.FA_GENERAL_API_URL}api/{postType.ToPluralRouteString()}/{postId}/sharers";
 
-        var (item1, responseHeaders) = await RestApiService.GetPaginated<IList<AnglerSummaryModel>>(resource, numberOfItems, 0, token, ignoreNoAuth: true, cancellationToken: cancellationToken);
+        var (sharers, responseHeaders) = await RestApiService.GetPaginated<IList<AnglerSummaryModel>>(resource, numberOfItems, 0, token, ignoreNoAuth: true, cancellationToken: cancellationToken);
 
-        return (item1, responseHeaders.PaginationToken);
+        return (sharers, responseHeaders.PaginationToken);
     }
 }
