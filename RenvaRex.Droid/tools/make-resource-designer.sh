@@ -3,7 +3,7 @@
 # Android build would: aapt (Debian's `aapt` package) makes R.java against the framework resource
 # stand-in in stubs/Android/framework-res, and the python below turns it into the C# Resource class.
 # Resource file names keep their case here, as in a Xamarin project; aapt gets lower-cased copies and
-# the C# names take the case of the files back. Run from anywhere: bash 004_RenvaRexDroid/tools/make-resource-designer.sh
+# the C# names take the case of the files back. Run from anywhere: bash RenvaRex.Droid/tools/make-resource-designer.sh
 set -euo pipefail
 here=$(cd "$(dirname "$0")/.." && pwd)
 framework=$(cd "$here/../stubs/Android/framework-res" && pwd)
