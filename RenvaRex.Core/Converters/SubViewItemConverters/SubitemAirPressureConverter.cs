@@ -276,7 +276,7 @@ public class SubitemAirPressureConverter : ISubViewItemConverter<double?>
             // rebuilt, snapped down to the nearest row in the new unit.
             Enum.TryParse((row + 1).ToString(), out AirPressureUnit result);
             PopulateListValues(result);
-            UnitsChanged(this, null);
+            UnitsChanged?.Invoke(this, null);
         }
     }
 
