@@ -311,7 +311,7 @@ public class SubitemDepthConverter : ISubViewItemConverter<double?>
             // Switching units keeps the meter value and rebuilds both columns in the new unit.
             Enum.TryParse((row + 1).ToString(), out DepthUnit result);
             PopulateListValues(result);
-            UnitsChanged(this, null);
+            UnitsChanged?.Invoke(this, null);
         }
     }
 
