@@ -207,7 +207,7 @@ public class SubitemDistanceConverter : ISubViewItemConverter<double?>, INotifyP
             // Uses the same row-to-enum mapping as the display. The meters are kept and reselected
             // in the new unit, but are not snapped to a row until one is picked.
             PopulateListValues(distanceMeasurement);
-            UnitsChanged(this, null);
+            UnitsChanged?.Invoke(this, null);
 
         }
 
