@@ -365,7 +365,7 @@ public class SubitemSizeConverter : ISubViewItemConverter<double?>
         // Rebuilding from the stored centimetres keeps the length. Listeners are told afterwards
         // because the number of columns may change.
         PopulateListValues(newType);
-        UnitsChanged(this, null);
+        UnitsChanged?.Invoke(this, null);
     }
 
     public int GetDefaultSelected(int component)
