@@ -336,7 +336,7 @@ public class SubitemSlowSpeedConverter : ISubViewItemConverter<double?>
         // Rebuilding from the stored metres per second keeps the speed. Listeners are told
         // afterwards so the view reloads the column.
         PopulateListValues(newType);
-        UnitsChanged(this, null);
+        UnitsChanged?.Invoke(this, null);
     }
 
     public int GetDefaultSelected(int component)
