@@ -194,17 +194,19 @@ namespace RenvaRex.Core.ViewModels.TackleGear
         
         public override void ViewDestroy(bool viewFinishing = true)
         {
-            _tackleBoxItemsChangedToken?.Dispose();
-            _itemCreatedOrDeletedToken?.Dispose();
-            _reviewMessageToken?.Dispose();
             // Cancels a close that is still pending so whoever awaits it is released.
             if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
                 CloseCompletionSource?.TrySetCanceled();
             base.ViewDestroy(viewFinishing);
-            // The product group is cleared only when the view is finishing, so a recreated view
-            // keeps it.
+            // The subscriptions are released and the product group is cleared only when the view
+            // is finishing, so a recreated view keeps them.
             if (viewFinishing)
+            {
+                _tackleBoxItemsChangedToken?.Dispose();
+                _itemCreatedOrDeletedToken?.Dispose();
+                _reviewMessageToken?.Dispose();
                 ProductBuilder?.ClearProductGroup();
+            }
         }
 
         /// <summary>
