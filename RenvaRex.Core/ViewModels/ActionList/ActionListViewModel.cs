@@ -139,13 +139,15 @@ namespace RenvaRex.Core.ViewModels.ActionList
         {
             try
             {
-                // The component is disposed before the base teardown. The review subscription is
-                // released after it.
-                _actionListViewModelComponent?.Dispose();
-
                 base.ViewDestroy(viewFinishing);
 
-                _reviewMessageToken?.Dispose();
+                // The component and the review subscription are released only when the view is
+                // finishing, so a recreated view keeps reacting to messages.
+                if (viewFinishing)
+                {
+                    _actionListViewModelComponent?.Dispose();
+                    _reviewMessageToken?.Dispose();
+                }
             }
             catch (Exception ex)
             {
