@@ -238,8 +238,11 @@ public class AnglerProfileFollowersViewModel : FAListViewModel, IMvxViewModel<An
 
     public override void ViewDestroy(bool viewFinishing = true)
     {
-        _tokenEntityFollowChangeMessage?.Dispose();
         base.ViewDestroy(viewFinishing);
+        if (viewFinishing)
+        {
+            _tokenEntityFollowChangeMessage?.Dispose();
+        }
     }
 
     protected override Task RequestMoreData(CancellationToken cancellationToken)
