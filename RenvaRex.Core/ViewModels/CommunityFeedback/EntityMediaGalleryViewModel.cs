@@ -153,8 +153,11 @@ namespace RenvaRex.Core.ViewModels.CommunityFeedback
 
         public override void ViewDestroy(bool viewFinishing = true)
         {
-            _entityMediaMessageSubscription?.Dispose();
             base.ViewDestroy(viewFinishing);
+            if (viewFinishing)
+            {
+                _entityMediaMessageSubscription?.Dispose();
+            }
         }
 
         protected override async Task LoadDataAsync()
