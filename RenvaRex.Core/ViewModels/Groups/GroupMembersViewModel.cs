@@ -757,9 +757,13 @@ namespace RenvaRex.Core.ViewModels.Groups
         {
             base.ViewDestroy(viewFinishing);
 
-            // Group and member-state messages stop arriving once the view is destroyed.
-            Messenger.Unsubscribe<GroupMessage>(_groupChanged);
-            Messenger.Unsubscribe<MemberStateChangedMessage>(_memberStateChanged);
+            // Group and member-state messages stop arriving only once the view is finishing, so a
+            // recreated view keeps receiving them.
+            if (viewFinishing)
+            {
+                Messenger.Unsubscribe<GroupMessage>(_groupChanged);
+                Messenger.Unsubscribe<MemberStateChangedMessage>(_memberStateChanged);
+            }
         }
 
         #endregion
