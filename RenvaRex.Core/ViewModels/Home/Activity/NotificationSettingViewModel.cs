@@ -107,8 +107,11 @@ namespace RenvaRex.Core.ViewModels.Home.Activity
         public override void ViewDestroy(bool viewFinishing = true)
         {
             base.ViewDestroy(viewFinishing);
-            _notificationSettingsUpdatedToken?.Dispose();
-            _notificationSettingsUpdatedToken = null;
+            if (viewFinishing)
+            {
+                _notificationSettingsUpdatedToken?.Dispose();
+                _notificationSettingsUpdatedToken = null;
+            }
         }
 
         protected override async Task LoadDataAsync()
