@@ -209,11 +209,14 @@ public class MapModesViewModel : BaseViewModel
     {
         ExecuteProtected(() =>
         {
-            // The subscriptions are released before the base teardown, so no messenger callback
-            // reaches this view model after its view is gone.
-            _membershipChangedSubscription?.Dispose();
-            _mapModeDeletedSubscription?.Dispose();
-            _mapModeChangedSubscription?.Dispose();
+            // The subscriptions are released before the base teardown, and only when the view is
+            // finishing, so a recreated view keeps receiving messenger callbacks.
+            if (viewFinishing)
+            {
+                _membershipChangedSubscription?.Dispose();
+                _mapModeDeletedSubscription?.Dispose();
+                _mapModeChangedSubscription?.Dispose();
+            }
             base.ViewDestroy(viewFinishing);
         });
     }
