@@ -105,7 +105,10 @@ public abstract class InteractionsListViewModel : FAListViewModel, IMvxViewModel
 	{
 		base.ViewDestroy(viewFinishing);
 
-		_tokenEntityFollowChangeMessage?.Dispose();
+		if (viewFinishing)
+		{
+			_tokenEntityFollowChangeMessage?.Dispose();
+		}
 	}
 
 	protected override async Task RefreshAsync()
