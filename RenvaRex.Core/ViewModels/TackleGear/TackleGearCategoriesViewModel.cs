@@ -182,11 +182,12 @@ namespace RenvaRex.Core.ViewModels.TackleGear
 
         public override void ViewDestroy(bool viewFinishing = true)
         {
-            SearchMediator?.Dispose();
             base.ViewDestroy(viewFinishing);
-            // Pending work is cancelled only when the view is really finishing.
+            // The search mediator is disposed and pending work is cancelled only when the view is
+            // really finishing.
             if (viewFinishing)
             {
+                SearchMediator?.Dispose();
                 _cancellationTokenSource?.Cancel();
             }
         }
