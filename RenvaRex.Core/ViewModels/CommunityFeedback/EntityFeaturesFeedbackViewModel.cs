@@ -71,14 +71,17 @@ namespace RenvaRex.Core.ViewModels.CommunityFeedback
             EntityMediaEditViewModelComponent.Initialize(_parameters.EntityId, _parameters.EntityType);
         }
         /// <summary>
-        /// The base view model is torn down first, then both components are told their view is
-        /// gone.
+        /// The base view model is torn down first, then, when the view is finishing, both
+        /// components are told their view is gone.
         /// </summary>
         public override void ViewDestroy(bool viewFinishing = true)
         {
             base.ViewDestroy(viewFinishing);
-            EntityFeaturesViewModelComponent.ViewDestroy();
-            EntityMediaEditViewModelComponent.ViewDestroy();
+            if (viewFinishing)
+            {
+                EntityFeaturesViewModelComponent.ViewDestroy();
+                EntityMediaEditViewModelComponent.ViewDestroy();
+            }
         }
         #endregion
     
