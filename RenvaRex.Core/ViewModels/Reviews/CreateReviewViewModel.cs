@@ -250,7 +250,10 @@ namespace RenvaRex.Core.ViewModels.Reviews
                 this.CloseCompletionSource?.TrySetCanceled();
             }
 
-            this.EntityFeaturesViewModelComponent.ViewDestroy();
+            if (viewFinishing)
+            {
+                this.EntityFeaturesViewModelComponent.ViewDestroy();
+            }
 
             base.ViewDestroy(viewFinishing);
         }
