@@ -142,6 +142,10 @@ public class GroupBlockedViewModel : FAListViewModel, IMvxViewModel<GroupBlocked
 
 	private async Task LoadBlockedMembers()
 	{
+		if (_cancellationTokenSource.IsCancellationRequested)
+		{
+			_cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
+		}
 		var (blockedMembersList, text) = await _groupPeopleDataLoader.GetBlockedMembers(_group.Id, _paginationToken, _cancellationTokenSource.Token);
 		_blockedMembersList = blockedMembersList;
 		_paginationToken = text;
@@ -170,10 +174,6 @@ public class GroupBlockedViewModel : FAListViewModel, IMvxViewModel<GroupBlocked
 	{
 		return ExecuteProtected(async delegate
 		{
-			if (_cancellationTokenSource.IsCancellationRequested)
-			{
-				_cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
-			}
 			await LoadBlockedMembers();
 		});
 	}
