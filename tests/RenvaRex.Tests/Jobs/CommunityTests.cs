@@ -239,6 +239,37 @@ public class CommunityTests
     }
 
     [Fact(Timeout = 60000)]
+    public async Task TheBlockedTabTakesInAMemberBlockedAfterAProfileWasOpenedFromIt()
+    {
+        const string owned = """{ "id": "g2", "name": "Carp Crew", "visibility": 2, "joinPolicy": 1, "membership": 4, "membersCount": 2 }""";
+        using var app = RunningApp.Start($$"""
+            {
+              "/api/groups/g2": {{owned}},
+              "/api/groups/g2/members/active": [ { "id": "a2", "fullName": "Ann Reel", "membership": 1 } ],
+              "/api/groups/g2/members/admin": [],
+              "/api/groups/g2/members/pending": [],
+              "/api/groups/g2/blocked": [ { "id": "a4", "fullName": "Bob Snag", "membership": 1000 } ]
+            }
+            """);
+        await app.SignInAsync();
+
+        var details = await app.Open<GroupDetailsViewModel, GroupDetailsViewModel.Parameters>(new GroupDetailsViewModel.Parameters { Group = new Group { Id = "g2" } });
+        await details.ShowMembersCommand.ExecuteAsync();
+        var people = Assert.IsType<GroupPeopleViewModel>(app.Screen);
+        var members = (GroupMembersViewModel)people.Pages[0].ViewModel;
+        var blocked = (GroupBlockedViewModel)people.Pages[3].ViewModel;
+        await app.Until(() => Titles(blocked.Items).Contains("Bob Snag"));
+
+        // Bob's profile is opened from the Blocked tab; meanwhile Ann is blocked on the Members tab.
+        await blocked.ItemSelectedCommand.ExecuteAsync(blocked.Items.OfType<FAListDataItem>().First());
+        Assert.IsType<AnglerProfileViewModel>(app.Screen);
+        app.Api.SeedJson("""{ "/api/groups/g2/blocked": [ { "id": "a4", "fullName": "Bob Snag", "membership": 1000 }, { "id": "a2", "fullName": "Ann Reel", "membership": 1000 } ] }""");
+        app.Resolve<MvvmCross.Plugin.Messenger.IMvxMessenger>().Publish(new MemberStateChangedMessage(members, members.Group, new GroupMember { Id = "a2" }, MembershipState.Blocked));
+
+        await app.Until(() => Titles(blocked.Items).Contains("Ann Reel"));
+    }
+
+    [Fact(Timeout = 60000)]
     public async Task AnOwnerEditsAGroupAndTheEditIsPut()
     {
         using var app = RunningApp.Start("""{ "PUT /api/groups": 3 }""");
