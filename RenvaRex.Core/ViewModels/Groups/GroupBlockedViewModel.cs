@@ -123,6 +123,7 @@ public class GroupBlockedViewModel : FAListViewModel, IMvxViewModel<GroupBlocked
 				// flags.
 				fAListDataItem.Action.IsActionExecuted = true;
 				fAListDataItem.Action.IsActionEnabled = false;
+				_cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
 				await _retryable.ExecuteApiAsync(() => _groupsService.UnblockMember(_group.Id, fAListDataItem.Id, _cancellationTokenSource.Token));
 			}
 		}
