@@ -74,10 +74,7 @@ namespace RenvaRex.Core.ViewModels.FishSpecies.Utils
             }
             // The flags are compared with whatever the last GetMostCommonInRegion or Search call
             // stored. A search with different filters therefore forces a refetch here.
-            bool searchParametersChanged = _includeSaltWater != includeSaltWater ||
-                 _includeFreshWater != includeFreshWater ||
-                 _includeBrackishWater != includeBrackishWater ||
-                 _onlyGameFish != onlyGameFish ||
+            bool searchParametersChanged = WaterFiltersChanged(includeSaltWater, includeFreshWater, includeBrackishWater, onlyGameFish) ||
                  _includeFollowStatus != includeFollowStatus ||
                  _bodyOfWaterId != bodyOfWaterId;
 
@@ -167,10 +164,7 @@ namespace RenvaRex.Core.ViewModels.FishSpecies.Utils
             _searchTerm = searchTerm;
             // The filters stored here are the ones GetMostCommonInRegion compares with, so the
             // region list cached under other filters is dropped.
-            if (_includeSaltWater != includeSaltWater ||
-                _includeFreshWater != includeFreshWater ||
-                _includeBrackishWater != includeBrackishWater ||
-                _onlyGameFish != onlyGameFish)
+            if (WaterFiltersChanged(includeSaltWater, includeFreshWater, includeBrackishWater, onlyGameFish))
             {
                 _commonInRegion = null;
             }
@@ -190,6 +184,12 @@ namespace RenvaRex.Core.ViewModels.FishSpecies.Utils
 
             return (result.Result, nextPageToken);
         }
+
+        private bool WaterFiltersChanged(bool includeSaltWater, bool includeFreshWater, bool includeBrackishWater, bool onlyGameFish) =>
+            _includeSaltWater != includeSaltWater ||
+            _includeFreshWater != includeFreshWater ||
+            _includeBrackishWater != includeBrackishWater ||
+            _onlyGameFish != onlyGameFish;
 
         public async Task TryUpdateFollowStatus(string id, bool isFollowing)
         {
