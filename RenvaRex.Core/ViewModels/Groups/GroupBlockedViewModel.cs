@@ -85,6 +85,9 @@ public class GroupBlockedViewModel : FAListViewModel, IMvxViewModel<GroupBlocked
 		try
 		{
 			_cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
+			// Clearing both the list and the token makes the load start again at the first page.
+			_blockedMembersList = null;
+			_paginationToken = null;
 			await LoadBlockedMembers();
 		}
 		catch (Exception ex)
@@ -102,6 +105,8 @@ public class GroupBlockedViewModel : FAListViewModel, IMvxViewModel<GroupBlocked
 			// view model sends itself never trigger a reload.
 			if (message.Sender != this && message.NewMembershipState == MembershipState.Blocked)
 			{
+				_blockedMembersList = null;
+				_paginationToken = null;
 				await LoadBlockedMembers();
 			}
 		}
@@ -148,26 +153,43 @@ public class GroupBlockedViewModel : FAListViewModel, IMvxViewModel<GroupBlocked
 			_cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
 		}
 		var (blockedMembersList, text) = await _groupPeopleDataLoader.GetBlockedMembers(_group.Id, _paginationToken, _cancellationTokenSource.Token);
-		_blockedMembersList = blockedMembersList;
-		_paginationToken = text;
-		// A page that arrives after cancellation is dropped, although the pagination token above
-		// has already moved on.
+		// A page that arrives after cancellation is dropped. The pagination token is left
+		// untouched, so the page can be requested again.
 		if (!_cancellationTokenSource.IsCancellationRequested)
 		{
+			// A null list means this is the first page since a reload, which replaces the rows.
+			// Later pages are appended, so ItemSelected finds members of every loaded page.
+			bool isFirstPage = _blockedMembersList == null;
+			if (isFirstPage)
+			{
+				_blockedMembersList = blockedMembersList;
+			}
+			else
+			{
+				_blockedMembersList.AddRange(blockedMembersList);
+			}
+			_paginationToken = text;
 			// A null or empty token means the server has no further pages.
 			ReachedDataEnd = string.IsNullOrEmpty(_paginationToken);
-			// A null or empty page shows the placeholder and leaves Items unchanged.
+			// No blocked member loaded at all shows the placeholder and leaves Items unchanged.
 			if (_blockedMembersList?.Any() != true)
 			{
 				MessageViewModelComponent.Show("", Strings.GroupMembers_BlockedEmptyMessage, "groups_gray_icon");
 				return;
 			}
 			List<IFAItem> list = new List<IFAItem>();
-			foreach (GroupMember blockedMembers in _blockedMembersList)
+			foreach (GroupMember blockedMembers in blockedMembersList)
 			{
 				list.Add(_listItemBuilder.BuildDataItem(blockedMembers, UnblockCommand));
 			}
-			await Items.SwitchToAsync(new List<IFAItem>(list), _cancellationTokenSource.Token);
+			if (isFirstPage)
+			{
+				await Items.SwitchToAsync(new List<IFAItem>(list), _cancellationTokenSource.Token);
+			}
+			else
+			{
+				await Items.AddRangeAsync(list, _cancellationTokenSource.Token);
+			}
 		}
 	}
 

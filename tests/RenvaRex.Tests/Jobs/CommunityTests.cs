@@ -270,6 +270,41 @@ public class CommunityTests
     }
 
     [Fact(Timeout = 60000)]
+    public async Task TheBlockedTabReloadsFromItsFirstPageAndAppendsLaterPages()
+    {
+        const string owned = """{ "id": "g2", "name": "Carp Crew", "visibility": 2, "joinPolicy": 1, "membership": 4, "membersCount": 2 }""";
+        using var app = RunningApp.Start($$"""
+            {
+              "/api/groups/g2": {{owned}},
+              "/api/groups/g2/members/active": [ { "id": "a2", "fullName": "Ann Reel", "membership": 1 } ],
+              "/api/groups/g2/members/admin": [],
+              "/api/groups/g2/members/pending": [],
+              "/api/groups/g2/blocked": { "$headers": { "X-Pagination-Token": "p2" }, "$body": [ { "id": "a4", "fullName": "Bob Snag", "membership": 1000 } ] },
+              "/api/groups/g2/blocked [X-Pagination-Token=p2]": [ { "id": "a5", "fullName": "Cat Hook", "membership": 1000 } ]
+            }
+            """);
+        await app.SignInAsync();
+
+        var details = await app.Open<GroupDetailsViewModel, GroupDetailsViewModel.Parameters>(new GroupDetailsViewModel.Parameters { Group = new Group { Id = "g2" } });
+        await details.ShowMembersCommand.ExecuteAsync();
+        var people = Assert.IsType<GroupPeopleViewModel>(app.Screen);
+        var members = (GroupMembersViewModel)people.Pages[0].ViewModel;
+        var blocked = (GroupBlockedViewModel)people.Pages[3].ViewModel;
+        await app.Until(() => Titles(blocked.Items).Contains("Bob Snag"));
+
+        // Ann is blocked on the Members tab while only the first page is shown.
+        app.Api.SeedJson("""{ "/api/groups/g2/blocked": { "$headers": { "X-Pagination-Token": "p2" }, "$body": [ { "id": "a2", "fullName": "Ann Reel", "membership": 1000 }, { "id": "a4", "fullName": "Bob Snag", "membership": 1000 } ] } }""");
+        app.Resolve<MvvmCross.Plugin.Messenger.IMvxMessenger>().Publish(new MemberStateChangedMessage(members, members.Group, new GroupMember { Id = "a2" }, MembershipState.Blocked));
+        await app.Until(() => Titles(blocked.Items).Contains("Ann Reel"));
+
+        // Scrolling to the end appends the next page; a member of the first page still opens.
+        await blocked.RequestMoreDataCommand.ExecuteAsync();
+        Assert.Equal(new[] { "Ann Reel", "Bob Snag", "Cat Hook" }, Titles(blocked.Items));
+        await blocked.ItemSelectedCommand.ExecuteAsync(blocked.Items.OfType<FAListDataItem>().First(i => i.Id == "a4"));
+        Assert.IsType<AnglerProfileViewModel>(app.Screen);
+    }
+
+    [Fact(Timeout = 60000)]
     public async Task AnOwnerEditsAGroupAndTheEditIsPut()
     {
         using var app = RunningApp.Start("""{ "PUT /api/groups": 3 }""");
