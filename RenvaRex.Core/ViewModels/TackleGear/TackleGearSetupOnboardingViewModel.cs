@@ -28,7 +28,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
         }
 
         public override string RemoteMainImage3_4 => "onboarding_tackle_setup_3_4";
-        public override string RemoteMainImage9_16 => "onboarding_tackle_setup_6_19";
+        public override string RemoteMainImage9_16 => "onboarding_tackle_setup_9_16";
 
         public override string Title => Strings.CreateAGearSetup;
         public override string Description => Strings.TackleGearSetupOnboardingDescription;
