@@ -117,7 +117,7 @@ namespace RenvaRex.Core.ViewModels.MyProfile
             if (viewFinishing && CloseCompletionSource != null && !CloseCompletionSource.Task.IsCompleted && !CloseCompletionSource.Task.IsFaulted)
             {
                 // set the complete with the data result (or use SetCanceled())
-                CloseCompletionSource?.TrySetResult(_isDirty);
+                CloseCompletionSource?.TrySetResult(new BooleanResult(_isDirty));
             }
 
             base.ViewDestroy(viewFinishing);
