@@ -47,28 +47,27 @@ public static partial class ListChangerCore
 
             // Each removal runs on a fresh copy of the original list, so its indices are in terms
             // of the list before any queued change. Earlier removals are not reflected in the
-            // copy.
+            // copy, so each result is shifted down past the results collected before it that lie
+            // before it; the results of one operation already follow one another.
             IReadOnlyList<OperationResult> result = operation.Action(list.ToList(), true);
+            foreach (OperationResult operationResult in result)
+            {
+                foreach (OperationResult done in resultsList)
+                {
+                    if (done.StartIndex < operationResult.StartIndex)
+                    {
+                        operationResult.OffsetBy(-done.Count);
+                    }
+                }
+            }
 
             resultsList.AddRange(result);
         }
         
         // remapping so that non Remove operations work,
         List<OperationRemaper> remapers = new();
-        // Each removal result is shifted by the remapers collected from the results before it.
         foreach (OperationResult operationResult in resultsList)
         {
-            foreach (OperationRemaper remaper in remapers)
-            {
-                if (remaper.StartIndex < operationResult.StartIndex)
-                {
-                    // Passing the remaper to its own MultiplierFor always compares within one
-                    // group, giving 1 for Add and Remove and 0 otherwise. Example: a remaper at 2
-                    // with count 1 moves a result at 5 to 6.
-                    operationResult.OffsetBy(remaper.Count * remaper.MultiplierFor(remaper));
-                }
-            }
-			
             foreach (OperationRemaper p in operationResult.GetRemapers())
 			{
                 if (remapers.Count > 0)
@@ -109,9 +108,12 @@ public static partial class ListChangerCore
                 resultsList.Add(operationResult);
                 foreach (OperationRemaper remaper in remapers)
                 {
-                    // Every remaper applies here regardless of position, unlike the removal pass,
-                    // which only shifts results after the remaper.
-                    operationResult.OffsetBy(remaper.Count * remaper.MultiplierFor(remaper));
+                    // Each removal that lies before the result, in the order they are done, moves
+                    // it down by its count.
+                    if (remaper.StartIndex < operationResult.StartIndex)
+                    {
+                        operationResult.OffsetBy(-remaper.Count);
+                    }
                 }
             }
         }

@@ -97,6 +97,23 @@ public class ListBatchTests
         Assert.Empty(recorder.Events);
     }
 
+    [Fact]
+    public async Task Changer_over_a_list_removes_every_queued_item_and_tells_a_change_at_the_place_the_item_moved_to()
+    {
+        var list = new FAObservableCollection<string>(["a", "x", "b", "x", "c", "d"]);
+        var recorder = new BatchRecorder<string>(list);
+
+        var changes = new ListChanger<string>(list);
+        changes.Remove(ListPosition<string>.ItemPos("d"));
+        changes.RemoveAll(ListPosition<string>.ItemPos("x"));
+        changes.ItemReplaced(ListPosition<string>.ItemPos("c"));
+        await changes.ApplyAsync(CancellationToken.None);
+
+        Assert.Equal(["a", "b", "c"], list);
+        Assert.Equal(list, recorder.Replayed);
+        Assert.Contains("Replace", recorder.Events);
+    }
+
     /// <summary>A list row with an id; rows with the same id are the same row.</summary>
     public sealed class Row(string id, string text) : IId, IListItemEqual
     {
