@@ -20,26 +20,44 @@ public class UserProfileBackdoorHelper
 
     public string RemoveProfilePhoto()
     {
-        // The calls below return without awaiting anything, and a fresh token never requests
-        // cancellation.
-        userService.DeleteProfileImage(new System.Threading.CancellationToken());
+        // The back doors are called synchronously by name, so each waits for the deletion, off
+        // the calling thread, and reports "False" when the API answers an error.
+        try
+        {
+            Task.Run(() => userService.DeleteProfileImage(new System.Threading.CancellationToken())).GetAwaiter().GetResult();
+        }
+        catch (ApiServiceException)
+        {
+            return false.ToString();
+        }
 
-        // Reports "True" whether or not the deletion has finished or succeeded.
         return true.ToString();
     }
 
     public string RemoveCoverPhoto()
     {
-        this.userService.DeleteCoverImage(new CancellationToken());
+        try
+        {
+            Task.Run(() => this.userService.DeleteCoverImage(new CancellationToken())).GetAwaiter().GetResult();
+        }
+        catch (ApiServiceException)
+        {
+            return false.ToString();
+        }
 
         return true.ToString();
     }
 
     public string RemoveGearItem(string id)
     {
-        this.gearService.RemoveItemFromMyTackleBox(id, new CancellationToken());
-        
-        return true.ToString();
+        try
+        {
+            return Task.Run(() => this.gearService.RemoveItemFromMyTackleBox(id, new CancellationToken())).GetAwaiter().GetResult().ToString();
+        }
+        catch (ApiServiceException)
+        {
+            return false.ToString();
+        }
     }
 
     public string RemoveBrand(string brandId)

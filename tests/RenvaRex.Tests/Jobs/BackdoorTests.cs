@@ -65,6 +65,21 @@ public class BackdoorTests
         await app.Until(() => app.Api.Requests.Contains($"DELETE /api/users/u1/brands/{(int)BrandType.Gear}/b1"));
     }
 
+    [Fact]
+    public async Task TheProfileRemovalBackDoorsReportADeletionTheApiRefusesAsFailed()
+    {
+        using var app = RunningApp.Start("""
+            { "DELETE /api/account/profile/image": { "$status": 500, "$body": {} },
+              "DELETE /api/account/profile/cover": { "$status": 500, "$body": {} },
+              "POST /api/v1/tackleGear/remove": { "$status": 500, "$body": {} } }
+            """);
+        await app.SignInAsync();
+
+        Assert.Equal("False", Invoke("RemoveProfilePhoto"));
+        Assert.Equal("False", Invoke("RemoveCoverPhoto"));
+        Assert.Equal("False", Invoke("RemoveGearItem", "t1"));
+    }
+
     /// <summary>Calls a back door of the running application by its exported name, as a UI test does.</summary>
     private static string Invoke(string name, params object[] args)
         => (string)MvxAndroidApplication.Instance.GetType().GetMethods()
