@@ -284,6 +284,8 @@ namespace RenvaRex.Core.ViewModels.FishSpecies
             }
             catch (System.Exception e)
             {
+                // A failed photo queueing skips the HideLoading above.
+                LoadingService.HideLoading();
                 Log.Exception(e);
             }
         }
