@@ -63,8 +63,6 @@ public class UserProfileBackdoorHelper
     public string RemoveBrand(string brandId)
     {
         // The brand is always removed as a Gear brand.
-        this.userService.RemoveAsync(this.preferences.UserId, brandId, RenvaRex.Core.Models.Brands.BrandType.Gear);
-
-        return true.ToString();
+        return Task.Run(() => this.userService.RemoveAsync(this.preferences.UserId, brandId, RenvaRex.Core.Models.Brands.BrandType.Gear)).GetAwaiter().GetResult().ToString();
     }
 }

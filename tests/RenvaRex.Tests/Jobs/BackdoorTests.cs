@@ -57,7 +57,7 @@ public class BackdoorTests
     [Fact]
     public async Task TheRemoveBrandBackDoorRemovesAGearBrandOfTheSignedInAngler()
     {
-        using var app = RunningApp.Start();
+        using var app = RunningApp.Start($$"""{ "DELETE /api/users/u1/brands/{{(int)BrandType.Gear}}/b1": {} }""");
         await app.SignInAsync();
 
         Assert.Equal("True", Invoke("RemoveBrand", "b1"));
