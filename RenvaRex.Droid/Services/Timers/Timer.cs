@@ -50,9 +50,13 @@ namespace RenvaRex.Droid.Services.Timers
         private async void _timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             // A single-shot timer is stopped before the handlers run, so a handler may call Start
-            // again without being disposed afterwards.
+            // again without being disposed afterwards; its action gets a new token, which a later
+            // Stop or Start cancels.
             if (_timerMode == TimerModes.OneShot)
+            {
                 Stop();
+                _tokenSource = new CancellationTokenSource();
+            }
 
             if (_runOnMainThread)
             {
@@ -79,11 +83,11 @@ namespace RenvaRex.Droid.Services.Timers
         {
             lock (this)
             {
+                // Cancelling signals any ElapsedAction still running that this run has ended.
+                _tokenSource.Cancel();
+
                 if (_timer != null)
                 {
-                    // Cancelling signals any ElapsedAction still running that this run has ended.
-                    _tokenSource.Cancel();
-
                     _timer.Elapsed -= _timer_Elapsed;
                     _timer.Stop();
                     _timer.Dispose();

@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Content;
 using RenvaRex.Core.Services;
+using RenvaRex.Core.Services.Timers;
 using RenvaRex.Core.Utilities.DeepLinking;
 using RenvaRex.Core.ViewModels.AccountVerification;
 using RenvaRex.Core.ViewModels.Anglers;
@@ -104,6 +105,30 @@ public class ServicesTests
         await app.Open<VerifyAccountCodeViewModel, VerifyAccountCodeViewModel.Parameters>(new VerifyAccountCodeViewModel.Parameters { PhoneNumber = "+15550100" });
 
         Assert.False(navigator.ShouldHandle("renvarex://map"));
+    }
+
+    /// <summary>
+    /// The action of a one-shot timer gets a token that is not yet cancelled; stopping the timer
+    /// later cancels it.
+    /// </summary>
+    [Fact]
+    public async Task A_one_shot_timers_action_runs_with_a_live_token_that_a_later_stop_cancels()
+    {
+        using var app = RunningApp.Start();
+        var timer = app.Resolve<ITimerFactory>().Create(TimeSpan.FromMilliseconds(20), TimerModes.OneShot);
+        var received = new TaskCompletionSource<CancellationToken>();
+        timer.ElapsedAction = token =>
+        {
+            received.TrySetResult(token);
+            return Task.CompletedTask;
+        };
+
+        timer.Start();
+        var actionToken = await received.Task.WaitAsync(TimeSpan.FromSeconds(5));
+
+        Assert.False(actionToken.IsCancellationRequested);
+        timer.Stop();
+        Assert.True(actionToken.IsCancellationRequested);
     }
 
     private static async Task WaitFor(Func<bool> condition)
