@@ -318,7 +318,8 @@ public class FAMapViewWrapper : IMvxBindingContextOwner, IDisposable
     }
 
     /// <summary>
-    /// Turning following on needs a non-null Heading, because its value is read directly here.
+    /// Turning following on before any heading has arrived leaves the bearing until the first
+    /// Heading sets it.
     /// </summary>
     public bool ShouldFollowHeading
     {
@@ -332,7 +333,8 @@ public class FAMapViewWrapper : IMvxBindingContextOwner, IDisposable
                 // The map itself now rotates, so the marker's own rotation is reset to keep it
                 // from being turned twice.
                 _faMapView.MyLocationMarker.Rotation = 0;
-                _faMapView.SetMapBearing((float)_heading!.Value);
+                if (_heading != null)
+                    _faMapView.SetMapBearing((float)_heading.Value);
             }
         }
     }
