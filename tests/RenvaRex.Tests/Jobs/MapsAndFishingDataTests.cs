@@ -107,6 +107,21 @@ public class MapsAndFishingDataTests
         Assert.False(lightning.IsSelected);
         Assert.Equal(new[] { WeatherLayerType.Radar }, map.MapDataSettings.WeatherLayers);
     }
+
+    /// <summary>
+    /// The left bar's search and layers buttons keep the groups their behaviours make, which are
+    /// equal (same section and flag, both Ids generated), so a set of the bar's groups holds one.
+    /// </summary>
+    [Fact]
+    public async Task TheMapsLeftBarButtonsMakeOneGroup()
+    {
+        using var app = RunningApp.Start(MapSeed);
+        var map = await OpenMapAsync(app);
+        var toolbars = map.QuickActionsViewModelComponent;
+        await app.Until(() => toolbars.LeftToolbarItems != null);
+
+        Assert.Single(toolbars.LeftToolbarItems.Select(i => i.Behaviour.Group).ToHashSet());
+    }
 }
 
 public class MapModesTests

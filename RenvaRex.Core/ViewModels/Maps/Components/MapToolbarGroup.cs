@@ -24,19 +24,12 @@ public class MapToolbarGroup
     public bool IsCollapsableAndExpadable { get; set; }
 
     /// <summary>
-    /// Hashes only the Id, so groups that are equal through both having generated Ids can still
-    /// hash differently.
+    /// Hashes only the collapse flag and the section, as groups equal through both having
+    /// generated Ids differ in Id.
     /// </summary>
     public override int GetHashCode()
     {
-        if (Id == null)
-        {
-            return (IsCollapsableAndExpadable.GetHashCode() + Section?.GetHashCode()) ?? 0;
-        }
-        else
-        {
-            return Id.GetHashCode();
-        }
+        return (IsCollapsableAndExpadable.GetHashCode() + Section?.GetHashCode()) ?? 0;
     }
 
     public override bool Equals(object obj)
