@@ -116,7 +116,7 @@ namespace RenvaRex.Droid.Views.Registration
                 _passwordText.Focus();
             }
 
-            var headerView = FindViewById<RegistrationHeaderView>(Resource.Id.viewRegistrationHeader);
+            var headerView = FindViewById<RegistrationHeaderView>(Resource.Id.registrationHeader);
             var nextButton = FindViewById<MainButton>(Resource.Id.nextButton);
             _passwordConditionNumber = FindViewById<TextView>(Resource.Id.passwordConditionNumber);
             _passwordConditionAlphabetic = FindViewById<TextView>(Resource.Id.passwordConditionAlphabetic);
