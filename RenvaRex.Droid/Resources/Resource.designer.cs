@@ -268,7 +268,6 @@ namespace _Microsoft.Android.Resource.Designer
             public const int verify_account_title = 0x7f0800a8;
             public const int videoIndicatorView = 0x7f08003e;
             public const int viewPager = 0x7f080040;
-            public const int viewRegistrationHeader = 0x7f080056;
             public const int view_regionRadioLocation_img_map_type = 0x7f080094;
             public const int view_regionRadioLocation_mapRegionView = 0x7f080092;
             public const int view_regionRadioLocation_mapView = 0x7f080093;

@@ -58,7 +58,7 @@ namespace RenvaRex.Droid.Views.Registration
                 _emailText.Focus();
             }
 
-            var headerView = FindViewById<RegistrationHeaderView>(Resource.Id.viewRegistrationHeader);
+            var headerView = FindViewById<RegistrationHeaderView>(Resource.Id.registrationHeader);
             _nextButton = FindViewById<MainButton>(Resource.Id.nextButton);
 
             Window.SetSoftInputMode(SoftInput.AdjustResize);

@@ -15,6 +15,7 @@ using RenvaRex.Core.ViewModels.Entry;
 using RenvaRex.Core.ViewModels.Home;
 using RenvaRex.Core.ViewModels.Login;
 using RenvaRex.Core.ViewModels.Registration;
+using RenvaRex.Droid.Views.Registration.Controls;
 
 namespace RenvaRex.Tests.Jobs;
 
@@ -151,6 +152,28 @@ public class AccountTests
         Assert.Contains("new.angler", registered);
         Assert.Contains("fish123", registered);
         Assert.Contains("Ann", registered);
+    }
+
+    [Fact]
+    public async Task ThePasswordAndEmailStepsHeadersShowTheirStepAndGoBack()
+    {
+        using var app = RunningApp.Start("""{"/api/account/username-availability?username=new.angler": true}""");
+        var username = await app.Open<RegistrationUsernameViewModel, RegistrationModel>(new());
+        username.Username = "new.angler";
+        await username.NextCommand.ExecuteAsync();
+        var password = (RegistrationPasswordViewModel)app.Screen;
+        password.Password = "fish123";
+        await password.NextCommand.ExecuteAsync();
+        Assert.IsType<RegistrationEmailViewModel>(app.Screen);
+
+        var emailHeader = Android.App.ActivityHost.Top.FindViewById<RegistrationHeaderView>(RenvaRex.Droid.Resource.Id.registrationHeader);
+        Assert.Equal(4, emailHeader.StepNumber);
+        emailHeader.Back.PerformClick();
+        await app.Until(() => app.Screen == password);
+        var passwordHeader = Android.App.ActivityHost.Top.FindViewById<RegistrationHeaderView>(RenvaRex.Droid.Resource.Id.registrationHeader);
+        Assert.Equal(3, passwordHeader.StepNumber);
+        passwordHeader.Back.PerformClick();
+        await app.Until(() => app.Screen == username);
     }
 
     [Fact]
