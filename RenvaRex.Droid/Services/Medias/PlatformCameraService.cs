@@ -45,9 +45,13 @@ namespace RenvaRex.Droid.Services.Medias
 			intent.PutExtra(MediaStore.ExtraOutput, uri);
 
 			var result = await PlatformActivtyLauncher.StartActivityForResult(intent);
-			// Cancelled or failed captures return null.
+			// Cancelled or failed captures return null, after removing the entry they left empty.
 			if (result.Item1 != Result.Ok)
+			{
+				if (uri != null)
+					Application.Context.ContentResolver!.Delete(uri, null, null);
 				return null;
+			}
 
 			return MediaStoreReader.GetMedia(MediaTypes.Photo, uri);
 		}

@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android (no Android workload here): Android.Content.ContentResolver. Only the media provider's images are here (Android.Provider.MediaProvider, a folder that a run names): other queries find no rows (an empty cursor), inserts are refused (null) and updates change no row, and file:// uris and the images' content uris open (as real files).
+// Stand-in for Mono.Android (no Android workload here): Android.Content.ContentResolver. Only the media provider's images are here (Android.Provider.MediaProvider, a folder that a run names): other queries find no rows (an empty cursor), inserts are refused (null), and updates and deletes change no row, and file:// uris and the images' content uris open (as real files).
 using Android.Database;
 using Android.OS;
 using Android.Provider;
@@ -17,6 +17,9 @@ public class ContentResolver : Java.Lang.Object
 
     /// <summary>No provider holds rows that can be changed here, so no row is updated.</summary>
     public int Update(Android.Net.Uri uri, ContentValues values, string where, string[] selectionArgs) => 0;
+
+    /// <summary>No provider holds rows that can be deleted here, so no row is deleted.</summary>
+    public int Delete(Android.Net.Uri url, string where, string[] selectionArgs) => 0;
 
     /// <summary>The MIME type of a content uri; no provider knows it here.</summary>
     public string GetType(Android.Net.Uri url) => null;
