@@ -24,12 +24,19 @@ public class MapToolbarGroup
     public bool IsCollapsableAndExpadable { get; set; }
 
     /// <summary>
-    /// Hashes only the collapse flag and the section, as groups equal through both having
-    /// generated Ids differ in Id.
+    /// Hashes only the Id, except for a generated Id: groups that are equal through both having
+    /// generated Ids hash by their flag and section alike.
     /// </summary>
     public override int GetHashCode()
     {
-        return (IsCollapsableAndExpadable.GetHashCode() + Section?.GetHashCode()) ?? 0;
+        if (Id == null || _isRandom)
+        {
+            return (IsCollapsableAndExpadable.GetHashCode() + Section?.GetHashCode()) ?? 0;
+        }
+        else
+        {
+            return Id.GetHashCode();
+        }
     }
 
     public override bool Equals(object obj)
