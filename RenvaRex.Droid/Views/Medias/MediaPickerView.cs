@@ -221,6 +221,12 @@ namespace RenvaRex.Droid.Views.Medias
                     RenvaRexLogger.Instance.Exception(exception);
                 }
 
+                // A cancelled or failed photo capture leaves the entry inserted for it empty.
+                if (requestCode == REQUEST_TAKE_PHOTO && _newMediaFileContentUri != null)
+                {
+                    Activity.ContentResolver.Delete(_newMediaFileContentUri, null, null);
+                }
+
                 return;
             }
 
@@ -712,7 +718,7 @@ namespace RenvaRex.Droid.Views.Medias
                     : MediaStore.Video.Media.ExternalContentUri;
 
             // This inserts an empty row into the media store and returns its Uri. If the capture
-            // is cancelled, the row is not removed here.
+            // is cancelled, OnActivityResult removes the row.
             return resolver.Insert(content, values);
         }
 
