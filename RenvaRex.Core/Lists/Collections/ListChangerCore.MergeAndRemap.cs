@@ -135,7 +135,10 @@ public static partial class ListChangerCore
 
             if (hasMerged)
             {
-                previous!.Count += operation!.Count;
+                // Two replaces or refreshes of the same rows tell those rows once; the others add up.
+                previous!.Count = previous.Type is OperationType.Replace or OperationType.Refresh && previous.StartIndex == operation!.StartIndex
+                    ? Math.Max(previous.Count, operation.Count)
+                    : previous.Count + operation!.Count;
                 operation.Count = 0;
             }
             else if (hasReverseMerged)

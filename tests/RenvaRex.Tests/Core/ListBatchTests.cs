@@ -114,6 +114,20 @@ public class ListBatchTests
         Assert.Contains("Replace", recorder.Events);
     }
 
+    [Fact]
+    public async Task A_row_told_changed_twice_in_one_batch_is_told_once_and_no_other_row_with_it()
+    {
+        var list = new FAObservableCollection<string>(["a", "b"]);
+        var recorder = new BatchRecorder<string>(list);
+
+        var changes = list.BatchUpdate();
+        changes.ItemReplaced(ListPosition<string>.ItemPos("b"));
+        changes.ItemReplaced(ListPosition<string>.ItemPos("b"));
+        await changes.ApplyAsync(CancellationToken.None);
+
+        Assert.Equal(["Start", "Replace", "End"], recorder.Events);
+    }
+
     /// <summary>A list row with an id; rows with the same id are the same row.</summary>
     public sealed class Row(string id, string text) : IId, IListItemEqual
     {
