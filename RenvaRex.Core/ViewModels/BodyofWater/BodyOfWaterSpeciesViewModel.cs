@@ -140,18 +140,21 @@ namespace RenvaRex.Core.ViewModels.BodyofWater
         /// </summary>
         private async Task LoadDataAsync()
         {
+            // The load keeps the token it started with, so a reload that replaces the source while
+            // this page is in flight still drops it.
+            var cancellationToken = _cancellationTokenSource.Token;
             var response = await _bodyOfWaterService.GetFishSpeciesForBodyOfWaterAsync(_bodyOfWaterId, 50,
-                _paginationToken, _cancellationTokenSource.Token);
+                _paginationToken, cancellationToken);
             var fishSpecies = response.items;
-            // The token is stored before the cancellation check, so a cancelled fetch still moves
-            // the page position forward.
-            _paginationToken = response.pagination;
 
-            if (_cancellationTokenSource.IsCancellationRequested)
+            if (cancellationToken.IsCancellationRequested)
             {
                 return;
             }
 
+            // Stored after the cancellation check, so a dropped page leaves the page position as it
+            // was.
+            _paginationToken = response.pagination;
             ReachedDataEnd = string.IsNullOrEmpty(_paginationToken);
             // The first page creates the cache; later pages append, so _species holds every loaded
             // species.
@@ -182,7 +185,7 @@ namespace RenvaRex.Core.ViewModels.BodyofWater
                     // the next RequestMoreData; the predicate replaces the previous one.
                     items.Add(new FAListPlaceholderItem());
                 }
-                await Items.AddRangeAsync(items, _cancellationTokenSource.Token, i =>
+                await Items.AddRangeAsync(items, cancellationToken, i =>
                 {
                     return i is FAListPlaceholderItem;
                 });
@@ -258,9 +261,10 @@ namespace RenvaRex.Core.ViewModels.BodyofWater
         protected virtual async Task ReloadDataAsync()
         {
             ShouldShowActionView = false;
-            // _species is not cleared here, so after a reload it still holds the earlier entries
-            // and newly loaded ones are appended.
+            // The cache restarts with the first page, so the empty state reflects the reloaded list.
+            _species?.Clear();
             _paginationToken = null;
+            _cancellationTokenSource?.Cancel();
             _cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
             await Items.SwitchToAsync(new List<IFAItem> { new FAListPlaceholderItem() }, _cancellationTokenSource.Token);
             await LoadDataAsync();

@@ -421,6 +421,33 @@ public class FishSpeciesAndWatersTests
     }
 
     [Fact]
+    public async Task RefreshingAWatersSpeciesDropsTheNextPageInFlightAndShowsTheEmptyStateOnceTheWaterHasNone()
+    {
+        using var app = RunningApp.Start(Seed);
+        app.Api.SeedJson("""
+            {
+              "/api/v1/bodyofwater/bow1/fishspecies": { "status": 0, "token": "s2", "result": [ { "id": "pike", "title": "Pike" } ] },
+              "/api/v1/bodyofwater/bow1/fishspecies?token=s2&numberOfItems=50": { "status": 0, "result": [ { "id": "perch", "title": "Perch" } ] }
+            }
+            """);
+        await app.SignInAsync();
+        var species = await app.Open<RenvaRex.Core.ViewModels.BodyofWater.BodyOfWaterSpeciesViewModel, RenvaRex.Core.ViewModels.BodyofWater.BodyOfWaterSpeciesViewModel.Parameters>(new("bow1", "Mjosa"));
+        Assert.Equal("pike", (await FirstItemAsync(species.Items)).Id);
+
+        // A pull to refresh while the second page is still loading lists the first page alone.
+        var nextPage = species.RequestMoreDataCommand.ExecuteAsync();
+        await species.RefreshCommand.ExecuteAsync();
+        await nextPage;
+        Assert.Equal(["pike"], species.Items.OfType<FAListDataItem>().Select(i => i.Id));
+
+        // Once the water has no species left, a refresh shows the empty state.
+        app.Api.SeedJson("""{ "/api/v1/bodyofwater/bow1/fishspecies": { "status": 0, "result": [] } }""");
+        await species.RefreshCommand.ExecuteAsync();
+        Assert.True(species.ShouldShowActionView);
+        Assert.Equal(RenvaRex.Core.Resources.Strings.NoSpecies, species.MessageTitle);
+    }
+
+    [Fact]
     public async Task FishSpeciesSelectorReturnsThePickedSpecies()
     {
         using var app = RunningApp.Start(Seed);
