@@ -133,15 +133,13 @@ public abstract class InteractionsListViewModel : FAListViewModel, IMvxViewModel
 		var tmpList = result.items;
 		var tmpPaginationToken = result.paginationToken;
 
-		// The token is stored before the cancellation check, so it advances even when this page is
-		// then dropped.
-		_paginationToken = tmpPaginationToken;
-
 		if (_cancellationTokenSource.IsCancellationRequested)
 		{
 			return;
 		}
 
+		// The token is stored after the cancellation check, so a dropped page is requested again.
+		_paginationToken = tmpPaginationToken;
 		ReachedDataEnd = string.IsNullOrEmpty(_paginationToken);
 
 		if (_anglers is null)
