@@ -50,15 +50,14 @@ namespace RenvaRex.Core.ViewModels.Brands.Components
 
             var (searchResult, paginationToken) = await _brandsService.SearchAsync(_args.SearchTerm, _args.BrandType, _viewModel.EntityId, _viewModel.EntityType, _coreServices.Preferences.UserId, _paginationToken, PageSize, cancellationToken);
 
-            // The token is kept even when the request was cancelled; only that page's results are
-            // discarded.
-            _paginationToken = paginationToken;
-
             if (cancellationToken.IsCancellationRequested)
             {
                 return;
             }
 
+            // Stored only when the request was not cancelled, so a discarded page is not skipped and
+            // a newer search does not continue from this one's token.
+            _paginationToken = paginationToken;
             _viewModel.DataManager.AddPage(searchResult);            
         }
 
