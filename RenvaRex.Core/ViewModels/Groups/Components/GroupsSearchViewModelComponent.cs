@@ -48,13 +48,15 @@ public class GroupsSearchViewModelComponent : SearchViewModelComponent<GroupsVie
         }
 
         var (result, paginationToken) = await _groupsListDataLoader.Search(_args.SearchTerm, null, _paginationToken, cancellationToken);
-        _paginationToken = paginationToken;
 
         if (cancellationToken.IsCancellationRequested)
         {
             return;
         }
 
+        // Stored after the cancellation check, so a cancelled page neither skips results nor hands
+        // its token to a newer search.
+        _paginationToken = paginationToken;
         _lastPage = result?.Items ?? new List<GroupSearchModel>();
         _searchResult.AddRange(_lastPage);
     }
