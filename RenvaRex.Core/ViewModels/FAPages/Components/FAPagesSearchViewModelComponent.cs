@@ -47,13 +47,15 @@ public class FAPagesSearchViewModelComponent : SearchViewModelComponent<FAPagesV
         }
 
         var (result, paginationToken) = await _faPagesService.Search(_args.SearchTerm, null, _paginationToken, cancellationToken);
-        _paginationToken = paginationToken;
 
         if (cancellationToken.IsCancellationRequested)
         {
             return;
         }
 
+        // Stored after the cancellation check, so a cancelled page neither skips results nor hands
+        // its token to a newer search.
+        _paginationToken = paginationToken;
         _lastPage = result?.Items ?? new List<FAPageSearchModel>();
         _searchResult.AddRange(_lastPage);
     }
