@@ -195,16 +195,18 @@ public class AnglerProfileFollowersViewModel : FAListViewModel, IMvxViewModel<An
     async Task LoadDataAsync()
     {
         // The first request sends a null pagination token. Each response returns the token for the
-        // next page.
-        var result = await _anglersService.GetUserFollowerAnglersAsync(_anglerProfile.Id, 50, _paginationToken, _cancellationTokenSource.Token);
+        // next page. The load keeps the token it started with, so a reload that replaces the source
+        // while this page is in flight still drops it.
+        var cancellationToken = _cancellationTokenSource.Token;
+        var result = await _anglersService.GetUserFollowerAnglersAsync(_anglerProfile.Id, 50, _paginationToken, cancellationToken);
 
         var anglers = result.Item1;
         var paginationToken = result.Item2;
-        _paginationToken = paginationToken;
 
-        if (_cancellationTokenSource.IsCancellationRequested)
+        if (cancellationToken.IsCancellationRequested)
             return;
 
+        _paginationToken = paginationToken;
         // An empty or null token means the last page was reached, so no trailing placeholder is
         // added and no more pages are requested.
         ReachedDataEnd = string.IsNullOrEmpty(_paginationToken);
@@ -227,7 +229,7 @@ public class AnglerProfileFollowersViewModel : FAListViewModel, IMvxViewModel<An
             if (!ReachedDataEnd)
                 items.Add(new FAListPlaceholderItem());
 
-            await Items.AddRangeAsync(items, _cancellationTokenSource.Token,
+            await Items.AddRangeAsync(items, cancellationToken,
                 i => i is FAListPlaceholderItem);
         }
         else
@@ -381,9 +383,12 @@ public class AnglerProfileFollowersViewModel : FAListViewModel, IMvxViewModel<An
     protected virtual async Task ReloadDataAsync()
     {
         ShouldShowActionView = false;
-        // Clearing the token makes the next load fetch the first page again.
+        // Clearing the token and the loaded followers makes the next load fetch the first page
+        // again, and cancelling the old source drops a page still in flight.
         _paginationToken = null;
+        _anglers?.Clear();
 
+        _cancellationTokenSource?.Cancel();
         _cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
         await Items.SwitchToAsync(new List<IFAItem> { new FAListPlaceholderItem() }, _cancellationTokenSource.Token);
         await LoadDataAsync();

@@ -79,6 +79,33 @@ public class CommunityTests
     }
 
     [Fact(Timeout = 60000)]
+    public async Task RefreshingAnAnglersFollowersDropsTheNextPageInFlightAndShowsTheEmptyStateOnceTheyHaveNone()
+    {
+        using var app = RunningApp.Start("""
+            {
+              "/api/anglers/a2/followers": { "$headers": { "X-Pagination-Token": "f2" }, "$body": [ { "id": "a3", "fullName": "Sam Cast" } ] },
+              "/api/anglers/a2/followers [X-Pagination-Token=f2]": [ { "id": "a4", "fullName": "Kim Hook" } ]
+            }
+            """);
+        await app.SignInAsync();
+        var followers = await app.Open<AnglerProfileFollowersViewModel, AnglerProfileFollowersViewModel.Parameters>(
+            new AnglerProfileFollowersViewModel.Parameters { AnglerProfile = new AnglerDetailModel { Id = "a2", FirstName = "Ann" } });
+        await app.Until(() => followers.Items.OfType<FAListDataItem>().Any());
+
+        // A pull to refresh while the second page is still loading lists the first page alone.
+        var nextPage = followers.RequestMoreDataCommand.ExecuteAsync();
+        await followers.RefreshCommand.ExecuteAsync();
+        await nextPage;
+        Assert.Equal(["a3"], followers.Items.OfType<FAListDataItem>().Select(i => i.Id));
+
+        // Once the angler has no followers left, a refresh shows the empty state.
+        app.Api.SeedJson("""{ "/api/anglers/a2/followers": [] }""");
+        await followers.RefreshCommand.ExecuteAsync();
+        Assert.True(followers.ShouldShowActionView);
+        Assert.Equal(Strings.Followers_EmptyTitle, followers.MessageTitle);
+    }
+
+    [Fact(Timeout = 60000)]
     public async Task FindAnglersSuggestsAnglersAndSearchesThem()
     {
         using var app = RunningApp.Start("""
