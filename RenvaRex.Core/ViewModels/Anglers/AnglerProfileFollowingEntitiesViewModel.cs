@@ -211,13 +211,16 @@ public class AnglerProfileFollowingEntitiesViewModel : FAListSearchViewModel<Fol
 
     protected override async Task LoadDataAsync()
     {
-        var (followingEntities, paginationToken) = await _anglersService.GetUserFollowingAsync(EntityType, _anglerProfile.Id, SearchTerm,"", NumberItems, _paginationToken, _cancellationTokenSource.Token);
-        _paginationToken = paginationToken;
-        if (_cancellationTokenSource.IsCancellationRequested)
+        // The load keeps the token it started with, so a reload that replaces the source while this
+        // page is in flight still drops it.
+        var cancellationToken = _cancellationTokenSource.Token;
+        var (followingEntities, paginationToken) = await _anglersService.GetUserFollowingAsync(EntityType, _anglerProfile.Id, SearchTerm,"", NumberItems, _paginationToken, cancellationToken);
+        if (cancellationToken.IsCancellationRequested)
         {
             return;
         }
         
+        _paginationToken = paginationToken;
         // A null or empty token means the server has no further pages.
         ReachedDataEnd = string.IsNullOrEmpty(_paginationToken);
 
@@ -434,8 +437,9 @@ public class AnglerProfileFollowingEntitiesViewModel : FAListSearchViewModel<Fol
         // same list.
         _followingEntities?.Clear();
         _paginationToken = null;
-        // A fresh source linked to AliveToken lets the reload run even if the previous source was
-        // cancelled, and still stops when AliveToken is cancelled.
+        // The previous source is cancelled, so a page still in flight is dropped. A fresh source
+        // linked to AliveToken lets the reload run, and still stops when AliveToken is cancelled.
+        _cancellationTokenSource?.Cancel();
         _cancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(AliveToken);
         await Items.SwitchToAsync(new List<IFAItem>
         {
