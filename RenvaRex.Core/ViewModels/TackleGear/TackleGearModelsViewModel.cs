@@ -238,6 +238,10 @@ namespace RenvaRex.Core.ViewModels.TackleGear
                 _paginationToken, cancellationToken,
                 category.Id, productGroup.Id, productGroup.Description, 
                 ProductBuilder?.Manufacturer?.Description, ProductBuilder?.Manufacturer?.Id);
+            // A cancelled load stops here, so its page neither joins the products nor moves the
+            // next-page token.
+            if (cancellationToken.IsCancellationRequested)
+                return;
 
             // The first page replaces the accumulated products and later pages are appended, so
             // _gearProducts holds every loaded page for the empty check and review updates.
@@ -251,11 +255,7 @@ namespace RenvaRex.Core.ViewModels.TackleGear
             }
             
             
-            // The next-page token is stored even when the load was cancelled; the cancelled page's
-            // rows are just not added.
             _paginationToken = token;
-            if (cancellationToken.IsCancellationRequested)
-                return;
 
             // An empty or whitespace token means the service has no more pages.
             ReachedDataEnd = string.IsNullOrWhiteSpace(_paginationToken);
