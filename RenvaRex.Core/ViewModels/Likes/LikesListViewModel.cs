@@ -144,15 +144,15 @@ namespace RenvaRex.Core.ViewModels.Likes
 			var page = await _likeService.GetPostLikes(_postId, _postType, 50, _paginationToken, _cancellationTokenSource.Token);
 
 			var data = page.Item1;
-			_paginationToken = page.Item2;
 
-			// The token is stored before this check, so a cancelled load still moves the cursor
-			// past the page it dropped.
+			// The token is stored after this check, so a cancelled load leaves the cursor on the page
+			// it dropped.
 			if (_cancellationTokenSource.IsCancellationRequested)
 			{
 				return;
 			}
 
+			_paginationToken = page.Item2;
 			// An empty or null token from the server means there are no more pages.
 			ReachedDataEnd = string.IsNullOrEmpty(_paginationToken);
 
