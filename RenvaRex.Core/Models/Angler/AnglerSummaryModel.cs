@@ -5,7 +5,7 @@ namespace RenvaRex.Core.Models.Angler
     /// <summary>
     /// An angler as listed among followers, likes, search results and the like.
     /// </summary>
-    public class AnglerSummaryModel
+    public class AnglerSummaryModel : IFollowableEntity
     {
         public string Id { get; set; }
         public string FirstName { get; set; }
@@ -15,5 +15,7 @@ namespace RenvaRex.Core.Models.Angler
         public string Email { get; set; }
         public Media ProfileImage { get; set; }
         public MembershipLevels AccountLevel { get; set; }
+        public int FollowerCount { get; set; }
+        public bool IsFollowing { get; set; }
     }
 }

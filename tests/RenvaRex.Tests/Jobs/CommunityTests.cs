@@ -126,6 +126,19 @@ public class CommunityTests
     }
 
     [Fact(Timeout = 60000)]
+    public async Task TheAnglersTabOfAnAnglersFollowingListsTheAnglersTheyFollow()
+    {
+        using var app = RunningApp.Start("""{ "/api/anglers/a2/followed/anglers": [ { "id": "a3", "fullName": "Sam Cast" } ] }""");
+        await app.SignInAsync();
+
+        var following = await app.Open<AnglerFollowingViewModel, AnglerFollowingViewModel.Parameters>(
+            new AnglerFollowingViewModel.Parameters { AnglerProfile = new AnglerDetailModel { Id = "a2", FirstName = "Ann" } });
+        var anglers = (AnglerProfileFollowingEntitiesViewModel)following.Pages[following.PageIndex].ViewModel;
+
+        await app.Until(() => anglers.Items.OfType<FAListDataItem>().Any(i => i.Id == "a3"));
+    }
+
+    [Fact(Timeout = 60000)]
     public async Task FindAnglersSuggestsAnglersAndSearchesThem()
     {
         using var app = RunningApp.Start("""
