@@ -71,6 +71,13 @@ namespace RenvaRex.Core.ViewModels.Anglers.Components
             }
 
             (IList<IFollowableEntity> newResults, string newPaginationToken) = await _anglersService.GetUserFollowingAsync(_viewModel.EntityType, _args.UserId, _args.SearchTerm, "", PageSize, _paginationToken, cancellationToken);
+            // A page of a cancelled search, such as one replaced by a newer term, neither moves the
+            // token nor joins the newer search's results.
+            if (cancellationToken.IsCancellationRequested)
+            {
+                return;
+            }
+
             _paginationToken = newPaginationToken;
             _following.AddRange(newResults);
         }
