@@ -210,7 +210,11 @@ public class SuggestionsViewModelComponent : MvxNotifyPropertyChanged, ISuggesti
     {
         var types = SearchEntityType is EntityType type ? new[] { type } : AllTypes;
         var (suggestions, paginationToken) = await _suggestionsService.SearchAsync(SearchTerm, types, _contextLocation, _paginationToken, PageSize, cancellationToken);
-        _paginationToken = paginationToken;
+        // A cancelled search's page is dropped by its caller, and its token is not kept either.
+        if (!cancellationToken.IsCancellationRequested)
+        {
+            _paginationToken = paginationToken;
+        }
 
         return (suggestions ?? new List<SuggestionModel>())
             .Select(_listItemsBuilder.BuildListItem)
