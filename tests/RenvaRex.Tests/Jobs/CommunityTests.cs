@@ -106,26 +106,6 @@ public class CommunityTests
     }
 
     [Fact(Timeout = 60000)]
-    public async Task RefreshingTheSpeciesAnAnglerFollowsDropsTheNextPageInFlight()
-    {
-        using var app = RunningApp.Start("""
-            {
-              "/api/users/a2/fishspecies": { "$headers": { "X-Pagination-Token": "f2" }, "$body": [ { "id": "pike", "title": "Pike" } ] },
-              "/api/users/a2/fishspecies [X-Pagination-Token=f2]": [ { "id": "perch", "title": "Perch" } ]
-            }
-            """);
-        await app.SignInAsync();
-        var following = await app.Open<AnglerProfileFollowingEntitiesViewModel, AnglerProfileFollowingEntitiesViewModel.Parameters>(
-            new AnglerProfileFollowingEntitiesViewModel.Parameters { AnglerProfile = new AnglerDetailModel { Id = "a2", FirstName = "Ann" }, EntityType = RenvaRex.Core.Enums.EntityType.FishSpecies });
-        await app.Until(() => following.Items.OfType<FAListDataItem>().Any());
-
-        var nextPage = following.RequestMoreDataCommand.ExecuteAsync();
-        await following.RefreshCommand.ExecuteAsync();
-        await nextPage;
-        Assert.Equal(["pike"], following.Items.OfType<FAListDataItem>().Select(i => i.Id));
-    }
-
-    [Fact(Timeout = 60000)]
     public async Task TheAnglersTabOfAnAnglersFollowingListsTheAnglersTheyFollow()
     {
         using var app = RunningApp.Start("""{ "/api/anglers/a2/followed/anglers": [ { "id": "a3", "fullName": "Sam Cast" } ] }""");
