@@ -20,49 +20,46 @@ public class UserProfileBackdoorHelper
 
     public string RemoveProfilePhoto()
     {
-        // The back doors are called synchronously by name, so each waits for the deletion, off
-        // the calling thread, and reports "False" when the API answers an error.
-        try
+        return WaitFor(async () =>
         {
-            Task.Run(() => userService.DeleteProfileImage(new System.Threading.CancellationToken())).GetAwaiter().GetResult();
-        }
-        catch (ApiServiceException)
-        {
-            return false.ToString();
-        }
-
-        return true.ToString();
+            await userService.DeleteProfileImage(new System.Threading.CancellationToken());
+            return true;
+        });
     }
 
     public string RemoveCoverPhoto()
     {
-        try
+        return WaitFor(async () =>
         {
-            Task.Run(() => this.userService.DeleteCoverImage(new CancellationToken())).GetAwaiter().GetResult();
-        }
-        catch (ApiServiceException)
-        {
-            return false.ToString();
-        }
-
-        return true.ToString();
+            await this.userService.DeleteCoverImage(new CancellationToken());
+            return true;
+        });
     }
 
     public string RemoveGearItem(string id)
     {
-        try
-        {
-            return Task.Run(() => this.gearService.RemoveItemFromMyTackleBox(id, new CancellationToken())).GetAwaiter().GetResult().ToString();
-        }
-        catch (ApiServiceException)
-        {
-            return false.ToString();
-        }
+        return WaitFor(() => this.gearService.RemoveItemFromMyTackleBox(id, new CancellationToken()));
     }
 
     public string RemoveBrand(string brandId)
     {
         // The brand is always removed as a Gear brand.
-        return Task.Run(() => this.userService.RemoveAsync(this.preferences.UserId, brandId, RenvaRex.Core.Models.Brands.BrandType.Gear)).GetAwaiter().GetResult().ToString();
+        return WaitFor(() => this.userService.RemoveAsync(this.preferences.UserId, brandId, RenvaRex.Core.Models.Brands.BrandType.Gear));
+    }
+
+    /// <summary>
+    /// The back doors are called synchronously by name, so each waits for its deletion, off the
+    /// calling thread, and answers its success: "False" when the API answers an error.
+    /// </summary>
+    private static string WaitFor(Func<Task<bool>> deletion)
+    {
+        try
+        {
+            return Task.Run(deletion).GetAwaiter().GetResult().ToString();
+        }
+        catch (ApiServiceException)
+        {
+            return false.ToString();
+        }
     }
 }
