@@ -34,6 +34,22 @@ public class CommunityTests
 
     private static IEnumerable<string> Titles(IEnumerable<IFAItem> items) => items.OfType<FAListDataItem>().Select(i => i.CleanTitle);
 
+    /// <summary>Seed lines for group g2, owned by the signed-in angler, with Ann Reel as its one member and no admins.</summary>
+    private const string OwnedGroupG2 = """
+        "/api/groups/g2": { "id": "g2", "name": "Carp Crew", "visibility": 2, "joinPolicy": 1, "membership": 4, "membersCount": 2 },
+        "/api/groups/g2/members/active": [ { "id": "a2", "fullName": "Ann Reel", "membership": 1 } ],
+        "/api/groups/g2/members/admin": []
+        """;
+
+    /// <summary>Signs in and opens group g2's people screen (members, admins, requests, blocked) from its details.</summary>
+    private static async Task<GroupPeopleViewModel> OpenGroupPeopleAsync(RunningApp app)
+    {
+        await app.SignInAsync();
+        var details = await app.Open<GroupDetailsViewModel, GroupDetailsViewModel.Parameters>(new GroupDetailsViewModel.Parameters { Group = new Group { Id = "g2" } });
+        await details.ShowMembersCommand.ExecuteAsync();
+        return Assert.IsType<GroupPeopleViewModel>(app.Screen);
+    }
+
     [Fact(Timeout = 60000)]
     public async Task AnAnglersProfileIsShownFollowedUnfollowedAndBlocked()
     {
@@ -255,20 +271,13 @@ public class CommunityTests
     [Fact(Timeout = 60000)]
     public async Task AGroupOwnerSeesMembersAndApprovesRequests()
     {
-        const string owned = """{ "id": "g2", "name": "Carp Crew", "visibility": 2, "joinPolicy": 1, "membership": 4, "membersCount": 2 }""";
         using var app = RunningApp.Start($$"""
             {
-              "/api/groups/g2": {{owned}},
-              "/api/groups/g2/members/active": [ { "id": "a2", "fullName": "Ann Reel", "membership": 1 } ],
-              "/api/groups/g2/members/admin": [],
+              {{OwnedGroupG2}},
               "/api/groups/g2/members/pending": [ { "id": "a3", "fullName": "Sam Cast", "membership": 2 } ]
             }
             """);
-        await app.SignInAsync();
-
-        var details = await app.Open<GroupDetailsViewModel, GroupDetailsViewModel.Parameters>(new GroupDetailsViewModel.Parameters { Group = new Group { Id = "g2" } });
-        await details.ShowMembersCommand.ExecuteAsync();
-        var people = Assert.IsType<GroupPeopleViewModel>(app.Screen);
+        var people = await OpenGroupPeopleAsync(app);
         var members = (GroupMembersViewModel)people.Pages[0].ViewModel;
         await app.Until(() => Titles(members.Items).Contains("Ann Reel"));
         var requests = (GroupDetailsRequestsViewModel)people.Pages[2].ViewModel;
@@ -281,21 +290,14 @@ public class CommunityTests
     [Fact(Timeout = 60000)]
     public async Task TheBlockedTabTakesInAMemberBlockedAfterAProfileWasOpenedFromIt()
     {
-        const string owned = """{ "id": "g2", "name": "Carp Crew", "visibility": 2, "joinPolicy": 1, "membership": 4, "membersCount": 2 }""";
         using var app = RunningApp.Start($$"""
             {
-              "/api/groups/g2": {{owned}},
-              "/api/groups/g2/members/active": [ { "id": "a2", "fullName": "Ann Reel", "membership": 1 } ],
-              "/api/groups/g2/members/admin": [],
+              {{OwnedGroupG2}},
               "/api/groups/g2/members/pending": [],
               "/api/groups/g2/blocked": [ { "id": "a4", "fullName": "Bob Snag", "membership": 1000 } ]
             }
             """);
-        await app.SignInAsync();
-
-        var details = await app.Open<GroupDetailsViewModel, GroupDetailsViewModel.Parameters>(new GroupDetailsViewModel.Parameters { Group = new Group { Id = "g2" } });
-        await details.ShowMembersCommand.ExecuteAsync();
-        var people = Assert.IsType<GroupPeopleViewModel>(app.Screen);
+        var people = await OpenGroupPeopleAsync(app);
         var members = (GroupMembersViewModel)people.Pages[0].ViewModel;
         var blocked = (GroupBlockedViewModel)people.Pages[3].ViewModel;
         await app.Until(() => Titles(blocked.Items).Contains("Bob Snag"));
@@ -312,22 +314,15 @@ public class CommunityTests
     [Fact(Timeout = 60000)]
     public async Task TheBlockedTabReloadsFromItsFirstPageAndAppendsLaterPages()
     {
-        const string owned = """{ "id": "g2", "name": "Carp Crew", "visibility": 2, "joinPolicy": 1, "membership": 4, "membersCount": 2 }""";
         using var app = RunningApp.Start($$"""
             {
-              "/api/groups/g2": {{owned}},
-              "/api/groups/g2/members/active": [ { "id": "a2", "fullName": "Ann Reel", "membership": 1 } ],
-              "/api/groups/g2/members/admin": [],
+              {{OwnedGroupG2}},
               "/api/groups/g2/members/pending": [],
               "/api/groups/g2/blocked": { "$headers": { "X-Pagination-Token": "p2" }, "$body": [ { "id": "a4", "fullName": "Bob Snag", "membership": 1000 } ] },
               "/api/groups/g2/blocked [X-Pagination-Token=p2]": [ { "id": "a5", "fullName": "Cat Hook", "membership": 1000 } ]
             }
             """);
-        await app.SignInAsync();
-
-        var details = await app.Open<GroupDetailsViewModel, GroupDetailsViewModel.Parameters>(new GroupDetailsViewModel.Parameters { Group = new Group { Id = "g2" } });
-        await details.ShowMembersCommand.ExecuteAsync();
-        var people = Assert.IsType<GroupPeopleViewModel>(app.Screen);
+        var people = await OpenGroupPeopleAsync(app);
         var members = (GroupMembersViewModel)people.Pages[0].ViewModel;
         var blocked = (GroupBlockedViewModel)people.Pages[3].ViewModel;
         await app.Until(() => Titles(blocked.Items).Contains("Bob Snag"));
